@@ -1,0 +1,11 @@
+namespace SelvaVan.Core.Models.API.Settings
+{
+    /// <summary>
+    /// Whether an address is domestic or foreign.
+    /// </summary>
+    public enum AddressType
+    {
+        Domestic,
+        Foreign
+    }
+}

@@ -1,0 +1,14 @@
+namespace SelvaVan.Core.Models.API.Transfer
+{
+    /// <summary>
+    /// Transfer target kinds; NOTSET is 0, the default of an unassigned value.
+    /// </summary>
+    public enum TransferAccountType
+    {
+        NOTSET = 0,
+        Internal = 1,
+        External = 2,
+        OtherMember = 3,
+        Joint = 4
+    }
+}

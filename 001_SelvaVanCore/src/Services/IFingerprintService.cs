@@ -1,0 +1,9 @@
+namespace SelvaVan.Core.Services
+{
+    public interface IFingerprintService
+    {
+        bool HasFingerprint { get; }
+
+        BiometricType SupportedBiometricType { get; }
+    }
+}

@@ -1,0 +1,13 @@
+using MvvmCross.Platform;
+using SelvaVan.Core.Util.Extension;
+
+namespace SelvaVan.Core.Services
+{
+    public interface IStringsService
+    {
+        /// <summary>
+        /// args fill the placeholders in the localized string.
+        /// </summary>
+        string LocalizedString(string key, params object[] args);
+    }
+}

@@ -1,0 +1,7 @@
+namespace SelvaVan.Core.Services
+{
+    public interface ISystemMaintenanceService
+    {
+        void ShowSystemMaintenance();
+    }
+}

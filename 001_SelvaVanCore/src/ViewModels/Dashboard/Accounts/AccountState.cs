@@ -1,0 +1,12 @@
+namespace SelvaVan.Core.ViewModels.Dashboard.Accounts
+{
+	/// <summary>
+	/// Drives how an account is shown on the dashboard.
+	/// </summary>
+	public enum AccountState
+	{
+		OverDrawn,
+		Share,
+		CreditCard
+	}
+}

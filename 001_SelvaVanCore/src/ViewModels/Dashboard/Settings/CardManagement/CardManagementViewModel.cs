@@ -1,0 +1,214 @@
+using System.Windows.Input;
+using System.Threading.Tasks;
+using System.Collections.Generic;
+using System;
+using System.Linq;
+using MvvmCross.Core.ViewModels;
+using SelvaVan.Core.Models.API.CardManagement.FeatureList;
+using SelvaVan.Core.Models.API.CardManagement.FeatureList.Resources;
+using SelvaVan.Core.Services;
+using SelvaVan.Core.Utilities;
+using SelvaVan.Core.ViewModels.Dialogs;
+using SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.Activate;
+using SelvaVan.Core.ViewModels.Login;
+using SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.ReplaceCard;
+using SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.NewCard;
+using SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.LostStolen;
+using SelvaVan.Core.ViewModels.Dashboard.Settings.CardManagement.TravelNotifications;
+
+namespace SelvaVan.Core.ViewModels.Dashboard.Settings.CardManagement
+{
+    [Analytics("Card Management", "Settings")]
+    public class CardManagementViewModel : LoadableViewModel
+    {
+        private readonly ICardManagementRepository _cardManagementRepo;
+        private readonly ISessionRepository _sessionRepo;
+        private bool _loadCardFeatureAttempts;
+
+        private IList<FeatureListInfo> _featureList;
+        private MvxObservableCollection<FeatureRowViewModel> _rows = new MvxObservableCollection<FeatureRowViewModel>();
+        public MvxObservableCollection<FeatureRowViewModel> Rows
+        {
+            get { return _rows; }
+            private set { _rows = value; }
+        }
+
+        public CardManagementViewModel(ICardManagementRepository cardManagementRepo, ISessionRepository sessionRepo)
+        {
+            Title = StringServices.LocalizedString("CardManagementTitle");
+            _cardManagementRepo = cardManagementRepo;
+            _sessionRepo = sessionRepo;
+        }
+
+        private async Task LoadCardFeatures()
+        {
+            IsLoading = true;
+
+            var response = await Load.Get().WithOptions(Load.ProxyOptions.EnabledLoadableProperty(this)).Call(_cardManagementRepo.GetFeatureList, false)
+                .ConfigureAwait(false);
+
+            if (!response.IsSuccess)
+            {
+                // On failure the rows stay empty and IsLoading is not cleared here, so any reset
+                // of the loading state comes from the loadable proxy option.
+                return;
+            }
+
+            _featureList = response.Value.FeatureList;
+
+            var content = new MvxObservableCollection<FeatureRowViewModel>();
+
+            // First throws if the server list lacks any one of these feature keys, so every listed
+            // feature type must be present in the response.
+            content.Add(new ReportLostStolenCardRowViewModel(_featureList.First(p => (FeatureType)p.FeatureKey == FeatureType.ReportLostOrStolen))
+            {
+                OnSelected = () => ReportLostOrStolenTappedAsync()
+            });
+
+            content.Add(new ReplaceCardRowViewModel(_featureList.First(p => (FeatureType)p.FeatureKey == FeatureType.ReplaceCard))
+            {
+                OnSelected = () => ReplaceCardTapped()
+            });
+
+            content.Add(new NewCardRowViewModel(_featureList.First(p => (FeatureType)p.FeatureKey == FeatureType.NewCard))
+            {
+                OnSelected = () => NewCardTappedAsync()
+            });
+
+            content.Add(new ActivateCardRowViewModel(_featureList.First(p => (FeatureType)p.FeatureKey == FeatureType.ActivateCard))
+            {
+                OnSelected = () => ActivateCardTappedAsync()
+            });
+
+            content.Add(new TravelNotificationsRowViewModel(_featureList.First(p => (FeatureType)p.FeatureKey == FeatureType.TravelNotification))
+            {
+                OnSelected = () => TravelNotificationsTappedAsync()
+            });
+
+            // The ATM rebate row is the only optional one: it is added only when available, while
+            // the other rows are always added and handle unavailability on tap.
+            var atmRebate = _featureList.First(p => (FeatureType)p.FeatureKey == FeatureType.AtmRebate);
+
+            if (atmRebate.IsAvailable)
+            {
+                var cell = new AtmRebateRowViewModel(atmRebate)
+                {
+                    OnSelected = () => AtmRebateDisclaimerTappedAsync()
+                };
+
+                content.Add(cell);
+            }
+
+            // Rows is bound to the view, so it is filled on the main thread in one AddRange;
+            // IsLoading is cleared there too so the spinner hides with the rows in place.
+            InvokeOnMainThread(() =>
+            {
+                Rows.AddRange(content);
+                IsLoading = false;
+            });
+        }
+
+        public override string HelpKey => "cardmanagement";
+
+        public override void ViewAppeared()
+        {
+            base.ViewAppeared();
+
+            // Loading runs once per view model; later appearances keep the rows already shown, and
+            // a failed load is not retried.
+            if (_loadCardFeatureAttempts)
+            {
+                return;
+            }
+
+            // Set before the load starts so a second ViewAppeared cannot start a second load and
+            // append a duplicate set of rows.
+            _loadCardFeatureAttempts = true;
+
+            // Loading runs off the calling thread; ConfigureAwait(false) means the row building
+            // after the call may run on a pool thread.
+            Task.Run(async delegate { await LoadCardFeatures().ConfigureAwait(false); });
+        }
+
+        public ICommand RowSelectedCommand => new MvxAsyncCommand<FeatureRowViewModel>(async delegate (FeatureRowViewModel cell)
+        {
+            var feature = cell.FeatureInfo;
+            // An unavailable feature never runs its OnSelected action; the user sees the server's
+            // explanation instead, or a localized default when there are no messages.
+            if (!feature.IsAvailable)
+            {
+                string message = "";
+                if (feature.Messages != null && feature.Messages.Count() > 0)
+                {
+                    // Only the first message with non-empty text is shown; First throws if every
+                    // message is empty.
+                    message = feature.Messages?.Where(x => !string.IsNullOrEmpty(x.Message)).First().Message;
+                }
+                else
+                {
+                    message = StringServices.LocalizedString("ServiceNotAvailableErrorMessage");
+                }
+                var body = new FeatureNotAvailableDialogParameters(null, message);
+                await _navigationService.Navigate<FeatureNotAvailableDialogViewModel, FeatureNotAvailableDialogParameters>(body);
+            }
+            else
+            {
+                cell.OnSelected();
+            }
+        });
+
+        /// <summary>
+        /// async void is needed to fit the Action type of OnSelected; the command does not await
+        /// the navigation, and exceptions here are not caught by it.
+        /// </summary>
+        private async void ReportLostOrStolenTappedAsync()
+        {
+            await _navigationService.Navigate<ReviewLostStolenCardViewModel>();
+        }
+
+        private async void ReplaceCardTapped()
+        {
+            await _navigationService.Navigate<ReviewReplaceCardViewModel>();
+        }
+
+        private async void NewCardTappedAsync()
+        {
+            await _navigationService.Navigate<ReviewNewCardViewModel>();
+        }
+
+        private async void AtmRebateDisclaimerTappedAsync()
+        {
+            await _navigationService.Navigate<AtmRebateDialogViewModel>();
+        }
+
+        private async void ActivateCardTappedAsync()
+        {
+            //user is guest
+            if (_sessionRepo.CurrentAccessLevel == SessionAccessLevel.Guest)
+            {
+                await _navigationService.Navigate<ActivateCardNumberViewModel>();
+            }
+            //can present as model
+            else if (!_settingsService.GetValue<string>("2FA_Disabled", "0").Equals("Disabled"))
+            {
+                // Set on the static before navigating so the authentication screen opens modally
+                // and, with ReturnToOrigin, comes back here.
+                AuthenticationCodeViewModel.PresentAsModel = true;
+                var parameters = new AuthenticationCodeParameters(CompletionAction.ReturnToOrigin, string.Empty);
+                await _navigationService.Navigate<AuthenticationCodeViewModel, AuthenticationCodeParameters>(parameters);
+            }
+            //security question
+            else
+            {
+                // With the authentication code disabled, security questions verify identity
+                // instead.
+                await _navigationService.Navigate<ActivateSecurityQuestionViewModel>();
+            }
+        }
+
+        private async void TravelNotificationsTappedAsync()
+        {
+            await _navigationService.Navigate<ReviewTravelNotificationsViewModel>();
+        }
+    }
+}

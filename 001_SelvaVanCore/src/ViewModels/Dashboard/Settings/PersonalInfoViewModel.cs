@@ -1,0 +1,183 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using SelvaVan.Core.Models.API.Settings;
+using SelvaVan.Core.Models.API.Settings.PersonalData;
+using SelvaVan.Core.Services;
+using SelvaVan.Core.Utilities;
+using SelvaVan.Core.ViewModels.Table;
+using MvvmCross.Core.ViewModels;
+using MvvmCross.Plugins.Messenger;
+using MvvmCross.Platform;
+using System.Threading.Tasks;
+using System.Windows.Input;
+
+namespace SelvaVan.Core.ViewModels.Dashboard.Settings
+{
+	[Analytics ("My Info", "Settings")]
+	public class PersonalInfoViewModel : LoadableViewModel
+	{
+		private ISettingsRepository _settings;
+
+		public PersonalInfoViewModel (ISettingsRepository settings)
+		{
+			this._settings = settings;
+			this.Sections = new ObservableCollection<SectionViewModel<NameValueRowViewModel>> ();
+			this.Title = StringServices.LocalizedString ("SETTINGS_PERSONAL_INFO");
+			// The _messenger field initializer runs before this constructor body, so the messenger
+			// is already resolved when the subscription is made. The token is kept in a field,
+			// which keeps the subscription referenced.
+			this._subscriptionToken = _messenger.Subscribe<PersonalInfoUpdatedMessage> (InfoUpdated);
+		}
+
+		public override async Task Initialize ()
+		{
+			await base.Initialize ();
+
+            await this.LoadData();
+        }
+
+        public class AddressRowViewModel : NameValueRowViewModel
+        {
+            public readonly AddressInfo Info;
+
+            public AddressRowViewModel(AddressInfo info)
+                : base("", info.FormattedAddress, false, Misc.SmallArrow)
+            {
+                if (info.MailingAddressType == AddressType.Home)
+                    Name = StringServices.LocalizedString("SETTINGS_TABLETILE_ADDRESS_HOME");
+                else if (info.MailingAddressType == AddressType.Work)
+                    Name = StringServices.LocalizedString("SETTINGS_TABLETILE_ADDRESS_WORK");
+
+                this.Info = info;
+            }
+        }
+
+        public class EmailAddressRowViewModel : NameValueRowViewModel
+        {
+            public readonly EmailInfo Info;
+
+            public EmailAddressRowViewModel(EmailInfo info)
+                : base("", info.EmailAddress, false, Misc.SmallArrow)
+            {
+                if (info.EmailAddressType == EmailAddressType.Home)
+                    Name = StringServices.LocalizedString("SETTINGS_TABLETILE_EMAIL_HOME");
+                else if (info.EmailAddressType == EmailAddressType.Work)
+                    Name = StringServices.LocalizedString("SETTINGS_TABLETILE_EMAIL_WORK");
+
+                this.Info = info;
+            }
+        }
+
+        public class PhoneRowViewModel : NameValueRowViewModel
+        {
+            public readonly PhoneInfo Info;
+
+            public PhoneRowViewModel(PhoneInfo info)
+                : base("", info.PhoneNumber, false, Misc.SmallArrow)
+            {
+                if (info.PhoneType == SelvaVan.Core.Models.API.Settings.PhoneType.Work)
+                    Name = StringServices.LocalizedString("SETTINGS_TABLETILE_TELEPHONE_WORK");
+                else if (info.PhoneType == SelvaVan.Core.Models.API.Settings.PhoneType.Mobile)
+                    Name = StringServices.LocalizedString("SETTINGS_TABLETILE_TELEPHONE_CELLULAR");
+                else if (info.PhoneType != PhoneType.Undefined)
+                    Name = StringServices.LocalizedString("SETTINGS_TABLETILE_TELEPHONE_HOME");
+
+                this.Info = info;
+            }
+        }
+
+        ObservableCollection<SectionViewModel<NameValueRowViewModel>> _sections = new ObservableCollection<SectionViewModel<NameValueRowViewModel>> ();
+
+		public ObservableCollection<SectionViewModel<NameValueRowViewModel>> Sections {
+			get { return _sections; }
+			set { SetProperty (ref _sections, value); }
+		}
+
+		public ICommand RowSelectedCommand {
+			get { return new MvxCommand<NameValueRowViewModel> (rowViewModel => {
+			}); }
+		}
+
+		MvxSubscriptionToken _subscriptionToken = null;
+		IMvxMessenger _messenger = Mvx.Resolve<IMvxMessenger> ();
+
+		/// <summary>
+		/// The messenger calls a void handler, so this runs without being awaited. Each update
+		/// message starts a fresh load.
+		/// </summary>
+		public async void InfoUpdated (PersonalInfoUpdatedMessage message)
+		{
+			await LoadData ();
+		}
+
+        async Task LoadData()
+        {
+            // The proxy options tie this view model's loadable state to the fetch for its whole
+            // duration.
+            var response = await Load.Get().WithOptions(Load.ProxyOptions.EnabledLoadableProperty(this)).Call(_settings.FetchPersonalInfo);
+            // The sections are cleared before the result is checked, so a failed fetch leaves the
+            // screen empty rather than showing stale details.
+            Sections.Clear();
+            if (response.IsSuccess)
+            {
+                var addressSection = AddressSectionForPersonalInfo(response.Value.Info);
+                var phoneNumberSection = PhoneSectionForPersonalInfo(response.Value.Info);
+                var emailSection = EmailSectionForPersonalInfo(response.Value.Info);
+                // Sections with no rows are left out. Those that remain always appear in the order
+                // addresses, phones, e-mails.
+                if (addressSection.Items.Count > 0)
+                    Sections.Add(addressSection);
+                if (phoneNumberSection.Items.Count > 0)
+                    Sections.Add(phoneNumberSection);
+                if (emailSection.Items.Count > 0)
+                    Sections.Add(emailSection);
+            }
+            // HelpKey is raised after every load, whether or not the load succeeded.
+            RaisePropertyChanged(() => HelpKey);
+        }
+
+        SectionViewModel<NameValueRowViewModel> AddressSectionForPersonalInfo(PersonalInfo info)
+        {
+            var items = new List<NameValueRowViewModel>();
+            foreach (var item in info.Addresses)
+            {
+                // Only home and work addresses become rows, so every AddressRowViewModel gets one
+                // of the two names set in its constructor.
+                if (item.MailingAddressType == AddressType.Home || item.MailingAddressType == AddressType.Work)
+                    items.Add(new AddressRowViewModel(item));
+            }
+
+            return new SectionViewModel<NameValueRowViewModel>(items, StringServices.LocalizedString("SETTINGS_TABLETILE_ADDRESSINFO"));
+        }
+
+        SectionViewModel<NameValueRowViewModel> EmailSectionForPersonalInfo(PersonalInfo info)
+        {
+            var items = new List<NameValueRowViewModel>();
+            foreach (var item in info.EmailAddresses)
+            {
+                // Only home and work e-mail addresses become rows, for the same reason as the
+                // address filter.
+                if (item.EmailAddressType == EmailAddressType.Home || item.EmailAddressType == EmailAddressType.Work)
+                    items.Add(new EmailAddressRowViewModel(item));
+            }
+
+            return new SectionViewModel<NameValueRowViewModel>(items, StringServices.LocalizedString("SETTINGS_TABLETILE_EMAILINFO"));
+        }
+
+        SectionViewModel<NameValueRowViewModel> PhoneSectionForPersonalInfo(PersonalInfo info)
+        {
+            var items = new List<NameValueRowViewModel>();
+            foreach (var item in info.PhoneNumbers)
+            {
+                // Phones are not filtered, so a phone with type Undefined still gets a row, and
+                // its name stays empty.
+                items.Add(new PhoneRowViewModel(item));
+            }
+
+            return new SectionViewModel<NameValueRowViewModel>(items, StringServices.LocalizedString("SETTINGS_TABLETILE_PHONEINFO"));
+        }
+
+        public override string HelpKey { get { return "Global_Help-PersonalInfo"; } }
+    }
+}

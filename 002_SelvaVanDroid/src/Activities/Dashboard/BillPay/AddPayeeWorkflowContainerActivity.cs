@@ -1,0 +1,35 @@
+using Android.App;
+using Android.Content.PM;
+using Android.OS;
+using Android.Views;
+using Android.Support.V7.Widget;
+using SelvaVan.Core.ViewModels.BillPay;
+using SelvaVan.Droid.Extensions;
+
+namespace SelvaVan.Droid.Activities.Dashboard.BillPay
+{
+    /// <summary>
+    /// Container hosting the add-payee workflow steps under its own toolbar.
+    /// </summary>
+    [Activity(
+             Theme = "@style/TransparentStatusBar",
+             ScreenOrientation = ScreenOrientation.Behind,
+             WindowSoftInputMode = SoftInput.AdjustResize,
+             Name = "selvavan.droid.activities.dashboard.billpay.AddPayeeWorkflowContainerActivity"
+    )]
+    public sealed class AddPayeeWorkflowContainerActivity : WorkflowContainerActivity<AddPayeeWorkflowContainerViewModel>
+    {
+        protected override void OnCreate(Bundle bundle)
+        {
+            base.OnCreate(bundle);
+            
+            // The toolbar is set after the background so the back icon replaces the default Up
+            // arrow.
+            this.SetWindowBackgroundDrawable(Resource.Drawable.ico_statement_bg); // defer fade-in *on top of* the background image
+
+            SetSupportActionBar(base.FindViewById<Toolbar>(Resource.Id.toolbar));
+            SupportActionBar.SetDisplayHomeAsUpEnabled(true);
+            SupportActionBar.SetHomeAsUpIndicator(Resource.Drawable.btn_back);
+        }
+    }
+}

@@ -1,0 +1,31 @@
+using Android.OS;
+using Android.Runtime;
+using Android.Views;
+using Android.Widget;
+
+using MvvmCross.Binding.BindingContext;
+
+using SelvaVan.Core;
+using SelvaVan.Core.Models.API.Account;
+using SelvaVan.Core.ViewModels.Dashboard;
+using SelvaVan.Core.ViewModels.Dashboard.Accounts;
+using SelvaVan.Droid.UI.Attributes;
+
+namespace SelvaVan.Droid.Fragments.Dashboard.Accounts
+{
+    /// <summary>
+    /// Handsets host this mortgage view in the account detail container; tablets place it in the
+    /// dashboard's detail pane. The registered Java name must stay unique among the sibling detail
+    /// fragments.
+    /// </summary>
+    [AldevoCompoundFragmentPresentation(
+        HandsetActivityHostViewModelType = typeof(Activities.Dashboard.Accounts.AccountDetailContainerViewModel),
+        HandsetFragmentContentId = Resource.Id.container,
+        TabletActivityHostViewModelType = typeof(DashboardViewModel),
+        TabletFragmentHostViewType = typeof(Activities.Dashboard.Accounts.AccountDetailContainerViewModel),
+        TabletFragmentContentId = Resource.Id.detailContainer
+    )]
+    [Register( "MortgageDetailFragment" )]
+    public class MortgageDetailFragment : AccountDetailFragment<MortgageInfo>
+    {}
+}

@@ -1,0 +1,16 @@
+using Android.Runtime;
+using SelvaVan.Core.ViewModels.Dashboard.Transfers.AddAccount;
+using SelvaVan.Droid.Activities.Dashboard.Transfers.AddAccount;
+using MvvmCross.Droid.Views.Attributes;
+
+namespace SelvaVan.Droid.Fragments.Dashboard.Transfers.AddAccount
+{
+	/// <summary>
+	/// Numeric entry behavior is inherited unchanged.
+	/// </summary>
+	[MvxFragmentPresentation(typeof(TransferAccountWorkflowContainerViewModel), Resource.Id.fragment_content_frame)]
+	[Register("selvavan.droid.fragments.dashboard.transfers.addaccount.BankRoutingNumberFragment")]
+	public class BankRoutingNumberFragment : NumberFieldEntryFragment<BankRoutingNumberViewModel>
+    {
+    }
+}

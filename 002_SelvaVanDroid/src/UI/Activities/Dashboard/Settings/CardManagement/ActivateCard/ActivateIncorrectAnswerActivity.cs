@@ -1,0 +1,20 @@
+using Android.Content.PM;
+using Android.App;
+using SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.Activate;
+using SelvaVan.Droid.Activities;
+
+namespace SelvaVan.Droid.UI.Activities.Dashboard.Settings.CardManagement.ActivateCard
+{
+    /// <summary>
+    /// Its registered Java name reads AccountNumberDialogActivity, not the class name, so any
+    /// explicit lookup must use that name.
+    /// </summary>
+    [Activity(Theme = "@style/AppTheme.Translucent",
+              ScreenOrientation = ScreenOrientation.Portrait,
+              Name = "selvavan.droid.activities.dashboard.settings.cardmanagement.AccountNumberDialogActivity")]
+    public class ActivateIncorrectAnswerActivity
+        : SingleButtonDialogActivity<ActivateIncorrectAnswerViewModel>
+    {
+        protected override int LayoutResource => Resource.Layout.more_settings_card_management_incorrect_answer_layout;
+    }
+}
