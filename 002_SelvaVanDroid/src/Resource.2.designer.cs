@@ -5,7 +5,7 @@ namespace SelvaVan.Droid {
 	
 	public partial class Resource {
 		
-		public class Layout {
+		public partial class Layout {
 			
 			// aapt resource value: 0x7f050000
 			public const int abc_action_bar_title_item = 2131034112;
@@ -894,7 +894,7 @@ namespace SelvaVan.Droid {
 			}
 		}
 		
-		public class Menu {
+		public partial class Menu {
 			
 			// aapt resource value: 0x7f110000
 			public const int menu_dashboard = 2131820544;
@@ -913,7 +913,7 @@ namespace SelvaVan.Droid {
 			}
 		}
 		
-		public class Mipmap {
+		public partial class Mipmap {
 			
 			// aapt resource value: 0x7f030000
 			public const int ic_launcher = 2130903040;
