@@ -19,12 +19,12 @@ namespace SelvaVan.Core
 			ISecureStorageService secureService = Mvx.Resolve<ISecureStorageService>();
 
 			// first launch
-			if (!settings.Contains(SettingsKeys.FirstAppLaunch))
+			if (!settings.Contains(SettingsKeys.NotFirstLaunch))
 			{
 				// No first-launch marker means secure data may be left from an earlier install, so
 				// it is wiped before the marker is written.
 				secureService.ClearAll();
-				settings.AddOrUpdateValue(SettingsKeys.FirstAppLaunch, true);
+				settings.AddOrUpdateValue(SettingsKeys.NotFirstLaunch, true);
 			}
 			else
 			{
@@ -42,7 +42,7 @@ namespace SelvaVan.Core
 			// eight days ago gives 8, which fails the 7-day check.
 			var sinceLastShutdown = DateTime.Today - settings.GetValue(SettingsKeys.LastShutdown, DateTime.Today);
 			var daysSinceLastShutdown = sinceLastShutdown.Days;
-			var skipLogin = settings.GetValue<bool>(SettingsKeys.SkipLoginIfPossible);
+			var skipLogin = settings.GetValue<bool>(SettingsKeys.BalancePreviewEnabled);
 			// Preview is shown only when skipping login is enabled and the gap is at most seven
 			// whole days; otherwise sign-in is required.
 			if (skipLogin && daysSinceLastShutdown <= 7)

@@ -68,24 +68,25 @@ namespace SelvaVan.Core
 
             Mvx.RegisterSingleton(httpClient);
             Mvx.RegisterSingleton(authHeaderBuilder);
+            var refitSettings = new RefitSettings(new NewtonsoftJsonContentSerializer());
 
             // The lazy registrations build their Refit client on first resolve, not at startup.
-            Mvx.LazyConstructAndRegisterSingleton<ILoginService>(() => RestService.For<ILoginService>(anonHttpClient));
-            Mvx.LazyConstructAndRegisterSingleton<IAccountService>(() => RestService.For<IAccountService>(httpClient));
+            Mvx.LazyConstructAndRegisterSingleton<ILoginService>(() => RestService.For<ILoginService>(anonHttpClient, refitSettings));
+            Mvx.LazyConstructAndRegisterSingleton<IAccountService>(() => RestService.For<IAccountService>(httpClient, refitSettings));
             Mvx.LazyConstructAndRegisterSingleton<ITransactionService>(
-                () => RestService.For<ITransactionService>(httpClient));
+                () => RestService.For<ITransactionService>(httpClient, refitSettings));
             Mvx.LazyConstructAndRegisterSingleton<IConfigurationService>(
-                () => RestService.For<IConfigurationService>(httpClient));
-            Mvx.LazyConstructAndRegisterSingleton<ITransferService>(() => RestService.For<ITransferService>(httpClient));
-            Mvx.LazyConstructAndRegisterSingleton<IBillPayService>(() => RestService.For<IBillPayService>(httpClient));
+                () => RestService.For<IConfigurationService>(httpClient, refitSettings));
+            Mvx.LazyConstructAndRegisterSingleton<ITransferService>(() => RestService.For<ITransferService>(httpClient, refitSettings));
+            Mvx.LazyConstructAndRegisterSingleton<IBillPayService>(() => RestService.For<IBillPayService>(httpClient, refitSettings));
             Mvx.LazyConstructAndRegisterSingleton<ISecureMessagesService>(
-                () => RestService.For<ISecureMessagesService>(httpClient));
-            Mvx.LazyConstructAndRegisterSingleton<IDepositService>(() => RestService.For<IDepositService>(httpClient));
+                () => RestService.For<ISecureMessagesService>(httpClient, refitSettings));
+            Mvx.LazyConstructAndRegisterSingleton<IDepositService>(() => RestService.For<IDepositService>(httpClient, refitSettings));
             Mvx.LazyConstructAndRegisterSingleton<IATMLocatorService>(
-                () => RestService.For<IATMLocatorService>(httpClient));
-            Mvx.LazyConstructAndRegisterSingleton<ISettingsService>(() => RestService.For<ISettingsService>(httpClient));
+                () => RestService.For<IATMLocatorService>(httpClient, refitSettings));
+            Mvx.LazyConstructAndRegisterSingleton<ISettingsService>(() => RestService.For<ISettingsService>(httpClient, refitSettings));
             Mvx.LazyConstructAndRegisterSingleton<ICardManagementService>(
-                () => RestService.For<ICardManagementService>(httpClient));
+                () => RestService.For<ICardManagementService>(httpClient, refitSettings));
 
             //Other Services
             Mvx.RegisterSingleton(Mvx.IocConstruct<NetworkListenerService>());

@@ -48,7 +48,7 @@ namespace SelvaVan.Core
             {
                 // Set only when a body exists; a bodyless request has no content headers to carry
                 // a type.
-                request.Content.Headers.ContentType = new MediaTypeHeaderValue(Encoding.DefaultContentType);
+                request.Content.Headers.ContentType = new MediaTypeHeaderValue("application/json");
             }
 
             // The continuation reads the body to a string and hands back the same response;

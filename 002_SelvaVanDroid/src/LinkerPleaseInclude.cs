@@ -14,7 +14,6 @@ using Microsoft.AppCenter.Crashes;
 using Microsoft.AppCenter.Analytics;
 using Android.Content.Res;
 using Android.Support.V4.Provider;
-using SelvaVan.Core.Stores;
 
 namespace SelvaVan.Droid
 {

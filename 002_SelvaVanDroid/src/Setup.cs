@@ -29,7 +29,7 @@ using SelvaVan.Core.Services.Platform;
 using SelvaVan.Core.Models.API.Account;
 using System.Linq;
 using SelvaVan.Core.Services.Location;
-using SelvaVan.Core.Services.Location.LocationService;
+using static SelvaVan.Core.Services.Location.LocationService;
 
 namespace SelvaVan.Droid
 {

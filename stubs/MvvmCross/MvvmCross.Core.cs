@@ -74,6 +74,24 @@ namespace MvvmCross.Core.Platform
             return result;
         }
 
+        public static void Write(this IDictionary<string, string> data, object toStore)
+        {
+            foreach (var pair in toStore.ToSimplePropertyDictionary())
+                data[pair.Key] = pair.Value;
+        }
+
+        /// <summary>One value per parameter, read from the data by the parameter's name (its default when absent).</summary>
+        public static IEnumerable<object> CreateArgumentList(this IDictionary<string, string> data, IEnumerable<ParameterInfo> requiredParameters, string debugText)
+        {
+            return requiredParameters.Select(p =>
+            {
+                string text;
+                if (data != null && data.TryGetValue(p.Name, out text))
+                    return ConvertText(text, p.ParameterType);
+                return p.HasDefaultValue ? p.DefaultValue : (p.ParameterType.IsValueType ? Activator.CreateInstance(p.ParameterType) : null);
+            }).ToList();
+        }
+
         static object ConvertText(string text, Type type)
         {
             var underlying = Nullable.GetUnderlyingType(type);
@@ -107,6 +125,8 @@ namespace MvvmCross.Core.ViewModels
     }
     public abstract class MvxMainThreadDispatchingObject
     {
+        protected IMvxMainThreadDispatcher Dispatcher => Mvx.Resolve<IMvxMainThreadDispatcher>();
+
         protected void InvokeOnMainThread(Action action, bool maskExceptions = true)
         {
             IMvxMainThreadDispatcher dispatcher;

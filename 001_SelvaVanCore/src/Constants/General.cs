@@ -88,12 +88,35 @@ namespace SelvaVan.Core.Constants
         public static readonly string Optional = StringServices.LocalizedString("optional");
         public static readonly string PluralCharactersRemainingHintText = StringServices.LocalizedString("hintTextCharactersRemaining");
         public static readonly string SingularCharactersRemainingHintText = StringServices.LocalizedString("hintTextCharacterRemaining");
+        public const string HintMessageFormat = "{0} {1}";
+        // Characters stripped from a formatted payee phone number such as "(555) 123-4567" before it is sent.
+        public const string PhoneNumberParenthesesLeft = "(";
+        public const string PhoneNumberParenthesesRight = ") ";
+        public const string PhoneNumberOpenParentheses = "(";
+        public const string PhoneNumberClosedParentheses = ")";
+        public const string PhoneNumberHyphen = "-";
+        public const string NewLine = "\n";
     }
 
     public static class AccountStrings
     {
         public static readonly string ClosedPlaceholder = StringServices.LocalizedString("Closed");
         public static readonly string AccountClosedPlaceholder = StringServices.LocalizedString("AccountClosed");
+        // Separators between a label and the amount that follows it.
+        public const string Space = " ";
+        public const string Warning = ": ";
+        public const string Sign = ": ";
+    }
+
+    public static class CommonKeys
+    {
+        public const string FetchingAldevoAddressRouting = "Fetching routing number...";
+        public const string FetchingAldevoAddress = "Fetching address...";
+    }
+
+    public static class ExternalLinks
+    {
+        public const string CardInquiryFAQ = HelpSectionKeys.Transactions;
     }
 
     public static class AccountDetailKeys

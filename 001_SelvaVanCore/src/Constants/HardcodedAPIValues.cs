@@ -1,7 +1,7 @@
 namespace SelvaVan.Core.Constants
 {
     /// <summary>
-    /// Phone numbers shown in the app rather than fetched from the API.
+    /// Phone numbers and the feedback e-mail shown in the app rather than fetched from the API.
     /// </summary>
     public static class HardcodedAPIValues
     {
@@ -10,5 +10,9 @@ namespace SelvaVan.Core.Constants
 
         //Customer Service Phone Number
         public const string CustomerServicePhoneNumber = "1-800-555-0199";
+
+        //App feedback e-mail
+        public const string GeneralFeedbackEmailAddress = "feedback@creditunion.example";
+        public const string GeneralFeedbackSubject = "SelvaVan App Feedback";
     }
 }

@@ -27,5 +27,6 @@ namespace SelvaVan.Core.Constants
         /// Holds the stored count of remaining PIN attempts between launches.
         /// </summary>
         public const string NumberOfPinAttemptsRemaining = "com.aldevo.banking.mobile.NumberOfPinAttemptsRemaining";
+        public const string TokensExpired = "com.aldevo.banking.mobile.TokensExpired";
     }
 }

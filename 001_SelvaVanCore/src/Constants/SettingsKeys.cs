@@ -15,6 +15,9 @@ namespace SelvaVan.Core.Constants
         public const string IsFirstLogin = "com.aldevo.banking.mobile.IsFirstLogin";
         public const string DatePromptedForFeedback = "com.aldevo.banking.mobile.DatePromptedForFeedback";
         public const string DateLastLogin = "com.aldevo.banking.mobile.DateLastLogin";
+        public const string TwoStepVerification = "com.aldevo.banking.mobile.TwoStepVerification";
+        public const string IsRemberLogin = "com.aldevo.banking.mobile.IsRemberLogin";
+        public const string LastShutdown = "com.aldevo.banking.mobile.LastShutdown";
         /// <summary>
         /// Number of days without login after which the inactivity limit applies.
         /// </summary>

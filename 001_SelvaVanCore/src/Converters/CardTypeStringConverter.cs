@@ -23,9 +23,9 @@ namespace SelvaVan.Core.Converters
                     {
                         // The JSON strings are matched against the model type names, so renaming
                         // those classes changes which values match.
-                        case nameof(VisaDebitCardInfo):
+                        case "VisaDebitCardInfo":
                             return CardInfoType.VisaDebitCard;
-                        case nameof(MasterCardDebitCardInfo):
+                        case "MasterCardDebitCardInfo":
                             return CardInfoType.MasterCardDebitCard;
                         default:
                             // Any other string, including an empty one, maps to VisaCreditCard.

@@ -90,5 +90,13 @@ namespace SelvaVan.Core.Extensions
 			var offset = Constants.TimeZones.ChicagoTimeZone.GetUtcOffset(dateTimeOffset);
 			return dateTimeOffset.ToOffset(offset);
 		}
+
+		/// <summary>
+		/// Short US date, e.g. "1/5/2024"; an empty string when there is no date.
+		/// </summary>
+		public static string ConvertedDateToShortDate(this DateTime? date)
+		{
+			return date.HasValue ? date.Value.ToString("d", Constants.Culture.USEnglish) : string.Empty;
+		}
     }
 }

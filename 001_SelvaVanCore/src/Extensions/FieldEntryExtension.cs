@@ -11,7 +11,7 @@ namespace SelvaVan.Core.Extensions
 		/// </summary>
 		public static Tuple<bool, string> HasBlacklist(this IFieldEntryViewModel<string> viewModel)
 		{
-			return viewModel.HasBlacklist(viewModel.Value);
+			return Util.HasBlacklist(viewModel, viewModel.Value);
 		}
     }
 }

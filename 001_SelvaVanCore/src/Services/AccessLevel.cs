@@ -1,10 +1,9 @@
 using MvvmCross.Platform;
-using SelvaVan.Core.Util.Constants;
 
 namespace SelvaVan.Core.Services
 {
     /// <summary>
-    /// Unknown comes last, so default(AccessLevel) is One, not Unknown. An unset field therefore
+    /// One comes first, so default(AccessLevel) is One, not Unknown or None. An unset field therefore
     /// reads as level One.
     /// </summary>
     public enum AccessLevel
@@ -12,6 +11,26 @@ namespace SelvaVan.Core.Services
         One,
         Two,
         Three,
-        Unknown
+        Unknown,
+        None,
+        Session,
+        RefreshTokenRetrieved,
+        Locked,
+        NOTU,
+        Active,
+        NoLongerAuthenticated,
+        NoAccess,
+        TokenCacheValid,
+        Full,
+        Bank,
+        Anonymous,
+        DeviceNonPrimary,
+        VerifiedCustomer,
+        Customer,
+        Inactive,
+        Authenticated,
+        Limited,
+        Elevated,
+        NONE = None
     }
 }

@@ -4,7 +4,6 @@ using System.Threading.Tasks;
 using SelvaVan.Core.Models.API.Account;
 using SelvaVan.Core.Services.API.Account;
 using MvvmCross.Platform;
-using SelvaVan.Core.Util.Extension;
 
 namespace SelvaVan.Core.Services
 {

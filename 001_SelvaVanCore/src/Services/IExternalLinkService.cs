@@ -1,7 +1,6 @@
 using System.Threading.Tasks;
 using SelvaVan.Core.Models.API.ATMLocator;
 using MvvmCross.Platform;
-using SelvaVan.Core.Util.Extension;
 
 namespace SelvaVan.Core.Services
 {

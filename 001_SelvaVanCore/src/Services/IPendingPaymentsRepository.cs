@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 using SelvaVan.Core.Models.API.BillPay.PendingPayments;
 using SelvaVan.Core.Services.API.BillPay;
 using MvvmCross.Platform;
-using SelvaVan.Core.Util.Extension;
 
 namespace SelvaVan.Core.Services
 {

@@ -17,5 +17,10 @@ namespace SelvaVan.Core.Services
         string NotAllowedCharacters { get; set; }
 
         string AllowedCharacters { get; set; }
+
+        /// <summary>
+        /// True while the given session holds an access level that lets the member in.
+        /// </summary>
+        System.Threading.Tasks.Task<Models.API.BooleanResponse> Validate(ISessionRepository session, System.Threading.CancellationToken token);
     }
 }

@@ -4,7 +4,6 @@ using SelvaVan.Core.Models.API;
 using SelvaVan.Core.Models.API.Settings.PersonalData;
 using SelvaVan.Core.Models.API.Settings.SettingsInfo;
 using MvvmCross.Platform;
-using SelvaVan.Core.Util.Extension;
 
 namespace SelvaVan.Core.Services
 {

@@ -1,5 +1,4 @@
 using MvvmCross.Platform;
-using SelvaVan.Core.Util.Extension;
 
 namespace SelvaVan.Core.Services
 {

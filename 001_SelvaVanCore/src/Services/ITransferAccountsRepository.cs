@@ -2,7 +2,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using SelvaVan.Core.Models.API.Transfer.GetTransferPayee;
 using MvvmCross.Platform;
-using SelvaVan.Core.Util.Extension;
 using SelvaVan.Core.Models.API.Transfer.GetTransferHistory;
 using SelvaVan.Core.Models.API.Transfer.GetPendingTransfers;
 

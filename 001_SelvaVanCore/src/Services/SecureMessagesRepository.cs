@@ -59,7 +59,7 @@ namespace SelvaVan.Core.Services
 
         public async Task<ObservableCollection<ThreadViewModel>> RetrieveThreads(string initials)
         {
-            var messagesResult = await Load.Get().Call(secureMessagesService.RetrieveMessages, BaseAPIRequest.Empty);
+            var messagesResult = await Load.Get().Call(secureMessagesService.RetrieveMessages, (string)null);
             if (messagesResult.IsSuccess)
             {
                 var messagesBase = messagesResult.Value;
@@ -107,10 +107,10 @@ namespace SelvaVan.Core.Services
                             Message = body,
                             DateSent = item.CreatedDate,
                             Initials = initials,
-                            IsRead = item.Initiation == InitiationType.Inbound
+                            IsRead = item.Initiation == MessageInitiation.CUSTOMER
                         };
 
-                        if (item.Initiation != InitiationType.Inbound) {
+                        if (item.Initiation != MessageInitiation.CUSTOMER) {
                             message.IsRead = item.IsRead;
                         }
 
@@ -163,7 +163,7 @@ namespace SelvaVan.Core.Services
         {
             // Only messages whose initiation is not Inbound are collected; the ids are joined with
             // commas, e.g. 12 and 15 become "12,15".
-            var unreads = vm.Messages.Where(m => m.Initiation != InitiationType.Inbound);
+            var unreads = vm.Messages.Where(m => m.Initiation != MessageInitiation.CUSTOMER);
             if (unreads.Count() > 0)
             {
                 var messages = unreads.Select(m => m.MessageID.ToString()).Aggregate((current, next) => current + "," + next);

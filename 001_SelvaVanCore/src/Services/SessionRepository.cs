@@ -45,6 +45,12 @@ namespace SelvaVan.Core.Services
             set { lock (accessLevelLock) { _currentAccessLevel = value; } }
         }
 
+        public System.Threading.Tasks.Task<Models.API.BooleanResponse> Validate(ISessionRepository session, System.Threading.CancellationToken token)
+        {
+            var level = session.CurrentAccessLevel;
+            return System.Threading.Tasks.Task.FromResult(new Models.API.BooleanResponse { Info = level != AccessLevel.NoAccess && level != AccessLevel.None });
+        }
+
 
         /// <summary>
         /// Resets every session value so the next session starts without the previous member's

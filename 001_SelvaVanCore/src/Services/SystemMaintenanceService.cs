@@ -21,7 +21,7 @@ namespace SelvaVan.Core.Services
             // Pushes onto the existing stack rather than replacing it, so the previous screen
             // stays underneath.
             Mvx.Resolve<IMvxNavigationService>()
-                .Navigate<SystemMaintenanceViewModel>(new Presentation() { NavigationStack = Presentation.NavigationStackValue.Add });
+                .Navigate<SystemMaintenanceViewModel>(new Presentation() { NavigationStack = Presentation.NavigationStackValue.Push });
 
             // The screen view is logged right after navigation is requested.
             var analytics = Mvx.Resolve<IAnalyticsService>();

@@ -1,5 +1,4 @@
 using System;
-using SelvaVan.Core.Services.Session;
 using MvvmCross.Plugins.Messenger;
 using System.Threading.Tasks;
 using MvvmCross.Core.Navigation;
@@ -92,7 +91,7 @@ namespace SelvaVan.Core.Services
             {
                 await _navigationService.Navigate<SessionTimedOutViewModel>(new Presentation
                 {
-                    NavigationStack = Presentation.NavigationStackValue.Clear
+                    NavigationStack = Presentation.NavigationStackValue.Replace
                 });
             }).ContinueWith((Task task) =>
             {

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Threading.Tasks;
-using SelvaVan.Core.Models.Native;
 using SelvaVan.Core.Services.API.Login;
 using SelvaVan.Core.Services.API.Configuration;
 using MvvmCross.Core.Navigation;

@@ -41,7 +41,7 @@ namespace SelvaVan.Core.Services
 
         public async Task NotifyAccountsUpdated()
         {
-            var response = await Load.Get().Call<bool, Response>(FetchAccounts);
+            var response = await Load.Get().Call<bool, Response>(FetchAccounts, true);
             if (response.IsSuccess)
             {
                 _messenger.Publish<TransferAccountsUpdatedMesssage>(new TransferAccountsUpdatedMesssage(this, response.Value.Accounts));

@@ -4,9 +4,7 @@ using System.Linq;
 using System.Net.Http;
 using System.Threading;
 using System.Threading.Tasks;
-using SelvaVan.Core.Exceptions;
 using SelvaVan.Core.Extensions;
-using SelvaVan.Core.Factories;
 using SelvaVan.Core.Models;
 using SelvaVan.Core.Models.API;
 using SelvaVan.Core.Services;
@@ -421,7 +419,7 @@ namespace SelvaVan.Core.Utilities
 			// DefaultIfEmpty turns an empty filtered list into a single null element, so Aggregate
 			// never throws on an empty sequence. Aggregate then returns that null, which falls
 			// through to UnknownError below.
-			var messages = response.Messages.Where(h => h.Type == BaseAPIResponse.MessageType.ErrorFormatted)
+			var messages = response.Messages.Where(h => h.Type == MessageType.Error)
 				.Select(t => t.Message).DefaultIfEmpty();
 
 			// Multiple formatted errors are joined one per line, so "A" and "B" become "A\nB".

@@ -2,7 +2,7 @@ using System.Text.RegularExpressions;
 using SelvaVan.Core.Services;
 using SelvaVan.Core.ViewModels;
 using MvvmCross.Platform;
-using Localization;
+using SelvaVan.Core.Constants;
 using System;
 
 namespace SelvaVan.Core.Utilities

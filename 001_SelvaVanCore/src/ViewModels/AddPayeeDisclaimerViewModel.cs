@@ -83,7 +83,7 @@ namespace SelvaVan.Core.ViewModels {
                 }
                 
                 await BaseViewModel._navigationService.Navigate<ReviewAddPayeeViewModel>();
-                this._messenger.Publish(new BillPayLandingViewModel.wec(this));
+                this._messenger.Publish(new BillPayLandingViewModel.BillPayeeDisclaimerViewedMessage(this));
             }
             );
         }

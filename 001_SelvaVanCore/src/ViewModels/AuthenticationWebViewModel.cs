@@ -30,10 +30,10 @@ namespace SelvaVan.Core.ViewModels
             await base.Initialize();
 
             // The token is stored under the "auth_token" key. The device id uses the
-            // Result.UniqueId key.
+            // AldevoStorageKeys.DeviceId key.
             Token = await _storage.Get("auth_token", null);
 
-            UniqueId = await _storage.Get(Result.UniqueId, null);
+            UniqueId = await _storage.Get(AldevoStorageKeys.DeviceId, null);
         }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using SelvaVan.Core.Models;
+using Range = SelvaVan.Core.Models.Range;
 using SelvaVan.Core.ViewModels.Utils;
 
 namespace SelvaVan.Core.ViewModels
@@ -17,11 +18,11 @@ namespace SelvaVan.Core.ViewModels
         /// </summary>
         public DateRange HistoryDateRange { get; set; } = new DateRange(HistoryFilterUtils.Get90DaysAgoDate(DateTime.Today), 
                                                                       DateTime.Today);
-        public DayRange HistoryDayRange { get; set; } = DayRange.Last_90_Days;
+        public DayRange HistoryDayRange { get; set; } = DayRange.NINETY;
         /// <summary>
         /// Starts with no filter applied.
         /// </summary>
-        public HistoryFilterState FilterState { get; set; } = HistoryFilterState.None;
+        public HistoryFilterState FilterState { get; set; } = HistoryFilterState.DEFAULT;
     }
 
 

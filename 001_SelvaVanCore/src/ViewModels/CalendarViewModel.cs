@@ -190,6 +190,62 @@ namespace SelvaVan.Core.ViewModels
             set { SetProperty(ref _endLegend, value); }
         }
 
+        /// <summary>
+        /// The chosen date and its post/delivery date. Setting it selects that range on the grid,
+        /// the way MinimumSpan does.
+        /// </summary>
+        public ContainerDate ContainerDates
+        {
+            get { return _containerDates; }
+            set
+            {
+                SetProperty(ref _containerDates, value);
+                MinimumSpan = new HorizonRange(value.Start, value.End);
+            }
+        }
+
+        /// <summary>
+        /// The post date of the selected date. Once a date is selected, the grid range runs from
+        /// it to this date.
+        /// </summary>
+        public DateTime PostDate
+        {
+            get { return _postDate; }
+            set
+            {
+                SetProperty(ref _postDate, value);
+                if (SelectedDate != DateTime.MinValue)
+                {
+                    SelectedIndexRange = new DateIndexRange(GetIndexForDate(SelectedDate), GetIndexForDate(value), this);
+                }
+            }
+        }
+
+        /// <summary>
+        /// The first date on or after <paramref name="from"/> that the date rules allow: not in the
+        /// past, not a holiday, not an unavailable weekend day, today or current-month day. Looks
+        /// at most one year ahead and returns <paramref name="from"/> if no day is allowed.
+        /// </summary>
+        public DateTime GetNextAvailableDate(DateTime from, Models.DateInfo info)
+        {
+            DateTime today = System.DateTimeOffset.Now.ToServerTime().Date;
+            IList<DateTime> holidays = info.Holidays ?? new List<DateTime>();
+            for (DateTime date = from.Date; date <= today.AddYears(1); date = date.AddDays(1))
+            {
+                if (date < today ||
+                    holidays.Contains(date) ||
+                    date.DayOfWeek == DayOfWeek.Saturday && info.IsSaturdayAvailable == false ||
+                    date.DayOfWeek == DayOfWeek.Sunday && info.IsSundayAvailable == false ||
+                    date == today && info.IsTodayAvailable == false ||
+                    date.Year == today.Year && date.Month == today.Month && info.IsCurrentMonthAvailable == false)
+                {
+                    continue;
+                }
+                return date;
+            }
+            return from.Date;
+        }
+
         public bool DonNotSkipFirstTwoInAnimation { get; set; }
 
         public string CustomerCareNumber { get; set; }
@@ -271,6 +327,8 @@ namespace SelvaVan.Core.ViewModels
         private DateTime _selectedDate;
         private string _startLegend;
         private string _endLegend;
+        private ContainerDate _containerDates;
+        private DateTime _postDate;
 
         private readonly DateTime monthView;
 
@@ -451,6 +509,18 @@ namespace SelvaVan.Core.ViewModels
                 // * binds tighter than ^, so the Enabled hash multiplies only the date hash.
                 return Title.GetHashCode() ^ Date.GetHashCode() * Enabled.GetHashCode();
             }
+        }
+
+        public struct ContainerDate
+        {
+            public ContainerDate(DateTime start, DateTime end)
+            {
+                Start = start;
+                End = end;
+            }
+
+            public readonly DateTime Start;
+            public readonly DateTime End;
         }
 
         internal struct HorizonRange

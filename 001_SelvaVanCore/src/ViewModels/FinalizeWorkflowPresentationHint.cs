@@ -1,6 +1,4 @@
-using SelvaVan.Core.Localization;
 using SelvaVan.Core.ViewModels.Dashboard;
-using SelvaVan.Core.ViewModels.Dashboard.Main.Home;
 using MvvmCross.Core.Navigation;
 using MvvmCross.Core.ViewModels;
 using MvvmCross.Platform;

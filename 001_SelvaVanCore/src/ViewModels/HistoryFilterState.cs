@@ -7,6 +7,9 @@ namespace SelvaVan.Core.ViewModels
 	{
 		DEFAULT,
 		ACTIVE,
-		UNKNOWN
+		UNKNOWN,
+		Date,
+		Description,
+		Both
 	}
 }

@@ -4,8 +4,6 @@ using MvvmCross.Core.ViewModels;
 using MvvmCross.Plugins.Messenger;
 using MvvmCross.Platform;
 using SelvaVan.Core.Utilities;
-using SelvaVan.Core.ViewModels.Transfers;
-using SelvaVan.Core.ViewModels.BillPay.History;
 using SelvaVan.Core.Models;
 using SelvaVan.Core.ViewModels.Utils;
 using SelvaVan.Core.Services;
@@ -181,20 +179,20 @@ namespace SelvaVan.Core.ViewModels
         /// </summary>
         void Last30DaysUserCommandDoAction()
         {
-            DateRangeFromText = HistoryFilterUtils.Get30DaysAgoDate();
-            DateRangeToText = HistoryFilterUtils.GetTodaysDate();
+            DateRangeFromText = HistoryFilterUtils.FormatDateTimeToString(HistoryFilterUtils.Get30DaysAgoDate(DateTime.Today), HistoryFilterUtils.FormatType.SHORT_DATE_PATTERN);
+            DateRangeToText = HistoryFilterUtils.FormatDateTimeToString(DateTime.Today, HistoryFilterUtils.FormatType.SHORT_DATE_PATTERN);
         }
 
         void Last60DaysUserCommandDoAction()
         {
-            DateRangeFromText = HistoryFilterUtils.Get60DaysAgoDate();
-            DateRangeToText = HistoryFilterUtils.GetTodaysDate();
+            DateRangeFromText = HistoryFilterUtils.FormatDateTimeToString(HistoryFilterUtils.Get60DaysAgoDate(DateTime.Today), HistoryFilterUtils.FormatType.SHORT_DATE_PATTERN);
+            DateRangeToText = HistoryFilterUtils.FormatDateTimeToString(DateTime.Today, HistoryFilterUtils.FormatType.SHORT_DATE_PATTERN);
         }
 
         void Last90DaysUserCommandDoAction()
         {
-            DateRangeFromText = HistoryFilterUtils.Get90DaysAgoDate();
-            DateRangeToText = HistoryFilterUtils.GetTodaysDate();
+            DateRangeFromText = HistoryFilterUtils.FormatDateTimeToString(HistoryFilterUtils.Get90DaysAgoDate(DateTime.Today), HistoryFilterUtils.FormatType.SHORT_DATE_PATTERN);
+            DateRangeToText = HistoryFilterUtils.FormatDateTimeToString(DateTime.Today, HistoryFilterUtils.FormatType.SHORT_DATE_PATTERN);
         }
 
         public string DateRangeHint
@@ -372,7 +370,7 @@ namespace SelvaVan.Core.ViewModels
 
             // Initialize needs HistoryFilterParameters.Filter to be set already, because this call
             // writes to it.
-            UpdateFilterState(HistoryFilterState.None);
+            UpdateFilterState(HistoryFilterState.DEFAULT);
 
             // Title is copied once, so ScreenTitle must be set before Initialize for it to show.
             Title = ScreenTitle;
@@ -391,17 +389,17 @@ namespace SelvaVan.Core.ViewModels
                 {
                     switch (HistoryFilterParameters.Filter.HistoryDayRange)
                     {
-                        case DayRange.ThirtyDays:
+                        case DayRange.THIRTY:
                             {
                                 Last30DaysUserCommandDoAction();
                                 break;
                             }
-                        case DayRange.SixtyDays:
+                        case DayRange.SIXTY:
                             {
                                 Last60DaysUserCommandDoAction();
                                 break;
                             }
-                        case DayRange.NinetyDays:
+                        case DayRange.NINETY:
                             {
                                 Last90DaysUserCommandDoAction();
                                 break;
@@ -421,8 +419,8 @@ namespace SelvaVan.Core.ViewModels
                     // From is set before To, so DetectDayRange first runs with the new From and
                     // the old To, and then again once To is set. Only the second run reflects the
                     // stored range.
-                    DateRangeFromText = HistoryFilterUtils.FormatDateTimeToString(HistoryFilterParameters.Filter.HistoryDateRange.From);
-                    DateRangeToText = HistoryFilterUtils.FormatDateTimeToString(HistoryFilterParameters.Filter.HistoryDateRange.To);
+                    DateRangeFromText = HistoryFilterUtils.FormatDateTimeToString(HistoryFilterParameters.Filter.HistoryDateRange.From, HistoryFilterUtils.FormatType.SHORT_DATE_PATTERN);
+                    DateRangeToText = HistoryFilterUtils.FormatDateTimeToString(HistoryFilterParameters.Filter.HistoryDateRange.To, HistoryFilterUtils.FormatType.SHORT_DATE_PATTERN);
                 }
                 else
                 {
@@ -431,7 +429,7 @@ namespace SelvaVan.Core.ViewModels
 
                 if (HistoryFilterParameters.Filter.AmountRange != null)
                 {
-                    AmountRange amountRange = HistoryFilterParameters.Filter.AmountRange;
+                    Models.Range amountRange = HistoryFilterParameters.Filter.AmountRange;
 
                     // Amounts of zero or less show as empty. The format has no group separators
                     // and always two decimals, so 1234.5 becomes "1234.50" and 0.5 becomes "0.50".
@@ -451,7 +449,7 @@ namespace SelvaVan.Core.ViewModels
                 DoClearAllFiltersCommand();
             }
 
-            UpdateFilterState(HistoryFilterState.Unknown);
+            UpdateFilterState(HistoryFilterState.UNKNOWN);
 
             // UpdateFilterState(Unknown) runs only after both dates and both amounts are assigned,
             // so the None/Filtered decision sees the final values rather than a half-restored
@@ -471,7 +469,7 @@ namespace SelvaVan.Core.ViewModels
 
             AmountRangeToText = "";
 
-            UpdateFilterState(HistoryFilterState.None);
+            UpdateFilterState(HistoryFilterState.DEFAULT);
 
             UpdateFilterButtonState();
         }
@@ -500,7 +498,7 @@ namespace SelvaVan.Core.ViewModels
         {
             // Selecting the range that is already selected toggles it off to None. Passing None
             // always yields None.
-            LastSelectedDayRange = (LastSelectedDayRange == dayRange) ? DayRange.None : dayRange;
+            LastSelectedDayRange = (LastSelectedDayRange == dayRange) ? DayRange.NONE : dayRange;
         }
 
         /// <summary>
@@ -510,19 +508,19 @@ namespace SelvaVan.Core.ViewModels
         {
             switch (LastSelectedDayRange)
             {
-                case DayRange.ThirtyDays:
+                case DayRange.THIRTY:
                     Last30DaysUserCommand.Selected = true;
                     Last60DaysUserCommand.Selected = Last90DaysUserCommand.Selected = false;
                     break;
-                case DayRange.SixtyDays:
+                case DayRange.SIXTY:
                     Last60DaysUserCommand.Selected = true;
                     Last30DaysUserCommand.Selected = Last90DaysUserCommand.Selected = false;
                     break;
-                case DayRange.NinetyDays:
+                case DayRange.NINETY:
                     Last90DaysUserCommand.Selected = true;
                     Last30DaysUserCommand.Selected = Last60DaysUserCommand.Selected = false;
                     break;
-                case DayRange.None:
+                case DayRange.NONE:
                     Last30DaysUserCommand.Selected = Last60DaysUserCommand.Selected = Last90DaysUserCommand.Selected = false;
                     break;
             }
@@ -548,7 +546,7 @@ namespace SelvaVan.Core.ViewModels
         /// </summary>
         protected void UpdateFilterState(HistoryFilterState filterState)
         {
-            if (filterState == HistoryFilterState.Unknown)
+            if (filterState == HistoryFilterState.UNKNOWN)
             {
                 // The filter counts as None only when both amounts are blank or exactly "0.00" and
                 // both dates parse to today. Any other combination, including a 30-day range, is
@@ -558,11 +556,11 @@ namespace SelvaVan.Core.ViewModels
                     && (HistoryFilterUtils.FormatStringToDateTime(DateRangeFromText).Equals(DateTime.Today) 
                         && (HistoryFilterUtils.FormatStringToDateTime(DateRangeToText).Equals(DateTime.Today))))
                 {
-                    HistoryFilterParameters.Filter.FilterState = HistoryFilterState.None;
+                    HistoryFilterParameters.Filter.FilterState = HistoryFilterState.DEFAULT;
                 }
                 else
                 {
-                    HistoryFilterParameters.Filter.FilterState = HistoryFilterState.Filtered;
+                    HistoryFilterParameters.Filter.FilterState = HistoryFilterState.ACTIVE;
                 }
             }
             else
@@ -580,49 +578,49 @@ namespace SelvaVan.Core.ViewModels
         {
             if (string.IsNullOrWhiteSpace(toDate) == false || HistoryFilterUtils.FormatStringToDateTime(toDate).Equals(DateTime.Today))
             {
-                if (HistoryFilterUtils.Get30DaysAgoDate().Equals(fromDate))
+                if (HistoryFilterUtils.FormatDateTimeToString(HistoryFilterUtils.Get30DaysAgoDate(DateTime.Today), HistoryFilterUtils.FormatType.SHORT_DATE_PATTERN).Equals(fromDate))
                 {
                     // The guard keeps a repeated match from toggling the already-selected range
                     // off through UpdateLastSelected.
-                    if (LastSelectedDayRange != DayRange.ThirtyDays)
+                    if (LastSelectedDayRange != DayRange.THIRTY)
                     {
-                        UpdateLastSelected(DayRange.ThirtyDays);
+                        UpdateLastSelected(DayRange.THIRTY);
 
-                        UpdateFilterState(HistoryFilterState.Filtered);
+                        UpdateFilterState(HistoryFilterState.ACTIVE);
                     }
                 }
-                else if (HistoryFilterUtils.Get60DaysAgoDate().Equals(fromDate))
+                else if (HistoryFilterUtils.FormatDateTimeToString(HistoryFilterUtils.Get60DaysAgoDate(DateTime.Today), HistoryFilterUtils.FormatType.SHORT_DATE_PATTERN).Equals(fromDate))
                 {
-                    if (LastSelectedDayRange != DayRange.SixtyDays)
+                    if (LastSelectedDayRange != DayRange.SIXTY)
                     {
-                        UpdateLastSelected(DayRange.SixtyDays);
+                        UpdateLastSelected(DayRange.SIXTY);
 
-                        UpdateFilterState(HistoryFilterState.Filtered);
+                        UpdateFilterState(HistoryFilterState.ACTIVE);
                     }
                 }
-                else if (HistoryFilterUtils.Get90DaysAgoDate().Equals(fromDate))
+                else if (HistoryFilterUtils.FormatDateTimeToString(HistoryFilterUtils.Get90DaysAgoDate(DateTime.Today), HistoryFilterUtils.FormatType.SHORT_DATE_PATTERN).Equals(fromDate))
                 {
-                    if (LastSelectedDayRange != DayRange.NinetyDays)
+                    if (LastSelectedDayRange != DayRange.NINETY)
                     {
-                        UpdateLastSelected(DayRange.NinetyDays);
+                        UpdateLastSelected(DayRange.NINETY);
 
-                        UpdateFilterState(HistoryFilterState.Filtered);
+                        UpdateFilterState(HistoryFilterState.ACTIVE);
                     }
                 }
                 else
                 {
                     // A From date that matches no quick range clears the highlight and recomputes
                     // the state from the fields.
-                    UpdateLastSelected(DayRange.None);
+                    UpdateLastSelected(DayRange.NONE);
 
-                    UpdateFilterState(HistoryFilterState.Unknown);
+                    UpdateFilterState(HistoryFilterState.UNKNOWN);
                 }
             }
             else
             {
-                UpdateLastSelected(DayRange.None);
+                UpdateLastSelected(DayRange.NONE);
 
-                UpdateFilterState(HistoryFilterState.Unknown);
+                UpdateFilterState(HistoryFilterState.UNKNOWN);
             }
 
             UpdateDayRangeButtonState();

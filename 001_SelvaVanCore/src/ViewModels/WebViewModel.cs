@@ -1,6 +1,5 @@
 using System;
 
-using SelvaVan.Core.Navigation;
 
 using MvvmCross.Core.ViewModels;
 

@@ -1,6 +1,7 @@
 using System;
 using MvvmCross.Plugins.Messenger;
 using MvvmCross.Platform;
+using SelvaVan.Core.ViewModels.Dashboard.BillPay;
 
 namespace SelvaVan.Core.ViewModels
 {

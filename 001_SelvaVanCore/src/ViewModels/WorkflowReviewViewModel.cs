@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using SelvaVan.Core.Enums;
 using SelvaVan.Core.Utilities;
 using SelvaVan.Core.ViewModels.Table;
 using MvvmCross.Core.ViewModels;

@@ -1,4 +1,3 @@
-using SelvaVan.Core.Localization;
 using SelvaVan.Core.Messages;
 using SelvaVan.Core.ViewModels.Dashboard;
 using SelvaVan.Core.ViewModels.Dialogs;
@@ -20,6 +19,11 @@ namespace SelvaVan.Core.ViewModels
     /// </summary>
     public abstract class WorkflowViewModel : BaseViewModel, IWorkflowViewModel
     {
+        public static class HelpFileKeys
+        {
+            public const string DepositAccountSelection = Constants.HelpSectionKeys.MobileDeposit;
+        }
+
         protected readonly IMvxMessenger _messengerService;
 
         private double _progress;

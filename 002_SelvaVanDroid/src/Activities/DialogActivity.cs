@@ -7,7 +7,6 @@ using Android.Widget;
 using MvvmCross.Binding.BindingContext;
 
 using SelvaVan.Droid.Extensions;
-using SelvaVan.Droid.Helpers;
 using SelvaVan.Droid.Views;
 using SelvaVan.Core.ViewModels;
 

@@ -11,7 +11,6 @@ using MvvmCross.Core.ViewModels;
 
 using SelvaVan.Droid.Fragments;
 using SelvaVan.Core.ViewModels;
-using SelvaVan.Core.ViewModels.Workflows;
 using SelvaVan.Core.ViewModels.Dashboard;
 
 namespace SelvaVan.Droid.Activities

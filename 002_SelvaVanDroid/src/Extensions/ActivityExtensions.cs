@@ -49,6 +49,16 @@ namespace SelvaVan.Droid.Extensions
         }
 
         /// <summary>
+        /// Called before the content is set: from API 21 the window takes content transitions, so
+        /// views given a transition name animate between screens.
+        /// </summary>
+        public static void SetupNavigationUI(this Activity activity)
+        {
+            if ((int)Build.VERSION.SdkInt >= 21)
+                activity.Window.RequestFeature(WindowFeatures.ContentTransitions);
+        }
+
+        /// <summary>
         /// All three window helpers replace the whole SystemUiVisibility value instead of OR-ing
         /// into it, so each call drops flags set by another. They do nothing below API 21.
         /// </summary>

@@ -20,7 +20,7 @@ namespace SelvaVan.Droid.Extensions
         /// Android class names use the lowercased namespace plus the type name, for example
         /// A.B.MyFrag becomes "a.b.MyFrag".
         /// </summary>
-        public static string FragmentJavaName(System.Type fragmentType)
+        public static string FragmentJavaName(this System.Type fragmentType)
             => PackageJavaName(fragmentType) + fragmentType.Name;
 
         public static string PackageJavaName(System.Type type)

@@ -1,10 +1,8 @@
 using SelvaVan.Core.ViewModels;
-using SelvaVan.Core.ViewModels.Dashboard.MessageCenter.MessageDetails;
 using MvvmCross.Binding.Droid.BindingContext;
 using SelvaVan.Droid.Activities;
 using Android.OS;
 using SelvaVan.Droid.Extensions;
-using SelvaVan.Droid.UI.Activities.Dashboard.Welcome;
 using MvvmCross.Core.ViewModels;
 using MvvmCross.Droid.Support.V4;
 

@@ -73,7 +73,7 @@ namespace SelvaVan.Droid.Fragments
             // "$0.00". Any other value is shown with two decimals, for example 12.5 as "$12.50".
             if (ViewModel.Value != 0)
             {
-                ValueText.Text = ViewModel.Value.ToString("C", Constants.Culture.USEnglish);
+                ValueText.Text = ViewModel.Value.ToString("C", Core.Constants.Culture.USEnglish);
             }
         }
 

@@ -1,11 +1,11 @@
 using System;
 using Android.OS;
 using Android.Views;
-using SelvaVan.Core.Forms;
 using SelvaVan.Core.ViewModels;
 using SelvaVan.Droid.Extensions;
 using SelvaVan.Droid.Views;
 using MvvmCross.Binding.Droid.BindingContext;
+using MvvmCross.Binding.BindingContext;
 using Android.Text;
 using Android.Support.V4.Widget;
 using Android.Widget;
@@ -100,7 +100,7 @@ namespace SelvaVan.Droid.Fragments
 
         protected virtual void BindValue()
         {
-            var set = CreateBindingSet<FieldEntryFragment<TViewModel, TField>, TViewModel>();
+            var set = this.CreateBindingSet<FieldEntryFragment<TViewModel, TField>, TViewModel>();
             set.Bind<CharacterLimitEditText>(ValueText)
                 .For(et => et.Text)
                 .To(vm => vm.Value);

@@ -7,7 +7,6 @@ using System.Collections.Generic;
 using Android.Text.Style;
 using System.Threading.Tasks;
 using MvvmCross.Platform;
-using SelvaVan.Droid.Utils;
 using MvvmCross.Platform.Droid.Platform;
 using SelvaVan.Core.Services;
 using System.Windows.Input;

@@ -1,4 +1,3 @@
-using SelvaVan.Core.Encryption;
 
 namespace SelvaVan.Droid.Services
 {

@@ -165,7 +165,7 @@ namespace SelvaVan.Droid.Views
         /// This assumes the view's Context is an Activity. Any other context throws an
         /// InvalidCastException.
         /// </summary>
-        public LayoutInflater LayoutInflater => ((Activity)Context).LayoutInflater;
+        public LayoutInflater LayoutInflater => ((Android.App.Activity)Context).LayoutInflater;
     }
 
     class MonthsAdapter : RecyclerView.Adapter
@@ -455,6 +455,8 @@ namespace SelvaVan.Droid.Views
     [Register("selvavan.droid.views.MonthLayout")]
     public class MonthLayout : ViewGroup
     {
+        private const int DaysInAWeek = 7;
+
         private Drawable _divider;
 
         public Drawable Divider

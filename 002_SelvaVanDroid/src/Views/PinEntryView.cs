@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Android.Content;
 using Android.Runtime;
+using Android.Text;
 using Android.Support.V4.View.Animation;
 using Android.Util;
 using Android.Views;
@@ -93,6 +94,19 @@ namespace SelvaVan.Droid.Views
             base.OnDetachedFromWindow();
             Touch -= TouchEvent;
             FocusChange -= OnFocusChanged;
+        }
+
+        private void OnFocusChanged(object sender, FocusChangeEventArgs args)
+        {
+            // The keyboard follows the focus: shown when the view gains it, hidden when it loses it.
+            if (args.HasFocus)
+            {
+                this.ShowKeyboard();
+            }
+            else
+            {
+                this.HideKeyboard();
+            }
         }
 
         private void TouchEvent(object sender, TouchEventArgs args)

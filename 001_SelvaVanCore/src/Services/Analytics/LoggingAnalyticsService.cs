@@ -16,12 +16,12 @@ namespace SelvaVan.Core.Services.Analytics
             string str = string.Empty;
 
             if (parametersOverride != null)
-                parametersOverride.Add(Analytics.Category, Category);
+                parametersOverride.Add(nameof(Category), Category);
             else
-                parametersOverride = new Dictionary<string, string> { { Analytics.Category, Category } };
+                parametersOverride = new Dictionary<string, string> { { nameof(Category), Category } };
 
             if (Label != null)
-                parametersOverride.Add(Analytics.Label, Label);
+                parametersOverride.Add(nameof(Label), Label);
 
             // Each pair is written as "key: value", one per line. For example, {Category: Login}
             // prints "Category: Login".

@@ -96,6 +96,12 @@ namespace SelvaVan.Core.Services.Location
 
         #region Private methods
 
+        /// <summary>
+        /// Minimum movement, in metres, before the watcher reports a new position. No configuration
+        /// in the app supplies it.
+        /// </summary>
+        private const int LocationServicesMovementThresholdInMeters = 100;
+
         private void StartWithPermission()
         {
             if (!_watcher.Started)
@@ -106,7 +112,7 @@ namespace SelvaVan.Core.Services.Location
                 {
                     TrackingMode = MvxLocationTrackingMode.Continuous,
                     TimeBetweenUpdates = TimeSpan.FromSeconds(5),
-                    MovementThresholdInM = Config.LocationServicesMovementThresholdInMeters,
+                    MovementThresholdInM = LocationServicesMovementThresholdInMeters,
                 },
                               LocationUpdated,
                               LocationError);

@@ -69,7 +69,7 @@ namespace SelvaVan.Core.ViewModels.ATMLocator
 			OpenInMapsUserCommand = new UserCommand(ExecuteOpenInMapsCommand,
 				LocalizedString("OpenInMapsButtonText"),
 				enabled: true,
-				visible: true);
+				hidden: false);
 
 			Title = LocalizedString("ATMFinderUpperCase");
 		}

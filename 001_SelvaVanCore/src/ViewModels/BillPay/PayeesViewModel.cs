@@ -21,7 +21,7 @@ namespace SelvaVan.Core.ViewModels.BillPay
     [Analytics("Bill Pay - Manage Payees", "Bill Pay")]
     public class PayeesViewModel : LoadableViewModel
     {
-        public override string HelpKey => HelpKeys.ManagePayees;
+        public override string HelpKey => Constants.HelpKeys.ManagePayees;
 
         private readonly IBillPayeeAccountsRepository _billPayeeAccountsRepository;
         private readonly IMvxMessenger _messenger;
@@ -72,7 +72,7 @@ namespace SelvaVan.Core.ViewModels.BillPay
         {
             get
             {
-                return new MvxAsyncCommand(delegate
+                return new MvxAsyncCommand(delegate ()
                 {
                     // Clearing first empties the visible list while the reload runs. Rows is null
                     // until the first load completes, hence the null check.
@@ -158,7 +158,7 @@ namespace SelvaVan.Core.ViewModels.BillPay
             }
 
             public PayeesRowViewModel(string payeeName, Image? accessoryImageName, BillPayee payeeInfo)
-                : base(hasNavigation: true, hasDisclosureArrow : true)
+                : base()
             {
                 // With no image given, AccessoryImageName keeps its default value and no change
                 // notification is raised.

@@ -1,6 +1,7 @@
 using System;
 using System.Threading.Tasks;
 using SelvaVan.Core.Models;
+using Range = SelvaVan.Core.Models.Range;
 using SelvaVan.Core.Services;
 using SelvaVan.Core.ViewModels.Utils;
 using MvvmCross.Core.ViewModels;
@@ -232,7 +233,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard
                     default:
                         // Any other range value is treated as no day range, and all three segments
                         // are shown unselected.
-                        SetLastSelectedDayRange(DayRange.UNDEFINED);
+                        SetLastSelectedDayRange(DayRange.NONE);
                         SetLastSelectedDaySegment();
                         break;
 	            }
@@ -300,17 +301,17 @@ namespace SelvaVan.Core.ViewModels.Dashboard
 
 	    private void SetLastSelectedDayRange(DayRange chosenDayRange)
 	    {
-	        // Acts as a toggle: choosing the range already selected clears it to UNDEFINED, so
-	        // tapping a selected segment a second time deselects it. Passing UNDEFINED always
-	        // leaves UNDEFINED.
+	        // Acts as a toggle: choosing the range already selected clears it to NONE, so
+	        // tapping a selected segment a second time deselects it. Passing NONE always
+	        // leaves NONE.
 	        LastSelectedDayRange = LastSelectedDayRange == chosenDayRange 
-	            ? DayRange.UNDEFINED 
+	            ? DayRange.NONE 
 	            : chosenDayRange;
 	    }
 
 	    /// <summary>
 	    /// Keeps exactly one segment selected to match LastSelectedDayRange, or none when it is
-	    /// UNDEFINED. Call this after every change to the range.
+	    /// NONE. Call this after every change to the range.
 	    /// </summary>
 	    private void SetLastSelectedDaySegment()
 	    {
@@ -345,7 +346,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard
 	    /// </summary>
 	    private void ClearAllFilters()
 	    {
-	        SetLastSelectedDayRange(DayRange.UNDEFINED);
+	        SetLastSelectedDayRange(DayRange.NONE);
 	        SetLastSelectedDaySegment();
 	        CheckNumberRangeFromText = "";
 	        CheckNumberRangeToText = "";

@@ -2,10 +2,9 @@ using System;
 using System.Linq.Expressions;
 using MvvmCross.Core.Navigation;
 using MvvmCross.Core.ViewModels;
-using SelvaVan.Core.Refit;
-using SelvaVan.Core.Helpers;
 using MvvmCross.Platform;
 using SelvaVan.Core.Models;
+using Range = SelvaVan.Core.Models.Range;
 using MvvmCross.Plugins.Messenger;
 using Conditions;
 
@@ -39,7 +38,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard
                 _checkNumRange = value;
             }
         }
-        private DayRange _historyDayRange = SelvaVan.Core.Models.DayRange.Last30Days;
+        private DayRange _historyDayRange = SelvaVan.Core.Models.DayRange.THIRTY;
         public DayRange HistoryDayRange {
             get {
                 return _historyDayRange;

@@ -1,5 +1,4 @@
 using MvvmCross.Core.ViewModels;
-using SelvaVan.Core.Services.Dashboard;
 using MvvmCross.Plugins.Messenger;
 using SelvaVan.Core.ViewModels.Help;
 

@@ -1,9 +1,8 @@
 using System;
 using System.Threading.Tasks;
-using SelvaVan.Core.Data;
+using SelvaVan.Core.Constants;
 using SelvaVan.Core.Services;
 using SelvaVan.Core.Services.API;
-using SelvaVan.Core.Services.API.LegacyBanking;
 using MvvmCross.Core.ViewModels;
 using MvvmCross.Platform;
 using Newtonsoft.Json;

@@ -1,7 +1,5 @@
-using SelvaVan.Core.Data;
 using SelvaVan.Core.Services;
 using SelvaVan.Core.Services.API;
-using SelvaVan.Core.Services.API.LegacyBanking;
 using MvvmCross.Core.ViewModels;
 using MvvmCross.Platform;
 using Newtonsoft.Json;

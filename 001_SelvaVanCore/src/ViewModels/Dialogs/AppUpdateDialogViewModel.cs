@@ -6,7 +6,6 @@ using SelvaVan.Core.Services.Platform;
 using SelvaVan.Core.Utilities;
 using SelvaVan.Core.ViewModels.Dashboard.Accounts;
 using SelvaVan.Core.ViewModels.Dashboard.Settings.CardManagement;
-using SelvaVan.Core.ViewModels.Legal;
 using SelvaVan.Core.ViewModels.Login;
 using Cheesebaron.MvxPlugins.Settings.Interfaces;
 using MvvmCross.Platform;
@@ -135,7 +134,7 @@ namespace SelvaVan.Core.ViewModels.Dialogs
             // In a forced update the dismiss button becomes a logout action, because
             // DismissViewModel signs the user off in that case.
             if (IsForcedUpdate)
-                DismissCommand.Title = StringServices.LocalizedString(Logout.LOGOUT_APP);
+                DismissCommand.Title = StringServices.LocalizedString(Constants.LocalStrings.Logout);
             else
                 DismissCommand.Title = StringServices.LocalizedString("AppUpdate_OptionRemindMeLater");
 
@@ -179,7 +178,7 @@ namespace SelvaVan.Core.ViewModels.Dialogs
 
             // Clearing the navigation stack stops back navigation from returning to signed-in
             // screens.
-            await NavigateTo<LoginViewModel>(new Presentation { NavigationStack = Presentation.NavigationStackValue.Clear });
+            await NavigateTo<LoginViewModel>(new Presentation { NavigationStack = Presentation.NavigationStackValue.Replace });
         }
 
         /// <summary>

@@ -2,7 +2,6 @@ using System;
 using System.Text;
 using System.Threading.Tasks;
 using SelvaVan.Core.Models.API.CardManagement.AtmRebate;
-using SelvaVan.Core.Models.Settings;
 using SelvaVan.Core.Services;
 using SelvaVan.Core.Utilities;
 using SelvaVan.Core.ViewModels.Dashboard.Settings.CardManagement;
@@ -56,20 +55,20 @@ namespace SelvaVan.Core.ViewModels.Dialogs
                 AsOf = "As of " + FormatDate(asOfDateTime);
                 AsOf = AsOf + ((string.IsNullOrEmpty(_platformService.Platform) || _platformService.Platform.ToUpper() != "ANDROID") ? string.Empty : "");
                 AsOfFooter = AsOf.LocalizedString();
-                AlertTitle = Constants.ATM_REBATE_TITLE.LocalizedString();
+                AlertTitle = Constants.Strings.ATM_REBATE_TITLE.LocalizedString();
                 
                 // The amounts are placed between the three subheader pieces before the whole
                 // string is localized, and the same text becomes both Description and Subheader.
-                Description = Subheader = string.Format($"{Constants.ATM_REBATE_SUBHEADER_1}{AvailableAmount}{Constants.ATM_REBATE_SUBHEADER_2}{MaxAmount}{Constants.ATM_REBATE_SUBHEADER_3}").LocalizedString();
-                ActionCommand.Title = Constants.OK.LocalizedString();
+                Description = Subheader = string.Format($"{Constants.Strings.ATM_REBATE_SUBHEADER_1}{AvailableAmount}{Constants.Strings.ATM_REBATE_SUBHEADER_2}{MaxAmount}{Constants.Strings.ATM_REBATE_SUBHEADER_3}").LocalizedString();
+                ActionCommand.Title = Constants.Strings.OK.LocalizedString();
             }
             else
             {
-                string message = string.Format($"{Constants.UNABLE_TO_SERVICE}").LocalizedString();
+                string message = string.Format($"{Constants.Strings.UNABLE_TO_SERVICE}").LocalizedString();
                 Subheader = message;
-                AlertTitle = Constants.ATM_REBATE_UNAVAILABLE_TITLE.LocalizedString();
+                AlertTitle = Constants.Strings.ATM_REBATE_UNAVAILABLE_TITLE.LocalizedString();
                 Description = Subheader;
-                ActionCommand.Title = Constants.OK.LocalizedString();
+                ActionCommand.Title = Constants.Strings.OK.LocalizedString();
             }
         }
 

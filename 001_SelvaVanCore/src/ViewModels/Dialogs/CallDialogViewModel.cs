@@ -30,8 +30,8 @@ namespace SelvaVan.Core.ViewModels.Dialogs
         {
             this.linkService = linkService;
             // Button titles are set here, so every subclass keeps Call and Cancel.
-            ActionCommand.Title = Constants.CALL.LocalizedString();
-            DismissCommand.Title = Constants.CANCEL.LocalizedString();
+            ActionCommand.Title = Constants.Strings.CALL.LocalizedString();
+            DismissCommand.Title = Constants.Strings.CANCEL.LocalizedString();
         }
 
         /// <summary>
@@ -63,20 +63,20 @@ namespace SelvaVan.Core.ViewModels.Dialogs
             set
             {
                 base.PhoneNumber = value;
-                Description = Constants.REPORT_FRAUD_DESC.LocalizedString(value);
+                Description = Constants.Strings.REPORT_FRAUD_DESC.LocalizedString(value);
             }
         }
 
         public ReportFraudDialogViewModel(IExternalLinkService linkService) : base(linkService)
         {
-            AlertTitle = Constants.REPORT_FRAUD_MESSAGE.LocalizedString();
+            AlertTitle = Constants.Strings.REPORT_FRAUD_MESSAGE.LocalizedString();
             AlertImage = Image.Phone;
         }
 
         public override Task DoAction()
         {
             // The analytics event is sent before the base class places the call.
-            _analyticsService.SendEvent(Constants.FRAUD_REPORTED_SCREEN, Constants.FRAUD_REPORTED_SCREEN_DESC);
+            _analyticsService.SendEvent(Constants.AnalyticsKeys.FraudReportScreenName, Constants.AnalyticsKeys.ReportFraudAction);
             return base.DoAction();
         }
 
@@ -93,19 +93,19 @@ namespace SelvaVan.Core.ViewModels.Dialogs
             set
             {
                 base.PhoneNumber = value;
-                Description = Constants.REPORT_STOLEN_DESC.LocalizedString(value);
+                Description = Constants.Strings.REPORT_STOLEN_DESC.LocalizedString(value);
             }
         }
 
         public ReportLostOrStolenCardDialogViewModel(IExternalLinkService linkService) : base(linkService)
         {
-            AlertTitle = Constants.REPORT_LOST_OR_STOLEN_CARD_MESSAGE.LocalizedString();
+            AlertTitle = Constants.Strings.REPORT_LOST_OR_STOLEN_CARD_MESSAGE.LocalizedString();
             AlertImage = Image.Phone;
         }
 
         public override Task DoAction()
         {
-            _analyticsService.SendEvent(Constants.REPORT_STOLEN_SCREEN, Constants.REPORT_STOLEN_SCREEN_DESC);
+            _analyticsService.SendEvent(Constants.AnalyticsKeys.ReportLostStolenCategory, Constants.AnalyticsKeys.ReportStolenAction);
             return base.DoAction();
         }
     }

@@ -97,7 +97,7 @@ namespace SelvaVan.Core.ViewModels.Dialogs
             await _navigationService.Close(this);
             // A new navigation stack replaces the signed-in screens, so back navigation cannot
             // return to them after logout.
-            await NavigateTo<LoginViewModel>(new Presentation() { NavigationStack = Presentation.NavigationStackValue.New });
+            await NavigateTo<LoginViewModel>(new Presentation() { NavigationStack = Presentation.NavigationStackValue.Replace });
             _analyticsService.SendEvent("User", "LogoutRequest", "LogoutRequest");
         }
 

@@ -1,6 +1,5 @@
 using SelvaVan.Core.Services;
 using SelvaVan.Core.Utilities;
-using SelvaVan.Core.ViewModels.Utility;
 using MvvmCross.Core.ViewModels;
 using MvvmCross.Platform;
 using MvvmCross.Plugins.Messenger;

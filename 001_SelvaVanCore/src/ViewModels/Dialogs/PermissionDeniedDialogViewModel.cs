@@ -1,6 +1,5 @@
 using System.Threading.Tasks;
 using SelvaVan.Core.Services;
-using SelvaVan.Diagnostics;
 using MvvmCross.Core.ViewModels;
 
 namespace SelvaVan.Core.ViewModels.Dialogs

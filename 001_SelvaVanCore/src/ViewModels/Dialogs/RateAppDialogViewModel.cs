@@ -74,7 +74,7 @@ namespace SelvaVan.Core.ViewModels.Dialogs
             if (CurrentState == State.EnjoyAppPrompt)
             {
                 _analyticsService.SendEvent("PZObdatec", "AUT_IntroScreenResponded", "No");
-                await externalLinkService.OpenEmail(ExternalLinkService.GeneralFeedbackEmailAddress, ExternalLinkService.GeneralFeedbackSubject);
+                await externalLinkService.OpenEmail(Constants.HardcodedAPIValues.GeneralFeedbackEmailAddress, Constants.HardcodedAPIValues.GeneralFeedbackSubject);
                 await _navigationService.Close(this);
             }
             else

@@ -65,8 +65,8 @@ namespace SelvaVan.Core.ViewModels.Dialogs
 			// in between still treats the member as signed in; it is set before navigating so the
 			// login screen opens with the flag already true.
 			Mvx.Resolve<TimeoutListenerService>().IsSigningOff = true;
-			// PopToRoot clears the signed-in screens so Back cannot return to them.
-			await _navigationService.Navigate<LoginViewModel>(new Presentation { NavigationStack = Presentation.NavigationStackValue.PopToRoot });
+			// Replace clears the signed-in screens so Back cannot return to them.
+			await _navigationService.Navigate<LoginViewModel>(new Presentation { NavigationStack = Presentation.NavigationStackValue.Replace });
 		}
 
 		public override async Task DismissViewModel()

@@ -1,5 +1,4 @@
 using SelvaVan.Core.Models.API.Help;
-using SelvaVan.Core.Services.Interfaces;
 using MvvmCross.Core.ViewModels;
 using MvvmCross.Platform;
 

@@ -2,6 +2,7 @@ using System;
 using System.Threading.Tasks;
 using Conditions;
 using MvvmCross.Core.ViewModels;
+using SelvaVan.Core.Services;
 using SelvaVan.Core.ViewModels.Dashboard.MessageCenter.Compose;
 
 namespace SelvaVan.Core.ViewModels.Help
@@ -61,7 +62,7 @@ namespace SelvaVan.Core.ViewModels.Help
 			await base.Initialize();
 
             // Replaces the Default placeholder, so the command is usable only after Initialize.
-            SendSupportMessageCommand = new AsyncUserCommand(DoSupportMessage, true, "Help_SpeakToSomeone".AsLocalized());
+            SendSupportMessageCommand = new AsyncUserCommand(DoSupportMessage, "Help_SpeakToSomeone".LocalizedString(), true);
             _analyticsService.SendScreenName($"Help | {Title}", typeof(HelpDetailViewModel).Name);
 		}
 	}

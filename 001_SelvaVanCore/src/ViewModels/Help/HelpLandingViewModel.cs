@@ -16,22 +16,6 @@ using SelvaVan.Core.ViewModels.Table;
 
 namespace SelvaVan.Core.ViewModels.Help
 {
-    /// <summary>
-    /// Values passed to Prepare: the help key of the topic to show first, and the command that
-    /// closes the screen.
-    /// </summary>
-    public class HelpLandingViewParameters
-    {
-        public IMvxAsyncCommand CloseCommand { get; private set; }
-        public string HelpKey { get; private set; }
-
-        public HelpLandingViewParameters(string helpKey, IMvxAsyncCommand closeCommand)
-        {
-            HelpKey = helpKey;
-            CloseCommand = closeCommand;
-        }
-    }
-
     [Analytics("Help Center", "Help Center")]
     public class HelpLandingViewModel : LoadableViewModel, 
         IMvxViewModel<HelpLandingViewParameters>
@@ -241,7 +225,7 @@ namespace SelvaVan.Core.ViewModels.Help
                 // Blank queries, such as one left by clearing the search, are never sent to
                 // analytics.
                 if (string.IsNullOrWhiteSpace(query) == false)
-                    _analyticsService.SendEvent(Categories.Search, Actions.HelpCenter, query);
+                    _analyticsService.SendEvent(Constants.AnalyticsKeys.HelpCategory, Constants.AnalyticsKeys.SearchHelpCenterAction, query);
             }
             catch (OperationCanceledException){}//eaten
         }

@@ -2,7 +2,6 @@ using System;
 using System.Threading.Tasks;
 using MvvmCross.Core.ViewModels;
 using SelvaVan.Core.ViewModels.Dialogs;
-using SelvaVan.Core.ViewModels.Dashboard.Overview;
 
 namespace SelvaVan.Core.ViewModels.Help
 {

@@ -1,4 +1,3 @@
-using SelvaVan.Core.Commands;
 using SelvaVan.Core.Models;
 using SelvaVan.Core.Models.API.Configuration.PhoneNumber;
 using SelvaVan.Core.Services;
@@ -91,7 +90,7 @@ namespace SelvaVan.Core.ViewModels.Login
             // Sign-off is awaited before the phone number loads, so the session is always ended
             // first, even if the number lookup fails.
             await DoSignOff();
-            var result = await Load.Get().Call(_configRepo.GetPhoneNumber);
+            var result = await Load.Get().Call(_configRepo.GetPhoneNumber, false);
             if (result.IsSuccess)
             {
                 // The literal is used only when the call succeeded but returned no customer care
@@ -122,7 +121,7 @@ namespace SelvaVan.Core.ViewModels.Login
             await NavigateTo<LoginViewModel>(new Presentation
             {
                 // clear navigation history from previous login attempts
-                NavigationStack = Presentation.NavigationStackValue.ClearToThis
+                NavigationStack = Presentation.NavigationStackValue.Replace
             });
             // The flag is reset only after navigation to the login screen completes.
             Mvx.Resolve<TimeoutListenerService>().IsSigningOff = false; // this fixes the situation where they select I don't trust this browser, go back, then sign back in

@@ -356,7 +356,7 @@ namespace SelvaVan.Core.ViewModels.Login
         /// </summary>
         private async Task ExecuteCompletionAction()
         {
-            if (CompleteAction == CompletionAction.ShowMemberNumber)
+            if (CompleteAction == CompletionAction.ShowAccountNumber)
             {
                 var result = await Load.Get().WithOptions(Load.ProxyOptions.EnabledLoadableProperty(this))
                     .Call<bool, StringResponse>(Mvx.Resolve<ISettingsRepository>().FetchMemberNumber, false);
@@ -390,7 +390,7 @@ namespace SelvaVan.Core.ViewModels.Login
                     await _navigationService.Navigate<MicrAccountNumberDialogViewModel, MicrAccountNumberDialogParameters>(parameters);
                 }
             }
-            else if (CompleteAction == CompletionAction.ActivateCard)
+            else if (CompleteAction == CompletionAction.ShowCardActivation)
             {
                 this._sessionRepository.CurrentAccessLevel = AccessLevel.RefreshTokenRetrieved;
                 await _navigationService.Close(this);

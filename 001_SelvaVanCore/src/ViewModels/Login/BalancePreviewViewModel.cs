@@ -7,6 +7,7 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using SelvaVan.Core.Extensions;
 using SelvaVan.Core.Models.API.ATMLocator;
+using SelvaVan.Core.Constants;
 using SelvaVan.Core.Services;
 using SelvaVan.Core.Services.API.ATMLocator;
 using SelvaVan.Core.Services.Location;
@@ -233,7 +234,7 @@ namespace SelvaVan.Core.ViewModels.Login
 
             // Errors are not alerted by the loader; this method shows its own alert below.
             var result = await Load.Get()
-                                   .WithOptions(new Load.ProxyOptions(userAlert: false, viewModel: this))
+                                   .WithOptions(new Load.ProxyOptions(userAlertEnabled: false, loadable: this))
                                    .WithCancellationEnabled(cancellationToken)
                                    .Call(_accountService.GetBalancePreview);
 
@@ -354,9 +355,8 @@ namespace SelvaVan.Core.ViewModels.Login
         async Task DestroySessionFile()
         {
             //Wait for this to be done before proceeding to LoginView.
-            await _secureStorage.ClearAll().ConfigureAwait(false);
+            _secureStorage.ClearAll();
 
-            // Runs after the ConfigureAwait(false) await, so it may not be on the main thread.
             _settingsService.ClearAllValues();
 
             await OnLoginUserCommand();

@@ -1,4 +1,5 @@
 using System.Threading.Tasks;
+using SelvaVan.Core.Constants;
 using SelvaVan.Core.Services;
 using Cheesebaron.MvxPlugins.Settings.Interfaces;
 using System;

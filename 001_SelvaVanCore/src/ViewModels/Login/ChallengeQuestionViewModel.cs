@@ -1,5 +1,6 @@
 using System;
 using System.Threading.Tasks;
+using SelvaVan.Core.Constants;
 using SelvaVan.Core.Services;
 using SelvaVan.Core.Services.API.Login;
 using Conditions;

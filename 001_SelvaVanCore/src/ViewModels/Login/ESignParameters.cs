@@ -12,7 +12,7 @@ namespace SelvaVan.Core.ViewModels.Login
         public bool NavigatedFromDashboard;
         public LoginOptionParameters LoginParameter;
 
-        public ESignParameters(ESignInfo eSignData, bool navigatedFromDashboard, LoginOptionParameters loginParameter)
+        public ESignParameters(ESignInfo eSignData, bool navigatedFromDashboard, LoginOptionParameters loginParameter = null)
         {
             ESignData = eSignData;
             NavigatedFromDashboard = navigatedFromDashboard;

@@ -6,6 +6,7 @@ using SelvaVan.Core.Models.API.Configuration.Disclaimers;
 using SelvaVan.Core.Models.API.ValidateSecureId;
 using SelvaVan.Core.Services;
 using SelvaVan.Core.Services.API.Login;
+using SelvaVan.Core.Utilities;
 using SelvaVan.Core.ViewModels.Dashboard;
 using MvvmCross.Core.ViewModels;
 using MvvmCross.Platform;
@@ -71,7 +72,7 @@ namespace SelvaVan.Core.ViewModels.Login
         /// PDF button and the agree and postpone buttons become usable only once that text has
         /// arrived, so a member cannot agree before seeing it.
         /// </summary>
-        protected override void SetDisclaimerText(Response disclaimerResponse)
+        protected override void SetDisclaimerText(Models.API.Configuration.Disclaimers.Response disclaimerResponse)
         {
             DisclaimerText = disclaimerResponse.ESign;
 
@@ -181,17 +182,17 @@ namespace SelvaVan.Core.ViewModels.Login
         }
 
         /// <summary>
-        /// Agreeing from the dashboard sends a plain acknowledgement; during login it completes
-        /// step-up authentication instead. The call result is not checked, so navigation goes ahead
-        /// whatever the server answers.
+        /// Both paths send the e-sign agreement; from the dashboard it then returns to the
+        /// dashboard, during login it goes on with the setup steps. The call result is not checked,
+        /// so navigation goes ahead whatever the server answers.
         /// </summary>
         protected override async Task DoAgreeCommand()
         {
-            var request = new AcknowledgementRequest();
+            var request = BaseAPIRequest.Empty;
             Result<BooleanResponse> result;
             if (NavigatedFromDashboard)
             {
-                result = await _loginService.Acknowledge(request);
+                result = await Load.Post(request).Call(_loginService.AgreeESign);
 
                 await Close();
                 await _navigationService.Navigate<DashboardViewModel>();
@@ -200,7 +201,7 @@ namespace SelvaVan.Core.ViewModels.Login
             {
                 // This branch dereferences the login parameters without a null check, so reaching
                 // it without them throws.
-                result = await _loginService.CompleteStepUpAuthentication(request);
+                result = await Load.Post(request).Call(_loginService.AgreeESign);
                 await Close();
                 // The first enabled setup step wins; the parameters are passed on so later screens
                 // can continue the same chain.

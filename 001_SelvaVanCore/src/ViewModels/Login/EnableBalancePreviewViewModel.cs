@@ -2,8 +2,8 @@ using System;
 using System.Threading.Tasks;
 using Cheesebaron.MvxPlugins.Settings.Interfaces;
 using SelvaVan.Core.Services;
-using SelvaVan.Core.ViewModels.Dashboard.BillPay.NewPayment;
 using SelvaVan.Core.Models.API.Settings;
+using SettingsInfo = SelvaVan.Core.Models.API.Settings.SettingsInfo;
 using SelvaVan.Core.Utilities;
 using SelvaVan.Core.ViewModels.Dashboard;
 using SelvaVan.Core.ViewModels.Dashboard.BillPay.AddPayee;
@@ -37,10 +37,8 @@ namespace SelvaVan.Core.ViewModels.Login
             // anything it assigns.
             await base.Initialize();
             Header = StringServices.LocalizedString(LocalizationKey.EnableBalancePreviewViewController_ChkBalanceAccs);
-            // Both commands take the same flags, so accepting and declining run under the same
-            // conditions.
-            EnableUserCommand = new AsyncUserCommand(EnableBalances, StringServices.LocalizedString("BaseEnableViewModel.EnableBalances.EnableAction"), bypassInitialization: true, requiresLogin: false);
-            NoThanksUserCommand = new AsyncUserCommand(Decline, StringServices.LocalizedString("BaseEnableViewModel.EnableBalances.No"), bypassInitialization: true, requiresLogin: false);
+            EnableUserCommand = new AsyncUserCommand(EnableBalances, StringServices.LocalizedString("BaseEnableViewModel.EnableBalances.EnableAction"));
+            NoThanksUserCommand = new AsyncUserCommand(Decline, StringServices.LocalizedString("BaseEnableViewModel.EnableBalances.No"));
             DetailText = StringServices.LocalizedString("BaseEnableViewModel.EnableBalances.Detail");
             // Settings are fetched last, so the header, commands and detail text are already set
             // while this call is awaited.

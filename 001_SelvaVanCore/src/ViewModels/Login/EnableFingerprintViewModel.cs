@@ -1,8 +1,6 @@
 using SelvaVan.Core.Models;
 using SelvaVan.Core.Models.API;
 using SelvaVan.Core.Models.API.ElevatePermissions;
-using SelvaVan.Core.Models.ApplicationMessages;
-using SelvaVan.Core.Plugin.Analytics.Attributes;
 using SelvaVan.Core.Services;
 using SelvaVan.Core.Services.API.Login;
 using MvvmCross.Platform;
@@ -74,7 +72,7 @@ namespace SelvaVan.Core.ViewModels.Login
             var saveTokenResult = await _secureStorageService.SaveElevationTokenAsync(Parameter.ElevationToken);
             if (saveTokenResult == false)
             {
-                Alert(msg: "Error", title: "There was an error creating your security token.");
+                Alert(message: "Error", title: "There was an error creating your security token.");
                 return;
             }
 
@@ -101,7 +99,7 @@ namespace SelvaVan.Core.ViewModels.Login
                 // both failure cases there is no navigation, so the user can try again.
                 if (saveResult.IsCancelled == false)
                 {
-                    Alert(msg: StringServices.LocalizedString("ElevatedSecurity_ResponseCodeFailed_Message"), title: StringServices.LocalizedString("GeneralError"));
+                    Alert(message: StringServices.LocalizedString("ElevatedSecurity_ResponseCodeFailed_Message"), title: StringServices.LocalizedString("GeneralError"));
                 }
 
                 _settingsService.AddOrUpdateValue("DidSetUsePinLoginCode", false);

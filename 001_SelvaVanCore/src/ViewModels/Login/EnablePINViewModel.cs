@@ -10,7 +10,7 @@ namespace SelvaVan.Core.ViewModels.Login
     /// Login step that offers a PIN; the wording of the header, buttons and detail text depends on
     /// whether fingerprint sign-in was just enabled.
     /// </summary>
-    [Analytics("Enable Pin", AnalyticCategory.Login)]
+    [Analytics("Enable Pin", Constants.AnalyticsKeys.LoginContentGrouping)]
     public class EnablePINViewModel : BaseEnableViewModel
     {
         private readonly IPlatformInfoService _platformService;
@@ -71,7 +71,7 @@ namespace SelvaVan.Core.ViewModels.Login
         {
             // Saves PIN as off before navigating, so the choice is kept whichever screen comes
             // next.
-            _settingsService.AddOrUpdateValue(SettingsKey.PinEnabled, false);
+            _settingsService.AddOrUpdateValue(Constants.SettingsKeys.PinEnabled, false);
             // Offers balance preview only when the flow asks for it; otherwise goes straight to
             // the dashboard without parameters.
             if (Parameter.CheckEnableBalancePreview)

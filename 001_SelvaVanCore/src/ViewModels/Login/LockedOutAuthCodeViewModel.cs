@@ -2,7 +2,6 @@ using System.Threading.Tasks;
 using SelvaVan.Core.Models;
 using SelvaVan.Core.Services;
 using SelvaVan.Core.Utilities;
-using SelvaVan.Core.Utilities.Messages;
 using MvvmCross.Plugins.Messenger;
 using MvvmCross.Platform;
 

@@ -22,13 +22,13 @@ namespace SelvaVan.Core.ViewModels.Login
 
 		/// <summary>
 		/// Turns on all three offers, except fingerprint, which is offered only when the service
-		/// reports a biometric type other than NotSupported.
+		/// reports a biometric type other than None.
 		/// </summary>
 		public static LoginOptionParameters Full(IFingerprintService fingerprintService)
         {
             return new LoginOptionParameters()
             {
-				CheckEnableFingerprint = fingerprintService.SupportedBiometricType != Xamarin.CommonMobile.Controls.BiometricType.NotSupported && true,
+				CheckEnableFingerprint = fingerprintService.SupportedBiometricType != BiometricType.None && true,
 				CheckEnablePIN = true,
 				CheckEnableBalancePreview = true
             };

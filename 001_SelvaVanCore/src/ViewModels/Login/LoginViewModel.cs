@@ -238,6 +238,41 @@ namespace SelvaVan.Core.ViewModels.Login
         }
 
         /// <summary>
+        /// Password sign-in: posts the login request; on success it keeps the session token and the
+        /// username and opens the second step the server asks for (one-time code or security
+        /// question). A failed login raises OnFailedLogin and leaves the typed password in place.
+        /// </summary>
+        private async Task ExecuteLoginCommand()
+        {
+            var request = await BuildLoginRequest();
+            var result = await Load.Post(request)
+                .WithOptions(Load.ProxyOptions.EnabledLoadableProperty(this))
+                .Call(_loginService.LoginV3);
+
+            if (!result.IsSuccess)
+            {
+                OnFailedLogin?.Invoke();
+                return;
+            }
+
+            var loginInfo = result.Value.LoginInfo;
+            await Task.WhenAll(
+                _secureStorageService.Put(AldevoStorageKeys.BearerToken, loginInfo.Token),
+                _secureStorageService.Put("SavedUsername", request.Username));
+            _analyticsService.SetUserID(loginInfo.PlatformToken);
+
+            var loginOptions = LoginOptionParameters.Full(_fingerprintService);
+            if (loginInfo.AuthenticationMode == Constants.SecurityKeys.AuthModeOTP)
+            {
+                await _navigationService.Navigate<AuthenticationCodeViewModel, LoginOptionParameters>(loginOptions);
+            }
+            else
+            {
+                await _navigationService.Navigate<ChallengeQuestionViewModel, LoginOptionParameters>(loginOptions);
+            }
+        }
+
+        /// <summary>
         /// Biometric sign-in: reads the elevation token behind the fingerprint or face check,
         /// checks it with the server, and on success sets a limited session and routes to e-sign or
         /// the dashboard.
@@ -279,7 +314,7 @@ namespace SelvaVan.Core.ViewModels.Login
                         //If we didn't get an error validating the elevation token
 
                         //track that the user logged in with fingerprint
-                        var biometricType = _fingerprintService.SupportedBiometricType == FingerprintService.Types.FaceID
+                        var biometricType = _fingerprintService.SupportedBiometricType == BiometricType.Face
                             ? "Face ID"
                             : "Touch ID";
                         _analyticsService.SendEvent(
@@ -543,15 +578,14 @@ namespace SelvaVan.Core.ViewModels.Login
 
         private async Task<string> GetDeviceId()
         {
-            // GetDeviceId reads SettingsRepositoryKeys.DeviceIdKey while EnsureDeviceId writes
-            // "UniqueDeviceId"; the retry returns the value from the first key.
+            // Reads the same "UniqueDeviceId" key that EnsureDeviceId writes.
             var deviceId = await _secureStorageService.Get(
-                SettingsRepositoryKeys.DeviceIdKey, null);
+                "UniqueDeviceId", null);
             if (string.IsNullOrWhiteSpace(deviceId))
             {
                 await EnsureDeviceId();
                 deviceId = await _secureStorageService.Get(
-                    SettingsRepositoryKeys.DeviceIdKey, null);
+                    "UniqueDeviceId", null);
             }
 
             return deviceId;
@@ -652,14 +686,14 @@ namespace SelvaVan.Core.ViewModels.Login
             if (_settingsService.GetValue("BiometricLoginActivated", false, false) &&
                 _settingsService.GetValue(SettingsRepositoryKeys.HasAcceptedMobileLoginTerms, false, false) &&
                 !biometricsOptedOut &&
-                _fingerprintService.SupportedBiometricType != FingerprintService.Types.None)
+                _fingerprintService.SupportedBiometricType != BiometricType.None)
             {
                 var fingerprintLabel = "";
-                if (_fingerprintService.SupportedBiometricType == FingerprintService.Types.FaceID)
+                if (_fingerprintService.SupportedBiometricType == BiometricType.Face)
                 {
                     fingerprintLabel = StringServices.LocalizedString("LoginScreen_LoginWithFaceIDButtonLabel");
                 }
-                else if (_fingerprintService.SupportedBiometricType == FingerprintService.Types.TouchID)
+                else if (_fingerprintService.SupportedBiometricType == BiometricType.Fingerprint)
                 {
                     fingerprintLabel = StringServices.LocalizedString("LoginScreen_LoginWithFingerprintButtonLabel");
                 }

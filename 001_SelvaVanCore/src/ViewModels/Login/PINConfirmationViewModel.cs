@@ -1,4 +1,5 @@
 using System.Threading.Tasks;
+using SelvaVan.Core.Constants;
 using SelvaVan.Core.Services;
 using Cheesebaron.MvxPlugins.Settings.Interfaces;
 using System;
@@ -28,8 +29,8 @@ namespace SelvaVan.Core.ViewModels.Login
         {
             _analyticsService.SendEvent("ElevatePermissions", "Permission Elevation Permitted");
 
-            // Key is per user, so the flag is stored separately for each user id.
-            _settings.AddOrUpdateValue(UserIdentity.UserId + Constants.EnableBalancePreview, true);
+            // Stored under the same key the balance preview setting is read from.
+            _settings.AddOrUpdateValue(Constants.SettingsKeys.BalancePreviewEnabled, true);
 
             // Parameter is passed on so the balance-preview screen receives the same login
             // options.

@@ -4,9 +4,7 @@ using System.Linq;
 using SelvaVan.Core.Models.API.ElevatePermissions;
 using SelvaVan.Core.Models.API.Settings.SettingsInfo;
 using SelvaVan.Core.Services;
-using SelvaVan.Core.Services.API.AlertsMessages;
 using SelvaVan.Core.Services.API.Login;
-using SelvaVan.Core.Services.API.MessageCenter;
 using SelvaVan.Core.Utilities;
 using SelvaVan.Core.ViewModels.Dashboard;
 using SelvaVan.Core.ViewModels.Dialogs;
@@ -49,10 +47,10 @@ namespace SelvaVan.Core.ViewModels.Login
 
             // Storage holds attempts remaining, not wrong tries; a missing key defaults to the
             // full allowance, so a first run starts at zero wrong PINs.
-            var attemptsLeft = await _secureStorage.Get(Constants.StorageKeyNumWrongPins, Convert.ToString(Constants.WrongPINAttempts));
+            var attemptsLeft = await _secureStorage.Get(Constants.SecurityKeys.NumberOfPinAttemptsRemaining, Convert.ToString(Constants.SecurityKeys.MaxTries));
             // Converts remaining attempts back to a wrong-try count, e.g. allowance 5 with 3
             // stored gives 2 wrong tries so far.
-            _numWrongPins = Constants.WrongPINAttempts - Convert.ToInt32(attemptsLeft);
+            _numWrongPins = Constants.SecurityKeys.MaxTries - Convert.ToInt32(attemptsLeft);
         }
 
         /// <summary>
@@ -90,20 +88,20 @@ namespace SelvaVan.Core.ViewModels.Login
 
                 // Persisted at once as attempts remaining, so closing the app does not reset the
                 // count.
-                await _secureStorage.Put(Constants.StorageKeyNumWrongPins, Convert.ToString(Constants.WrongPINAttempts - _numWrongPins));
+                await _secureStorage.Put(Constants.SecurityKeys.NumberOfPinAttemptsRemaining, Convert.ToString(Constants.SecurityKeys.MaxTries - _numWrongPins));
 
                 //analytics
                 Dictionary<string, string> attributes = new Dictionary<string, string>()
                 {
                    { "PIN", "WrongPIN" }
                 };
-                _analyticsService.SendEvent(AnalyticsEventNames.Error, "LogInSuccess", null, attributes);
+                _analyticsService.SendEvent(Constants.AnalyticsKeys.ErrorCategory, "LogInSuccess", null, attributes);
 
                 WrongPin();
 
                 // Once the allowance is used up the session is reset and the user must sign in
                 // fully again.
-                if (_numWrongPins >= Constants.WrongPINAttempts)
+                if (_numWrongPins >= Constants.SecurityKeys.MaxTries)
                 {
                     await GoBackToGenericLogin();
                 }
@@ -139,8 +137,8 @@ namespace SelvaVan.Core.ViewModels.Login
                 // Both writes start now and are awaited only after access and analytics are set,
                 // letting them run alongside that work.
                 var saveTask = Task.WhenAll(
-                    _secureStorage.Put(Constants.StorageKeyTokensExpired, Convert.ToString(false)),
-                    _secureStorage.Put(Constants.StorageKeyNumWrongPins, Convert.ToString((int)Constants.WrongPINAttempts))
+                    _secureStorage.Put(Constants.SecurityKeys.TokensExpired, Convert.ToString(false)),
+                    _secureStorage.Put(Constants.SecurityKeys.NumberOfPinAttemptsRemaining, Convert.ToString((int)Constants.SecurityKeys.MaxTries))
                 );
                 MvvmCross.Platform.Mvx.Resolve<ISessionRepository>().CurrentAccessLevel = AccessLevel.Elevated;
                 _analyticsService.SetUserID(loadableResult.Value.ValidateSecureIdInfo.PlatformToken);
@@ -156,15 +154,15 @@ namespace SelvaVan.Core.ViewModels.Login
 
                 // Flips the stored two-step flag: present and false becomes false, anything else
                 // becomes true.
-                if (_settingsService.Contains(Constants.SettingTwoStepVerification, false))
+                if (_settingsService.Contains(Constants.SettingsKeys.TwoStepVerification, false))
                 {
                     _settingsService.AddOrUpdateValue(
-                        Constants.SettingTwoStepVerification, false, false);
+                        Constants.SettingsKeys.TwoStepVerification, false, false);
                 }
                 else
                 {
                     _settingsService.AddOrUpdateValue(
-                        Constants.SettingTwoStepVerification, true, false);
+                        Constants.SettingsKeys.TwoStepVerification, true, false);
                 }
 
                 // Settings are refreshed before navigating so the next screen sees current values.
@@ -199,7 +197,7 @@ namespace SelvaVan.Core.ViewModels.Login
                 }
 
                 //dialog saying session expired, go back to generic login
-                await AlertAsync(StringServices.LocalizedString(Constants.StringLoginExpiredTitle), StringServices.LocalizedString(Constants.StringLoginExpiredMessage));
+                await AlertAsync(StringServices.LocalizedString(Constants.Strings.StringLoginExpiredTitle), StringServices.LocalizedString(Constants.Strings.StringLoginExpiredMessage));
                 await GoBackToGenericLogin();
             }
         }

@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using SelvaVan.Core.Models;
+using Range = SelvaVan.Core.Models.Range;
 
 namespace SelvaVan.Core.ViewModels.Utils
 {
@@ -11,6 +12,11 @@ namespace SelvaVan.Core.ViewModels.Utils
             SORTABLE_DATE_PATTERN,
             SHORT_DATE_PATTERN
         };
+
+        /// <summary>
+        /// Days of history asked for when no range is chosen, the same default as GetDateRangeOrDefault.
+        /// </summary>
+        public const int NumberOfDaysInPast = 90;
 
         public static string GetTodaysDate(string datePattern)
         {

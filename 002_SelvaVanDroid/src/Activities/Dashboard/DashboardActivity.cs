@@ -249,7 +249,7 @@ namespace SelvaVan.Droid.Activities.Dashboard
             // Null if no fragment exists under that tag yet or it is not a AldevoFragment;
             // HelpKey and the toolbar title then become null.
             var fragment = SupportFragmentManager.FindFragmentByTag(fragInfo.Tag) as AldevoFragment;
-            ViewModel.HelpKey = fragment?.ViewModel?.HelpKey;
+            ViewModel.HelpKey = (fragment?.ViewModel as SelvaVan.Core.ViewModels.BaseViewModel)?.HelpKey;
 
             if (args.Position == AccountTabPosition)
             {
@@ -261,7 +261,7 @@ namespace SelvaVan.Droid.Activities.Dashboard
                 _acctBalWrapper.Visibility = ViewStates.Gone;
                 _toolbarTitle.Visibility = ViewStates.Visible;
 
-                _toolbarTitle.Text = fragment?.ViewModel?.Title;
+                _toolbarTitle.Text = (fragment?.ViewModel as SelvaVan.Core.ViewModels.BaseViewModel)?.Title;
             }
 
             // Keeps the bottom bar in step with swipes and back presses. Setting SelectedItemId

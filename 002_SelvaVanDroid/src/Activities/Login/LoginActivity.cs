@@ -39,7 +39,6 @@ using MvvmCross.Binding.Droid.Views;
 using MvvmCross.Platform.Droid.Platform;
 using MvvmCross.Plugins.Location;
 using MvvmCross.Droid.Views;
-using Vertifi.Droid;
 
 using MvvmCross.Droid.Views.Attributes;
 using Android.Locations;

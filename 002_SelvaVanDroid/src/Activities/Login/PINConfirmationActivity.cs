@@ -2,6 +2,7 @@ using System;
 
 using Android.App;
 using Android.OS;
+using Android.Views;
 using Android.Views.InputMethods;
 using Android.Widget;
 
@@ -15,7 +16,6 @@ namespace SelvaVan.Droid.Activities.Login
 {
     using MvvmCross.Plugins.Messenger;
     using MvvmCross.Platform;
-    using Settings;
 
     /// <summary>
     /// Portrait only; the keyboard starts hidden and the window resizes around it once it opens.

@@ -40,8 +40,8 @@ namespace SelvaVan.Droid.Fragments.MessageCenter
             // HasFixedSize assumes item changes never resize the recycler itself.
             recycler.HasFixedSize = true;
             recycler.AddItemDecoration(new FirstLastDividerItemDecoration(Context, Resource.Drawable.divider_gray,
-                first: false,
-                last: false
+                showFirstDivider: false,
+                showLastDivider: false
             ));
 
             undoCallback = new UndoSnackbarCallback(this);

@@ -1,6 +1,6 @@
 using MvvmCross.Droid.Support.V7.RecyclerView.ItemTemplates;
 
-namespace SelvaVan.Droid.UI.Controls
+namespace SelvaVan.Droid
 {
     /// <summary>
     /// The view type itself is the layout resource id, so subclasses must return layout ids from

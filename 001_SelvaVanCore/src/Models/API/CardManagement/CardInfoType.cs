@@ -8,6 +8,19 @@ namespace SelvaVan.Core.Models.API.CardManagement
         NOTSET = 0,
         Debit = 1,
         Credit = 2,
-        ATM = 3
+        ATM = 3,
+        VisaDebitCard,
+        MasterCardDebitCard,
+        VisaCreditCard,
+        Unknown,
+        CreditCard,
+        IandE,
+        Visa,
+        MOBILE,
+        FIRST_INTANCE,
+        PHYSICAL,
+        NonDefaultCard,
+        AuthorizedSignerCard,
+        AuthorizedUserCard
     }
 }

@@ -9,6 +9,21 @@ namespace SelvaVan.Core.Models.API.Transfer
         Internal = 1,
         External = 2,
         OtherMember = 3,
-        Joint = 4
+        Joint = 4,
+        PorbRegularInternal,
+        PorbCard,
+        PorbExternal,
+        Membership,
+        Credit,
+        Loan,
+        Share,
+        DepositAccount,
+        LoanAccount,
+        CardAccount,
+        ExternalAccount,
+        DepositOrSavings,
+        G,
+        E,
+        CREDIT_CARD
     }
 }

@@ -9,7 +9,6 @@ using SelvaVan.Core.Models.API;
 using SelvaVan.Core.Models.API.Transfer.Accounts;
 using NewCardAccounts = SelvaVan.Core.Models.API.CardManagement.NewCardAccounts;
 using SelvaVan.Core.Models.API.CardManagement.MemberNames;
-using SelvaVan.Core.Models.API.CardManagement.BillpayEnrolledAccounts;
 using SelvaVan.Core.Models.API.CardManagement.CardsToReplace;
 using SelvaVan.Core.Models.API.CardManagement.Locations;
 using SelvaVan.Core.Models.API.CardManagement.Countries;

@@ -8,7 +8,6 @@ using SelvaVan.Core.Models.API.Configuration.Disclaimers;
 using SelvaVan.Core.Models.API.Configuration.Links;
 using SelvaVan.Core.Models.API.Configuration.PhoneNumber;
 using SelvaVan.Core.Models.API.Configuration.PublicConfiguration;
-using SelvaVan.Core.Models.API.Configuration.ThirdPartyExternalLinks;
 using SelvaVan.Core.Models.API.Configuration.TravelNotificationConfiguration;
 using SelvaVan.Core.Models.API.Help;
 using PhoneNumberResponse = SelvaVan.Core.Models.API.Configuration.PhoneNumber.Response;

@@ -13,6 +13,9 @@ using SelvaVan.Core.Models.API;
 using SelvaVan.Core.Models.API.SecureMessaging.RetrieveMessages;
 using SelvaVan.Core.Models.API.SecureMessaging.ComposeMessage;
 using SelvaVan.Core.Models.API.SecureMessaging.MessageCategories;
+using RetrieveMessages = SelvaVan.Core.Models.API.SecureMessaging.RetrieveMessages;
+using ComposeMessage = SelvaVan.Core.Models.API.SecureMessaging.ComposeMessage;
+using MessageCategories = SelvaVan.Core.Models.API.SecureMessaging.MessageCategories;
 
 namespace SelvaVan.Core.Services.API.SecureMessages
 {

@@ -16,6 +16,12 @@ using SelvaVan.Core.Models.API.Settings.UpdateBalanceFlag;
 using SelvaVan.Core.Models.API.Settings.UpdateEmail;
 using SelvaVan.Core.Models.API.Settings.UpdatePhoneNumber;
 using SelvaVan.Core.Models.API.Settings.UpdateAddress;
+using PersonalData = SelvaVan.Core.Models.API.Settings.PersonalData;
+using SettingsInfo = SelvaVan.Core.Models.API.Settings.SettingsInfo;
+using UpdateBalanceFlag = SelvaVan.Core.Models.API.Settings.UpdateBalanceFlag;
+using UpdateEmail = SelvaVan.Core.Models.API.Settings.UpdateEmail;
+using UpdatePhoneNumber = SelvaVan.Core.Models.API.Settings.UpdatePhoneNumber;
+using UpdateAddress = SelvaVan.Core.Models.API.Settings.UpdateAddress;
 
 namespace SelvaVan.Core.Services.API.Settings
 {

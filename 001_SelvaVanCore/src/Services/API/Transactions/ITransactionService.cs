@@ -1,6 +1,7 @@
 using System.Net.Http;
 using System.Threading;
 using System.Threading.Tasks;
+using Refit;
 
 using Entities = SelvaVan.Core.Models.API.Transactions;
 
@@ -9,6 +10,9 @@ namespace SelvaVan.Core.Services.API.Transactions
     /// <summary>
     /// Transaction service.
     /// </summary>
+    /// <remarks>
+    /// Refit interface for account transactions.
+    /// </remarks>
     public interface ITransactionService
     {
         /// <summary>
@@ -17,6 +21,12 @@ namespace SelvaVan.Core.Services.API.Transactions
         /// <returns>The transactions.</returns>
         /// <param name="accountID">Account ID.</param>
         /// <param name="token">Token.</param>
+        /// <remarks>
+        /// Refit matches {accountID} to the parameter name, so renaming the parameter without
+        /// updating the route breaks the request.
+        /// </remarks>
+        [Headers("Content-Type: application/json")]
+        [Get("/Account/Transactionsv2?accountId={accountID}")]
         Task<Entities.Response> GetTransactions(string accountID, CancellationToken token);
     }
 }

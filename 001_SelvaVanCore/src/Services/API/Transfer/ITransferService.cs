@@ -1,6 +1,7 @@
 using System.Net.Http;
 using System.Threading;
 using System.Threading.Tasks;
+using Refit;
 
 using Entities = SelvaVan.Core.Models.API.Transfer;
 using Accounts = SelvaVan.Core.Models.API.Transfer.Accounts;
@@ -23,6 +24,9 @@ namespace SelvaVan.Core.Services.API.Transfer
     /// <summary>
     /// Transfer service.
     /// </summary>
+    /// <remarks>
+    /// Refit interface for transfers, payees, external accounts and transfer history.
+    /// </remarks>
     public interface ITransferService
     {
         /// <summary>
@@ -30,6 +34,8 @@ namespace SelvaVan.Core.Services.API.Transfer
         /// </summary>
         /// <returns>The transfer payees.</returns>
         /// <param name="token">Token.</param>
+        [Get("/Transfer/GetTransferPayee")]
+        [Headers("Content-Type: application/json")]
         Task<GetTransferPayee.Response> GetTransferPayees(CancellationToken token);
 
         /// <summary>
@@ -38,13 +44,21 @@ namespace SelvaVan.Core.Services.API.Transfer
         /// <returns>The accounts.</returns>
         /// <param name="fromAccount">From account.</param>
         /// <param name="token">Token.</param>
-        Task<Accounts.Response> ToAccounts(Accounts.TransferAccountInfo fromAccount, CancellationToken token);
+        /// <remarks>
+        /// The destination accounts depend on the chosen source account, which is posted as the
+        /// body.
+        /// </remarks>
+        [Post("/Transfer/ToAccountsv2")]
+        [Headers("Content-Type: application/json")]
+        Task<Accounts.Response> ToAccounts([Body] Accounts.TransferAccountInfo fromAccount, CancellationToken token);
 
         /// <summary>
         /// Gets the transfer from accounts.
         /// </summary>
         /// <returns>My transfer accounts.</returns>
         /// <param name="token">Token.</param>
+        [Get("/Transfer/FromAccountsv2")]
+        [Headers("Content-Type: application/json")]
         Task<Accounts.Response> FromAccounts(CancellationToken token);
 
         /// <summary>
@@ -53,7 +67,11 @@ namespace SelvaVan.Core.Services.API.Transfer
         /// <returns>The other member accounts.</returns>
         /// <param name="request">Request.</param>
         /// <param name="token">Token.</param>
-        Task<Accounts.Response> OtherMemberAccounts(Accounts.TransferAccountInfo request, CancellationToken token);
+        /// <remarks>
+        /// Unlike its neighbours this call sets no JSON Content-Type header.
+        /// </remarks>
+        [Post("/Transfer/OtherMemberAccounts")]
+        Task<Accounts.Response> OtherMemberAccounts([Body] Accounts.TransferAccountInfo request, CancellationToken token);
 
         /// <summary>
         /// Submits a transfer.
@@ -61,13 +79,16 @@ namespace SelvaVan.Core.Services.API.Transfer
         /// <returns>The transfer.</returns>
         /// <param name="request">Request.</param>
         /// <param name="token">Token.</param>
-        Task<Models.API.BooleanResponse> SubmitTransfer(SubmitTransfer.Request request, CancellationToken token);
+        [Post("/Transfer/SubmitTransferv2")]
+        [Headers("Content-Type: application/json")]
+        Task<Models.API.BooleanResponse> SubmitTransfer([Body] SubmitTransfer.Request request, CancellationToken token);
 
         /// <summary>
         /// Gets the pending transfers.
         /// </summary>
         /// <returns>The pending transfers.</returns>
         /// <param name="token">Token.</param>
+        [Get("/Transfer/GetPendingTransfers")]
         Task<GetPendingTransfers.Response> GetPendingTransfers(CancellationToken token);
 
         /// <summary>
@@ -76,7 +97,8 @@ namespace SelvaVan.Core.Services.API.Transfer
         /// <returns>The pending transfer.</returns>
         /// <param name="request">Request.</param>
         /// <param name="token">Token.</param>
-        Task<Models.API.BooleanResponse> UpdatePendingTransfer(UpdatePendingTransfer.Request request, CancellationToken token);
+        [Post("/Transfer/UpdatePendingTransfer")]
+        Task<Models.API.BooleanResponse> UpdatePendingTransfer([Body] UpdatePendingTransfer.Request request, CancellationToken token);
 
         /// <summary>
         /// Deletes the pending transfer.
@@ -84,7 +106,8 @@ namespace SelvaVan.Core.Services.API.Transfer
         /// <returns>The pending transfer.</returns>
         /// <param name="request">Request.</param>
         /// <param name="token">Token.</param>
-        Task<Models.API.BooleanResponse> DeletePendingTransfer(DeletePendingTransfer.Request request, CancellationToken token);
+        [Post("/Transfer/DeletePendingTransfer")]
+        Task<Models.API.BooleanResponse> DeletePendingTransfer([Body] DeletePendingTransfer.Request request, CancellationToken token);
 
         /// <summary>
         /// Adds the transfer account.
@@ -92,7 +115,8 @@ namespace SelvaVan.Core.Services.API.Transfer
         /// <returns>The transfer account.</returns>
         /// <param name="request">Request.</param>
         /// <param name="token">Token.</param>
-        Task<Models.API.StringResponse> AddTransferAccount(AddTransferAccount.Request request, CancellationToken token);
+        [Post("/Transfer/AddTransferAccount")]
+        Task<Models.API.StringResponse> AddTransferAccount([Body] AddTransferAccount.Request request, CancellationToken token);
 
         /// <summary>
         /// Validates the routing.
@@ -100,6 +124,11 @@ namespace SelvaVan.Core.Services.API.Transfer
         /// <returns>The routing.</returns>
         /// <param name="routingNumber">Request.</param>
         /// <param name="token">Token.</param>
+        /// <remarks>
+        /// The route has no {routingNumber} placeholder, so Refit sends the parameter as the query
+        /// string ?routingNumber=...
+        /// </remarks>
+        [Get("/Transfer/ValidateRouting")]
         Task<Models.API.StringResponse> ValidateRouting(string routingNumber, CancellationToken token);
 
         /// <summary>
@@ -108,7 +137,8 @@ namespace SelvaVan.Core.Services.API.Transfer
         /// <returns>The transfer account.</returns>
         /// <param name="request">Request.</param>
         /// <param name="token">Token.</param>
-        Task<Models.API.BooleanResponse> DeleteTransferAccount(DeleteTransferAccount.Request request, CancellationToken token);
+        [Post("/Transfer/DeleteTransferAccount")]
+        Task<Models.API.BooleanResponse> DeleteTransferAccount([Body] DeleteTransferAccount.Request request, CancellationToken token);
 
         /// <summary>
         /// Verifies the deposit.
@@ -116,7 +146,8 @@ namespace SelvaVan.Core.Services.API.Transfer
         /// <returns>The deposit.</returns>
         /// <param name="request">Request.</param>
         /// <param name="token">Token.</param>
-        Task<Models.API.BooleanResponse> VerifyDeposit(VerifyDeposit.Request request, CancellationToken token);
+        [Post("/Transfer/VerifyMicroDepositAmount")]
+        Task<Models.API.BooleanResponse> VerifyDeposit([Body] VerifyDeposit.Request request, CancellationToken token);
 
         /// <summary>
         /// Updates the nickname.
@@ -124,7 +155,8 @@ namespace SelvaVan.Core.Services.API.Transfer
         /// <returns>The nickname.</returns>
         /// <param name="request">Request.</param>
         /// <param name="token">Token.</param>
-        Task<Models.API.BooleanResponse> UpdateNickname(UpdateNickName.Request request, CancellationToken token);
+        [Post("/Transfer/UpdateNickName")]
+        Task<Models.API.BooleanResponse> UpdateNickname([Body] UpdateNickName.Request request, CancellationToken token);
 
         /// <summary>
         /// Gets the transfer dates.
@@ -132,13 +164,20 @@ namespace SelvaVan.Core.Services.API.Transfer
         /// <returns>The dates.</returns>
         /// <param name="request">Request.</param>
         /// <param name="token">Token.</param>
-        Task<TransferDates.Response> TransferDates(TransferDates.Request request, CancellationToken token);
+        [Post("/Transfer/TransferDatesv2")]
+        Task<TransferDates.Response> TransferDates([Body] TransferDates.Request request, CancellationToken token);
 
         /// <summary>
         /// Gets the transfer history.
         /// </summary>
         /// <returns>The transfer history.</returns>
         /// <param name="token">Token.</param>
+        /// <remarks>
+        /// History is a GET with no filter; the POST on the same route below takes a filter in the
+        /// body.
+        /// </remarks>
+        [Get("/Transfer/History")]
+        [Headers("Content-Type: application/json")]
         Task<GetTransferHistory.Response> GetTransferHistory(CancellationToken token);
 
         /// <summary>
@@ -147,7 +186,9 @@ namespace SelvaVan.Core.Services.API.Transfer
         /// <returns>The transfer history.</returns>
         /// <param name="request">Request.</param>
         /// <param name="token">Token.</param>
-        Task<GetTransferHistory.Response> FilterTransferHistory(History.Request request, CancellationToken token);
+        [Post("/Transfer/History")]
+        [Headers("Content-Type: application/json")]
+        Task<GetTransferHistory.Response> FilterTransferHistory([Body] History.Request request, CancellationToken token);
 
         /// <summary>
         /// Inquiry the specified inquiry and token.
@@ -155,6 +196,10 @@ namespace SelvaVan.Core.Services.API.Transfer
         /// <returns>The inquiry.</returns>
         /// <param name="inquiry">Inquiry.</param>
         /// <param name="token">Token.</param>
-        Task<Models.API.BooleanResponse> Inquiry(TransferInquiry.Request inquiry, CancellationToken token);
+        /// <remarks>
+        /// Transfer inquiries are sent through the SecureMessage route, not a Transfer route.
+        /// </remarks>
+        [Post("/SecureMessage/Inquire")]
+        Task<Models.API.BooleanResponse> Inquiry([Body] TransferInquiry.Request inquiry, CancellationToken token);
     }
 }

@@ -1,5 +1,4 @@
 using Cheesebaron.MvxPlugins.Settings.Interfaces;
-using SelvaVan.Core.Base;
 using MvvmCross.Platform.UI;
 using System;
 using System.Collections.ObjectModel;

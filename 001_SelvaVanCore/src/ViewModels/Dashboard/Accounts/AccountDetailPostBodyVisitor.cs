@@ -18,48 +18,47 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Accounts
 		{
 			get { return instance; }
 		}
-		public override Models.API.Account.Request Visit (Models.API.Account.LoadingAccountInfo info)
+		public Models.API.Account.Request Visit (Models.API.Account.LoadingAccountInfo info)
 		{
 			return null;
 		}
 
-		public override Models.API.Account.Request Visit (Models.API.Account.InvestmentInfo info)
+		public Models.API.Account.Request Visit (Models.API.Account.InvestmentInfo info)
 		{
 			return null;
 		}
 
 		/// <summary>
-		/// Mortgages go out under a savings type, not a mortgage one: ShareSavings when IsFICS is
-		/// true, otherwise Savings.
+		/// Mortgages go out as FICS when IsFICS is true, otherwise as Mortgage.
 		/// </summary>
-		public override Models.API.Account.Request Visit (Models.API.Account.MortgageInfo info)
+		public Models.API.Account.Request Visit (Models.API.Account.MortgageInfo info)
 		{
 			return new Models.API.Account.Request () {
-				AccountsInfo = new List<AccountsRequest>(){ new AccountsRequest (info.Id, info.IsFICS ? AccountType.ShareSavings : AccountType.Savings) }
+				AccountsInfo = new List<AccountsRequest>(){ new AccountsRequest (info.Id, info.IsFICS ? AccountType.FICS : AccountType.Mortgage) }
 			};
 		}
 
 		/// <summary>
 		/// Each body holds exactly one AccountsRequest with the account's Id.
 		/// </summary>
-		public override Models.API.Account.Request Visit (Models.API.Account.CreditCardInfo info)
+		public Models.API.Account.Request Visit (Models.API.Account.CreditCardInfo info)
 		{
 			return new Models.API.Account.Request () {
 				AccountsInfo = new List<AccountsRequest>(){ new AccountsRequest (info.Id, AccountType.CreditCard) }
 			};
 		}
 
-		public override Models.API.Account.Request Visit (Models.API.Account.LoanInfo info)
+		public Models.API.Account.Request Visit (Models.API.Account.LoanInfo info)
 		{
 			return new Models.API.Account.Request () {
 					AccountsInfo = new List<AccountsRequest>(){ new AccountsRequest (info.Id, AccountType.Loan) }
 			};
 		}
 
-		public override Models.API.Account.Request Visit (Models.API.Account.ShareInfo info)
+		public Models.API.Account.Request Visit (Models.API.Account.ShareInfo info)
 		{
 			return new Models.API.Account.Request () {
-				AccountsInfo = new List<AccountsRequest>(){ new AccountsRequest (info.Id, AccountType.ShareSavings) }
+				AccountsInfo = new List<AccountsRequest>(){ new AccountsRequest (info.Id, AccountType.Share) }
 			};
 		}
 	}

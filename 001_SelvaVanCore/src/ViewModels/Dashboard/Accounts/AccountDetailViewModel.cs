@@ -279,12 +279,12 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Accounts
                 // The filter and nickname subscriptions exist only when transactions loaded. After
                 // a failure, neither filter messages nor nickname changes reach this view model.
                 _filterUpdateToken = _messenger.Subscribe<FilterTransactionsViewModel.TransactionFilterUpdatedMessage>(OnTransactionFilterUpdated);
-                TransactionLoadingState = TransactionState.NoFilter;
+                TransactionLoadingState = TransactionState.Loaded;
                 _nicknameUpdateToken = _messenger.Subscribe<NicknameUpdatedMessage>(OnNicknameUpdated);
             }
             else
             {
-                TransactionLoadingState = TransactionState.NoHistory;
+                TransactionLoadingState = TransactionState.Error;
                 // With no history, this still runs a pass over the empty sections, so
                 // QueryTransactions is refreshed.
                 await UpdateFilteredTransactionList();
@@ -494,7 +494,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Accounts
             {
                 // For Date and Description states, a date filter counts only when the range is
                 // narrower than All. Every other FilterState always counts as a date filter.
-                return filter.HistoryDayRange != DayRange.All;
+                return filter.HistoryDayRange != DayRange.NONE;
             }
             return true;
         }
@@ -641,6 +641,11 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Accounts
             return new List<TransactionListViewModel>();
         }
 
+        private bool HasValidDescription(TransactionListViewModel item)
+        {
+            return !string.IsNullOrWhiteSpace(item.Description);
+        }
+
         private bool CheckHistoryFilter(TransactionFilter filter, TransactionListViewModel item)
         {
             // With no filter received yet, every item passes the date check.
@@ -652,15 +657,15 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Accounts
             DayRange historyDayRange = filter.HistoryDayRange;
             switch (historyDayRange)
             {
-                case DayRange.All:
+                case DayRange.NONE:
                     return true;
-                case DayRange.Last30Days:
+                case DayRange.THIRTY:
                     // An item passes when its date is on or after the cutoff computed from today.
                     // Dates later than today also pass.
                     return DateTime.Compare(HistoryFilterUtils.Get30DaysAgoDate(DateTime.Today), item.Date) <= 0;
-                case DayRange.Last60Days:
+                case DayRange.SIXTY:
                     return DateTime.Compare(HistoryFilterUtils.Get60DaysAgoDate(DateTime.Today), item.Date) <= 0;
-                case DayRange.Last90Days:
+                case DayRange.NINETY:
                     return DateTime.Compare(HistoryFilterUtils.Get90DaysAgoDate(DateTime.Today), item.Date) <= 0;
                 // Any DayRange value not handled here hides every transaction.
                 default:

@@ -88,7 +88,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Accounts
         }
 
         /// <summary>
-        /// This iterator is lazy. The rows, including any address row and its background Prepare,
+        /// This iterator is lazy. The rows, including any address row and its background Initialize,
         /// are only created when the MvxObservableCollection constructor enumerates it. Row order
         /// follows the order of keys.
         /// </summary>
@@ -467,7 +467,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Accounts
                 }
             }
 
-            // The contact address row does not read info. Its content comes from Prepare.
+            // The contact address row does not read info. Its content comes from Initialize.
             if (key.Equals(MortgageAccountDetailKeys.AccountAldevoAddressPhoneNumber))
             {
                 // The row is built through the IoC container rather than with new, so its
@@ -475,10 +475,10 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Accounts
                 // AccountInfoViewModel, so AddressRowViewModel must derive from it.
                 var addressRowViewModel = Mvx.IocConstruct<AddressRowViewModel>();
 
-                // Prepare runs on the thread pool and is not awaited, so the row goes into the
-                // list before Prepare finishes and its contents fill in later. An exception thrown
-                // by Prepare is not observed here.
-                _ = Task.Run(async () => await addressRowViewModel.Prepare());
+                // Initialize runs on the thread pool and is not awaited, so the row goes into the
+                // list before Initialize finishes and its contents fill in later. An exception thrown
+                // by Initialize is not observed here.
+                _ = Task.Run(async () => await addressRowViewModel.Initialize());
 
                 return addressRowViewModel;
             }
@@ -519,17 +519,17 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Accounts
 
             if(info.IsHeloc)
             {
-                return GenerateHelocAccountInfo(info);
+                return VisitLoanHelocOrAcl(info);
             }
 
             if(info.IsHelocFixedRate)
             {
-                return GenerateHelocFixedRateAccountInfo(info);
+                return VisitLoan(info);
             }
 
             if(info.IsHelocInterestOnly)
             {
-                return GenerateHelocInterestOnlyAccountInfo(info);
+                return VisitLoanCD(info);
             }
 
             return null;
@@ -568,7 +568,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Accounts
 
             // Every key in this list must have a branch in GenerateAccountInfo. Any key without
             // one becomes a null entry in the collection.
-            return new MvxObservableCollection<AccountInfoViewModel>(GenerateAccountInfo(keys, info));
+            return new MvxObservableCollection<AccountInfoViewModel>(GetAccountDetails(keys, info));
         }
     }    
 }

@@ -4,12 +4,9 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using System.Linq.Expressions;
 using System.Net.Http;
-using SelvaVan.Core.Http;
 using SelvaVan.Core.Models;
-using SelvaVan.Core.Models.Account;
 using SelvaVan.Core.Models.API.Account;
 using MvvmCross.Platform;
-using SelvaVan.Core.Visitors;
 using SelvaVan.Core.Constants;
 using SelvaVan.Core.Extensions;
 
@@ -169,13 +166,12 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Accounts
 				};
 			}
 
-			// The account number row is its own view model type, so that the number can be masked
-			// or shown according to Settings.DisplayMaskedNumbers.
+			// The account number row is its own view model type, so that the masked number can be
+			// revealed by tapping it.
 			if (field.Equals(LoanAccountDetailKeys.AccountNumber))
 			{
 				return new MicrNumberViewModel(info.MaskedMICRAcctNumber,
-											   info,
-											   Settings.DisplayMaskedNumbers);
+											   info);
 			}
 
 			if (field.Equals(LoanAccountDetailKeys.AccountCurrentBalance))
@@ -388,19 +384,19 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Accounts
 			}
 			if (info.IsRetirement)
 			{
-				return VisitRetirement(info);
+				return VisitShareInfo(info);
 			}
 			if (info.IsHSA)
 			{
-				return VisitHSA(info);
+				return VisitCheckingInfo(info);
 			}
 			if (info.IsCertificate)
 			{
-				return VisitCertificate(info);
+				return VisitCertificateInfo(info);
 			}
 			if (info.IsRetirementCertificate)
 			{
-				return VisitRetirementCertificate(info);
+				return VisitIRAInfo(info);
 			}
 
 			return null;
@@ -441,7 +437,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Accounts
 				ShareAccountDetailKeys.AccountAldevoAddressPhoneNumber
 			};
 
-			return new MvxObservableCollection<AccountInfoViewModel>(GetAccountDetails(fields, info));
+			return new MvxObservableCollection<AccountInfoViewModel>(VisitShareInfo(fields, info));
 		}
 
 		/// <summary>
@@ -479,7 +475,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Accounts
 				ShareAccountDetailKeys.AccountAldevoAddressPhoneNumber
 			};
 
-			return new MvxObservableCollection<AccountInfoViewModel>(GetAccountDetails(fields, info));
+			return new MvxObservableCollection<AccountInfoViewModel>(VisitShareInfo(fields, info));
 		}
 
 		/// <summary>
@@ -519,7 +515,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Accounts
 				ShareAccountDetailKeys.AccountAldevoAddressPhoneNumber
 			};
 
-			return new MvxObservableCollection<AccountInfoViewModel>(GetAccountDetails(fields, info));
+			return new MvxObservableCollection<AccountInfoViewModel>(VisitShareInfo(fields, info));
 		}
 
 		/// <summary>
@@ -549,7 +545,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Accounts
 				ShareAccountDetailKeys.AccountAldevoAddressPhoneNumber
 			};
 
-			return new MvxObservableCollection<AccountInfoViewModel>(GetAccountDetails(fields, info));
+			return new MvxObservableCollection<AccountInfoViewModel>(VisitShareInfo(fields, info));
 		}
 	}
 }

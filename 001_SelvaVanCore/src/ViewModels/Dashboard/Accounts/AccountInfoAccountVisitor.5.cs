@@ -2,8 +2,6 @@ using SelvaVan.Core.Models.API.Account;
 using MvvmCross.Core.ViewModels;
 using System.Collections.Generic;
 using SelvaVan.Core.Constants;
-using SelvaVan.Core.Models.API.Security;
-using SelvaVan.Core.Texts;
 
 namespace SelvaVan.Core.ViewModels.Dashboard.Accounts
 {
@@ -127,8 +125,9 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Accounts
         {
             foreach (string fieldToLookUp in keysToFind)
             { 
-                if (!string.IsNullOrEmpty(account.AccountDetails[fieldToLookUp])) {
-                    yield return new AccountInfoViewModel(fieldToLookUp, account.AccountDetails[fieldToLookUp]);
+                var row = ProcessKey(fieldToLookUp, account);
+                if (row != null) {
+                    yield return row;
                 }
             }
         }

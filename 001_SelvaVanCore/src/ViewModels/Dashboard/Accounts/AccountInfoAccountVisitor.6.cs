@@ -58,7 +58,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Accounts
             {
                 // The feature is looked up before the key is checked, so a missing report-lost
                 // entry throws even when a non-card key was requested.
-                var reportLostFeature = accountInfo.FeatureList.Where(x => x.FeatureInfo.Equals(FeatureListKeys.ReportLostStolenKey)).First();
+                var reportLostFeature = accountInfo.FeatureList.Where(x => x.FeatureKey == FeatureType.LOSTSTOLEN).First();
                 // When the feature is unavailable, no row is returned here. The key matches none
                 // of the checks below, so the method ends at the final null and the row is
                 // dropped.
@@ -74,7 +74,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Accounts
                     }
                 }
 
-                var activateCardFeature = accountInfo.FeatureList.Where(x => x.FeatureInfo.Equals(FeatureListKeys.ActivateCardKey)).First();
+                var activateCardFeature = accountInfo.FeatureList.Where(x => x.FeatureKey == FeatureType.ACTIVATE).First();
                 if (key.Equals(ShareAccountDetailKeys.AccountActivateCard))
                 {
                     // Unlike the other card actions, this row is returned whether or not the
@@ -83,7 +83,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Accounts
                     return new ActivateCardViewModel(activateCardFeature.IsAvailable);
                 }
 
-                var replaceCardFeature = accountInfo.FeatureList.Where(x => x.FeatureInfo.Equals(FeatureListKeys.ReplaceCardKey))?.First();
+                var replaceCardFeature = accountInfo.FeatureList.Where(x => x.FeatureKey == FeatureType.REPLACE)?.First();
                 if (key.Equals(ShareAccountDetailKeys.AccountReplaceCard))
                 {
                     // An unavailable replace-card feature falls through and ends with null, as
@@ -97,7 +97,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Accounts
                     }
                 }
 
-                var newCardFeature = accountInfo.FeatureList.Where(x => x.FeatureInfo.Equals(FeatureListKeys.NewCardKey))?.First();
+                var newCardFeature = accountInfo.FeatureList.Where(x => x.FeatureKey == FeatureType.NEW)?.First();
                 if (key.Equals(ShareAccountDetailKeys.AccountNewCard))
                 {
                     // An unavailable new-card feature likewise falls through to the final null.
@@ -248,7 +248,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Accounts
                 // The row is returned before its data arrives, and the load continues on a
                 // thread-pool thread. Exceptions from the task are not observed here, and anything
                 // the row binds to may change after the list is shown.
-                Task.Run(() => routingPart.DLoadFromStep());
+                Task.Run(() => routingPart.Initialize());
                 return routingPart;
             }
             if (key.Equals(ShareAccountDetailKeys.AccountAldevoAddressPhoneNumber))
@@ -256,7 +256,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Accounts
                 var addressPart = Mvx.IocConstruct<AddressRowViewModel>();
                 // As with the routing row, the address row fills itself in after it has been
                 // returned.
-                Task.Run(() => addressPart.LoadFromSettings());
+                Task.Run(() => addressPart.Initialize());
                 return addressPart;
             }
             if (key.Equals(ShareAccountDetailKeys.AccountCourtesyYTD))
@@ -364,5 +364,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Accounts
         /// state in this file, since each call works only on its arguments.
         /// </summary>
         private static readonly AccountInfoAccountVisitor vmInstance = new AccountInfoAccountVisitor();
+
+        public static AccountInfoAccountVisitor Instance => vmInstance;
     }
 }

@@ -24,7 +24,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Accounts
         {
             foreach (var key in keyList)
             {
-                var value = CreateAccountInfoRow(key, model);
+                var value = GetAccountDetail(key, model);
                 // Keys whose row comes back null are dropped, so the result can be shorter than
                 // keyList.
                 if (value != null)
@@ -41,7 +41,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Accounts
         {
             foreach (var key in keyList)
             {
-                var value = CreateAccountInfoRow(key, model);
+                var value = ProcessKey(key, model);
                 if (value != null)
                     yield return value;
             }

@@ -12,7 +12,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Accounts
     /// <summary>
     /// Converts account information into a list of simple key/value properties to be displayed in the UI
     /// </summary>
-    public class AccountInfoAccountVisitor : AccountVisitor<MvxObservableCollection<AccountInfoViewModel>>
+    public partial class AccountInfoAccountVisitor : AccountVisitor<MvxObservableCollection<AccountInfoViewModel>>
     {
         private const string HideText = "N/A";
 

@@ -8,10 +8,20 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Accounts
 {
 	public class AccountInfoViewModel: LoadableViewModel
 	{
+		public AccountInfoViewModel ()
+		{
+		}
+
+		public AccountInfoViewModel (string name, string value)
+		{
+			Name = name;
+			Value = value;
+		}
+
 		private string _name;
 		public string Name {
 			get { return _name; }
-			set { SetProperty (ref _name, value, OtherKeys.Name); }
+			set { SetProperty (ref _name, value, nameof (Name)); }
 		}
 
 		private string _value;
@@ -19,7 +29,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Accounts
 			get { return _value; }
 			// Null or empty values are replaced with "Loading...", so a failed fetch that yields
 			// an empty string still shows the placeholder.
-			set { SetProperty (ref _value, String.IsNullOrEmpty (value) ? string.Concat ("Loading", "...") : value,OtherKeys.Value ); }
+			set { SetProperty (ref _value, String.IsNullOrEmpty (value) ? string.Concat ("Loading", "...") : value,nameof (Value) ); }
 		}
 	}
 
@@ -38,7 +48,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Accounts
 			Name = ShareAccountDetailKeys.AccountRoutingNumber;
 			Value = Services.StringServices.LocalizedString (CommonKeys.FetchingAldevoAddressRouting);
 			// On a failed response Value keeps the localized fetching text set just before.
-			var response = await Utilities.Load.Get().Call(_configService.FetchPublicConfig);
+			var response = await Utilities.Load.Get().Call(_configService.FetchPublicConfig, false);
 			if (response.IsSuccess)
 			{
 				Value = response.Value.AldevoRouting;
@@ -62,8 +72,8 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Accounts
 			Name = ShareAccountDetailKeys.AccountAldevoAddressPhoneNumber;
 			// Both fetches run one after the other and each may fail on its own; a failure leaves
 			// its part as an empty string.
-			var publicConfig = await Utilities.Load.Get().Call(_configRepo.FetchPublicConfig);
-			var phoneNumber = await Utilities.Load.Get().Call(_configRepo.GetPhoneNumber);
+			var publicConfig = await Utilities.Load.Get().Call(_configRepo.FetchPublicConfig, false);
+			var phoneNumber = await Utilities.Load.Get().Call(_configRepo.GetPhoneNumber, false);
 
 			var address = "";
 			var phonenumber = "";

@@ -23,18 +23,18 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Accounts
 
         async Task ShowLoadingAccountDetail()
         {
-            // The placeholder is navigated with BaseAccountInfo as the type argument, so its
-            // detail view model is base-typed.
-            var parameters = new AccountDetailParameters<BaseAccountInfo>(new LoadingAccountInfo());
-            await _navigationService.Navigate<AccountDetailViewModel<BaseAccountInfo>, AccountDetailParameters<BaseAccountInfo>>(parameters, null);
+            // The placeholder is navigated with LoadingAccountInfo as the type argument, the
+            // detail view model the loading pane is registered for.
+            var parameters = new AccountDetailParameters<LoadingAccountInfo>(new LoadingAccountInfo());
+            await _navigationService.Navigate<AccountDetailViewModel<LoadingAccountInfo>, AccountDetailParameters<LoadingAccountInfo>>(parameters, null);
         }
 
         async Task DoAThing ()
         {
-            // If ViewAppearingCommand throws, the next line is skipped and IsLoading stays true.
+            // If LoadAccounts throws, the next line is skipped and IsLoading stays true.
             IsLoading = true;
             HeaderViewModel.Heading = StringServices.LocalizedString("");
-            await ViewAppearingCommand(true);
+            await LoadAccounts(true);
             IsLoading = false;
         }
 
@@ -59,7 +59,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Accounts
                     {
                         // A zero balance counts as an asset. Only a negative available balance
                         // marks the account overdrawn, so -0.01 gives Overdrawn.
-                        LastSelectedAccountType = share.AvailableBalance >= 0 ? AccountState.Asset : AccountState.Overdrawn;
+                        LastSelectedAccountType = share.AvailableBalance >= 0 ? AccountState.Asset : AccountState.OverDrawn;
                         await DisplayAccountDetail(share);
                         return;
                     }

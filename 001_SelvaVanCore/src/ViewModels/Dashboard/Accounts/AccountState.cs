@@ -7,6 +7,15 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Accounts
 	{
 		OverDrawn,
 		Share,
-		CreditCard
+		CreditCard,
+		Regular,
+		NoImage,
+		Loading,
+		OnTime,
+		Overdue,
+		Asset,
+		Liability,
+		New,
+		Key
 	}
 }

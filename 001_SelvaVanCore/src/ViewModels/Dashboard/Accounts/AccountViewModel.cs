@@ -1,5 +1,4 @@
 using SelvaVan.Core.Models.API.Account;
-using SelvaVan.Core.Models.VisitorModels;
 using SelvaVan.Core.Services;
 using SelvaVan.Core.ViewModels.Table;
 
@@ -63,8 +62,8 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Accounts
 		/// <summary>
 		/// info may be null; then SortOrder stays 0 and Closed stays false.
 		/// </summary>
-		public AccountViewModel(BaseAccountInfo info, string accountName, string accountPrimaryDetail, string primaryAccountHolder)
-            : base(subtitleEnabled: true, chevronEnabled: true)
+		public AccountViewModel(BaseAccountInfo info, string accountName, string accountPrimaryDetail, string primaryAccountHolder = null)
+            : base()
         {
             AccountInfo = info;
 

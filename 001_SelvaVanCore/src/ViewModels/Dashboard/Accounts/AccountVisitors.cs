@@ -1,7 +1,5 @@
 using SelvaVan.Core.Models.API.Account;
-using SelvaVan.Core.Models.VisitorModels;
 using MvvmCross.Core.ViewModels;
-using NetworkRequestsManager.Service;
 using Request = SelvaVan.Core.Models.API.Account.Request;
 
 namespace SelvaVan.Core.ViewModels.Dashboard.Accounts
@@ -17,17 +15,17 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Accounts
             return info.Accept(AccountListRowAccountVisitor.Instance);
         }
 
-        public static MvxObservableCollection<AccountInfoViewModel> GetAccountInfo(BaseAccountInfo info)
+        public static MvxObservableCollection<AccountInfoViewModel> GetAccountInfo(this BaseAccountInfo info)
         {
             return info.Accept(AccountInfoAccountVisitor.Instance);
         }
 
-        public static AccountHeaderViewModel GetTransactionHeader(BaseAccountInfo info)
+        public static AccountHeaderViewModel GetTransactionHeader(this BaseAccountInfo info)
         {
             return info.Accept(TransactionsHeaderAccountVisitor.Instance);
         }
 
-        public static AccountHeaderViewModel GetAccountInfoHeader(BaseAccountInfo info)
+        public static AccountHeaderViewModel GetAccountInfoHeader(this BaseAccountInfo info)
         {
             return info.Accept(AccountInfoHeaderAccountVisitor.Instance);
         }
@@ -41,7 +39,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Accounts
         /// The request body is built per account type, so new account types need a matching visitor
         /// case.
         /// </summary>
-        public static Request GetAccountDetailPostBody(BaseAccountInfo info)
+        public static Request GetAccountDetailPostBody(this BaseAccountInfo info)
         {
             return info.Accept(AccountDetailPostBodyVisitor.Instance);
         }

@@ -1,7 +1,6 @@
 using MvvmCross.Core.ViewModels;
 using Refit;
 using SelvaVan.Core.Models.API.Account;
-using SelvaVan.Core.Models.VisitorModels;
 using SelvaVan.Core.Services.API.Account;
 using SelvaVan.Core.Services;
 using Request = SelvaVan.Core.Models.API.Account.Request;

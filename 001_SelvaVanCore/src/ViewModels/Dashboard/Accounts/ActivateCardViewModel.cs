@@ -44,7 +44,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Accounts
 			{
 				// Level1 access gets card-number activation; every other access level gets the
 				// security-question path.
-				if (Mvx.Resolve<ISessionRepository>().CurrentAccessLevel == Core.Services.API.SecureMessages.AccessLevels.Level1)
+				if (Mvx.Resolve<ISessionRepository>().CurrentAccessLevel == AccessLevel.One)
 				{
 					await _navigationService.Navigate<ActivateCardNumberViewModel> ();
 				}

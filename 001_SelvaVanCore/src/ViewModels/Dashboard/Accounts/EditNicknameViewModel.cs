@@ -44,6 +44,8 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Accounts
 
         private string _prevScreenName;
 
+        private const string BasePageViewName = SelvaVan.Core.Constants.AnalyticsKeys.AccountEditNicknameScreenName;
+
         /// <summary>
         /// Characters not allowed in DataLocker
         /// </summary>
@@ -188,7 +190,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Accounts
                     // The toast is deferred until this view model resumes, not shown before Close.
                     RegisterOnResumeAction(() =>
                     {
-                        _toastService.ShowToast(LocalizedString("NicknameSaved"), ToastLength.Short);
+                        _toastService.ShowToast(LocalizedString("NicknameSaved"));
                     });
                     await Close();
                 }

@@ -1,14 +1,15 @@
 using System;
 using System.Threading.Tasks;
+using SelvaVan.Core.Constants;
 using SelvaVan.Core.Models;
 using SelvaVan.Core.Models.API;
 using SelvaVan.Core.Models.API.Account;
 using SelvaVan.Core.Models.API.TransactionInquiry;
+using TransactionInquiry = SelvaVan.Core.Models.API.TransactionInquiry;
 using SelvaVan.Core.Services;
 using SelvaVan.Core.Services.API.Account;
 using SelvaVan.Core.Utilities;
 using SelvaVan.Core.ViewModels.Dashboard.MessageCenter.Compose;
-using SelvaVan.Core.ViewModels.LeftNavigation;
 using MvvmCross.Core.ViewModels;
 using MvvmCross.Platform;
 using static SelvaVan.Core.Extensions.FieldEntryExtension;

@@ -4,7 +4,6 @@ using SelvaVan.Core.Models.API;
 using SelvaVan.Core.Models.API.Account;
 using SelvaVan.Core.Services;
 using SelvaVan.Core.Services.API.Account;
-using SelvaVan.Core.Services.UI.Navigation;
 using SelvaVan.Core.Utilities;
 using SelvaVan.Core.ViewModels.Dialogs;
 using SelvaVan.Core.ViewModels.Dashboard.Settings;
@@ -68,24 +67,24 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Accounts
 
 
                 // The same account body is serialized to JSON here and handed on with
-                // CompletionAction.MicrAccountDetail, so the fetch can run once the check passes.
+                // CompletionAction.ShowMicrAccountNumber, so the fetch can run once the check passes.
                 var body = JsonConvert.SerializeObject(AccountVisitors.GetAccountDetailPostBody(AccountInfo));
 
-                // A missing setting falls back to TOKEN, so the code screen is the default and the
+                // A missing setting falls back to OTP, so the code screen is the default and the
                 // challenge question is used only when another type is stored.
-                if (_settingsService.GetValue(AccountKeys.AUTHENTICATION_TYPE, KeyConstants.TOKEN, false).Equals(KeyConstants.TOKEN))
+                if (_settingsService.GetValue(Constants.SecurityKeys.AuthenticationMode, Constants.SecurityKeys.AuthModeOTP, false).Equals(Constants.SecurityKeys.AuthModeOTP))
                 {
                     // This static flag is set before navigating so the code screen is shown as a
                     // modal.
                     AuthenticationCodeViewModel.PresentAsModel = true;
 
-                    var viewModelParams = new AuthenticationCodeParameters(CompletionAction.MicrAccountDetail, body);
+                    var viewModelParams = new AuthenticationCodeParameters(CompletionAction.ShowMicrAccountNumber, body);
 
                     await _navigationService.Navigate<AuthenticationCodeViewModel, AuthenticationCodeParameters>(viewModelParams);
                 }
                 else
                 {
-                    var viewModelParams = new SettingsChallengeQuestionParameters(CompletionAction.MicrAccountDetail, body);
+                    var viewModelParams = new SettingsChallengeQuestionParameters(CompletionAction.ShowMicrAccountNumber, body);
 
                     await _navigationService.Navigate<SettingsChallengeQuestionViewModel, SettingsChallengeQuestionParameters>(viewModelParams);
                 }

@@ -142,7 +142,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Accounts
                 CheckImage = result.Value.CheckImages.FirstOrDefault(vu => (int)vu.ImageSide == 1)?.Image;
                 // The cache entry is keyed by sequence number so the image screen can read it;
                 // Dispose unregisters the same key.
-                _checkImageCache.Register(_transactionInfo.TransactionSequenceNum, CheckImage);
+                _checkImageCache.Register(_transactionInfo.TransactionSequenceNum, CheckImage, null);
                 CheckImageUserCommand = new AsyncUserCommand(DoCheckImageCommand, null);
             }
         }

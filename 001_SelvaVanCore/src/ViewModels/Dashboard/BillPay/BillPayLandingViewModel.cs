@@ -1,9 +1,7 @@
 using System;
 using System.Threading.Tasks;
+using SelvaVan.Core.Constants;
 using SelvaVan.Core.Models;
-using SelvaVan.Core.Models.EventArgs;
-using SelvaVan.Core.Models.EventArgs.UserInput;
-using SelvaVan.Core.Models.EventArgs.Views;
 using SelvaVan.Core.Services;
 using SelvaVan.Core.Models.API;
 using SelvaVan.Core.Utilities;
@@ -72,6 +70,25 @@ namespace SelvaVan.Core.ViewModels.Dashboard.BillPay
             {
                 await RefreshLanding();
             }
+        }
+
+        /// <summary>
+        /// Checks bill pay eligibility: an eligible member gets the payees, any other member the
+        /// customer care number to pay by phone.
+        /// </summary>
+        private async Task RefreshLanding()
+        {
+            var response = await Load.Get().WithOptions(Load.ProxyOptions.EnabledLoadableProperty(this)).Call<BooleanResponse>(_service.CheckBillPayEligibility);
+            if (!response.IsSuccess)
+            {
+                PrepareForError(RefreshLanding);
+                return;
+            }
+
+            if (response.Value.Response)
+                await LoadPayees(showDisclaimer: true);
+            else
+                await LoadCustomerCare();
         }
 
         /// <summary>

@@ -1,7 +1,6 @@
 using SelvaVan.Core.Constants;
 using SelvaVan.Core.Models.API.Account;
 using SelvaVan.Core.ViewModels.Table;
-using WLib;
 
 namespace SelvaVan.Core.ViewModels.Dashboard.Deposit
 {
@@ -13,7 +12,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Deposit
         /// The balance is formatted as currency with a fixed US English culture, so the text does
         /// not follow the device locale. A null info throws here before the base constructor runs.
         /// </summary>
-        public DepositAccountRowViewModel(ShareInfo info):base(info.Description, info.Balance.ToString("C",Culture.USEnglish),(Image)null)
+        public DepositAccountRowViewModel(ShareInfo info):base(info.Description, info.Balance.ToString("C",Culture.USEnglish),image: Image.None)
         {
             Info = info;
         }

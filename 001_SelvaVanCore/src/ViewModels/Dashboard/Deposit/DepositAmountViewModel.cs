@@ -4,7 +4,6 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Deposit
     using System.Threading.Tasks;
     using MvvmCross.Plugins.Messenger;
     using Services;
-    using Analytics;
 
     [Analytics("Mobile Deposit - Amount", "Deposit")]
     public class DepositAmountViewModel : DepositWorkflowViewModel
@@ -12,12 +11,12 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Deposit
     {
         public DepositAmountViewModel()
         {
-            this.Title = ToString("FormTitle");
-            this.Header = ToHint("Select amount");
+            this.Title = StringServices.LocalizedString("FormTitle");
+            this.Header = StringServices.LocalizedString("Select amount");
             this.CancelUserCommand.Hidden = false;
             this.Progress = 8;
-            this.Subheader = ToHint("Enter the amount to be deposited Tap the Next button to continue.");
-            this.Hint = ToHint("$0.00");
+            this.Subheader = StringServices.LocalizedString("Enter the amount to be deposited Tap the Next button to continue.");
+            this.Hint = StringServices.LocalizedString("$0.00");
         }
 
         public bool InvalidAmount

@@ -96,5 +96,29 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Deposit
             set { this.ssoKey = value; }
         }
         string ssoKey;
+
+        /// <summary>
+        /// True once both parts chosen before scanning, the amount and the account, are set.
+        /// </summary>
+        public bool IsMakeDepositComplete => DepositAmount != decimal.Zero && ToAccount != null;
+
+        /// <summary>
+        /// The deposit-to step starts at the progress the amount step reaches once an amount is
+        /// entered.
+        /// </summary>
+        public WorkflowStep DepositTo { get; } = new WorkflowStep(39);
+
+        /// <summary>
+        /// Progress shown while a step of the deposit workflow is open.
+        /// </summary>
+        public class WorkflowStep
+        {
+            public WorkflowStep(double progress)
+            {
+                Progress = progress;
+            }
+
+            public double Progress { get; }
+        }
     }
 }

@@ -3,12 +3,9 @@ using MvvmCross.Plugins.Messenger;
 
 using SelvaVan.Core.Models.API;
 using SelvaVan.Core.Models.API.Configuration.Disclaimers;
-using SelvaVan.Core.Services.API.Config;
 using SelvaVan.Core.Services.API.Deposit;
 using SelvaVan.Core.Services.API.SecureMessages;
 using static SelvaVan.Core.Utilities.Load;
-using SelvaVan.Core.Utilities.Framework.MVVM.UI;
-using SelvaVan.Core.Utilities.Framework.Analytics;
 
 namespace SelvaVan.Core.ViewModels.Dashboard.Deposit
 {
@@ -45,8 +42,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Deposit
         {
             // The proxy option ties the request to this view model's loadable state, which drives
             // the busy indicator.
-            var result = await BaseAPIRequest.Empty
-                    .Post()
+            var result = await Post(BaseAPIRequest.Empty)
                     .WithOptions(ProxyOptions.EnabledLoadableProperty(this))
                     .Call<BooleanResponse>(_depositSerivce.Enroll);
 

@@ -4,7 +4,6 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using SelvaVan.Core.Enums;
 using SelvaVan.Core.Extensions;
 using SelvaVan.Core.Models.API.Deposit;
 using SelvaVan.Core.Models.API.Deposit.History;

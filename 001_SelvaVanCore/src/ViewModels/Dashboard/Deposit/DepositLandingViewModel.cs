@@ -1,3 +1,4 @@
+using SelvaVan.Core.Constants;
 using SelvaVan.Core.Services;
 using SelvaVan.Core.Services.API.Configuration;
 using SelvaVan.Core.Services.API.Deposit;
@@ -82,7 +83,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Deposit
             {
                 // A successful response routes to history when enrolled and to the enrollment
                 // disclaimer when not.
-                if (enrolled.Value.Data)
+                if (enrolled.Value.Response)
                 {
                     await NavigateTo<DepositHistoryViewModel>();
                 }
@@ -140,15 +141,15 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Deposit
         }
 
         /// <summary>
-        /// Granted goes straight to scanning, Restricted asks for access first, and any other
+        /// Granted goes straight to scanning, Unknown asks for access first, and any other
         /// result shows the denied dialog.
         /// </summary>
         private async Task ScanMyCheck()
         {
             // If we have camera permissions we can jump right into scanning
-            if (_cameraPermissionService.Permission == CameraPermissionService.PermissionResult.Granted)
+            if (_cameraPermissionService.Permission == CameraPermission.Granted)
                 await _navigationService.Navigate<ReviewDepositViewModel>();
-            else if (_cameraPermissionService.Permission == CameraPermissionService.PermissionResult.Restricted)
+            else if (_cameraPermissionService.Permission == CameraPermission.Unknown)
             {
                 // Ask the user for camera permissions before continuing
                 await _navigationService.Navigate<RequestCameraPermissionDialogViewModel>();

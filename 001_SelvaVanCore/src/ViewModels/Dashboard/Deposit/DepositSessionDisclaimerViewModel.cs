@@ -21,7 +21,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Deposit
             // The acceptance flag is set before navigating, so the deposit amount screen and later
             // steps already see the disclosure as accepted for this session.
             _sessionRepository.AcceptedDepositDisclosure = true;
-            await NavigateTo<DepositAmountViewModel>(HintNext);
+            await NavigateTo<DepositAmountViewModel>(WorkflowViewModel.HintNext);
         }
 
         protected override void SetDisclaimerText(Response disclaimerResponse)

@@ -10,7 +10,6 @@ using SelvaVan.Core.Services.API.Deposit;
 using SelvaVan.Core.Models.API.Account;
 using SelvaVan.Core.Models.API.Deposit.ListDestinationAccounts;
 using SelvaVan.Core.Extensions;
-using SelvaVan.Core.Services.InjectionSystem;
 
 namespace SelvaVan.Core.ViewModels.Dashboard.Deposit
 {

@@ -3,7 +3,6 @@ using SelvaVan.Core.Models.API;
 using SelvaVan.Core.Models.API.Deposit;
 using SelvaVan.Core.Models.API.Deposit.Detail;
 using SelvaVan.Core.Services;
-using SelvaVan.Core.Services.API.Authentication;
 using SelvaVan.Core.Services.API.Deposit;
 using SelvaVan.Core.Utilities;
 using SelvaVan.Core.ViewModels.Dialogs;

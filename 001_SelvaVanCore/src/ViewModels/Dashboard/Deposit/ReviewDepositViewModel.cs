@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using MvvmCross.Core.ViewModels;
 using SelvaVan.Core.Services.API.Deposit;
+using SelvaVan.Core.Constants;
 using SelvaVan.Core.Services;
 using System.Linq;
 using SelvaVan.Core.Models.API;
@@ -13,8 +14,6 @@ using MvvmCross.Plugins.Messenger;
 using SelvaVan.Core.Messages;
 using SelvaVan.Core.ViewModels.Table;
 using System.Threading.Tasks;
-using SelvaVan.Core.Models.API.Account.List;
-using SelvaVan.Core.Resources;
 using SelvaVan.Core.Utilities;
 
 namespace SelvaVan.Core.ViewModels.Dashboard.Deposit
@@ -162,7 +161,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Deposit
 			// Uses the first informational server message with the disposition code as the
 			// confirmation text, falling back to the localized default when none is present.
 			var message = result.Value.Messages
-				.Where(m => m.Type == MessageType.Info && m.MessageCode == depositDispositionMessage)
+				.Where(m => m.Type == MessageType.Information && m.MessageCode == depositDispositionMessage)
 				.Select(m => m.Message)
 				.FirstOrDefault() ?? StringServices.LocalizedString("DepositSubmittedLabel");
 
@@ -287,7 +286,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Deposit
 		/// Built fresh from the current deposit container on every read, so the submitted values
 		/// are whatever the container holds at submit time.
 		/// </summary>
-		Request depositRequest => new Request
+		Models.API.Deposit.Submit.Request depositRequest => new Models.API.Deposit.Submit.Request
 		{
 			BlackAndWhiteImage = DepositContainer.Current.BackImage,
 			AccountId = DepositContainer.Current.ToAccount.PrefixedAccountID,
@@ -306,6 +305,19 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Deposit
 				_amountSelected = amountSelected;
 				_toAccountSelected = toAccountSelected;
 			}
+
+			/// <summary>
+			/// Shows an existing deposit's account and amount; tapping either part does nothing.
+			/// </summary>
+			public DepositAmountToRowViewModel(string toAccount, decimal amount) : this(() => { }, () => { })
+			{
+				ToAccount = toAccount;
+				Amount = amount;
+			}
+
+			public string EditLabelText { get; set; }
+			public string EditLabelTextColor { get; set; }
+			public Image EditLabelIcon { get; set; }
 
 			private decimal? _Amount;
 			public decimal? Amount

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using SelvaVan.Core.Base;
 using SelvaVan.Core.Models.API;
 using SelvaVan.Core.Models.API.Configuration.Configuration;
 using SelvaVan.Core.Models.API.Deposit.FrontImage;
@@ -347,8 +346,8 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Deposit
         {
             _analyticsService.SendScreenName(
                 front
-                    ? AnalyticsServiceExtensions.DEPOSIT_SCAN_FRONT_VIEW_SCREEN_NAME
-                    : AnalyticsServiceExtensions.DEPOSIT_SCAN_BACK_VIEW_SCREEN_NAME, "Resume");
+                    ? Constants.AnalyticsKeys.DepositFrontCameraScreenName
+                    : Constants.AnalyticsKeys.DepositBackCameraScreenName, "Resume");
         }
 
         public override void Resume()
@@ -384,7 +383,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Deposit
             {
                 // Keep only messages made of printable ASCII characters
                 IEnumerable<string> warnings = result.Value.Messages
-                    .Where(py => py.Type == BaseAPIResponse.MessageStruct.Types.Warning)
+                    .Where(py => py.Type == MessageType.Warning)
                     .Select(py => py.Message)
                     .Where(qa => qa.All(qb => qb >= '\u0020' && qb <= '\u007F'));
 

@@ -131,7 +131,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.MessageCenter
         {
             SecureMessageViewModel sentMessage = new SecureMessageViewModel {
                 Message = Value,
-                Initiation = MessageInitiation.User,
+                Initiation = MessageInitiation.CUSTOMER,
                 Initials = Initials
             };
 

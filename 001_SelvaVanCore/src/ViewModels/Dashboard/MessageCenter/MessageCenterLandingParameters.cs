@@ -3,7 +3,6 @@ using SelvaVan.Core.Services;
 using SelvaVan.Core.ViewModels;
 using SelvaVan.Core.Services.API.SecureMessages;
 using SelvaVan.Core.Utilities;
-using SelvaVan.Core.ViewModels.Dashboard.Messages;
 
 namespace SelvaVan.Core.ViewModels.Dashboard.MessageCenter
 {

@@ -117,7 +117,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.MessageCenter {
             Title = StringServices.LocalizedString("Messages");
             // With concurrent executions disabled, repeated taps cannot start several compose
             // navigations at once.
-            PrimaryUserCommand = new AsyncUserCommand(SendAMessage, StringServices.LocalizedString("Send_A_Message"), allowConcurrentExecutions: false, enabled: true);
+            PrimaryUserCommand = new AsyncUserCommand(SendAMessage, StringServices.LocalizedString("Send_A_Message"), enabled: true);
 
             _settingsRepository = settingsRepository;
             _messenger = messenger;
@@ -165,7 +165,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.MessageCenter {
 
             IsLoading = true;
 
-            var personalInfo = await Load.Get().Call<bool, Response>(_settingsRepository.FetchPersonalInfo, useProgress: false);
+            var personalInfo = await Load.Get().Call<bool, Response>(_settingsRepository.FetchPersonalInfo, false);
 
             if (personalInfo.IsSuccess) {
                 FirstName = personalInfo.Value.Info.FirstName;

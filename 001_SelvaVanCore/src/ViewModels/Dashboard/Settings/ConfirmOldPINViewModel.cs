@@ -76,7 +76,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Settings
                 if (_enablingFingerprint)
                 {
                     await _secureStorage.SaveElevationTokenAsync(result.Value);
-                    this._settingsService.AddOrUpdateValue(ApplicationSettings.FingerprintAccessEnabled, true);
+                    this._settingsService.AddOrUpdateValue(Constants.SettingsKeys.FingerprintEnabled, true);
                     await _navigationService.Close(this);
                 }
                 else

@@ -152,13 +152,12 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Settings
             ZipCode = AddressData.ZipCode;
 
             // Created after the property assignments above, so those setters skip the Enabled
-            // update while CompleteUserCommand is still the default; it starts disabled and one
-            // execution at a time blocks double submits.
+            // update while CompleteUserCommand is still the default; it starts disabled, and the
+            // async command runs one execution at a time, which blocks double submits.
             CompleteUserCommand = new AsyncUserCommand(CompleteUserFromCommand,
                     StringServices.LocalizedString("CompleteActionText"))
             {
-                Enabled = false,
-                ConcurrentExecutions = 1
+                Enabled = false
             };
 
             // Assigned after the command exists, so this setter is the first to set Enabled from

@@ -10,7 +10,6 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Settings
     using static SelvaVan.Core.ViewModels.Dialogs.LogoutDialogViewModel;
     using SelvaVan.Core.Services.API.Settings;
     using SelvaVan.Core.Extensions;
-    using SelvaVan.Core.Models.EventTracker;
     using SelvaVan.Core.Models.API;
     using SelvaVan.Core.ViewModels.Dialogs;
     using SelvaVan.Core.Utilities;
@@ -102,7 +101,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Settings
             if (response.IsError)
                 return;
 
-            _analyticsService.SendEvent(AccountEvents, EmailEmailAddressEdited);
+            _analyticsService.SendEvent(Constants.AnalyticsKeys.MyInfoCategory, Constants.AnalyticsKeys.UpdateEmailAction);
 
             // Published before Close so that other screens refresh their personal data while this
             // one still exists.

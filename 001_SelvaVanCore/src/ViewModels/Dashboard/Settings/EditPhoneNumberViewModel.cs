@@ -13,7 +13,6 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Settings
     using SelvaVan.Core.Extensions;
     using SelvaVan.Core.Utilities;
     using SelvaVan.Core.Models.API;
-    using SelvaVan.Core.Models.EventTracker;
     #endregion
 
     #region Class
@@ -100,7 +99,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Settings
             if (response.IsError)
                 return;
 
-            _analyticsService.SendEvent(AccountEvents, PhoneNumberEdited);
+            _analyticsService.SendEvent(Constants.AnalyticsKeys.MyInfoCategory, Constants.AnalyticsKeys.UpdatePhoneAction);
 
             // Published before Close so that listeners see the change before this view model is
             // torn down.

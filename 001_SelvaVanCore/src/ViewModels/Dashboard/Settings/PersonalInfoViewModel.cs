@@ -42,11 +42,11 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Settings
             public readonly AddressInfo Info;
 
             public AddressRowViewModel(AddressInfo info)
-                : base("", info.FormattedAddress, false, Misc.SmallArrow)
+                : base("", info.FormattedAddress, false, Image.ArrowRight)
             {
-                if (info.MailingAddressType == AddressType.Home)
+                if (info.MailingAddressType == MailingAddressType.Primary)
                     Name = StringServices.LocalizedString("SETTINGS_TABLETILE_ADDRESS_HOME");
-                else if (info.MailingAddressType == AddressType.Work)
+                else if (info.MailingAddressType == MailingAddressType.Alternate)
                     Name = StringServices.LocalizedString("SETTINGS_TABLETILE_ADDRESS_WORK");
 
                 this.Info = info;
@@ -58,11 +58,11 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Settings
             public readonly EmailInfo Info;
 
             public EmailAddressRowViewModel(EmailInfo info)
-                : base("", info.EmailAddress, false, Misc.SmallArrow)
+                : base("", info.EmailAddress, false, Image.ArrowRight)
             {
-                if (info.EmailAddressType == EmailAddressType.Home)
+                if (info.EmailAddressType == EmailAddressType.Primary)
                     Name = StringServices.LocalizedString("SETTINGS_TABLETILE_EMAIL_HOME");
-                else if (info.EmailAddressType == EmailAddressType.Work)
+                else if (info.EmailAddressType == EmailAddressType.Alternate)
                     Name = StringServices.LocalizedString("SETTINGS_TABLETILE_EMAIL_WORK");
 
                 this.Info = info;
@@ -74,13 +74,13 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Settings
             public readonly PhoneInfo Info;
 
             public PhoneRowViewModel(PhoneInfo info)
-                : base("", info.PhoneNumber, false, Misc.SmallArrow)
+                : base("", info.PhoneNumber, false, Image.ArrowRight)
             {
                 if (info.PhoneType == SelvaVan.Core.Models.API.Settings.PhoneType.Work)
                     Name = StringServices.LocalizedString("SETTINGS_TABLETILE_TELEPHONE_WORK");
                 else if (info.PhoneType == SelvaVan.Core.Models.API.Settings.PhoneType.Mobile)
                     Name = StringServices.LocalizedString("SETTINGS_TABLETILE_TELEPHONE_CELLULAR");
-                else if (info.PhoneType != PhoneType.Undefined)
+                else
                     Name = StringServices.LocalizedString("SETTINGS_TABLETILE_TELEPHONE_HOME");
 
                 this.Info = info;
@@ -115,7 +115,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Settings
         {
             // The proxy options tie this view model's loadable state to the fetch for its whole
             // duration.
-            var response = await Load.Get().WithOptions(Load.ProxyOptions.EnabledLoadableProperty(this)).Call(_settings.FetchPersonalInfo);
+            var response = await Load.Get().WithOptions(Load.ProxyOptions.EnabledLoadableProperty(this)).Call(_settings.FetchPersonalInfo, false);
             // The sections are cleared before the result is checked, so a failed fetch leaves the
             // screen empty rather than showing stale details.
             Sections.Clear();
@@ -142,9 +142,9 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Settings
             var items = new List<NameValueRowViewModel>();
             foreach (var item in info.Addresses)
             {
-                // Only home and work addresses become rows, so every AddressRowViewModel gets one
+                // Only primary (home) and alternate (work) addresses become rows, so every AddressRowViewModel gets one
                 // of the two names set in its constructor.
-                if (item.MailingAddressType == AddressType.Home || item.MailingAddressType == AddressType.Work)
+                if (item.MailingAddressType == MailingAddressType.Primary || item.MailingAddressType == MailingAddressType.Alternate)
                     items.Add(new AddressRowViewModel(item));
             }
 
@@ -158,7 +158,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Settings
             {
                 // Only home and work e-mail addresses become rows, for the same reason as the
                 // address filter.
-                if (item.EmailAddressType == EmailAddressType.Home || item.EmailAddressType == EmailAddressType.Work)
+                if (item.EmailAddressType == EmailAddressType.Primary || item.EmailAddressType == EmailAddressType.Alternate)
                     items.Add(new EmailAddressRowViewModel(item));
             }
 

@@ -69,11 +69,11 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Settings
 
             // Each branch closes this modal before it navigates. Navigating first would leave the
             // dialog stacked under the question screen.
-            if (CompleteAction == CompletionAction.UpdateSecurityAnswer)
+            if (CompleteAction == CompletionAction.ShowAccountNumber)
             {
                 var accountResponse = await Load.Get()
                                                 .WithOptions(Load.ProxyOptions.EnabledLoadableProperty(this))
-                                                .Call(_settingsRepo.FetchMemberNumber, isManualRefresh: true);
+                                                .Call(_settingsRepo.FetchMemberNumber, true);
 
                 // If account # call fails, just close the modal.
                 if (!accountResponse.IsSuccess)
@@ -90,12 +90,12 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Settings
                 }
 
             }
-            else if (CompleteAction == CompletionAction.StolenCard)
+            else if (CompleteAction == CompletionAction.ShowMicrAccountNumber)
             {
                 var sessionRepoInstance = Mvx.Resolve<ISessionRepository>();
 
                 var accountService = Mvx.Resolve<IAccountService>();
-                // For StolenCard, DataToDisplayOnDialog carries the JSON request body, not display
+                // For ShowMicrAccountNumber, DataToDisplayOnDialog carries the JSON request body, not display
                 // text, and must deserialize into Request.
                 var requestBody = JsonConvert.DeserializeObject<Request>(DataToDisplayOnDialog);
                 var getMicrResponse = await Load.Post(requestBody)
@@ -144,9 +144,9 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Settings
             await base.HandleFailure(errorMessage);
             IsLoading = false;
             await _logoutService.Logout();
-            // ClearAndNavigateTo drops the back stack, so the member cannot go back into the
-            // signed-out settings screens.
-            await NavigateTo<LoginViewModel>(new Presentation { NavigationStack = Presentation.NavigationStackValue.ClearAndNavigateTo });
+            // Replace drops the back stack, so the member cannot go back into the signed-out
+            // settings screens.
+            await NavigateTo<LoginViewModel>(new Presentation { NavigationStack = Presentation.NavigationStackValue.Replace });
             IsLoading = true;
         }
     }

@@ -38,8 +38,8 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Transfers
             _messenger = messenger;
             _transferService = transferService;
 
-            AddTransferAccountUserCommand = new AsyncUserCommand(AddTransferAccount, $"{Localized.Add} {"Add Transfer Account".Add_Transfer_Account()}");
-            Title = "Manage Accounts".Manage_Accounts();
+            AddTransferAccountUserCommand = new AsyncUserCommand(AddTransferAccount, $"{Localized.Add} {"Add Transfer Account".LocalizedString()}");
+            Title = "Manage Accounts".LocalizedString();
 
             // Held so Dispose can unsubscribe. Until then, every TransferAccountsUpdatedMesssage
             // rebuilds the list through TransferAccountsUpdatedHandler.
@@ -119,8 +119,8 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Transfers
             }
             else
             {
-                Header = "Uh Oh!".Uh_Oh();
-                Subheader = "Your accounts couldn't be loaded".Add_Transfer_Accounts_Failed_Body();
+                Header = "Uh Oh!".LocalizedString();
+                Subheader = "Your accounts couldn't be loaded".LocalizedString();
             }
         }
 
@@ -159,7 +159,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Transfers
                     new ObservableCollection<TransferAccountRowViewModel>(porbRegularInternalAccounts.Select(
                         acc => new TransferAccountRowViewModel(
                             string.IsNullOrWhiteSpace(acc.AccountNickName) ? acc.InstitutionName : acc.AccountNickName,
-                            GetPayeeAccessoryImage(acc.PayeeStatus), acc))), "CU Accounts".CU_Accounts(), this);
+                            GetPayeeAccessoryImage(acc.PayeeStatus), acc))), "CU Accounts".LocalizedString(), this);
 
                 detailed.Add(accountSection);
             }
@@ -170,7 +170,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Transfers
                     new ObservableCollection<TransferAccountRowViewModel>(porbCard.Select(
                         acc => new TransferAccountRowViewModel(
                             string.IsNullOrWhiteSpace(acc.AccountNickName) ? acc.FullName : acc.AccountNickName, null, acc))),
-                    "Card Accounts".Card_Accounts(), this);
+                    "Card Accounts".LocalizedString(), this);
 
                 detailed.Add(accountSection);
             }
@@ -179,14 +179,14 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Transfers
         }
 
         /// <summary>
-        /// Maps a payee status to the row's accessory image. Only Pending gets an image, and every
+        /// Maps a payee status to the row's accessory image. Only INPROCESS (pending) gets an image, and every
         /// other status gets none.
         /// </summary>
         private Image? GetPayeeAccessoryImage(PayeeStatus payeeStatus)
         {
             switch (payeeStatus)
             {
-                case PayeeStatus.Pending:
+                case PayeeStatus.INPROCESS:
                     return Image.BulletError;
                 default:
                     return null;
@@ -207,8 +207,8 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Transfers
             // ViewAppearing, that means an empty collection remains shown.
             if (msg.Accounts.Count <= 0)
             {
-                Header = "No Accounts Added".No_Accounts_Added();
-                Subheader = "You do not have any accounts added to transfer your own money between.".No_Transfer_Accounts_Added();
+                Header = "No Accounts Added".LocalizedString();
+                Subheader = "You do not have any accounts added to transfer your own money between.".LocalizedString();
             }
             else
             {

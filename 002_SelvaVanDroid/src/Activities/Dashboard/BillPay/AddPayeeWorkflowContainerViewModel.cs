@@ -1,4 +1,3 @@
-using SelvaVan.Core.ViewModels.BillPay.AddPayeeCards;
 using MvvmCross.Core.ViewModels;
 using SelvaVan.Core.Services;
 using SelvaVan.Core.ViewModels.BillPay;

@@ -33,7 +33,7 @@ namespace SelvaVan.Droid.Activities.Dashboard.Deposit
             SupportActionBar.SetHomeAsUpIndicator(Resource.Drawable.btn_back);
 
             _recycler = FindViewById<MvxRecyclerView>(Resource.Id.recycler);
-            _recycler.AddItemDecoration(new FirstLastDividerItemDecoration(this, Resource.Drawable.rounded_divider, decorateBeginning: false, decorateEnd: true));
+            _recycler.AddItemDecoration(new FirstLastDividerItemDecoration(this, Resource.Drawable.rounded_divider, showFirstDivider: false, showLastDivider: true));
 
             // The background drawable is set after OnCreate so the content fades in over the
             // background image.

@@ -647,8 +647,8 @@ namespace SelvaVan.Droid.Activities.Dashboard.Deposit
         /// <summary>
         /// Resource strings are loaded lazily and cached after the first use.
         /// </summary>
-        string _Front => _front ?? (_front = Application.Context.Resources.GetString(Resource.String.check_scan_hint_front));
-        string _Back => _back ?? (_back = Application.Context.Resources.GetString(Resource.String.check_scan_hint_back));
+        string _Front => _front ?? (_front = Android.App.Application.Context.Resources.GetString(Resource.String.check_scan_hint_front));
+        string _Back => _back ?? (_back = Android.App.Application.Context.Resources.GetString(Resource.String.check_scan_hint_back));
 
         protected override object Convert(string value, Type targetType, object parameter, CultureInfo culture)
         {

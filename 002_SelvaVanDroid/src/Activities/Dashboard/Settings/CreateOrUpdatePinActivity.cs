@@ -1,5 +1,6 @@
 using Android.App;
 using Android.OS;
+using Android.Views;
 using Android.Views.InputMethods;
 
 using SelvaVan.Core.ViewModels.Settings;
@@ -10,7 +11,6 @@ namespace SelvaVan.Droid.Activities.Dashboard.Settings
     using MvvmCross.Droid.Views;
     using MvvmCross.Plugins.Messenger;
     using MvvmCross.Platform;
-    using Widget;
 
     /// <summary>
     /// Portrait only; the keyboard starts hidden and the window resizes around it when it opens.

@@ -18,13 +18,13 @@ using SelvaVan.Droid.Views.Recycler;
 using MvvmCross.Platform.Exceptions;
 using MvvmCross.Droid.Support.V7.RecyclerView;
 using MvvmCross.Droid.Support.V4;
+using MvvmCross.Droid.Views.Attributes;
 using MvvmCross.Platform;
 using Android.Support.V4.View;
 using Android.Support.V7.Widget.Helper;
 using Android.Support.Design.Widget;
 using Android.Util;
 using SelvaVan.Droid.Views;
-using SelvaVan.Core.ViewModels.Common;
 
 namespace SelvaVan.Droid.Fragments.Dashboard.Accounts
 {

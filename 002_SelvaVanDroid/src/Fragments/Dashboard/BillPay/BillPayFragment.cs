@@ -15,9 +15,7 @@ using MvvmCross.Droid.Views.Attributes;
 using MvvmCross.Droid.Support.V7.RecyclerView.ItemTemplates;
 using SelvaVan.Core.ViewModels.Table;
 using MvvmCross.Platform.Exceptions;
-using Vertifi.Mobile.Shared.Core.Services;
 using SelvaVan.Core.Services;
-using SelvaVan.Droid.Activities.Common;
 using Android.Support.V7.Widget;
 
 namespace SelvaVan.Droid.Fragments.Dashboard.BillPay

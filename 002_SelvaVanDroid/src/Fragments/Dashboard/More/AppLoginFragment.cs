@@ -9,7 +9,6 @@ using SelvaVan.Core.ViewModels.Dashboard.More.Settings;
 using SelvaVan.Droid.UI.Activities.Dashboard.Settings;
 using SelvaVan.Droid.UI.Attributes;
 using MvvmCross.Binding.BindingContext;
-using static SelvaVan.Core.Localization.Strings.Resources;
 
 namespace SelvaVan.Droid.Fragments.Dashboard.More
 {

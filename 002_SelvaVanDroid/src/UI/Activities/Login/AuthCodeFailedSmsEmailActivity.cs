@@ -6,7 +6,6 @@ using Android.OS;
 using Android.Views;
 using SelvaVan.Core.ViewModels.Login;
 using SelvaVan.Droid.Activities;
-using SelvaVan.Droid.Constants.Extras;
 using SelvaVan.Droid.Extensions;
 using SelvaVan.Droid.Views;
 using Android.Content.PM;

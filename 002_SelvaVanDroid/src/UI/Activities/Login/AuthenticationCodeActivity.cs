@@ -15,7 +15,6 @@ using Android.Widget;
 using SelvaVan.Core.ViewModels.Login;
 using SelvaVan.Droid.Activities;
 using SelvaVan.Droid.Constants;
-using SelvaVan.Droid.Constants.Extras;
 using SelvaVan.Droid.Extensions;
 using SelvaVan.Droid.Views;
 

@@ -29,10 +29,10 @@ namespace SelvaVan.Core.Models.API.BillPay.Payees
         public DateTime? LastPaidDate;
 
         [JsonConverter(typeof(StringEnumConverter))]
-        public PayeeScope Scope = PayeeScope.Default;
+        public PayeeScope Scope = PayeeScope.NOTSET;
 
         [JsonConverter(typeof(StringEnumConverter))]
-        public PaymentMethod PaymentMethod = PaymentMethod.Default;
+        public PaymentMethod PaymentMethod = PaymentMethod.NOTSET;
 
         public string FormattedAddress
         {

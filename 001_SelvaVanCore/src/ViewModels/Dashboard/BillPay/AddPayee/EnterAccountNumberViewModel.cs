@@ -1,7 +1,6 @@
 using System;
 using System.Threading.Tasks;
 using SelvaVan.Core.Extensions;
-using SelvaVan.Core.Messengers;
 using SelvaVan.Core.Services;
 
 namespace SelvaVan.Core.ViewModels.Dashboard.BillPay.AddPayee

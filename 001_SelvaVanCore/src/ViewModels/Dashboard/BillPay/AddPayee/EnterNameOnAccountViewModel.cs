@@ -51,7 +51,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.BillPay.AddPayee
         {
             // Clears the account name shown on the review screen before going back, so a stale
             // name is not reviewed.
-            _messengerService.Publish(new ClearReviewMessage(this, TransferReviewFields.AccountName));
+            _messengerService.Publish(new ClearReviewMessage(this, (int)ReviewAddPayeeViewModel.RowType.NameOnAccount));
             await NavigateTo<EnterPayeeAddressViewModel>(HintPrevious);
         }
 
@@ -68,7 +68,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.BillPay.AddPayee
             await NavigateTo<EnterAccountNumberViewModel>(HintNext);
             // Progress is set only after navigation completes, so a failed or abandoned navigation
             // leaves it unchanged.
-            Progress = InitialProgress + (double)Pages.EnterAccountNumber / ReviewAddPayeeViewModel.TotalSteps;
+            Progress = InitialProgress + (double)ReviewAddPayeeViewModel.RowType.AccountNumber / ReviewAddPayeeViewModel.TotalSteps;
         }
     }
 }

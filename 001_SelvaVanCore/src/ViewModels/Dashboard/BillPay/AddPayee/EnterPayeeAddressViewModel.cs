@@ -13,7 +13,7 @@ using MvvmCross.Core.ViewModels;
 namespace SelvaVan.Core.ViewModels.Dashboard.BillPay.AddPayee
 {
     [Analytics("Bill Pay - Payee Address", "Bill Pay")]
-    public class EnterPayeeAddressViewModel : BillPayWorkflowViewModel, IAddressEntryViewModel
+    public class EnterPayeeAddressViewModel : BillPayWorkflowViewModel, IAddressEntryViewModel, ILoadableViewModel
     {
         /// <summary>
         /// Used only to compute the starting progress fraction for this step.

@@ -71,9 +71,9 @@ namespace SelvaVan.Core.ViewModels.Dashboard.BillPay.AddPayee {
         }
 
         protected override async Task DoPreviousAsync() {
-            // Publishes ClearReviewMessage for this container's origination key before navigating
+            // Publishes ClearReviewMessage for the phone number row and those after it before navigating
             // back to the account-number step.
-            _messengerService.Publish(new ClearReviewMessage(this, AddPayeeContainer.OriginationKey));
+            _messengerService.Publish(new ClearReviewMessage(this, (int)ReviewAddPayeeViewModel.RowType.PayeePhoneNumber));
             await NavigateTo<EnterAccountNumberViewModel>(HintPrevious);
         }
 

@@ -7,7 +7,6 @@ namespace SelvaVan.Core.ViewModels.Dashboard.BillPay.AddPayee
     using System.Windows.Input;
     using Extensions;
     using Messages;
-    using Models.Json;
     using Services;
     using Services.API.BillPay;
     using Table;
@@ -15,9 +14,8 @@ namespace SelvaVan.Core.ViewModels.Dashboard.BillPay.AddPayee
     using MvvmCross.Core.ViewModels;
     using MvvmCross.Plugins.Messenger;
     using Utilities;
-    using Services.Navigation;
-    using Database;
     using Transfers.Transfer;
+    using Analytics = Services.Analytics;
 
     [Analytics("Bill Pay - Review Payee", "Bill Pay")]
     public class ReviewAddPayeeViewModel : WorkflowReviewViewModel

@@ -1,12 +1,10 @@
 using SelvaVan.Core.Models;
 using SelvaVan.Core.Utilities;
-using SelvaVan.Core.Utilities.HistoryFiltering;
 using SelvaVan.Core.ViewModels.Dialogs;
 using SelvaVan.Core.ViewModels.Utils;
 using MvvmCross.Core.ViewModels;
 using MvvmCross.Plugins.Messenger;
 using System.Threading.Tasks;
-using SelvaVan.Core.Analytics;
 using SelvaVan.Core.Services;
 using SelvaVan.Core.Services.Analytics;
 

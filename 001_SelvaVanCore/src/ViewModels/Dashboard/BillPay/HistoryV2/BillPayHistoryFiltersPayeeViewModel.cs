@@ -1,13 +1,10 @@
 using SelvaVan.Core.Models;
-using SelvaVan.Core.Models.API.BillPay.PaymentHistoryFilter;
 using SelvaVan.Core.Services;
-using SelvaVan.Core.Services.Impl;
-using SelvaVan.Core.ViewModels.Dashboard.BillPay.Filters;
 using SelvaVan.Core.ViewModels.Utils;
 using System;
 using System.Threading.Tasks;
 using static SelvaVan.Core.Services.StringServices;
-using BillPayHistoryItemModel = SelvaVan.Core.Models.API.BillPay.PaymentHistory.InfoModel.PaymentHistoryInfo;
+using Range = SelvaVan.Core.Models.Range;
 
 namespace SelvaVan.Core.ViewModels.Dashboard.BillPay.HistoryV2
 {

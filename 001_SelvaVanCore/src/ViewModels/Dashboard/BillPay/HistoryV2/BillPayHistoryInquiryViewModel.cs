@@ -105,7 +105,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.BillPay.HistoryV2
                 AccountId = _accountId,
                 TransactionId = _paymentId,
                 Comment = Value,
-                InquiryType = InquiryType.Email
+                InquiryType = InquiryType.BILLPAY
             };
 
             IsLoading = true;
@@ -118,7 +118,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.BillPay.HistoryV2
 
             if (result.IsSuccess)
             {
-                var parameters = new SuccessParameters(LocalizedString("BillPayHistoryInquirySuccessTitle"), Constants.BillPayHistoryInquirySuccessDelay);
+                var parameters = new SuccessParameters(LocalizedString("BillPayHistoryInquirySuccessTitle"), SuccessParameters.StandardDelay);
 
                 await NavigateToSuccessAsync(parameters);
             }

@@ -3,11 +3,8 @@ using SelvaVan.Core.Models.API.BillPay.PaymentHistoryV2.InfoModel;
 using SelvaVan.Core.Models.API.BillPay.PaymentHistoryV2;
 using SelvaVan.Core.Models.API.BillPay.Payees;
 using SelvaVan.Core.Services.Core;
-using SelvaVan.Core.Services.CrashReporting;
 using SelvaVan.Core.Utilities;
-using SelvaVan.Core.ViewModels.Dashboard.BillPay.HistoryV2.Filters;
 using SelvaVan.Core.ViewModels.Table;
-using SelvaVan.Core.ViewModels.Dashboard.BillPay.HistoryV2.TransactionDetails;
 using MvvmCross.Core.ViewModels;
 using MvvmCross.Plugins.Messenger;
 using System.Windows.Input;
@@ -16,15 +13,12 @@ using System.Collections.Specialized;
 using System.Threading.Tasks;
 using System.Collections.Generic;
 using SelvaVan.Core.ViewModels.Dashboard.BillPay;
-using SelvaVan.Core.Attributes;
 using SelvaVan.Core.Extensions;
 using System.Linq;
 using System.Threading;
 using SelvaVan.Core.Services;
 using SelvaVan.Core.Services.API.BillPay;
 using SelvaVan.Core.Services.API.SecureMessages;
-using SelvaVan.Core.ViewModels.Dashboard.SecureMessages.V2;
-using SelvaVan.Core.ViewModels.Dashboard.SecureMessages.V2.Message;
 
 namespace SelvaVan.Core.ViewModels.Dashboard.BillPay.HistoryV2
 {
@@ -215,6 +209,20 @@ namespace SelvaVan.Core.ViewModels.Dashboard.BillPay.HistoryV2
 			IsLoading = false;
 		}
 
+		/// <summary>
+		/// Loads the member's payees from the repository's cache; a failed load keeps the payees
+		/// already held.
+		/// </summary>
+		private async Task<IList<BillPayee>> FetchBillPayees()
+		{
+			var response = await Load.Get()
+				.WithOptions(Load.ProxyOptions.EnabledLoadableProperty(this))
+				.Call<bool, global::SelvaVan.Core.Models.API.BillPay.Payees.Response>(_payeeAccountsRepository.FetchAccounts, false)
+				.ConfigureAwait(false);
+
+			return response.IsSuccess && response.Value.Accounts != null ? response.Value.Accounts : BillPayees;
+		}
+
         private async Task OnSearchQueryChanged()
         {
             await Task.Run(()=>HandleSearchFilter());
@@ -284,7 +292,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.BillPay.HistoryV2
 
 		public bool FilterContainsValidData(BillPayAggregateHistoryFilter filter)
 		{
-			if (filter.FilterState == HistoryFilterState.None)
+			if (filter.FilterState == HistoryFilterState.DEFAULT)
 				return false;
 
 			return filter.HistoryDateRange != null && filter.AmountRange != null;

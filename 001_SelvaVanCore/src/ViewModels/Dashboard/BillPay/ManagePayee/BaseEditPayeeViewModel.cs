@@ -5,15 +5,11 @@ using Cheesebaron.MvxPlugins.Settings.Interfaces;
 using MvvmCross.Core.ViewModels;
 
 using SelvaVan.Core.Models.API.BillPay;
-using SelvaVan.Core.Models.API.BillPay.GetPayeeAccountById;
 using SelvaVan.Core.Models.API.BillPay.Payees;
 using SelvaVan.Core.Services;
 using SelvaVan.Core.Services.API.BillPay;
-using SelvaVan.Core.Services.Navigation.Attributes;
 using SelvaVan.Core.Services.API.SecureMessages;
 using SelvaVan.Core.ViewModels.Dialogs;
-using SelvaVan.Core.Utilities.Extensions;
-using SelvaVan.Core.Utilities.StringVerification.Validation;
 using static SelvaVan.Core.Utilities.Load;
 
 namespace SelvaVan.Core.ViewModels.Dashboard.BillPay.ManagePayee
@@ -62,6 +58,17 @@ namespace SelvaVan.Core.ViewModels.Dashboard.BillPay.ManagePayee
 		{
 			get => _updateUserCommand;
 			set => SetProperty(ref _updateUserCommand, value);
+		}
+
+		/// <summary>
+		/// The update command runs the subclass's DoUpdate; each subclass sets its title and enabled
+		/// state.
+		/// </summary>
+		protected BaseEditPayeeViewModel(IBillPayService service, IBillPayeeAccountsRepository repository)
+		{
+			_service = service;
+			_repository = repository;
+			_updateUserCommand = new AsyncUserCommand(DoUpdate);
 		}
 
 		protected abstract Task DoUpdate();

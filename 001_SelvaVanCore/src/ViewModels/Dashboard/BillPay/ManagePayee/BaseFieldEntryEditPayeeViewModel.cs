@@ -1,15 +1,11 @@
 using Cheesebaron.MvxPlugins.Settings.Interfaces;
 
 using SelvaVan.Core.Models.API.BillPay;
-using SelvaVan.Core.Models.API.BillPay.GetPayeeAccountById;
 using SelvaVan.Core.Models.API.BillPay.Payees;
 using SelvaVan.Core.Services;
 using SelvaVan.Core.Services.API.BillPay;
-using SelvaVan.Core.Services.Navigation.Attributes;
 using SelvaVan.Core.Services.API.SecureMessages;
 using SelvaVan.Core.ViewModels.Dialogs;
-using SelvaVan.Core.Utilities.Extensions;
-using SelvaVan.Core.Utilities.StringVerification.Validation;
 using static SelvaVan.Core.Utilities.Load;
 
 namespace SelvaVan.Core.ViewModels.Dashboard.BillPay.ManagePayee

@@ -45,6 +45,13 @@ namespace SelvaVan.Core.ViewModels.Dashboard.BillPay.ManagePayee
             private set { this.SetProperty(ref _zipCodeHint, value); }
         }
 
+        string _hintString;
+        public string HintString
+        {
+            get { return _hintString; }
+            private set { this.SetProperty(ref _hintString, value); }
+        }
+
         public string StateHint
         {
             get { return StringServices.LocalizedString("Edit_State_Placeholder_Iso"); }
@@ -231,9 +238,9 @@ namespace SelvaVan.Core.ViewModels.Dashboard.BillPay.ManagePayee
                 && !String.IsNullOrWhiteSpace(ZipCode)
                 && Regex.IsMatch(ZipCode, RegexStrings.ZipCodeExtended))
             {
-                // Only a three-character state code passes; any other length disables the button,
+                // Only a two-character state code passes; any other length disables the button,
                 // even when that value is in States.
-                if (State.Length == 3)
+                if (State.Length == 2)
                 {
                     // States stays null until Initialize has loaded it, or if the load fails. In
                     // that case the button is never enabled, whatever was typed.

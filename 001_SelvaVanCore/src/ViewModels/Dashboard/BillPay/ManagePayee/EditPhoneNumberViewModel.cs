@@ -4,7 +4,6 @@ using MvvmCross.Core.ViewModels;
 using SelvaVan.Core.Models.API.BillPay.Payees;
 using SelvaVan.Core.Services.API.BillPay;
 using SelvaVan.Core.Services;
-using SelvaVan.Core.ViewModels.Base;
 using System.Text.RegularExpressions;
 
 namespace SelvaVan.Core.ViewModels.Dashboard.BillPay.ManagePayee

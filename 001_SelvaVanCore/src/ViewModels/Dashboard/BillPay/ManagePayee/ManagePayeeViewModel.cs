@@ -20,7 +20,6 @@ using SelvaVan.Core.Services.Platform;
 using SelvaVan.Core.Utilities;
 using SelvaVan.Core.ViewModels.Dashboard.BillPay.AddPayee;
 using SelvaVan.Core.ViewModels.Dashboard.BillPay.HistoryV2;
-using SelvaVan.Core.ViewModels.Dashboard.BillPay.Main;
 using SelvaVan.Core.ViewModels.Dialogs;
 using SelvaVan.Core.ViewModels.Table;
 using SelvaVan.Core.ViewModels.Utils;
@@ -87,8 +86,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.BillPay.ManagePayee
             _billPayeeAccountsRepository = repository;
             _toastService = toastService;
 
-            // Runs inline, in the same way as the delete command.
-            UpdateFilterUserCommand = new AsyncUserCommand(DoUpdateFilterCommand, doInline: true);
+            UpdateFilterUserCommand = new AsyncUserCommand(DoUpdateFilterCommand);
 
             _messenger = messenger;
         }
@@ -103,8 +101,8 @@ namespace SelvaVan.Core.ViewModels.Dashboard.BillPay.ManagePayee
 			await base.Initialize();
 
 			// Starts disabled. DoDeletePayee is the only place in this class that enables it.
-			DeletePayeeUserCommand = new AsyncUserCommand(DoDeletePayeeUserCommand, "DELETE_PAYEE", doInline: true,
-				isInitiallyEnabled: false);
+			DeletePayeeUserCommand = new AsyncUserCommand(DoDeletePayeeUserCommand, "DELETE_PAYEE",
+				enabled: false);
 
             _mFilter = new BillPayPayeeHistoryFilter {PayeeId = _payee.PayeeId};
             PayeeInfos = BuildPayeeInfos(_payee);
@@ -427,7 +425,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.BillPay.ManagePayee
         {
             var state = filter.FilterState;
 
-            if (state != HistoryFilterState.HistoryFilterEmpty &&
+            if (state != HistoryFilterState.DEFAULT &&
                 filter.HistoryDateRange != null &&
                 filter.AmountRange != null)
             {
@@ -596,7 +594,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.BillPay.ManagePayee
 
             // Read-scope payees keep the nickname, address and phone rows visible but disabled.
             // RowSelectedCommand ignores disabled rows, so their editors cannot open.
-            if (payee.Scope == BillPayeeScope.Read)
+            if (payee.Scope == PayeeScope.GLOBAL)
             {
                 // For a read scope, we can't edit the name or the address or the phone number
                 nicknameRow.Enabled = addressRow.Enabled = phoneRow.Enabled = false;
@@ -644,7 +642,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.BillPay.ManagePayee
             _billPayeeAccountsRepository.NotifyAccountDeleted(_payee.PayeeId);
             // The toast is deferred until the screen returned to resumes, so it shows after this
             // screen has closed.
-            RegisterOnResumeAction(() => _toastService.ShowToast(StringServices.LocalizedString("toast_payeeDeleted"), ToastLengthType.Short));
+            RegisterOnResumeAction(() => _toastService.ShowToast(StringServices.LocalizedString("toast_payeeDeleted")));
 
             await _navigationService.Close(this);
 

@@ -4,7 +4,7 @@ using SelvaVan.Core.ViewModels.Table;
 namespace SelvaVan.Core.ViewModels.Dashboard.BillPay.PayBill
 {
 	/// <summary>
-	/// Row for one payment frequency choice. It is built as a full-width, non-interactive cell.
+	/// Row for one payment frequency choice.
 	/// </summary>
 	public class AccountFrequencyOptionViewModel : RowViewModel, IOptionViewModel
 	{
@@ -14,7 +14,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.BillPay.PayBill
 			get { return _frequency; }
 			set
 			{
-				SetProperty(ref _frequency, value, () => Frequency);
+				SetProperty(ref _frequency, value);
 				// Name is derived from the frequency, so setting Frequency also updates the
 				// displayed label.
 				Name = _frequency.DisplayValue;
@@ -27,11 +27,11 @@ namespace SelvaVan.Core.ViewModels.Dashboard.BillPay.PayBill
 			get { return _name; }
 			set
 			{
-				SetProperty(ref _name, value, () => Name);
+				SetProperty(ref _name, value);
 			}
 		}
 
-		public AccountFrequencyOptionViewModel() : base(useFullCell: true, isInteractive: false)
+		public AccountFrequencyOptionViewModel() : base()
 		{
 
 		}

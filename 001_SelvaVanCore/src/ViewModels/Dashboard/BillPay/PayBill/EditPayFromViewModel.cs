@@ -3,7 +3,6 @@ using System.Collections.ObjectModel;
 using System.Threading.Tasks;
 using SelvaVan.Core.Constants;
 using SelvaVan.Core.Extensions;
-using SelvaVan.Core.Generic;
 using SelvaVan.Core.Models.API.BillPay.AccountsFrom;
 using SelvaVan.Core.Services;
 using SelvaVan.Core.Services.API.BillPay;

@@ -1,5 +1,4 @@
 using System;
-using SelvaVan.Core.ViewModels.Dashboard.BillPay.ReviewPayment;
 using MvvmCross.Platform.WeakSubscription;
 using System.ComponentModel;
 using SelvaVan.Core.Models.API.BillPay;
@@ -29,7 +28,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.BillPay.PayBill
 
             _completeUserCommand = new AsyncUserCommand(DoUpdate, StringServices.LocalizedString(Metadata.String.EditPaymentDate.update), true, false);
 
-            this.CalendarViewModel = new CalendarViewModel(dates.IsTodayAvailable, dates.IsCurrentMonthAvailable, dates.IsSaturdayAvailable, dates.IsSundayAvailable, dates.Holidays, dates.MinDaysOutForStandardService);
+            this.CalendarViewModel = new CalendarViewModel(dates.IsTodayAvailable, dates.IsCurrentMonthAvailable, dates.IsSaturdayAvailable, dates.IsSundayAvailable, dates.Holidays, dates.ProcessingDuration);
             // The subscription is weak, so the calendar does not keep this view model alive.
             this.CalendarViewModel.WeakSubscribe(this.CalendarViewModelChanged);
 
@@ -86,7 +85,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.BillPay.PayBill
                 // PostDate is recomputed on every assignment, even when SetProperty sees no
                 // change. Before this can run, CalendarViewModel must not be null.
                 this.CalendarViewModel.PostDate =
-                    ManagePaymentContainer.Current.DateInfo.CalculatePostDate(value, calculateOverride: true);
+                    ManagePaymentContainer.Current.DateInfo.CalculatePostDate(value, true);
 
                 // After the first date is assigned, the command is never disabled again.
                 CompleteUserCommand.Enabled = true;

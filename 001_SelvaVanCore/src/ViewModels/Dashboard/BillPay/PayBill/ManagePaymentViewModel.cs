@@ -6,7 +6,6 @@ namespace SelvaVan.Core.ViewModels.Dashboard.BillPay.PayBill
 	using System.Threading.Tasks;
 	using System.Windows.Input;
 	using System.Collections.ObjectModel;
-	using Enums;
 	using Extensions;
 	using Messages;
 	using MvvmCross.Core.ViewModels;
@@ -20,7 +19,6 @@ namespace SelvaVan.Core.ViewModels.Dashboard.BillPay.PayBill
 	using AddPayee;
 	using Table;
 	using Constants;
-	using Logging;
 	using Utilities;
 	using MvvmCross.Plugins.Messenger;
 	using Dialogs;

@@ -1,9 +1,8 @@
 using System;
 using System.Threading.Tasks;
-using SelvaVan.Core.Analytics;
+using SelvaVan.Core.Constants;
 using SelvaVan.Core.Services;
 using SelvaVan.Core.Services.API;
-using SelvaVan.Core.ViewModels.Framework;
 using MvvmCross.Plugins.Messenger;
 using SelvaVan.Core.ViewModels.Dialogs;
 

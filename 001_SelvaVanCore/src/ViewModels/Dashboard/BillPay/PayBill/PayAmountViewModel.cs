@@ -2,8 +2,6 @@ using System;
 using System.Threading.Tasks;
 using SelvaVan.Core.Services;
 using MvvmCross.Core.ViewModels;
-using SelvaVan.Core.Analytics;
-using SelvaVan.Core.PaymentState;
 using SelvaVan.Core.Messages;
 
 namespace SelvaVan.Core.ViewModels.Dashboard.BillPay.PayBill
@@ -64,7 +62,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.BillPay.PayBill
         protected async override Task DoPreviousAsync()
         {
             // The review state from the date screen is cleared before navigating back to it.
-            _messengerService.Publish(new ClearReviewMessage(this, typeof(PaymentDateViewModel), -1));
+            _messengerService.Publish(new ClearReviewMessage(this, (int)ReviewPayBillViewModel.RowType.Date, -1));
             await NavigateTo<PaymentDateViewModel>(HintPrevious);
 
         }

@@ -2,10 +2,8 @@ using System;
 using System.Collections.ObjectModel;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using SelvaVan.Core.Analytics;
 using SelvaVan.Core.Messages;
 using SelvaVan.Core.Models.API.BillPay.PaymentFrequency;
-using SelvaVan.Core.PaymentState;
 using SelvaVan.Core.Services;
 using MvvmCross.Core.ViewModels;
 

@@ -1,7 +1,6 @@
 using System;
 using Conditions;
 using Newtonsoft.Json;
-using Message = SelvaVan.Core.Messages.Message;
 using MvvmCross.Plugins.Messenger;
 using SelvaVan.Core.Services;
 using System.Threading.Tasks;
@@ -9,14 +8,11 @@ using SelvaVan.Core.Models;
 using SelvaVan.Core.Services.API;
 using SelvaVan.Core.Models.API;
 using MvvmCross.Plugins.Location;
-using SelvaVan.Core.Models.API.SecureMessages;
-using SelvaVan.Core.Models.API.Accounts;
 using SelvaVan.Core.Models.API.BillPay;
+using BillpayDates = SelvaVan.Core.Models.API.BillPay.BillpayDates;
 using SelvaVan.Core.Services.API.SecureMessages;
-using SelvaVan.Core.Services.API.Accounts;
 using SelvaVan.Core.Services.API.BillPay;
 using SelvaVan.Core.Services.Analytics;
-using SelvaVan.Core.Models.Enums;
 using SelvaVan.Core.Utilities;
 
 namespace SelvaVan.Core.ViewModels.Dashboard.BillPay.PayBill
@@ -51,7 +47,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.BillPay.PayBill
 
 			// The review is cleared while the navigation task runs, and that task is awaited only
 			// at the end.
-			this._messengerService.Publish(new ClearReviewMessage(this));
+			this._messengerService.Publish(new ClearReviewMessage(this, (int)ReviewPayBillViewModel.RowType.FromTo));
 
 			await navigation;
 		}

@@ -147,9 +147,9 @@ namespace SelvaVan.Core.ViewModels.Dashboard.BillPay.PayBill
 			get { return _memo; }
 			set
 			{
-				// Memos are ignored for draft payees: no change is made and no message is sent.
+				// Memos are ignored for electronic (draft) payees: no change is made and no message is sent.
 				// ToPayee must be set first.
-				if (ToPayee.PaymentMethod == PaymentMethod.Draft)
+				if (ToPayee.PaymentMethod == PaymentMethod.ELECTRONIC)
 					return;
 
 				_memo = value;

@@ -9,9 +9,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.BillPay.PayBill
 	using Cheesebaron.MvxPlugins.Settings.Interfaces;
 	using Services;
 
-	using Core.ViewModels.Messages;
 	using Extensions;
-	using Utilities.Analytics;
 
 	/// <summary>
 	/// Represents the payment date page
@@ -81,16 +79,16 @@ namespace SelvaVan.Core.ViewModels.Dashboard.BillPay.PayBill
 			CompleteUserCommand.Enabled = dateInfo.IsTodayAvailable;
 			// Pick the first usable date: today, else four days out, else the first of next month.
 			// If none is available, SelectedDate keeps the date set in the constructor.
-			// GetDateFromDataSet receives the candidate date and the availability data.
+			// GetNextAvailableDate receives the candidate date and the availability data.
 			var currentDate = DateTimeOffset.Now.ToServerTime ().Date;
 
 			// calculate our selected date
 			if (dateInfo.IsTodayAvailable)
-				SelectedDate = CalendarViewModel.GetDateFromDataSet (currentDate, dateInfo);
+				SelectedDate = CalendarViewModel.GetNextAvailableDate (currentDate, dateInfo);
 			else if (dateInfo.IsCurrentMonthAvailable)
-				SelectedDate = CalendarViewModel.GetDateFromDataSet (currentDate.AddDays(4), dateInfo);
+				SelectedDate = CalendarViewModel.GetNextAvailableDate (currentDate.AddDays(4), dateInfo);
 			else if (dateInfo.IsNextMonthAvailable)
-				SelectedDate = CalendarViewModel.GetDateFromDataSet (currentDate.FirstOfTheMonth ().AddMonths (1), dateInfo);
+				SelectedDate = CalendarViewModel.GetNextAvailableDate (currentDate.FirstOfTheMonth ().AddMonths (1), dateInfo);
 		}
 
 		/// <summary>
@@ -168,7 +166,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.BillPay.PayBill
 		{
 			// PaymentDate is assigned before ExpectedDeliveryDate is read for the prompt.
 			PaymentContainer.Current.PaymentDate = _selectedDate;
-			CalendarViewModel.AssistPrompt = new CalendarViewModel.AssistPromptState (_selectedDate, PaymentContainer.Current.ExpectedDeliveryDate);
+			CalendarViewModel.ContainerDates = new CalendarViewModel.ContainerDate (_selectedDate, PaymentContainer.Current.ExpectedDeliveryDate);
 			// Any chosen date unlocks the next step, even when today was unavailable at load.
 			CompleteUserCommand.Enabled = true;
 			// Integer division again. With TotalSteps at 4, 26 / 4 gives 6.
@@ -180,10 +178,10 @@ namespace SelvaVan.Core.ViewModels.Dashboard.BillPay.PayBill
 		/// </summary>
 		protected override async Task DoPreviousAsync()
 		{
-			// update the container to drop the review flag
+			// clear the review from the date row on, keeping the From/To row
 			_messengerService.Publish(new ClearReviewMessage (this, 
-				(int)BillPayMessageTypes.PayTo, 
-				(int)BillPayMessageTypes.ReviewPayment));
+				(int)ReviewPayBillViewModel.RowType.Date, 
+				-1));
 			
 			// The review flag is cleared by the message above before leaving for the payee step.
 			await NavigateTo<PayToViewModel>(WorkflowViewModel.HintPrevious);

@@ -343,7 +343,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.BillPay.PayBill
 				Amount = container.PaymentAmount,
 				Frequency = int.Parse (container.CurrentFrequency != null ? container.CurrentFrequency.Id : PaymentFrequency.DefaultID),
 				NumberOfPayments = container.NumberOfPayments,
-				Memo = (container.ToPayee.PaymentMethod == Enums.PaymentMethod.Bill) ? container.Memo : null,
+				Memo = (container.ToPayee.PaymentMethod == Models.API.BillPay.PaymentMethod.CHECK) ? container.Memo : null,
 				Id = 0
 			})
 				.WithOptions (Load.ProxyOptions.EnabledLoadableProperty (this))

@@ -3,17 +3,18 @@ namespace SelvaVan.Core.ViewModels.Dashboard.MessageCenter.Compose
     using System;
     using System.Collections.Generic;
     using System.Text;
+    using System.Text.RegularExpressions;
     using System.Threading.Tasks;
     using Core.Constants;
-    using Core.Models.Analytics;
     using Core.Models.API.SecureMessaging.ComposeMessage;
+    using ComposeMessage = SelvaVan.Core.Models.API.SecureMessaging.ComposeMessage;
     using Core.Services;
     using Core.Services.API.SecureMessages;
     using Core.Utilities;
     using MvvmCross.Core.ViewModels;
     using MvvmCross.Platform;
     using MvvmCross.Plugins.Messenger;
-    using static FormStrings;
+    using static Core.Constants.FormStrings;
 
     [Analytics("Secure Message Text", "Message Center")]
     public class MessageBodyViewModel
@@ -110,8 +111,8 @@ namespace SelvaVan.Core.ViewModels.Dashboard.MessageCenter.Compose
                 // navigating, leaving the member on this screen with the text intact.
                 if (result.IsSuccess == false)
                 {
-                    var properties = new Dictionary<string, string> { { AnalyticsKeys.Category, _parameters.Category.Description } };
-                    _analyticsService.SendEvent(AnalyticsCategory, AnalyticsActions.Cancel, properties: properties);
+                    var properties = new Dictionary<string, string> { { AnalyticsKeys.MessageTypeLabel, _parameters.Category.Description } };
+                    _analyticsService.SendEvent(AnalyticsKeys.SecureMessageCategory, AnalyticsKeys.CancelLabel, parametersOverride: properties);
                    
                     return;
                 }
@@ -127,12 +128,20 @@ namespace SelvaVan.Core.ViewModels.Dashboard.MessageCenter.Compose
                 // screen requested it.
                 ChangePresentation(new FinishMessageWorkflowPresentationHint(GetType()));
 
-                _analyticsService.SendScreenName(Strings.SuccessScreenName);
+                _analyticsService.SendScreenName(Strings.SuccessScreenName, AnalyticsKeys.MessageCenterContentGrouping);
             }
             catch (Exception error)
             {
                 SetException(error);
             }
+        }
+
+        /// <summary>
+        /// Shows an unexpected failure of the send to the member; the typed text stays in place.
+        /// </summary>
+        private void SetException(Exception error)
+        {
+            Alert(StringServices.LocalizedString(Strings.GeneralErrorProblemTitle), error.Message);
         }
     }
 
@@ -168,6 +177,27 @@ namespace SelvaVan.Core.ViewModels.Dashboard.MessageCenter.Compose
             footer.Append("\n");
 
             return footer.ToString();
+        }
+
+        /// <summary>
+        /// Collapses each run of line breaks into a single line break, so blank lines are dropped.
+        /// </summary>
+        internal static string ConvertMultipleNewLinesToSingle(string message)
+        {
+            return Regex.Replace(message, @"(\r\n|\r|\n)+", "\n");
+        }
+
+        /// <summary>
+        /// Drops a single quote that opens the text and one that closes it; quotes inside stay.
+        /// </summary>
+        internal static string RemoveSingleQuoteIfFirstLastCharacter(string message)
+        {
+            if (message.StartsWith("'"))
+                message = message.Substring(1);
+            if (message.EndsWith("'"))
+                message = message.Substring(0, message.Length - 1);
+
+            return message;
         }
     }
 }

@@ -8,9 +8,7 @@ using SelvaVan.Core.Models.API.SecureMessaging;
 using SelvaVan.Core.Services;
 using SelvaVan.Core.Services.API.SecureMessages;
 using SelvaVan.Core.Utilities;
-using SelvaVan.Core.ViewModels.Dashboard.Settings.ScheduleTransferFlow;
 using SelvaVan.Core.ViewModels.Table;
-using SelvaVan.Core.ViewModels.Workflow;
 using MvvmCross.Core.ViewModels;
 using Refit;
 
@@ -28,6 +26,12 @@ namespace SelvaVan.Core.ViewModels.Dashboard.MessageCenter.Compose
             new ObservableCollection<MessageCategoryRowViewModel>();
 
         private readonly ISecureMessagesService _secureMessagesService;
+
+        /// <summary>
+        /// Progress of this first compose step (category, then subject, then body); no step is
+        /// complete yet when it opens.
+        /// </summary>
+        private const double CompleteInitialProgress = 0;
 
         public MessageCategorySelectionViewModel(ISecureMessagesService secureMessagesService)
         {
@@ -109,7 +113,9 @@ namespace SelvaVan.Core.ViewModels.Dashboard.MessageCenter.Compose
 
         protected override async Task DoNext()
         {
-            Progress = InitialProgress.SubtotalToProgress(layer: DoneLayer + 3 + 2 - 1, ofLayers: NumberOfLayers);
+            // Like the subject and body steps, the step's own progress is set again before moving
+            // on, which clears the busy state.
+            Progress = CompleteInitialProgress;
             // Subject and body are not known yet; only the category is carried forward, and the
             // subject screen receives it through these parameters.
             var parameters = new MessageComposeParameters(null, null, _selected);

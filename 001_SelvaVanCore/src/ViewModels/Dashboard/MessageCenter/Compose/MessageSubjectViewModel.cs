@@ -2,7 +2,6 @@ using System;
 using System.Threading.Tasks;
 using MvvmCross.Core.ViewModels;
 using MvvmCross.Plugins.Messenger;
-using SelvaVan.Analytics;
 using SelvaVan.Core.ViewModels.Dialogs;
 
 namespace SelvaVan.Core.ViewModels.Dashboard.MessageCenter.Compose
@@ -78,7 +77,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.MessageCenter.Compose
             this.Progress = 9;
             // Prepare must have run before this, since the category is read from the stored
             // parameters.
-            await this.NavigateTo<MessageBodyViewModel>(new MessageComposeParameters(Value, null, this.composeParameters.Category), null);
+            await this.NavigateTo<MessageBodyViewModel, MessageComposeParameters>(new MessageComposeParameters(Value, null, this.composeParameters.Category), null);
         }
     }
 

@@ -56,21 +56,21 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings
 		{
 			get
 			{
-				return _settingsService.Contains(Constants.EnablePinFlag) ? _settingsService.GetValue<bool>(Constants.EnablePinFlag, defaultValue: false) : false;
+				return _settingsService.Contains(Constants.SettingsKeys.PinEnabled) ? _settingsService.GetValue<bool>(Constants.SettingsKeys.PinEnabled, defaultValue: false) : false;
 			}
 		}
 		private bool enableFingerprintFlag
 		{
 			get
 			{
-				return _settingsService.Contains(Constants.EnableFingerprintFlag) ? _settingsService.GetValue<bool>(Constants.EnableFingerprintFlag, defaultValue: false) : false;
+				return _settingsService.Contains(Constants.SettingsKeys.FingerprintEnabled) ? _settingsService.GetValue<bool>(Constants.SettingsKeys.FingerprintEnabled, defaultValue: false) : false;
 			}
 		}
 		private bool balancePreviewFlag
 		{
 			get
 			{
-				return _settingsService.Contains(Constants.BalancePreviewFlag) ? _settingsService.GetValue<bool>(Constants.BalancePreviewFlag, defaultValue: false) : false;
+				return _settingsService.Contains(Constants.SettingsKeys.BalancePreviewEnabled) ? _settingsService.GetValue<bool>(Constants.SettingsKeys.BalancePreviewEnabled, defaultValue: false) : false;
 			}
 		}
 
@@ -137,7 +137,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings
 			await base.Initialize();
 
 			// Aggregate Total Balance switch
-			showTotalBalanceFlagCache = _settingsService.GetValue<bool> (Constants.CachedAggregateBalanceFlag, defaultValue: false);
+			showTotalBalanceFlagCache = _settingsService.GetValue<bool> (Constants.SettingsKeys.AggregateBalanceEnabled, defaultValue: false);
 
 			var totalBalanceRow = new ShowTotalDepositSwitchRowViewModel (updatedValue => ToggleTotalDepositBalance (updatedValue),
 				showTotalBalanceFlagCache);
@@ -172,7 +172,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings
 
 			// The fingerprint row is added only when a biometric type is supported, so unsupported
 			// devices never show it.
-			if (fingerprintService.SupportedBiometricType != SelvaVan.Core.Services.BiometricType.NotSupported)
+			if (fingerprintService.SupportedBiometricType != SelvaVan.Core.Services.BiometricType.None)
 			{
 				FingerprintRow = fingerprintRow;
 				Rows.Add(FingerprintRow);
@@ -198,7 +198,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings
 		/// <returns><c>0</c> indicates supported type, <c>-1</c> indicates not supported</returns>
 		private int BiometricTypeSupported()
 		{
-			if (fingerprintService.SupportedBiometricType == Services.BiometricType.NotSupported)
+			if (fingerprintService.SupportedBiometricType == Services.BiometricType.None)
 				return -1;
 			return 0;
 		}
@@ -218,8 +218,8 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings
 				return;
 
 			if (updatedValue)
-				_analyticsService.SendEvent(Constants.GoogleAnalyticsCategory_Settings,
-				                                   Constants.GoogleAnalyticsAction_Settings_Accounts_ToggleTotalOn);
+				_analyticsService.SendEvent(Constants.AnalyticsKeys.SettingsContentGrouping,
+				                                   Constants.AnalyticsKeys.ShowTotalDepositBalanceAction);
 
 			Utilities.Load
 				.Post (new Models.API.Settings.UpdateBalanceFlag.Request() { UpdateValue = updatedValue })
@@ -227,7 +227,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings
 				.Call<BooleanResponse> (settingsService.UpdateTotalDepositFlag);
 
 			showTotalBalanceFlagCache = updatedValue;
-			_settingsService.AddOrUpdateValue<bool> (Constants.CachedAggregateBalanceFlag, showTotalBalanceFlagCache);
+			_settingsService.AddOrUpdateValue<bool> (Constants.SettingsKeys.AggregateBalanceEnabled, showTotalBalanceFlagCache);
 
 			messenger.Publish(new DisplayAggregateBalanceUpdatedMessage(this, updatedValue));
 		}
@@ -237,12 +237,12 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings
 			if (updatedValue == balancePreviewFlag)
 				return;
 
-			_settingsService.AddOrUpdateValue<bool> (Constants.BalancePreviewFlag, updatedValue);
+			_settingsService.AddOrUpdateValue<bool> (Constants.SettingsKeys.BalancePreviewEnabled, updatedValue);
 
 			if (updatedValue == true)
 			{
-				_analyticsService.SendEvent(Constants.GoogleAnalyticsCategory_Settings,
-				                       Constants.GoogleAnalyticsAction_Settings_Accounts_BalancePreviewOn);
+				_analyticsService.SendEvent(Constants.AnalyticsKeys.SettingsContentGrouping,
+				                       Constants.AnalyticsKeys.EnableBalancePreviewAction);
 			}
 		}
 
@@ -281,7 +281,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings
 				{
 					// Disabling fingerprint is purely local: the flag is cleared and the
 					// fingerprint elevation token is dropped.
-					_settingsService.AddOrUpdateValue<bool> (Constants.EnableFingerprintFlag, false);
+					_settingsService.AddOrUpdateValue<bool> (Constants.SettingsKeys.FingerprintEnabled, false);
 					secureStorage.ClearFingerprintElevationToken();
 				}
 			}
@@ -357,7 +357,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings
 			// switch remains on.
 			if (configResult.IsSuccess && configResult.Value.Info != null && configResult.Value.Info.Value)
 			{
-				_settingsService.AddOrUpdateValue<bool> (Constants.EnablePinFlag, false);
+				_settingsService.AddOrUpdateValue<bool> (Constants.SettingsKeys.PinEnabled, false);
 
 				secureStorage.ClearPINElevationToken();
 

@@ -10,7 +10,6 @@ using SelvaVan.Core.ViewModels.Login;
 using SelvaVan.Core.ViewModels.Table;
 using SelvaVan.Core.Extensions;
 using SelvaVan.Core.ViewModels.Dashboard.Settings;
-using SelvaVan.Core.Dashboard.Settings;
 using SelvaVan.Core.ViewModels.Dialogs;
 using SelvaVan.Core.ViewModels.Help;
 
@@ -66,12 +65,12 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings
 
         /// <summary>
         /// Runs from a row tap as async void, so exceptions here are not observed by the caller.
-        /// Despite the name, this reveals the full number: a LowSecurity session fetches it
+        /// Despite the name, this reveals the full number: an already verified session fetches it
         /// directly, otherwise the member must pass an emailed code or a security question first.
         /// </summary>
         private async void HideMemberNumber()
         {
-            if (_sessionStore.CurrentAccessLevel== ESecurityLevel.LowSecurity)
+            if (_sessionStore.CurrentAccessLevel== AccessLevel.RefreshTokenRetrieved)
             {
                 // Load wraps the call with this view model as the loadable target; on error the
                 // dialog is simply not shown.
@@ -83,18 +82,18 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings
                     await _navigationService.Navigate<AccountNumberDialogViewModel, AccountNumberDialogParameters>(new AccountNumberDialogParameters(MemberNumberString));
                 }
             }
-            else if(_settingsService.GetValue(UserProfile.MFA_METHOD, UserProfile.USER_SETTINGS_GROUP).Equals("EML"))
+            else if(_settingsService.GetValue(Constants.SecurityKeys.AuthenticationMode, Constants.SecurityKeys.AuthModeOTP, false).Equals(Constants.SecurityKeys.AuthModeOTP))
             {
                 // Set before navigating so the code screen opens as a pushed view rather than a
                 // modal.
                 AuthenticationCodeViewModel.PresentAsModel = false;
-                // CompletionAction.HideMemberNumber tells the verification screen what to resume
+                // CompletionAction.ShowAccountNumber tells the verification screen what to resume
                 // once it succeeds.
-                await _navigationService.Navigate<AuthenticationCodeViewModel, AuthenticationCodeParameters>(new AuthenticationCodeParameters(CompletionAction.HideMemberNumber, String.Empty));
+                await _navigationService.Navigate<AuthenticationCodeViewModel, AuthenticationCodeParameters>(new AuthenticationCodeParameters(CompletionAction.ShowAccountNumber, String.Empty));
             }
             else
             {
-                var parameters = new SettingsChallengeQuestionParameters(CompletionAction.HideMemberNumber, String.Empty);
+                var parameters = new SettingsChallengeQuestionParameters(CompletionAction.ShowAccountNumber, String.Empty);
                 await _navigationService.Navigate<SettingsChallengeQuestionViewModel, SettingsChallengeQuestionParameters>(parameters);
             }
         }

@@ -10,13 +10,13 @@ using SelvaVan.Core.Services.API.Settings;
 using System.Windows.Input;
 using SelvaVan.Core.ViewModels.Table;
 using SelvaVan.Core.ViewModels.Help;
-using SelvaVan.Core.ViewModels.Dashboard.Settings.Profile;
 using SelvaVan.Core.ViewModels.Dashboard.Settings.CardManagement;
 using SelvaVan.Core.ViewModels.Dashboard.MessageCenter;
 using SelvaVan.Core.ViewModels.Dialogs;
 using SelvaVan.Core.Utilities;
 using MvvmCross.Plugins.Messenger;
 using SelvaVan.Core.Extensions;
+using SelvaVan.Core.Constants;
 
 namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings
 {
@@ -73,7 +73,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings
 
         public override string HelpKey
         {
-            get { return ScreenIdentifier.Help.SettingsList; }
+            get { return HelpSectionKeys.Settings; }
         }
 
         public SettingsListViewModel(IPlatformInfoService platformInfoService, IFingerprintService fingerprintService, ISecureStorageService secureStorage,
@@ -222,7 +222,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings
             // On every platform except iOS, the full row list is shown at once with an empty
             // disclaimer. It is rebuilt once LoadSettings finishes. On iOS the list stays empty
             // until then.
-            if (!Mvx.Resolve<IPlatformInfoService>().Platform.ToUpper().Equals(AppStrings.Platform.iOS))
+            if (!Mvx.Resolve<IPlatformInfoService>().Platform.ToUpper().Equals("IOS"))
             {
                 SetRows(false);
             }
@@ -238,13 +238,13 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings
 			{
 				IsLoading = true;
 
-				var personalData = Load.Get().Call<bool, Models.API.Settings.PersonalData.Response>(_settingsRepo.FetchPersonalInfo);
+				var personalData = Load.Get().Call<bool, Models.API.Settings.PersonalData.Response>(_settingsRepo.FetchPersonalInfo, false);
 
                 var settingsInfo = Load.Get().Call<bool, Models.API.Settings.SettingsInfo.Response>(_settingsRepo.FetchSettingsInfo, true);
 
                 // Only this call gets the loadable-property proxy option bound to this view model,
                 // unlike the other two.
-                var links = Load.Get().WithOptions(Load.ProxyOptions.EnabledLoadableProperty(this)).Call<bool, Models.API.Configuration.Links.Response>(_configRepo.FetchLinks);
+                var links = Load.Get().WithOptions(Load.ProxyOptions.EnabledLoadableProperty(this)).Call<bool, Models.API.Configuration.Links.Response>(_configRepo.FetchLinks, false);
 
 				// All three loads are started before this await, so they run side by side. Each
 				// result is checked on its own below, so one failed call does not stop the others

@@ -5,7 +5,6 @@ using System;
 using System.Linq;
 using MvvmCross.Core.ViewModels;
 using SelvaVan.Core.Models.API.CardManagement.FeatureList;
-using SelvaVan.Core.Models.API.CardManagement.FeatureList.Resources;
 using SelvaVan.Core.Services;
 using SelvaVan.Core.Utilities;
 using SelvaVan.Core.ViewModels.Dialogs;
@@ -24,6 +23,18 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Settings.CardManagement
         private readonly ICardManagementRepository _cardManagementRepo;
         private readonly ISessionRepository _sessionRepo;
         private bool _loadCardFeatureAttempts;
+
+        /// <summary>
+        /// The state and icons the feature rows are built with.
+        /// </summary>
+        public const bool DISABLED = false;
+        public const Image DEFAULT_IMAGE = Image.None;
+        public const Image ReportLostStolenCardDrawable = Image.CardProtect;
+        public const Image ReplaceCardDrawable = Image.ReplaceCard;
+        public const Image AtmRebateDrawable = Image.AtmRebate;
+        public const Image TravelNotificationsDrawable = Image.TravelNotification;
+        public const Image ActivateCardDrawable = Image.ActivateCard;
+        public const Image NewCardDrawable = Image.NewCard;
 
         private IList<FeatureListInfo> _featureList;
         private MvxObservableCollection<FeatureRowViewModel> _rows = new MvxObservableCollection<FeatureRowViewModel>();
@@ -60,34 +71,34 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Settings.CardManagement
 
             // First throws if the server list lacks any one of these feature keys, so every listed
             // feature type must be present in the response.
-            content.Add(new ReportLostStolenCardRowViewModel(_featureList.First(p => (FeatureType)p.FeatureKey == FeatureType.ReportLostOrStolen))
+            content.Add(new ReportLostStolenCardRowViewModel(_featureList.First(p => (FeatureType)p.FeatureKey == FeatureType.LOSTSTOLEN))
             {
                 OnSelected = () => ReportLostOrStolenTappedAsync()
             });
 
-            content.Add(new ReplaceCardRowViewModel(_featureList.First(p => (FeatureType)p.FeatureKey == FeatureType.ReplaceCard))
+            content.Add(new ReplaceCardRowViewModel(_featureList.First(p => (FeatureType)p.FeatureKey == FeatureType.REPLACE))
             {
                 OnSelected = () => ReplaceCardTapped()
             });
 
-            content.Add(new NewCardRowViewModel(_featureList.First(p => (FeatureType)p.FeatureKey == FeatureType.NewCard))
+            content.Add(new NewCardRowViewModel(_featureList.First(p => (FeatureType)p.FeatureKey == FeatureType.NEW))
             {
                 OnSelected = () => NewCardTappedAsync()
             });
 
-            content.Add(new ActivateCardRowViewModel(_featureList.First(p => (FeatureType)p.FeatureKey == FeatureType.ActivateCard))
+            content.Add(new ActivateCardRowViewModel(_featureList.First(p => (FeatureType)p.FeatureKey == FeatureType.ACTIVATE))
             {
                 OnSelected = () => ActivateCardTappedAsync()
             });
 
-            content.Add(new TravelNotificationsRowViewModel(_featureList.First(p => (FeatureType)p.FeatureKey == FeatureType.TravelNotification))
+            content.Add(new TravelNotificationsRowViewModel(_featureList.First(p => (FeatureType)p.FeatureKey == FeatureType.TRAVELNOTIFICATION))
             {
                 OnSelected = () => TravelNotificationsTappedAsync()
             });
 
             // The ATM rebate row is the only optional one: it is added only when available, while
             // the other rows are always added and handle unavailability on tap.
-            var atmRebate = _featureList.First(p => (FeatureType)p.FeatureKey == FeatureType.AtmRebate);
+            var atmRebate = _featureList.First(p => (FeatureType)p.FeatureKey == FeatureType.ATMREBATE);
 
             if (atmRebate.IsAvailable)
             {
@@ -184,7 +195,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Settings.CardManagement
         private async void ActivateCardTappedAsync()
         {
             //user is guest
-            if (_sessionRepo.CurrentAccessLevel == SessionAccessLevel.Guest)
+            if (_sessionRepo.CurrentAccessLevel == AccessLevel.One)
             {
                 await _navigationService.Navigate<ActivateCardNumberViewModel>();
             }
@@ -192,9 +203,9 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Settings.CardManagement
             else if (!_settingsService.GetValue<string>("2FA_Disabled", "0").Equals("Disabled"))
             {
                 // Set on the static before navigating so the authentication screen opens modally
-                // and, with ReturnToOrigin, comes back here.
+                // and, with ShowCardActivation, goes on to card activation.
                 AuthenticationCodeViewModel.PresentAsModel = true;
-                var parameters = new AuthenticationCodeParameters(CompletionAction.ReturnToOrigin, string.Empty);
+                var parameters = new AuthenticationCodeParameters(CompletionAction.ShowCardActivation, string.Empty);
                 await _navigationService.Navigate<AuthenticationCodeViewModel, AuthenticationCodeParameters>(parameters);
             }
             //security question

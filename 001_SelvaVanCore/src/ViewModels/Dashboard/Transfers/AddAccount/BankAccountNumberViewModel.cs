@@ -1,11 +1,10 @@
 using SelvaVan.Core.Extensions;
 using SelvaVan.Core.Services;
-using SelvaVan.Core.ViewModels.Dashboard.Messages;
 using System.Threading.Tasks;
 
 namespace SelvaVan.Core.ViewModels.Dashboard.Transfers.AddAccount
 {
-    [Analytics("Transfer - Add Account Number", AccountWorkflow.Transfer)]
+    [Analytics("Transfer - Add Account Number", "Transfer")]
     public class BankAccountNumberViewModel : TransferWorkflowViewModel, ICharacterLimitFieldEntryViewModel<string>
     {
         private string _AccountNumber;
@@ -64,7 +63,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Transfers.AddAccount
         {
             // Clears the pending review before going back, so a changed routing number is not kept
             // with stale review data.
-            _messengerService.Publish(new ClearReviewMessage(this));
+            _messengerService.Publish(new ClearReviewMessage(this, (int)ReviewAddTransferViewModel.RowType.AccountNumber));
             await NavigateTo<BankRoutingNumberViewModel>(HintPrevious);
         }
 

@@ -2,7 +2,6 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Transfers.AddAccount
 {
 	using System.Threading.Tasks;
 
-	using Obdelix.Core.Commands;
 
 	[Analytics("Transfer - External Disclaimer", "Transfer")]
 	public class ExternalTransferAccountDisclaimerViewModel : BaseDisclaimerViewModel, ICancellableViewModel

@@ -4,8 +4,8 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Transfers.AddAccount
 	using System.Collections.Generic;
 	using System.Threading.Tasks;
 
+	using Constants;
 	using Extensions;
-	using Services.StringServices;
 
     [Analytics("Transfer - Member Last Name", "Transfer")]
 	public class LastNameViewModel : TransferWorkflowViewModel, IFieldEntryViewModel<string>
@@ -64,13 +64,13 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Transfers.AddAccount
 		protected override async Task DoPreviousAsync()
 		{
 			// The review state is cleared before going back, since the entered details may change.
-			this._messengerService.Publish<ClearReviewMessage>(new ClearReviewMessage(this));
+			this._messengerService.Publish<ClearReviewMessage>(new ClearReviewMessage(this, (int)ReviewAddTransferViewModel.MemberAccountRowType.LastName));
 
             await NavigateTo<MembershipAccountNumberViewModel>(WorkflowViewModel.HintPrevious);
 		}
         protected override Task DoNext()
         {
-            Tuple<bool, HashSet<string>> BLResults = this.HasBlacklist();
+            Tuple<bool, string> BLResults = this.HasBlacklist();
             // The name is saved and the workflow advanced only when HasBlacklist reports no match;
             // otherwise the screen stays as it is.
             if (!BLResults.Item1)

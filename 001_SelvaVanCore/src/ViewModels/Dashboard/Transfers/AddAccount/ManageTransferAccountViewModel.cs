@@ -179,7 +179,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Transfers.AddAccount
 
 	        // External accounts show five rows, and only the last one, the nickname, is selectable
 	        // for editing. Other types show just the masked number and full name.
-	        if (_transferPayeeInfo.TransferAccountType == TransferAccountType.EXTERNAL)
+	        if (_transferPayeeInfo.TransferAccountType == TransferAccountType.External)
 	        {
 		        Rows = new ObservableCollection<NameValueRowViewModel>
 		        {
@@ -212,11 +212,11 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Transfers.AddAccount
             DeleteAccountUserCommand = new AsyncUserCommand(OnDeleteAccount, StringServices.LocalizedString("Transfers_ManageTransferAccount_DeleteAccount"), false);
 	        // For an unverified external account, the confirm command takes over and the delete
 	        // command is hidden. A verified account keeps the default complete command.
-	        if (_transferPayeeInfo.PayeeStatus == PayeeStatus.EXTERNAL_NOT_VERIFIED)
+	        if (_transferPayeeInfo.PayeeStatus == PayeeStatus.INPROCESS)
 	        {
 		        ConfirmAccountUserCommand = new AsyncUserCommand(OnConfirmAccount,
 			        StringServices.LocalizedString("Transfers_ManageTransferAccount_ConfirmAccount"),
-			        _transferPayeeInfo.PayeeStatus == PayeeStatus.EXTERNAL_NOT_VERIFIED); DeleteAccountUserCommand.Hidden = true;
+			        _transferPayeeInfo.PayeeStatus == PayeeStatus.INPROCESS); DeleteAccountUserCommand.Hidden = true;
 	        }
         }
 
@@ -226,12 +226,12 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Transfers.AddAccount
 
 			// Unverified status is checked first, so an unverified external account gets the
 			// "ready" text rather than the external one.
-			if (_transferPayeeInfo.PayeeStatus == PayeeStatus.EXTERNAL_NOT_VERIFIED)
+			if (_transferPayeeInfo.PayeeStatus == PayeeStatus.INPROCESS)
 	        {
 		        Header = StringServices.LocalizedString("Transfers_ExternalAccount_Ready_Title");
 		        Subheader = StringServices.LocalizedString("Transfers_ExternalAccount_Ready_Subtitle");
 	        }
-	        else if (_transferPayeeInfo.TransferAccountType == TransferAccountType.EXTERNAL)
+	        else if (_transferPayeeInfo.TransferAccountType == TransferAccountType.External)
 	        {
 		        Header = StringServices.LocalizedString("Transfers_ExternalAccount_Closed_Title");
 		        Subheader = StringServices.LocalizedString("Transfers_ExternalAccount_Closed_Subtitle");
@@ -245,7 +245,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Transfers.AddAccount
 
 		private async void OnEditAccount()
 		{
-			await NavigationService.Navigate<TransferAccountNicknameViewModel, TransferAccountNicknameParameters>(
+			await _navigationService.Navigate<TransferAccountNicknameViewModel, TransferAccountNicknameParameters>(
 					new TransferAccountNicknameParameters(this._transferPayeeInfo.AccountNickName, this._transferPayeeInfo.PayeeId));
 		}
 
@@ -276,7 +276,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Transfers.AddAccount
 				deleteIdentifier,
 				typeof(DeleteTransferAccountConfirmationMessage).FullName);
 
-		    await NavigationService.Navigate<DeleteConfirmationDialogViewModel, DeleteConfirmationDialogParameters>(deleteTransferAccountConfirmationparams);
+		    await _navigationService.Navigate<DeleteConfirmationDialogViewModel, DeleteConfirmationDialogParameters>(deleteTransferAccountConfirmationparams);
         }
 
 		private async void DeleteTransferAccountConfirmation(DeleteConfirmationMessage message)
@@ -288,7 +288,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Transfers.AddAccount
 				return;
 			}
 
-			var result = await Load.Post(new Request()
+			var result = await Load.Post(new Models.API.Transfer.DeleteTransferAccount.Request()
 				{
 					TransferAccountId = this._transferPayeeInfo.TransferAccountType == TransferAccountType.CREDIT_CARD ? this._transferPayeeInfo.AccountNumber : this._transferPayeeInfo.PayeeId,
 					TransferAccountType = _transferPayeeInfo.TransferAccountType.ToString()
@@ -307,13 +307,13 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Transfers.AddAccount
 			deleteIdentifier = Guid.Empty;
 			// The screen closes first, then the repository is told. The deletion is reported by
 			// PayeeId, whatever identifier the delete call used.
-			await NavigationService.Close(this);
+			await _navigationService.Close(this);
 			this._transferAccountsRepository.NotifyAccountDeleted(_transferPayeeInfo.PayeeId);
 		}
 
 		private async Task OnConfirmAccount()
 		{
-			await NavigationService.Navigate<ConfirmDepositViewModel, ConfirmDepositParameters>(new ConfirmDepositParameters(_transferPayeeInfo.PayeeId));
+			await _navigationService.Navigate<ConfirmDepositViewModel, ConfirmDepositParameters>(new ConfirmDepositParameters(_transferPayeeInfo.PayeeId));
 		}
 		#endregion
 

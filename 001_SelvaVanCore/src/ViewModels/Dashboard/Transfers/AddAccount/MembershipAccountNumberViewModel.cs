@@ -1,7 +1,6 @@
+using SelvaVan.Core.Constants;
 using SelvaVan.Core.Extensions;
 using SelvaVan.Core.Services;
-using SelvaVan.Core.Services.Converter;
-using SelvaVan.Core.ViewModels.Dashboard.Transfers.TransferDetails;
 using System;
 using System.Threading.Tasks;
 
@@ -10,6 +9,12 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Transfers.AddAccount
     [Analytics("Transfer - Member Number", "Transfer")]
     public class MembershipAccountNumberViewModel : TransferWorkflowViewModel, IFieldEntryViewModel<string>
     {
+        /// <summary>
+        /// Steps in the membership branch of the add-account workflow: account type, member
+        /// number, last name and review.
+        /// </summary>
+        const float step = 4f;
+
         string _membershipAccountNumber;
         public string MembershipAccountNumber
         {

@@ -93,7 +93,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Transfers.AddAccount
             ReviewLandingDetail = StringServices.LocalizedString("lbl_ensure_information_is_correct");
 
             CompleteReviewUserCommand = new AsyncUserCommand(CompleteAddingExternalTransferAccount,
-               StringServices.LocalizedString("lbl_add_external_account"), enabled: true, showLoading: true);
+               StringServices.LocalizedString("lbl_add_external_account"), enabled: true);
 
             #region Subscription
             // Each edit screen publishes a message that this view model turns into a review row,
@@ -241,7 +241,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Transfers.AddAccount
                 // transfer accounts reload.
                 await _transferAccountsRepository.NotifyAccountsUpdated();
                 IsLoading = false;
-                var successParam = new SuccessParameters(StringServices.LocalizedString("lbl_request_submitted_successfully"), SuccessIcon.SuccessCircle);
+                var successParam = new SuccessParameters(StringServices.LocalizedString("lbl_request_submitted_successfully"));
                 _analyticsService.SendScreenName("Transfer - Request Account", "Transfer");
                 // The success screen is pushed first and this review closed after, so the success
                 // screen is what remains.

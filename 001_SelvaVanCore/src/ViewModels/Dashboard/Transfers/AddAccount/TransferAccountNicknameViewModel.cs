@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using SelvaVan.Core.Exceptions;
 using SelvaVan.Core.Extensions;
 using SelvaVan.Core.Models.API;
 using SelvaVan.Core.Models.API.Transfer.UpdateNickName;

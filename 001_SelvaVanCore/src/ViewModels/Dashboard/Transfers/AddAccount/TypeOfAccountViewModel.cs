@@ -2,7 +2,7 @@ using System;
 using System.Collections.ObjectModel;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using SelvaVan.Core.Analytics;
+using SelvaVan.Core.Constants;
 using SelvaVan.Core.Extensions;
 using SelvaVan.Core.Models;
 using SelvaVan.Core.Services;
@@ -24,7 +24,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Transfers.AddAccount
             {
                 new AccountTypeOptionViewModel {Name = StringServices.LocalizedString(Values.Checking_AccountTypeOption), AccountType = AccountType.Checking},
                 new AccountTypeOptionViewModel {Name = StringServices.LocalizedString(Values.Savings_AccountTypeOption), AccountType = AccountType.Savings},
-                new AccountTypeOptionViewModel {Name = StringServices.LocalizedString(Values.Membership_AccountTypeOption), AccountType = AccountType.Membership}
+                new AccountTypeOptionViewModel {Name = StringServices.LocalizedString(Values.Membership_AccountTypeOption), AccountType = AccountType.AldevoMember}
             };
 
             Title = StringServices.LocalizedString(Strings.TransferNicknameAndType_Title);
@@ -51,7 +51,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Transfers.AddAccount
             // GetSelectedItem is read without a null check, so this assumes an option is selected;
             // CompleteUserCommand is enabled in the constructor, so Next can be pressed before any
             // cell is tapped.
-            if (Options.GetSelectedItem().AccountType == AccountType.Membership)
+            if (Options.GetSelectedItem().AccountType == AccountType.AldevoMember)
             {
 	            await NavigateTo<MembershipAccountNumberViewModel>(HintNext);
 	            return;
@@ -78,12 +78,12 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Transfers.AddAccount
     }
 
     /// <summary>
-    /// Row for one account type choice; it is built as selectable so the list can mark it chosen.
+    /// Row for one account type choice; the list marks it chosen through Selected.
     /// </summary>
     public class AccountTypeOptionViewModel : RowViewModel, IOptionViewModel
     {
         public AccountType AccountType;
-        public AccountTypeOptionViewModel() : base(selectable: true)
+        public AccountTypeOptionViewModel() : base()
         {
 
         }

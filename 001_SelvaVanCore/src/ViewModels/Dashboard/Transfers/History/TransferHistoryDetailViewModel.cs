@@ -2,10 +2,8 @@ using System;
 using System.Collections.ObjectModel;
 using System.Threading.Tasks;
 using SelvaVan.Core.Constants;
-using SelvaVan.Core.Definitions;
 using SelvaVan.Core.Models.API.Transfer.GetTransferHistory;
 using SelvaVan.Core.Extensions;
-using SelvaVan.Core.Message;
 using SelvaVan.Core.Services;
 using MvvmCross.Platform;
 using MvvmCross.Core.ViewModels;
@@ -36,7 +34,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Transfers.History
             set { SetProperty(ref _transferHistoryDetails, value); }
         }
 
-        public string SubmitInquiry => this.LocalizedString("submit_inquiry");
+        public string SubmitInquiry => StringServices.LocalizedString("submit_inquiry");
 
         /// <summary>
         /// A new command instance is created on every property read, so bindings that read it twice
@@ -98,40 +96,40 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Transfers.History
             // Row order here is the display order: date, from, to, confirmation, amount, status.
             var rowViewModels = new ObservableCollection<TransferHistoryDetailRowViewModel>();
 
-            var processDateRow = new TransferHistoryDetailRowViewModel() { Name = this.LocalizedString("process_date_row"), Value = transfer.ProcessDate.ToSimpleDateString() };
+            var processDateRow = new TransferHistoryDetailRowViewModel() { Name = StringServices.LocalizedString("process_date_row"), Value = transfer.ProcessDate.ToSimpleDateString() };
             rowViewModels.Add(processDateRow);
 
-            var fromAccountRow = new TransferHistoryDetailRowViewModel() { Name = this.LocalizedString("from_account_name"), Value = transfer.FromAccount };
+            var fromAccountRow = new TransferHistoryDetailRowViewModel() { Name = StringServices.LocalizedString("from_account_name"), Value = transfer.FromAccount };
             rowViewModels.Add(fromAccountRow);
 
-            var toAccountRow = new TransferHistoryDetailRowViewModel() { Name = this.LocalizedString("to_account_name"), Value = transfer.ToAccount };
+            var toAccountRow = new TransferHistoryDetailRowViewModel() { Name = StringServices.LocalizedString("to_account_name"), Value = transfer.ToAccount };
             rowViewModels.Add(toAccountRow);
 
-            var confirmationRow = new TransferHistoryDetailRowViewModel() { Name = this.LocalizedString("confirmtaion"), Value = transfer.Id };
+            var confirmationRow = new TransferHistoryDetailRowViewModel() { Name = StringServices.LocalizedString("confirmtaion"), Value = transfer.Id };
             rowViewModels.Add(confirmationRow);
 
             // Amount is always formatted with US English rules and two decimals, e.g. 1234.5
             // becomes "1,234.50", whatever the device culture.
-            var amountRow = new TransferHistoryDetailRowViewModel() { Name = this.LocalizedString("amount"), Value = transfer.Amount.ToString("N2", Culture.USEnglish) };
+            var amountRow = new TransferHistoryDetailRowViewModel() { Name = StringServices.LocalizedString("amount"), Value = transfer.Amount.ToString("N2", Culture.USEnglish) };
             rowViewModels.Add(amountRow);
 
-            var statusRow = new TransferHistoryDetailRowViewModel() { Name = this.LocalizedString("status"), Value = transfer.HistoryStatus };
+            var statusRow = new TransferHistoryDetailRowViewModel() { Name = StringServices.LocalizedString("status"), Value = transfer.HistoryStatus };
             rowViewModels.Add(statusRow);
 
             return rowViewModels;
         }
 
         /// <summary>
-        /// Picks the To account for Direction.To and the From account for Direction.From; any other
-        /// direction yields an empty string, which is still passed on to the inquiry.
+        /// Picks the To account for a transfer to an outside institution and the From account for one
+        /// from it; any other direction yields an empty string, which is still passed on to the inquiry.
         /// </summary>
         private string GetInquireAccount(TransferHistoryInfo transferHistoyrInfo)
         {
             switch (transferHistoyrInfo.Direction)
             {
-                case Direction.To:
+                case Direction.TOEXTERNALINSTITUTION:
                     return transferHistoyrInfo.ToAccount;
-                case Direction.From:
+                case Direction.FROMEXTERNALINSTITUTION:
                     return transferHistoyrInfo.FromAccount;
                 default:
                     return string.Empty;

@@ -2,17 +2,16 @@ using System;
 using System.Threading.Tasks;
 using SelvaVan.Core.Constants;
 using SelvaVan.Core.Models;
-using SelvaVan.Core.Models.Enums;
-using SelvaVan.Core.Parameters;
 using SelvaVan.Core.Services;
 using SelvaVan.Core.ViewModels.Dashboard.Transfers.History;
 using SelvaVan.Core.ViewModels.Utils;
 using MvvmCross.Platform;
 using MvvmCross.Plugins.Messenger;
+using Range = SelvaVan.Core.Models.Range;
 
 namespace SelvaVan.Core.ViewModels.Dashboard.Transfers.History
 {
-    public class TransferHistoryFiltersViewModel : HistoryFiltersViewModel, IHistoryFiltersViewModel
+    public class TransferHistoryFiltersViewModel : HistoryFiltersViewModel, IHistoryFiltersViewModel, MvvmCross.Core.ViewModels.IMvxViewModel<TransferHistoryFilterParameters>
     {
         /// <summary>
         /// Carries the chosen filter to subscribers; Filter is set by the publisher after

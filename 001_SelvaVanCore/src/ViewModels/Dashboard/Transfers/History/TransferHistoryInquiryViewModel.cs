@@ -50,10 +50,10 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Transfers.History
         #region binding properties
 
         public override string HelpKey => HelpTopicKeys.TransferInquiry;
-        public string ScreenTitle => this.LocalizedString("TransferInquiryScreenTitle");
-        public string SubmitInquiryText => this.LocalizedString("ButtonSubmitInquiry");
-        public string TextEntryHint => this.LocalizedString("TransferInquiryCommentFieldEntryLabel");
-        public string Body => this.LocalizedString("TransferInquiryHeader");
+        public string ScreenTitle => StringServices.LocalizedString("TransferInquiryScreenTitle");
+        public string SubmitInquiryText => StringServices.LocalizedString("ButtonSubmitInquiry");
+        public string TextEntryHint => StringServices.LocalizedString("TransferInquiryCommentFieldEntryLabel");
+        public string Body => StringServices.LocalizedString("TransferInquiryHeader");
         public int CharacterLimit => 90;
 
         public AsyncUserCommand CompleteUserCommand
@@ -142,7 +142,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Transfers.History
                 AccountId = accountType,
                 TransactionId = transferId,
                 Comment = Value,
-                InquiryType = SelvaVan.Core.Models.InquiryType.Transfer.ToString()
+                InquiryType = SelvaVan.Core.Models.InquiryType.TRANSFER.ToString()
             };
 
             // EnabledLoadableProperty ties this view model's loading state to the request while

@@ -19,7 +19,6 @@ using SelvaVan.Core.Constants;
 using SelvaVan.Core.Extensions;
 using SelvaVan.Core.Utilities;
 using static SelvaVan.Core.Utilities.Load;
-using SelvaVan.Core.Utilities.Analytics;
 using SelvaVan.Core.Services.API.Transfer;
 
 using SelvaVan.Core.ViewModels.Table;
@@ -28,7 +27,6 @@ using SelvaVan.Core.ViewModels.Dialogs;
 using MvvmCross.Core.Navigation;
 using MvvmCross.Platform;
 
-using SelvaVan.Core.ViewModels.KillSwitch;
 using MvvmCross.Platform.WeakSubscription;
 
 namespace SelvaVan.Core.ViewModels.Dashboard.Transfers.History
@@ -149,6 +147,15 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Transfers.History
                 TransferHistoryFilterParameters parameters = new TransferHistoryFilterParameters(_filter);
                 await _navigationService.Navigate<TransferHistoryFiltersViewModel, TransferHistoryFilterParameters>(parameters);
             }
+        }
+
+        /// <summary>
+        /// A filter counts only when it carries both a date range and an amount range, which the
+        /// filtered request reads.
+        /// </summary>
+        public bool FilterContainsValidData(TransferHistoryFilter filter)
+        {
+            return filter.HistoryDateRange != null && filter.AmountRange != null;
         }
 
         #endregion

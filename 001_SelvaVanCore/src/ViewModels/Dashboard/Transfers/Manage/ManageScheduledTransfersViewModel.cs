@@ -37,7 +37,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Transfers.Manage
 
         public override string HelpKey
         {
-            get { return Help.Transfer.ScheduledTransfers; }
+            get { return Constants.Help.Transfer.ScheduledTransfers; }
         }
 
         public string NoTransfersTitle
@@ -111,7 +111,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Transfers.Manage
                         // Amounts are always formatted as US currency and dates as two-digit
                         // month/day/year, whatever the device culture.
                         var detailsText = LocalizedString("id_transfer_recurring_row_one_time", transfer.Amount.ToString("c", Culture.USEnglish), transfer.ScheduledDate.ToString("MM/dd/yy"));
-                        var one = new NameValueRowViewModel(displayText, detailsText, hasNavigation: true);
+                        var one = new NameValueRowViewModel(displayText, detailsText);
 
                         // The delegate captures this transfer, so selecting the row opens the
                         // review page for that transfer only.
@@ -130,7 +130,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Transfers.Manage
                     {
                         var displayText = LocalizedString("id_transfer_recurring_row_name", transfer.SourceDescription, transfer.DestinationDescription);
                         var detailsText = LocalizedString("id_transfer_recurring_row", transfer.Amount.ToString("c", Culture.USEnglish), transfer.Frequency);
-                        var one = new NameValueRowViewModel(displayText, detailsText, hasNavigation: true);
+                        var one = new NameValueRowViewModel(displayText, detailsText);
 
                         Action action = delegate
                         {

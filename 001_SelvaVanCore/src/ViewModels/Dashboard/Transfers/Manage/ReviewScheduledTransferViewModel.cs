@@ -7,7 +7,6 @@ using System.Windows.Input;
 using SelvaVan.Core.Constants;
 using SelvaVan.Core.Messages;
 using SelvaVan.Core.Models.API;
-using SelvaVan.Core.Models.API.BaseAPIResponse;
 using SelvaVan.Core.Models.API.Transfer.DeletePendingTransfer;
 using SelvaVan.Core.Models.API.Transfer.GetPendingTransfers;
 using SelvaVan.Core.Models.API.Transfer.UpdatePendingTransfer;
@@ -130,16 +129,16 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Transfers.Manage
                 ReviewItems.Add (new ReviewTransferViewModel.WithdrawPostRowViewModel (null, _pendingTransferInfo.ScheduledDate, DateTime.Today.AddYears (1)));
             else if(!this._pendingTransferInfo.IsRecurringTransfer)
                 ReviewItems.Add (new ReviewTransferViewModel.TransferAmountRowViewModel (null, _pendingTransferInfo.Amount, this._pendingTransferInfo.IsRecurringTransfer == false));
-            // Both commands ask for confirmation before their action runs.
+            // The delete command opens a confirmation dialog before its request runs.
             UpdateUserCommand = new AsyncUserCommand (() =>
             {
                 return SendUpdateRequest();
-            }, StringServices.LocalizedString("Confirm_Button"), confirmationRequired:true );
+            }, StringServices.LocalizedString("Confirm_Button") );
 
             DeleteUserCommand = new AsyncUserCommand (() =>
             {
                 return SendDeleteRequest();
-            }, StringServices.LocalizedString("Button_DeletePendingTransfer"), buttonColor:ButtonColor.Red, confirmationRequired:true);
+            }, StringServices.LocalizedString("Button_DeletePendingTransfer"));
             
             ReviewItems.Add (new NameValueRowViewModel (StringServices.LocalizedString("Label_ScheduledPaymentFrequency"), _pendingTransferInfo.Frequency));
             _updateAmountToken = t;

@@ -1,6 +1,5 @@
 using System;
 using System.Threading.Tasks;
-using SelvaVan.Core.Model.API;
 using ModernHttpClient;
 using SelvaVan.Core.Services;
 using SelvaVan.Core.ViewModels.Help;
@@ -11,7 +10,6 @@ using MvvmCross.Core.ViewModels;
 using MvvmCross.Platform;
 using SelvaVan.Core.Extensions;
 using SelvaVan.Core.ViewModels.Table;
-using static SelvaVan.Core.Resources.Style;
 
 namespace SelvaVan.Core.ViewModels.Dashboard.Transfers.Transfer
 {
@@ -95,7 +93,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Transfers.Transfer
         {
             // Clears any pending review state before stepping back so a stale review is not shown
             // again.
-            _messengerService.Publish(new ClearReviewMessage(this));
+            _messengerService.Publish(new ClearReviewMessage(this, (int)ReviewTransferViewModel.RowType.WithdrawPost));
 
             Mvx.Resolve<IPlatformInfoService>();
 

@@ -6,7 +6,6 @@ using SelvaVan.Core.Constants;
 using SelvaVan.Core.Messages;
 using SelvaVan.Core.Models.API;
 using SelvaVan.Core.Models.API.Configuration;
-using SelvaVan.Core.Models.Transfers;
 using SelvaVan.Core.Services;
 using SelvaVan.Core.Services.API.Configuration;
 using SelvaVan.Core.Services.API.Transfer;
@@ -258,7 +257,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Transfers.Transfer
 			public ApplyToYearRowViewModel(Action onSelected, TransferContainer.ApplyToYearType type)
 				: base(onSelected, StringServices.LocalizedString("TransferReviewTitle.DatesubHeader"), "", true, Image.blue_right_chevron)
 			{
-				if (type == TransferContainer.ApplyToYearType.NEXT_CALENDAR_YEAR)
+				if (type == TransferContainer.ApplyToYearType.LastYear)
 				{
 					Value = StringServices.LocalizedString("Transfer.ApplyToYearType.YES");
 				}
@@ -347,7 +346,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Transfers.Transfer
 				Memo = workflow.Memo,
 				TransferDate = workflow.WithdrawDate,
 				SubAccountId = workflow.ToSubAccountID,
-				IsPriorYear = workflow.ApplyToYear == TransferContainer.ApplyToYearType.NEXT_CALENDAR_YEAR
+				IsPriorYear = workflow.ApplyToYear == TransferContainer.ApplyToYearType.LastYear
 			})
 				.Call(transferService.SubmitTransfer);
 
@@ -368,7 +367,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Transfers.Transfer
 				_analyticsService.SendScreenName("TransferConfimed", "Transfer Submitted");
 
 				// Navigate to Success Screen
-				var successParam = new SuccessParameters(immediate ? StringServices.LocalizedString("Transfer.SuccesMessage") : StringServices.LocalizedString("Transfer.SuccesMessagePosted"), (int)SuccessType.TransferSuccess);
+				var successParam = new SuccessParameters(immediate ? StringServices.LocalizedString("Transfer.SuccesMessage") : StringServices.LocalizedString("Transfer.SuccesMessagePosted"));
 				await _navigationService.Navigate<SuccessViewModel, SuccessParameters>(successParam).ConfigureAwait(false);
 
 				// The review screen is closed after the success screen opens, so it is not left in
@@ -451,7 +450,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Transfers.Transfer
 	        else
 		        ReviewItems.Insert(ReviewItems.Count, item);
 
-	        if (message.ApplyToYear == TransferContainer.ApplyToYearType.NEXT_CALENDAR_YEAR)
+	        if (message.ApplyToYear == TransferContainer.ApplyToYearType.LastYear)
 	        {
 				// The agreement row uses the disclaimer text as loaded at this moment. If the
 				// disclaimer request failed, the text is null.

@@ -23,5 +23,18 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Transfers.Transfer
             // Raises a change notification only when the name actually differs.
             set { SetProperty(ref _jointOwnerName, value); }
         }
+
+        public TransferAccountInfoViewModel(TransferAccountInfo transferAccountInfo, string name, string value = null) : base(name, value)
+        {
+            TransferAccountInfo = transferAccountInfo;
+        }
+
+        /// <summary>
+        /// For an account held with another owner, whose name is shown beside the account.
+        /// </summary>
+        public TransferAccountInfoViewModel(TransferAccountInfo transferAccountInfo, string jointOwnerName, string name, string value) : this(transferAccountInfo, name, value)
+        {
+            JointOwnerName = jointOwnerName;
+        }
     }
 }

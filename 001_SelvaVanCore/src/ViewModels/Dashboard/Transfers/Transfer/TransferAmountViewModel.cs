@@ -66,9 +66,8 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Transfers.Transfer
 
         protected override async Task DoPreviousAsync()
         {
-            // Asks the review screen to reset before going back, with the tax year returned to
-            // ThisYear.
-            _messengerService.Publish(new ClearReviewMessage(this, TransferContainer.ApplyToYearType.ThisYear));
+            // Asks the review screen to clear the amount row and those after it before going back.
+            _messengerService.Publish(new ClearReviewMessage(this, (int)ReviewTransferViewModel.RowType.Amount));
 
             // Goes back past the date step when the transfer can only be immediate, because that
             // step is not shown.

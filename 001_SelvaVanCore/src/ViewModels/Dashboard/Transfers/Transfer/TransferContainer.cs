@@ -1,5 +1,6 @@
 using System;
 using SelvaVan.Core.Extensions;
+using SelvaVan.Core.Models.API.Transfer;
 using SelvaVan.Core.Models.API.Transfer.Accounts;
 using SelvaVan.Core.Models.API.Transfer.TransferDates;
 using SelvaVan.Core.Services;
@@ -96,9 +97,9 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Transfers.Transfer
                 // message is sent, so set DateInfo before WithdrawDate.
                 if (DateInfo != null)
                 {
-                    // The post date is always derived here with isImmediate false; it has no
-                    // public setter.
-                    PostDate = DateInfo.CalculatePostDate(value, isImmediate: false);
+                    // The post date is always derived here from the date rules; it has no public
+                    // setter.
+                    PostDate = DateInfo.CalculatePostDate(value);
                     Messenger.Publish(new ReviewTransferViewModel.WithdrawDateTransferMessage(this, WithdrawDate, PostDate));
                 }
             }
@@ -116,9 +117,10 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Transfers.Transfer
         {
             get
             {
-                // A line of credit is limited only by the set maximum; other account types are
-                // also capped by their balance. Throws if FromAccount is null.
-                if(FromAccount.AccountType == AccountType.LINE_OF_CREDIT)
+                // A line of credit (a loan account drawn from) is limited only by the set maximum;
+                // other account types are also capped by their balance. Throws if FromAccount is
+                // null.
+                if(FromAccount.AccountType == TransferAccountType.LoanAccount)
                     return _maxTransferAmount;
 
                 // For example, a maximum of 1000 with a balance of 250 gives 250.

@@ -23,6 +23,13 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Transfers.Transfer {
         
         private static readonly string POST_DATE_FORMAT = StringServices.LocalizedString("PostDateFormatPrefix") + "{0:MMMM dd, yyyy}";
 
+        /// <summary>
+        /// Progress on arriving at this step, where the destination step left off, and once a
+        /// date is chosen.
+        /// </summary>
+        private const double BaseProgress = 0.75;
+        private const double DateProgress = 0.8;
+
         #endregion
 
         #region Instance Variables
@@ -70,6 +77,11 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Transfers.Transfer {
                 CompleteUserCommand.Enabled = IsCompleted;
             }
         }
+
+        /// <summary>
+        /// True once a date has been chosen; SelectedDate stays DateTime.MinValue until then.
+        /// </summary>
+        bool IsCompleted => SelectedDate != DateTime.MinValue;
 
         /// <summary>
         /// Gets the post date

@@ -1,7 +1,6 @@
 using SelvaVan.Core.Extensions;
 using SelvaVan.Core.Models.API.Transfer;
 using SelvaVan.Core.Models.API.Transfer.Accounts;
-using SelvaVan.Core.Objects;
 using SelvaVan.Core.Services;
 using SelvaVan.Core.Services.API.Transfer;
 using SelvaVan.Core.Utilities;
@@ -130,24 +129,24 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Transfers.Transfer
                 {
                     Options.Add(new SectionViewModel<TransferAccountInfoViewModel>(
                         items: accounts,
-                        title: "",
-                        parentViewModel: this));
+                        sectionName: "",
+                        parent: this));
                 }
 
                 if (nonBank.Count > 0)
                 {
                     Options.Add(new SectionViewModel<TransferAccountInfoViewModel>(
                         items: nonBank,
-                        title: StringServices.LocalizedString("Transfer_Selection_Header_NonBank"),
-                        parentViewModel: this));
+                        sectionName: StringServices.LocalizedString("Transfer_Selection_Header_NonBank"),
+                        parent: this));
                 }
 
                 if (bank.Count > 0)
                 {
                     Options.Add(new SectionViewModel<TransferAccountInfoViewModel>(
                         items: bank,
-                        title: StringServices.LocalizedString("Transfer_Selection_Header_Bank"),
-                        parentViewModel: this));
+                        sectionName: StringServices.LocalizedString("Transfer_Selection_Header_Bank"),
+                        parent: this));
                 }
             }
         }

@@ -5,6 +5,7 @@ using System.Windows.Input;
 using SelvaVan.Core.Extensions;
 using SelvaVan.Core.Models.API.Transfer;
 using SelvaVan.Core.Models.API.Transfer.Accounts;
+using TransferDates = SelvaVan.Core.Models.API.Transfer.TransferDates;
 using SelvaVan.Core.Services;
 using SelvaVan.Core.Services.API.Transfer;
 using SelvaVan.Core.Utilities;
@@ -19,9 +20,9 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Transfers.Transfer
         {
             InitialProgress = 30;
 
-            Header = "ModuleTransferTitle".t();
-            Subheader = "TransferPageTwoSubheader".t();
-            Title = "ModuleTransferTitle".t();
+            Header = "ModuleTransferTitle".LocalizedString();
+            Subheader = "TransferPageTwoSubheader".LocalizedString();
+            Title = "ModuleTransferTitle".LocalizedString();
 
             _transferService = transferService;
         }
@@ -88,7 +89,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Transfers.Transfer
         protected override async Task DoPreviousAsync()
         {
             // Going back returns to the recipient choice with the previous-step hint.
-            await BaseViewModel._navigationService.Navigate<TransferToViewModel>(Hint: WorkflowViewModel.HintPrevious);
+            await BaseViewModel._navigationService.Navigate<TransferToViewModel>(WorkflowViewModel.HintPrevious);
         }
 
         protected override async Task DoNext()
@@ -114,18 +115,18 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Transfers.Transfer
                     // The withdraw date is fixed to today because the user never sees the date
                     // step on this path.
                     TransferContainer.Current.WithdrawDate = System.DateTime.Today;
-                    await BaseViewModel._navigationService.Navigate<TransferAmountViewModel>(Hint: WorkflowViewModel.HintNext);
+                    await BaseViewModel._navigationService.Navigate<TransferAmountViewModel>(WorkflowViewModel.HintNext);
                 }
                 else if (dateInfo.IsPriorYearAvailable)
                 {
                     // Both remaining balances are passed so the contribution-year step can offer
                     // either year without fetching them again.
                     var contributionYearParameter = new IRAContributionYearParameters(dateInfo.PriorYearRemainingBalance, dateInfo.CurrentYearRemainingBalance);
-                    await BaseViewModel._navigationService.Navigate<IRAContributionYearViewModel, IRAContributionYearParameters>(contributionYearParameter, Hint: WorkflowViewModel.HintNext);
+                    await BaseViewModel._navigationService.Navigate<IRAContributionYearViewModel, IRAContributionYearParameters>(contributionYearParameter, WorkflowViewModel.HintNext);
                 }
                 else
                 {
-                    await BaseViewModel._navigationService.Navigate<TransferDateViewModel>(Hint: WorkflowViewModel.HintNext);
+                    await BaseViewModel._navigationService.Navigate<TransferDateViewModel>(WorkflowViewModel.HintNext);
                 }
             }
         }

@@ -10,7 +10,6 @@ using SelvaVan.Core.Models.API.Transfer;
 using TransferAccountInfo = SelvaVan.Core.Models.API.Transfer.Accounts.TransferAccountInfo;
 using TransferDates = SelvaVan.Core.Models.API.Transfer.TransferDates;
 using SelvaVan.Core.Constants;
-using SelvaVan.Core.Analytics;
 using SelvaVan.Core.Extensions;
 using SelvaVan.Core.Services;
 using SelvaVan.Core.Services.API.Transfer;
@@ -134,9 +133,9 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Transfers.Transfer
             else
             {
                 MvvmCross.Platform.Mvx.Resolve<IAlertService>()
-                .Alert(StringServices.LocalizedString("TransferAccountsUnavailableMessage"),
+                .AlertAsync(StringServices.LocalizedString("TransferAccountsUnavailableMessage"),
                     accountVM.TransferAccountInfo.Message?.Message ?? StringServices.LocalizedString("TransferAccountsUnavailableMessage"),
-                    isCancelable: false);
+                    allowSoftDismiss: false);
             }
         });
 

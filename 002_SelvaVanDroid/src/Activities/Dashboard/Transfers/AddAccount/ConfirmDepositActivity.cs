@@ -1,6 +1,5 @@
 using Android.App;
 using Android.Content.PM;
-using SelvaVan.Core.Validation.Fields;
 using SelvaVan.Core.ViewModels.Dashboard.Transfers.AddAccount;
 using SelvaVan.Droid.Extensions;
 

@@ -37,7 +37,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement
 		/// An explicit name or value overrides the text built from the card; info must not be null
 		/// when either is omitted.
 		/// </summary>
-		public CardInfoViewModel(CardInfo info, string name = null, string value = null) : base (name, value, isEnabled:true)
+		public CardInfoViewModel(CardInfo info, string name = null, string value = null) : base (name, value, enabled:true)
 		{
 			CardInfo = info;
 

@@ -13,7 +13,6 @@ using System.Windows.Input;
 using SelvaVan.Core.Utilities;
 using SelvaVan.Core.Extensions;
 using SelvaVan.Core.Services;
-using SelvaVan.Core.Models.Analytics;
 using SelvaVan.Core.Models.API.CardManagement.TravelNotification;
 
 namespace SelvaVan.Core.ViewModels.Dashboard.Settings.CardManagement.TravelNotifications

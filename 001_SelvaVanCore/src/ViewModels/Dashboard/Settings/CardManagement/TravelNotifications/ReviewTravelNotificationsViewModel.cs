@@ -130,7 +130,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Settings.CardManagement.TravelNotif
                 set { _returnTitle = value; }
             }
 
-            public TravelDateRowViewModel(Action onSelected, DateTime departureDate, DateTime returnDate) : base(onSelected, isSelectable:true, isMobileAction:false)
+            public TravelDateRowViewModel(Action onSelected, DateTime departureDate, DateTime returnDate) : base(onSelected, enabled:true, selected:false)
             {
                 DepartureDate = FormatDate(departureDate);
                 ReturnDate = FormatDate(returnDate);
@@ -282,7 +282,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Settings.CardManagement.TravelNotif
                 {
                     var cardType = "StringCard".LocalizedString();
                     // Any card type other than MasterCard gets the Visa label.
-                    var cardPrefix = (card.CardType == CardInfo.CardTypes.MasterCard) ? "StringMaster".LocalizedString() : "StringVisa".LocalizedString();
+                    var cardPrefix = (card.CardType == Models.API.CardManagement.CardInfoType.MasterCardDebitCard) ? "StringMaster".LocalizedString() : "StringVisa".LocalizedString();
                     // Example of one entry: "<prefix> <Card> <LastFour of number> - <description>,
                     // #<ShareID>; ". ShareDescription wins over CardDescription when it is set.
                     // When ShareID is empty, the entry ends in ", ; ".
@@ -466,8 +466,8 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Settings.CardManagement.TravelNotif
 
             if (result.IsSuccess)
             {
-                _analyticsService.SendEvent(AnalyticsParameters.TravelNotificationsEvent, AnalyticsParameters.TravelNotificationsEvent);
-                _analyticsService.SendScreenName(AnalyticsParameters.TravelNotificationsConfirmationScreenName, AnalyticsParameters.TravelNotificationsEvent);
+                _analyticsService.SendEvent(Constants.AnalyticsKeys.TravelNotificationsAction, Constants.AnalyticsKeys.TravelNotificationsAction);
+                _analyticsService.SendScreenName(Constants.AnalyticsKeys.TravelNotificationsSuccessScreenName, Constants.AnalyticsKeys.TravelNotificationsAction);
 
                 // The 10 passed to SuccessParameters is given as it stands; its meaning is set by
                 // SuccessParameters.

@@ -72,7 +72,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Settings.CardManagement.TravelNotif
 				await _navigationService.Close(this);
 			},
 				StringServices.LocalizedString("travel.administration.comments.done.menuItem"),
-				true, canExecuteWhileProcessing: false);
+				true);
 
 			// The container may hold the placeholder FormStrings.Optional rather than real text;
 			// it is mapped to empty so the placeholder never appears as typed input.

@@ -2,8 +2,9 @@ using System;
 using System.ComponentModel;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using Aldevo.Api;
 using SelvaVan.Core.Models.API.Configuration;
+using PhoneNumber = SelvaVan.Core.Models.API.Configuration.PhoneNumber;
+using TravelNotificationConfiguration = SelvaVan.Core.Models.API.Configuration.TravelNotificationConfiguration;
 using SelvaVan.Core.Services;
 using SelvaVan.Core.Utilities;
 using MvvmCross.Core.ViewModels;
@@ -99,7 +100,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Settings.CardManagement.TravelNotif
         {
             // The constant is set first, so it stays in effect if the call fails.
             MaximumAllowableDays = Constants.Aldevo.MaximumNumberOfDatesForwardTravelNotificationsReachOut;
-            var retrieveMaxAllowDaysResult = await Load.Get().Call<bool, TravelNotificationConfiguration.Response>(Mvx.Resolve<IConfigurationRepository>().GetTravelNotificationMaxAllowedDays);
+            var retrieveMaxAllowDaysResult = await Load.Get().Call<bool, TravelNotificationConfiguration.Response>(Mvx.Resolve<IConfigurationRepository>().GetTravelNotificationMaxAllowedDays, false);
             if (retrieveMaxAllowDaysResult.IsSuccess)
             {
                 // An empty value keeps the constant. A non-numeric value makes Convert.ToInt32
@@ -110,7 +111,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Settings.CardManagement.TravelNotif
 
         async Task GetCustomerCarePhoneNumber()
         {
-            var customerCareResult = await Load.Get().Call<bool, PhoneNumber.Response>(Mvx.Resolve<IConfigurationRepository>().GetPhoneNumber);
+            var customerCareResult = await Load.Get().Call<bool, PhoneNumber.Response>(Mvx.Resolve<IConfigurationRepository>().GetPhoneNumber, false);
             if (customerCareResult.IsSuccess)
             {
                 // Stored only on success, and it may still be null or empty, which Initialize
@@ -149,14 +150,14 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Settings.CardManagement.TravelNotif
                     // The return limit counts from the departure. With a departure 10 days out and
                     // a maximum of 400 days, the limit falls 410 days out.
                     CalendarViewModel.MaxAllowedDate = SelectedDepartureDate.AddDays(MaximumAllowableDays);
-                    CalendarViewModel.SelectableDates = new CalendarViewModel.ForwardDatesIncrement(TravelNotificationsContainer.Current.DepartureDate, value);
+                    CalendarViewModel.MaximumSpan = new CalendarViewModel.HorizonRange(TravelNotificationsContainer.Current.DepartureDate, value);
                     return;
                 }
 
                 if (SelectedDepartureDate != DateTime.MinValue)
                 {
                     CalendarViewModel.MaxAllowedDate = SelectedDepartureDate.AddDays(MaximumAllowableDays);
-                    CalendarViewModel.SelectableDates = new CalendarViewModel.ForwardDatesIncrement(TravelNotificationsContainer.Current.DepartureDate, value);
+                    CalendarViewModel.MaximumSpan = new CalendarViewModel.HorizonRange(TravelNotificationsContainer.Current.DepartureDate, value);
                 }
             }
         }
@@ -173,7 +174,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Settings.CardManagement.TravelNotif
                 {
                     TravelNotificationsContainer.Current.ReturnDate = value;
                     CompleteUserCommand.Enabled = true;
-                    CalendarViewModel.SelectableDates = new CalendarViewModel.ForwardDatesIncrement(TravelNotificationsContainer.Current.DepartureDate, value);
+                    CalendarViewModel.MaximumSpan = new CalendarViewModel.HorizonRange(TravelNotificationsContainer.Current.DepartureDate, value);
                 }
             }
         }

@@ -1,10 +1,8 @@
 using System;
 using System.Threading.Tasks;
-using SelvaVan.Core.Enums.Analytics;
 using SelvaVan.Core.Extensions;
 using SelvaVan.Core.Services;
 using SelvaVan.Core.ViewModels.Dialogs;
-using SelvaVan.Core.ViewModels.Presentation.Hints;
 using MvvmCross.Core.ViewModels;
 using MvvmCross.Platform;
 using MvvmCross.Plugins.Messenger;

@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
-using SelvaVan.Core.Caching;
-using SelvaVan.Core.Common.PresentationParams;
 using SelvaVan.Core.Extensions;
 using SelvaVan.Core.Models.API.CardManagement.TravelNotification;
-using SelvaVan.Core.Presentation;
 
 using MvvmCross.Plugins.Messenger;
 

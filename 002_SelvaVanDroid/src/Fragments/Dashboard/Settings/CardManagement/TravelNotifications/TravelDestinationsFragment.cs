@@ -5,7 +5,6 @@ using Android.Views;
 using Android.Widget;
 using SelvaVan.Core.ViewModels.Dashboard.Settings.CardManagement.TravelNotifications;
 using SelvaVan.Droid.Activities.Dashboard.Settings.CardManagement.TravelNotifications;
-using SelvaVan.Droid.UI.Views.Components;
 using MvvmCross.Droid.Views.Attributes;
 
 

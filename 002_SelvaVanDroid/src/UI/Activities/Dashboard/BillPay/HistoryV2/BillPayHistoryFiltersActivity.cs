@@ -8,7 +8,6 @@ using Android.Text;
 using Android.Views;
 using Android.Widget;
 using SelvaVan.Core.ViewModels;
-using SelvaVan.Core.ViewModels.HistoryFiltering;
 using SelvaVan.Droid.Activities;
 using SelvaVan.Droid.Extensions;
 using Java.Util;

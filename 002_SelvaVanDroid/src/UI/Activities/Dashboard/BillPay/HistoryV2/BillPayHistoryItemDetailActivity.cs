@@ -15,7 +15,7 @@ namespace SelvaVan.Droid.UI.Activities.Dashboard.BillPay.HistoryV2
               ScreenOrientation = ScreenOrientation.Portrait,
               WindowSoftInputMode = SoftInput.AdjustResize,
               Name = "selvavan.droid.ui.activities.dashboard.billpay.historyv2.BillPayHistoryItemDetailActivity")]
-    public class BillPayHistoryItemDetailActivity : Activities.AldevoActivity<BillPayHistoryItemDetailViewModel>
+    public class BillPayHistoryItemDetailActivity : Droid.Activities.AldevoActivity<BillPayHistoryItemDetailViewModel>
     {
         protected override int LayoutResource => Resource.Layout.payment_history_item_detail_layout;
 

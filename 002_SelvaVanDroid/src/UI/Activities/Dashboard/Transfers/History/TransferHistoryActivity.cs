@@ -3,7 +3,6 @@ using Android.Content.PM;
 using Android.OS;
 using Android.Support.V7.Widget;
 
-using SelvaVan.Core.Models.Dashboard.Transfers;
 using SelvaVan.Core.ViewModels.Dashboard.Transfers.History;
 using SelvaVan.Droid.Activities;
 using SelvaVan.Droid.Extensions;

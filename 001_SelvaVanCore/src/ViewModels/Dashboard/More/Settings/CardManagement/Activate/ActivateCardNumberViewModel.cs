@@ -1,9 +1,7 @@
 using System.Threading.Tasks;
-using SelvaVan.Core.Analytics;
 using SelvaVan.Core.Services;
 using SelvaVan.Core.Services.API.CardManagement;
 using SelvaVan.Core.Services.API.Configuration;
-using SelvaVan.Core.Validation;
 using MvvmCross.Core.ViewModels;
 
 namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.Activate
@@ -155,18 +153,16 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.Activa
         {
             // The entered value goes to the service as typed; the only check is the length rule
             // enforced through the command's enabled state.
-            var result = await _cardService.ActivateCard(Value);
+            var result = await Utilities.Load.Post(new Models.API.CardManagement.Activate.Request { CardNumber = Value })
+                .WithOptions(Utilities.Load.ProxyOptions.EnabledLoadableProperty(this))
+                .Call(_cardService.ActivateCard);
 
-            // A null result leaves the user on this screen with no navigation and no message from
-            // this method.
-            if (result != null)
+            // A failed call leaves the user on this screen with no navigation; the load proxy
+            // shows its message.
+            if (result.IsSuccess)
             {
-                // The result's context is handed to the presenter before navigating, so it is in
-                // place when the completion screen is shown.
-                Presenter.Context = result.Context;
-
                 // Switch to complete activation flow
-                await Presenter.Navigate(this, new ActivateCompleteViewModel(_configService, result.Data));
+                await _navigationService.Navigate(new ActivateCompleteViewModel(_configService, result.Value.Info));
             }
         }
 

@@ -1,4 +1,3 @@
-using SelvaVan.Core.Analytics;
 using SelvaVan.Core.Services;
 using SelvaVan.Core.ViewModels.Dialogs;
 using MvvmCross.Core.ViewModels;
@@ -65,7 +64,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.Activa
             // The base action runs first and the modal closes only after it completes, so whatever
             // the base does happens while the dialog is still open.
             await base.DoAction();
-            await CloseModalViewModel();
+            await Close();
         }
     }
 }

@@ -1,3 +1,4 @@
+using SelvaVan.Core.Constants;
 using SelvaVan.Core.Models.API;
 using SelvaVan.Core.Services;
 using SelvaVan.Core.Services.API.Login;

@@ -4,7 +4,6 @@ using SelvaVan.Core.Extensions;
 using SelvaVan.Core.Messages;
 using SelvaVan.Core.Models.API;
 using SelvaVan.Core.Models.API.CardManagement.Countries;
-using SelvaVan.Core.Models.API.CardManagement.LostStolen;
 using SelvaVan.Core.Services;
 using SelvaVan.Core.Services.API.CardManagement;
 using SelvaVan.Core.ViewModels.Table;
@@ -92,7 +91,12 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.LostSt
 
 		public async Task ReloadViewModel()
 		{
-			await GetReloadAlert();
+			var countries = await Utilities.Load.Get().WithOptions(Utilities.Load.ProxyOptions.EnabledLoadableProperty(this)).Call(_cardManagementService.GetCountries);
+			if (countries.IsSuccess)
+			{
+				foreach (var country in countries.Value.Countries)
+					SearchValues[country.CountryCode] = country.CountryName;
+			}
 		}
 
 		#endregion

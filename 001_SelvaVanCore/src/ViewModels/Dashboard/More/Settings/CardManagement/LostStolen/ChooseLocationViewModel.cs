@@ -15,7 +15,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.LostSt
     {
         public override string HelpKey
         {
-            get { return Clo; }
+            get { return base.HelpKey; }
         }
 
         /// <summary>
@@ -129,17 +129,16 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.LostSt
 
         public async Task ReloadViewModel()
         {
-            // The fetch runs outside RunLoudAndCatch, so a failed call here is not caught by it;
-            // only the loop over the result is.
-            Result<Models.API.CardManagement.Locations.Response> locationResult = await _cm.GetLocations(LostStolenContainer.LostStolenCardId);
+            // A failed fetch adds no options; the load proxy shows its message.
+            Result<Models.API.CardManagement.Locations.Response> locationResult = await Load.Get().WithOptions(Load.ProxyOptions.EnabledLoadableProperty(this)).Call(_cm.GetLocations);
 
             // Options is never cleared, so calling this again appends a second copy of every
             // location.
-            await RunLoudAndCatch(async () =>
+            if (locationResult.IsSuccess)
             {
-                foreach (var location in locationResult.Content.CreditCardLossLocations)
+                foreach (var location in locationResult.Value.Locations)
                 {
-                    var optionViewModel = new LocationOptionViewModel(location.CreditCardLossLocation, location.DisplayCreditCardLossLocation);
+                    var optionViewModel = new LocationOptionViewModel(location.Key, location.Value);
 
                     Options.Add(optionViewModel);
 
@@ -150,9 +149,9 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.LostSt
                         HandleSelection(optionViewModel);
                     }
                 }
-            }, null, null);
+            }
 
-            Analytics.PageView("Lost Stolen Location", "Report Lost or Stolen");
+            _analyticsService.SendScreenName("Lost Stolen Location", "Report Lost or Stolen");
         }
     }
 

@@ -14,7 +14,7 @@ using MvvmCross.Core.ViewModels;
 namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.LostStolen
 {
     [Analytics("Lost Stolen Choose Card", "Report Lost or Stolen")]
-    public partial class ChooseLostStolenCardViewModel : LostStolenWorkflowViewModel, IMultipleChoiceViewModel<CardInfoViewModel>, IMvxViewModel<ChooseLostStolenCardParameters>
+    public partial class ChooseLostStolenCardViewModel : LostStolenWorkflowViewModel, ILoadable, IMultipleChoiceViewModel<CardInfoViewModel>, IMvxViewModel<ChooseLostStolenCardParameters>
     {
         public int Step;
 
@@ -87,6 +87,30 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.LostSt
         {
             // The card id is stored before Initialize runs, so reloading can use it.
             cardId = parameter.CardId;
+        }
+
+        /// <summary>
+        /// Lists the member's cards that can be reported; the card named in Prepare is chosen at
+        /// once.
+        /// </summary>
+        public async Task ReloadViewModel()
+        {
+            var result = await Load.Get().WithOptions(Load.ProxyOptions.EnabledLoadableProperty(this)).Call(cardManagementService.GetLostStolenCards);
+            if (!result.IsSuccess)
+            {
+                return;
+            }
+
+            Options.Clear();
+            foreach (var card in result.Value.ReplaceCardList)
+            {
+                var option = new CardInfoViewModel(card);
+                Options.Add(option);
+                if (cardId != null && card.CardNumber == cardId)
+                {
+                    await OnCellSelected(option);
+                }
+            }
         }
 
         private async Task OnCellSelected(CardInfoViewModel selectedCard)

@@ -1,8 +1,8 @@
+using System.Linq;
 using System.Threading.Tasks;
 using MvvmCross.Core.ViewModels;
 using SelvaVan.Core.Models.API.CardManagement;
 using SelvaVan.Core.Models.API.CardManagement.DeliveryOptions;
-using SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.LostStolen.Delivery;
 using SelvaVan.Core.Services.API.CardManagement;
 using SelvaVan.Core.Services;
 using SelvaVan.Core.Models.API.CardManagement.LostStolenCreditSubmit;
@@ -11,7 +11,7 @@ using static SelvaVan.Core.Services.StringServices;
 namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.LostStolen
 {
     [Analytics("Lost Stolen Reason", "Report Lost or Stolen")]
-    public class ChooseReasonViewModel : LostStolenWorkflowViewModel, IReloadableViewModel
+    public class ChooseReasonViewModel : LostStolenWorkflowViewModel, Utilities.ILoadable, IReloadableViewModel
 	{
         public int Step = 8;
         public enum LostStolenReason { LOST, STOLEN }
@@ -78,35 +78,37 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.LostSt
 
         protected override async Task DoNext()
         {
-            var response = await cms.GetCardStatusReason();
-            if (response.Success)
+            // A credit card report goes on to where the card was lost; the other cards choose how
+            // the new card is delivered.
+            if (LostStolenContainer.Current.LostStolenCard.CardType == CardInfoType.Credit)
             {
-                var vm = this.GetViewModel<DeliveryOptionsViewModel>();
+                await NavigateTo<ChooseLocationViewModel>(HintNext);
+                return;
+            }
+
+            var response = await Utilities.Load.Get().WithOptions(Utilities.Load.ProxyOptions.EnabledLoadableProperty(this))
+                .Call(cms.GetDeliveryOptions, DeliveryFeatureType.LostStolen.ToString(), LostStolenContainer.Current.LostStolenCard.CardNumber);
+            if (response.IsSuccess)
+            {
                 // A replacement cannot be delivered when the response has no delivery options or
-                // when both expedited and standard delivery are disallowed; only then is the alert
-                // shown instead of delivery options.
-                if (response.Data.cardDeliveryOptions == null
-                || (response.Data.cardDeliveryOptions.expeditedDeliveryAllowed == false && response.Data.cardDeliveryOptions.standardDeliveryAllowed == false))
+                // when none of them is available; only then is the no-card step shown instead of
+                // delivery options.
+                if (response.Value.Info == null || response.Value.CardDeliveryOptions == null
+                || response.Value.CardDeliveryOptions.All(o => o.IsAvailable == false))
                 {
                     // say you cant replace the card
-                    _containerViewModel.AddToBackStack(this);
-                    // This screen was added to the back stack just before this call, so leaving
-                    // the alert returns the member here.
-                    _navigationService.Navigate<NoDeliveryAlertViewModel>();
+                    await NavigateTo<NewCardUnavailableViewModel>(HintNext);
                     return;
                 }
                 else
                 {
-                    // The delivery options view model is loaded before it is shown.
-                    vm.Load();
-                    ShowViewModel(vm);
+                    await NavigateTo<LostStolenDeliveryViewModel>(HintNext);
                 }
             }
             else
             {
-                // On failure, the continue tap is still reported before the generic error appears.
+                // On failure, the continue tap is still reported; the load proxy shows the error.
                 _analyticsService.SendEvent("Radio Button", "Tap", LocalizedString("ContinueKey"));
-                _alertService.ShowGenericError();
             }
             return;
         }
@@ -117,19 +119,19 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.LostSt
 			// jump nowhere.
 			switch (LostStolenContainer.Current.LostStolenCard.CardType)
             {
-                case CardInfoType.MOBILE:
+                case CardInfoType.Credit:
                     _navigationService.ChangePresentation(new JumpToWorkflowStepPresentationHint(typeof(PossibleFraudViewModel)));
                     break;
-                case CardInfoType.FIRST_INTANCE:
+                case CardInfoType.Debit:
                     _navigationService.ChangePresentation(new JumpToWorkflowStepPresentationHint(typeof(WarningViewModel)));
                     break;
-                case CardInfoType.PHYSICAL:
+                case CardInfoType.ATM:
                     break;
                 default:
                     break;
             }
             // This message is published after any jump, whatever the card type.
-            _messengerService.Publish(new ClearReviewMessage(this));
+            _messengerService.Publish(new ClearReviewMessage(this, 1));
             return Task.CompletedTask;
         }
 

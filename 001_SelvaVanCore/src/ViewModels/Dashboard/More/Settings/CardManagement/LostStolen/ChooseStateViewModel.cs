@@ -70,28 +70,30 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.LostSt
         {
             // Clearing the review entries for this report type before jumping back keeps stale
             // choices from reaching the review step.
-            _messengerService.Publish(new ClearReviewMessage(this, LostStolenContainer.Current.GetType().Name));
+            _messengerService.Publish(new ClearReviewMessage(this, (int)ReviewLostStolenCardViewModel.RowType.State));
             _navigationService.ChangePresentation(new JumpToWorkflowStepPresentationHint(typeof(ChooseCountryViewModel)));
             return Task.CompletedTask;
         }
 
         public async Task ReloadViewModel()
         {
-            var balanceCheck = await cns.GetStateList();
-            // A null list leads only to an analytics event and an alert; nothing else happens and
+            var balanceCheck = await Utilities.Load.Get().WithOptions(new Utilities.Load.ProxyOptions(false, this)).Call(cns.GetStateList);
+            // A failed call leads only to an analytics event and an alert; nothing else happens and
             // the step stays where it is.
-            if (balanceCheck == null)
+            if (!balanceCheck.IsSuccess)
             {
-                AnalyticsTracking.Track("Error - REST Endpoint Unavailable", new Dictionary<string, string>
+                _analyticsService.SendEvent("Error - REST Endpoint Unavailable", "Error Source", null, new Dictionary<string, string>
                 {
                     { "Error Source", "Rest Endpoint"}
                 });
-                await ehr.ShowAlertBox(
+                await ehr.AlertAsync(
                      "Unavailable",
-                     "Unable to verify the state",
-                     "OK");
+                     "Unable to verify the state");
                 return;
             }
+
+            foreach (var state in balanceCheck.Value.Info)
+                SearchValues[state.Key] = state.Value;
         }
     }
 }

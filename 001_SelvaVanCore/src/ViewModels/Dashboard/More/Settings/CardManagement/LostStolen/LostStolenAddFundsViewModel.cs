@@ -15,10 +15,7 @@ using SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.ReplaceCar
 using SelvaVan.Core.ViewModels.Dialogs;
 using SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement;
 using SelvaVan.Core.ViewModels.Dashboard.Settings.CardManagement;
-using SelvaVan.Core.Models.POCO.Card;
 using SelvaVan.Core.ViewModels.Dashboard.Accounts;
-using SelvaVan.Core.Models.API.Card;
-using SelvaVan.Core.Analytics.Attributes;
 
 namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.LostStolen
 {

@@ -2,8 +2,6 @@ using System;
 using SelvaVan.Core.Models.API.CardManagement.TravelNotification;
 using SelvaVan.Core.Services;
 using SelvaVan.Core.ViewModels.Table;
-using SelvaVan.Core.ViewModels.User;
-using SelvaVan.Core.ViewModels.User.CreditScore;
 
 namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.LostStolen
 {

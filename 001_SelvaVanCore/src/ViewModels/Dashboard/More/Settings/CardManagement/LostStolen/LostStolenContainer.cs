@@ -1,12 +1,8 @@
 using System;
 using System.Collections.Generic;
 using SelvaVan.Core.Extensions;
-using SelvaVan.Core.Models.API.CardManagement.CardManagementDetails;
 using SelvaVan.Core.Models.API.CardManagement.CardsToReplace;
-using SelvaVan.Core.Models.API.CardManagement.LostStolenCredit;
-using SelvaVan.Core.Models.API.CardManagement.LostStolenCreditPrepare;
 using SelvaVan.Core.Models.API.CardManagement.LostStolenCreditSubmit;
-using SelvaVan.Core.Models.API.Common;
 using SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.ReplaceCard;
 using SelvaVan.Core.ViewModels.Dashboard.Transfers.Transfer;
 using SelvaVan.Core.ViewModels.Table;
@@ -265,6 +261,11 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.LostSt
                 Messenger.Publish<StateMessage>(new StateMessage(this, value));
             }
         }
+        /// <summary>
+        /// The member's mailing address as the delivery step found it; no message is raised.
+        /// </summary>
+        public Models.API.Settings.AddressInfo MailingAddress { get; set; }
+
         public CardStatusReason Reason
         {
             get

@@ -6,14 +6,12 @@ using System.Runtime.CompilerServices;
 using System.Windows.Input;
 
 using SelvaVan.Core.Extensions;
-using SelvaVan.Core.Models.API.BaseAPIResponse;
 using SelvaVan.Core.Models.API.Transfer;
 using SelvaVan.Core.Models.API.Transfer.Accounts;
 using SelvaVan.Core.Services;
 using SelvaVan.Core.Services.API.CardManagement;
 
 using SelvaVan.Core.Utilities;
-using SelvaVan.Core.Utilities.AppTracking;
 using SelvaVan.Core.ViewModels.Dashboard.Settings.CardManagement;
 using SelvaVan.Core.ViewModels.Dialogs;
 using SelvaVan.Core.ViewModels.Table;
@@ -97,9 +95,9 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.LostSt
 					o.Selected = true;
 					// The choice is stored as a new enabled view model built from the row's
 					// shipping info, so the container holds an object separate from the list row.
-					var selectedOption = new DeliveryOptionViewModel(o?.ShippingInfo);
+					var selectedOption = new DeliveryOptionViewModel(o?.ShippingInfo, null, null);
 					selectedOption.Enabled = true;
-					if (selectedOption.ShippingInfo.ShippingType == Models.API.CardManagement.DeliveryOptions.ShippingTypes.UPS)
+					if (selectedOption.ShippingInfo.ShippingType == Models.API.CardManagement.DeliveryOptions.DeliveryOptsShippingType.EXPRESS)
 					{
 						// With the address flag set, the address is kept only as a temporary
 						// value, and the unselected rows are saved so the funding step can offer
@@ -132,7 +130,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.LostSt
 							}
 						}
 					}
-					else if (selectedOption.ShippingInfo.ShippingType == Models.API.CardManagement.DeliveryOptions.ShippingTypes.Branch)
+					else if (selectedOption.ShippingInfo.ShippingType == Models.API.CardManagement.DeliveryOptions.DeliveryOptsShippingType.NONEWCARD)
 					{
 						// Branch pickup needs no mailing address, so any earlier address is
 						// cleared.
@@ -165,10 +163,10 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.LostSt
 
 		protected override async Task DoNext()
 		{
-			// Only a UPS choice made while the address flag is set goes to the funding step. Every
+			// Only an express choice made while the address flag is set goes to the funding step. Every
 			// other choice finalizes straight to review.
-			if (this._isAddressSelected && LostStolenContainer.Current.DeliveryInfo.ShippingInfo.ShippingType == Models.API.CardManagement.DeliveryOptions.ShippingTypes.UPS)
-                await this._navigationService.Navigate<LostStolenAddFundsViewModel>(HintNext);
+			if (this._isAddressSelected && LostStolenContainer.Current.DeliveryInfo.ShippingInfo.ShippingType == Models.API.CardManagement.DeliveryOptions.DeliveryOptsShippingType.EXPRESS)
+                await _navigationService.Navigate<LostStolenAddFundsViewModel>(HintNext);
 			else
 				this.ChangePresentation(new FinalizeWorkflowPresentationHint(StringServices.LocalizedString("%ReportLoststolen_ReviewSteps"), this.GetType()));
 		}
@@ -177,68 +175,57 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.LostSt
 		{
 			// Earlier review data is cleared before going back, so review is rebuilt from the new
 			// answers.
-			this._messengerService.Publish(new ClearReviewMessage(this, (int)ReviewFlags.ZFinalStep));
-			// Debit cards go back to the PIN step. Other card types go back to choosing the
+			this._messengerService.Publish(new ClearReviewMessage(this, (int)ReviewLostStolenCardViewModel.RowType.CardShippingInfo));
+			// Credit cards go back to the PIN step. Other card types go back to choosing the
 			// reason.
-			if (LostStolenContainer.Current.LostStolenCard.CardType == Models.API.CardManagement.CardTypes.Debit)
+			if (LostStolenContainer.Current.LostStolenCard.CardType == Models.API.CardManagement.CardInfoType.Credit)
 			{
-				this._navigationService.ChangePresentation(new JumpToWorkflowStepPresentationHint(typeof(PINCompromisedViewModel), true, false));
+				_navigationService.ChangePresentation(new JumpToWorkflowStepPresentationHint(typeof(PINCompromisedViewModel), true, false));
 			}
 			else
 			{
-				this._navigationService.ChangePresentation(new JumpToWorkflowStepPresentationHint(typeof(ChooseReasonViewModel), true, false));
+				_navigationService.ChangePresentation(new JumpToWorkflowStepPresentationHint(typeof(ChooseReasonViewModel), true, false));
 			}
 			return Task.CompletedTask;
 		}
 
 		public async Task ReloadViewModel()
 		{
-			this.IsLoading = true;
-			try
-			{
-				// The delivery options request starts before the cached personal data is read, so
-				// the two overlap. It is awaited only after the read.
-				var getDeliveryOptionsTask = _cardManagementService.GetDeliveryOptionsAsync(this.CardNumber, LostStolenCard.ID); 
-				var offlineData =  this._settings.Get<Result<Models.API.Settings.PersonalData.Response>>(SettingKeys.PersonalData);                              
-				var response = await getDeliveryOptionsTask;
+			// The delivery options request starts before the cached personal data is read, so
+			// the two overlap. It is awaited only after the read.
+			var getDeliveryOptionsTask = Load.Get().WithOptions(Load.ProxyOptions.EnabledLoadableProperty(this))
+				.Call(_cardManagementService.GetDeliveryOptions, Models.API.CardManagement.DeliveryOptions.DeliveryFeatureType.LostStolen.ToString(), LostStolenContainer.Current.LostStolenCard.CardNumber);
+			var offlineData = await Load.Get().Call(_settings.FetchPersonalInfo, false);
+			var response = await getDeliveryOptionsTask;
 
-				if (LostStolenContainer.Current.LostStolenCard.Last4CardNumber == "9926")
-				{
-				    await this._navigationService.Navigate<FeatureNotAvailableDialogViewModel, FeatureNotAvailableDialogParameters>(new FeatureNotAvailableDialogParameters("Card Record Not Found", response.ErrorMessage?.FormattedErrorMessage));
-				}
-				else
-				{
-					this.Options.Clear();
-					// The whole collection is replaced rather than refilled, so the view is
-					// notified through the Options setter.
-					this.Options = new ObservableCollection<SectionViewModel<NameValueRowViewModel>>(response.Results.Options.Select(m => SelectionOption.ToRowViewModel(m)));
-					// A row the service already marks as selected enables Next without a tap, so
-					// returning to this step keeps the earlier choice.
-					if (this.Options.Any(o => o.Selected == true))
-					{
-						this.CompleteUserCommand.Enabled = true;
-                        // Only a selected row at Index 2 sets the address flag. That flag later
-                        // sends UPS choices to the funding step.
-                        this._isAddressSelected = (this.Options.Any(o => o.Selected == true && o.Index == 2));
-					}
-					else
-					{
-						this.CompleteUserCommand.Enabled = false;
-					}
-
-					this._address = response.Results.MailingAddress;
-					LostStolenContainer.Current.MailingAddress = response.Results.MailingAddress;
-				}
-			}
-			catch (UnsupportedCardException)
+			if (!response.IsSuccess || response.Value.Info?.CardDeliveryOptions == null)
 			{
-				// An unsupported card sends the member back to the reason step instead of showing
-				// options.
-				await this._navigationService.ChangePresentation(new JumpToWorkflowStepPresentationHint(typeof(ChooseReasonViewModel), true, false));
+				// A card with no delivery options sends the member back to the reason step instead
+				// of showing options.
+				await _navigationService.ChangePresentation(new JumpToWorkflowStepPresentationHint(typeof(ChooseReasonViewModel), true, false));
 				return;
 			}
 
-			this.IsLoading = false;
+			this.Options.Clear();
+			// The whole collection is replaced rather than refilled, so the view is
+			// notified through the Options setter.
+			var rows = response.Value.CardDeliveryOptions.Select(m => (NameValueRowViewModel)new DeliveryOptionViewModel(m, m.Description, m.ShippingTimeFrame, m.FormatCost()) { Enabled = m.IsAvailable }).ToList();
+			this.Options = new ObservableCollection<SectionViewModel<NameValueRowViewModel>> { new SectionViewModel<NameValueRowViewModel>(rows, this.Header, this) };
+			// The row of the choice already kept for this report is selected again and enables
+			// Next without a tap, so returning to this step keeps the earlier choice.
+			var chosen = LostStolenContainer.Current.DeliveryInfo?.ShippingInfo;
+			foreach (var row in rows.OfType<DeliveryOptionViewModel>())
+			{
+				row.Selected = chosen != null && row.ShippingInfo.ShippingType == chosen.ShippingType;
+			}
+			this.CompleteUserCommand.Enabled = rows.Any(o => o.Selected == true);
+
+			// A member with a mailing address on file sets the address flag. That flag later
+			// sends express choices to the funding step.
+			var addresses = offlineData.IsSuccess ? offlineData.Value.Info?.Addresses : null;
+			this._address = addresses?.FirstOrDefault(a => a.IsMailingAddress) ?? addresses?.FirstOrDefault();
+			this._isAddressSelected = !string.IsNullOrEmpty(this._address?.FormattedAddress);
+			LostStolenContainer.Current.MailingAddress = this._address;
 		}
 
 		#endregion

@@ -7,9 +7,7 @@ using SelvaVan.Core.Services.API.CardManagement;
 using SelvaVan.Core.Extensions;
 using SelvaVan.Core.Services;
 using MvvmCross.Platform;
-using static SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.ReplaceCard.ReplaceCardViewModel;
 using SelvaVan.Core.Utilities;
-using SelvaVan.Core.Models.API.CardManagement.LockCardRequest;
 using SelvaVan.Core.Models.API.CardManagement.DeliveryOptions;
 using SelvaVan.Core.Models.API.CardManagement;
 
@@ -58,13 +56,13 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.LostSt
 
         protected override async Task DoNext()
         {
-            // When no replacement can be issued today, a no-cost regular-delivery option named
+            // When no replacement can be issued today, a no-cost no-new-card option named
             // "not now" is recorded so the report can still be finalized without a card.
             var normalDelivery = new NoCardViewModel(new CardDeliveryInfo
             {
                 Cost = 0.00m,
                 Description = StringServices.LocalizedString("CMR_NewCard"),
-                ShippingType = DeliveryOptsShippingType.REGULAR,
+                ShippingType = DeliveryOptsShippingType.NONEWCARD,
                 ShippingTimeFrame = "10 days"
             });
 
@@ -170,7 +168,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.LostSt
             }
             else if (NoUserCommand.Selected)
             {
-                await LoadingDeliveryInformation();
+                await NavigateTo<LostStolenDeliveryViewModel>(HintNext);
             }
         }
 

@@ -3,7 +3,6 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.LostSt
     using System;
     using System.Threading.Tasks;
     using MvvmCross.Core.ViewModels;
-    using SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.TravelManagement;
     using SelvaVan.Core.Services;
 
     [Analytics("Lost Stolen Possible Fraud", "Report Lost or Stolen")]    

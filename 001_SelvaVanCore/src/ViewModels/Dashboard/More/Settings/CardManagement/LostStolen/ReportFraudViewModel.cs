@@ -11,10 +11,8 @@ using SelvaVan.Core.Services;
 using SelvaVan.Core.Utilities;
 using SelvaVan.Core.ViewModels.Table;
 using SelvaVan.Core.Services.API.Account;
-using SelvaVan.Core.Services.API.GAS;
 
-using SelvaVan.Core.Interfaces;
-using _Rds = Resources.Strings;
+using _Rds = SelvaVan.Core.Constants;
 
 namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.LostStolen
 {
@@ -109,7 +107,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.LostSt
             // number call.
             var transactionsTask = Load.Get()
                 .WithOptions(Load.ProxyOptions.EnabledLoadableProperty(this))
-                .Call(_accountService.GetTransactions, Constants.Afs + _cardId);
+                .Call(_accountService.GetTransactions, _cardId);
 		                     
 			var configTask = Load.Get().Call(_configRepository.GetPhoneNumber, false);
 

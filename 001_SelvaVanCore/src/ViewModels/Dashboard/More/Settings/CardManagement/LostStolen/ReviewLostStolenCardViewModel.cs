@@ -114,10 +114,9 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.LostSt
             Title = StringServices.LocalizedString("review_title");
 
             CompleteReviewUserCommand = new AsyncUserCommand(
-                command: () => this.SubmitReport(),
-                text: StringServices.LocalizedString("submit"),
-                enabled: true,
-                allowPause: true
+                action: () => this.SubmitReport(),
+                title: StringServices.LocalizedString("submit"),
+                enabled: true
             );
 
             // Each step of the workflow publishes a message that adds or replaces its row here.
@@ -210,7 +209,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.LostSt
         }
         void OnReasonMessage(ReasonMessage message)
         {
-            var cvm = new ReasonRowViewModel(() => this.ChangeReason(), message.Reason == LostStolenContainer.ReasonValues.Lost ?
+            var cvm = new ReasonRowViewModel(() => this.ChangeReason(), message.Reason == Models.API.CardManagement.LostStolenCreditSubmit.CardStatusReason.LOST ?
                 StringServices.LocalizedString("report_lost"):
                 StringServices.LocalizedString("report_stolen"));
 
@@ -261,7 +260,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.LostSt
                 // The footer disclaimer tracks the shipping choice and is shown only for expedited
                 // delivery. It is set before the row is built so the RefreshFooter at the end
                 // picks it up.
-                if (message.DeliveryInfo.ShippingInfo.ShippingType != CardDeliveryType.Expedited)
+                if (message.DeliveryInfo.ShippingInfo.ShippingType != DeliveryOptsShippingType.EXPRESS)
                 {
                     FooterRow.ShouldShowDisclaimer = false;
                 }
@@ -270,7 +269,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.LostSt
                     FooterRow.ShouldShowDisclaimer = true;
                 }
 
-                if (message.DeliveryInfo.ShippingInfo.ShippingType == CardDeliveryType.NoCard)
+                if (message.DeliveryInfo.ShippingInfo.ShippingType == DeliveryOptsShippingType.NONEWCARD)
                 {
                     nameValue = new NoCardOptionRowViewModel(() => this.ChangeDeliveryInfo());
                 }
@@ -300,9 +299,9 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.LostSt
                     {
                         nameValue = new ShippingOptionRowViewModel(
                             () => this.ChangeDeliveryInfo(),
-                            value:costString,
-                            title:message.DeliveryInfo.ShippingInfo.Description,
-                            subTitle:StringServices.LocalizedString("shipping_method_subvalue_delivery_date", 
+                            shippingPrice:costString,
+                            shippingOption:message.DeliveryInfo.ShippingInfo.Description,
+                            shippingTime:StringServices.LocalizedString("shipping_method_subvalue_delivery_date", 
                                 message.DeliveryInfo.ShippingInfo.ShippingTimeFrame));
                     }
                 }
@@ -462,6 +461,49 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.LostSt
         }
 
         /// <summary>
+        /// Sends the report: a credit card goes with where and how it was lost, any other card with
+        /// the chosen delivery and the account that pays for it. Only a successful call shows the
+        /// success screen; the load proxy shows the error of a failed one.
+        /// </summary>
+        async Task SubmitReport()
+        {
+            var current = LostStolenContainer.Current;
+            Result<Models.API.BooleanResponse> result;
+            if (current.LostStolenCard.CardType == Models.API.CardManagement.CardInfoType.Credit)
+            {
+                var request = new Models.API.CardManagement.LostStolenCreditSubmit.Request
+                {
+                    CardNumber = current.LostStolenCard.CardNumber,
+                    PossibleFraud = current.PossibleFraud,
+                    Reason = current.Reason.ToString(),
+                    Location = current.Location?.Location.ToString(),
+                    Country = current.CountryCode,
+                    State = current.StateCode,
+                    PINLost = current.PINLost
+                };
+                result = await Load.Post(request).WithOptions(Load.ProxyOptions.EnabledLoadableProperty(this))
+                    .Call(_cardManagementService.SubmitLostStolenCreditCardRequest);
+            }
+            else
+            {
+                var request = new Models.API.CardManagement.LostStolenDebitSubmit.Request
+                {
+                    CardNumber = current.LostStolenCard.CardNumber,
+                    Reason = current.Reason.ToString(),
+                    DeliveryOptionType = current.DeliveryInfo?.ShippingInfo?.ShippingType.ToString(),
+                    TransferAccount = current.TransferAccount?.TransferAccountInfo
+                };
+                result = await Load.Post(request).WithOptions(Load.ProxyOptions.EnabledLoadableProperty(this))
+                    .Call(_cardManagementService.SubmitLostStolenDebitCardRequest);
+            }
+
+            if (result.IsSuccess)
+            {
+                ShowSuccess();
+            }
+        }
+
+        /// <summary>
         /// The success text mentions the delivery time frame only when a card will actually be
         /// shipped.
         /// </summary>
@@ -469,7 +511,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.LostSt
         {
             var deliveryInfo = LostStolenContainer.Current.DeliveryInfo?.ShippingInfo;
             var successDetail = deliveryInfo != null && 
-                    deliveryInfo.ShippingType != CardDeliveryType.NoCard ?
+                    deliveryInfo.ShippingType != DeliveryOptsShippingType.NONEWCARD ?
                 StringServices.LocalizedString("success_detail_with_shipping",
                 LostStolenContainer.Current.DeliveryInfo.ShippingInfo.ShippingTimeFrame) :
             StringServices.LocalizedString("success_detail");

@@ -60,7 +60,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.LostSt
             await base.Initialize();
             // When Current is null, this falls to the credit branch. When Current is set but
             // LostStolenCard is null, this line throws.
-            if (LostStolenContainer.Current != null && LostStolenContainer.Current.LostStolenCard.CardType == CardType.Debit)
+            if (LostStolenContainer.Current != null && LostStolenContainer.Current.LostStolenCard.CardType == Models.API.CardManagement.CardInfoType.Debit)
             {
                 _analyticsService.SendScreenName("DebitCardManagement", "LostOrStolenWarning_ToolTip");
                 Subheader = StringServices.LocalizedString("settings_card_management_lost_stolen_debit_warning_message");
@@ -76,7 +76,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.LostSt
         {
             // Only credit cards get the possible-fraud question. Every other card type goes
             // straight to choosing a reason.
-            if (LostStolenContainer.Current.LostStolenCard.CardType == CardType.Credit)
+            if (LostStolenContainer.Current.LostStolenCard.CardType == Models.API.CardManagement.CardInfoType.Credit)
             {
                 await NavigateTo<PossibleFraudViewModel>(HintNext);
             }

@@ -55,30 +55,29 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.NewCar
         public override async Task Initialize()
         {
             await base.Initialize();
-            var disclaimers = _repository.GetDisclaimers(forceRefresh: IsForcedLoad);
-            var links = _repository.GetLinks(forceRefresh: IsForcedLoad);
-            // Both fetches run at once; awaiting them together means a fault in either one
-            // surfaces here, after both have finished, so reading Result below never blocks.
+            var disclaimers = Utilities.Load.Get().WithOptions(Utilities.Load.ProxyOptions.EnabledLoadableProperty(this)).Call(_configurationService.GetDisclaimers);
+            var links = Utilities.Load.Get().Call(_repository.FetchLinks, false);
+            // Both fetches run at once; awaiting them together means both have finished before
+            // either result is read, so reading Result below never blocks.
             await Task.WhenAll(disclaimers, links);
             var disclaimersResult = disclaimers.Result;
             var linksResult = links.Result;
-            if (disclaimersResult.Content != null) {
-                foreach (var dc in disclaimersResult.Content.Disclaimers) {
-                    // A fresh service per disclaimer is captured by its own lambda, so each
-                    // command shows its own disclaimer rather than the last one in the loop.
-                    var dcs = new DisclaimersService(dc);
-                    UserCommands.Add(new UserCommand(dcs.DisclmrShortDesc, () => dcs.ShowDisclaimer()));
-                }
+            if (disclaimersResult.IsSuccess && !string.IsNullOrEmpty(disclaimersResult.Value.Info?.ATMCARDDISCLAIMER)) {
+                // The disclaimer text is captured by its own lambda, so the command shows that
+                // text when tapped.
+                var dc = disclaimersResult.Value.ATMCardDisclaimer;
+                var title = StringServices.LocalizedString("ATM_Card_Disclaimer");
+                UserCommands.Add(new UserCommand(() => Alert(title, dc), title));
             }
             // Without link content both commands stay null, so the fee schedule and account
             // agreement entries have no command to bind to.
-            if (linksResult.Content != null) {
-                // Matching is exact and case-sensitive; a missing name leaves the link null, and
-                // the web view is still opened with that null address.
-                feeScheduleLink = linksResult.Content.Links.FirstOrDefault(l => l.Name.Equals(Constants.Server.Links.FeeScheduleLink))?.Link;
-                accountAgreementLink = linksResult.Content.Links.FirstOrDefault(l => l.Name.Equals(Constants.Server.Links.AccountAgreementLink))?.Link;
-                FeeScheduleCommand = new UserCommand(StringServices.LocalizedString("Fee_Schedule"), FeeScheduleClicked);
-                AccountAgreementCommand = new UserCommand(StringServices.LocalizedString("Account_Agreement"), AccountAgreementClicked);
+            if (linksResult.IsSuccess && linksResult.Value.Info != null) {
+                // A link the server does not send stays null, and the web view is still opened
+                // with that null address.
+                feeScheduleLink = linksResult.Value.ATMFeeSchedule;
+                accountAgreementLink = linksResult.Value.ATMAccountAgreement;
+                FeeScheduleCommand = new UserCommand(FeeScheduleClicked, StringServices.LocalizedString("Fee_Schedule"));
+                AccountAgreementCommand = new UserCommand(AccountAgreementClicked, StringServices.LocalizedString("Account_Agreement"));
             }
         }
 
@@ -108,11 +107,11 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.NewCar
 
         protected override Task DoPreviousAsync()
         {
-            // Priority mail is the only shipping type that can route back to add funds, and only
+            // Express shipping is the only shipping type that can route back to add funds, and only
             // when a transfer was started; every other case returns to the delivery choice.
             switch (NewCardContainer.Current.DeliveryInfo.ShippingInfo.ShippingType)
             {
-                case DeliveryOptsShippingType.USPSPriorItyMail:
+                case DeliveryOptsShippingType.EXPRESS:
                     if (NewCardContainer.Current.InitTransferFlow) {
                         ChangePresentation(new JumpToWorkflowStepPresentationHint(typeof(AddFundsNewCardViewModel)));
                     }

@@ -11,9 +11,6 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.NewCar
     using SelvaVan.Core.Models;
     using SelvaVan.Core.Services;
     using SelvaVan.Core.Services.API.CardManagement;
-    using SelvaVan.Core.Services.API.CardManagement.NewCardWorkflow.Requests;
-    using SelvaVan.Core.Services.API.Errors;
-    using SelvaVan.Core.Services.API.Logging;
     using SelvaVan.Core.Utilities;
     using SelvaVan.Core.ViewModels.Dashboard.Transfers.Transfer;
     using SelvaVan.Core.ViewModels.Table;
@@ -116,7 +113,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.NewCar
         protected override Task DoPreviousAsync()
         {
             // The review is cleared before jumping back to the delivery-choice step.
-            _messengerService.Publish(new ClearReviewMessage(this, "Clear Review Message", 1));
+            _messengerService.Publish(new ClearReviewMessage(this, (int)ReviewNewCardViewModel.RowType.TransferAccount, 1));
             _navigationService.ChangePresentation(new JumpToWorkflowStepPresentationHint(typeof(ChooseDeliveryNewCardViewModel), true, false));
             return Task.CompletedTask;
         }
@@ -124,17 +121,16 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.NewCar
         public async Task ReloadViewModel()
         {
             IsLoading = true;
-            var result = await _cardManagementService.GetTransferAccounts(new TransferFromAccountsRequest());
+            var result = await Load.Get().Call(_cardManagementService.GetTransferAccounts);
             // On failure, Options keeps its previous contents and only the loading flag is reset.
-            if (result.WasSuccessful)
+            if (result.IsSuccess)
             {
-                var items = result.Data.Accounts.Select(account => {
-                    return account;
-                });
+                var items = result.Value.Accounts.Select(account => {
+                    return (NameValueRowViewModel)new TransferAccountInfoViewModel(account, account.Description + " " + account.AccountId, account.Balance.ToString("C", Constants.Culture.USEnglish));
+                }).ToList();
 
-                Options = items.AsSectionedObservableCollection(".", string.Empty);
+                Options = new ObservableCollection<SectionViewModel<NameValueRowViewModel>> { new SectionViewModel<NameValueRowViewModel>(items, string.Empty, this) };
             }
-            // This line is skipped if the service call throws, which leaves IsLoading true.
             IsLoading = false;
         }
     }

@@ -59,7 +59,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.NewCar
 
         protected override Task DoPreviousAsync()
         {
-            _messengerService.Publish(new ClearReviewMessage(this, radio: 1, check: -1));
+            _messengerService.Publish(new ClearReviewMessage(this, row: 1, step: -1));
             _navigationService.ChangePresentation(new JumpToWorkflowStepPresentationHint(typeof(ChooseNewCardMemberViewModel), true, false));
             return Task.CompletedTask;
         }
@@ -69,13 +69,11 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.NewCar
         public async Task ReloadViewModel()
         {
             IsLoading = true;
-            var response = await _repositoy.GetNewCardTypes(new Models.API.CardManagement.NewCardTypes.Request());
-            // The response is tested as a bool. On failure the previous Options stay as they were,
-            // and only HasError is raised.
-            if (!response)
-                HasError = true;
-            else
-                Options = new ObservableCollection<CardImageRowViewModel>(response.Data.Entity.Select(cardType => new CardImageRowViewModel(cardType)));
+            var response = await Utilities.Load.Get().Call(_repositoy.GetNewCardTypes, NewCardContainer.Current.Account.ShareID, false);
+            // On failure the previous Options stay as they were, and the load proxy shows the
+            // error.
+            if (response.IsSuccess)
+                Options = new ObservableCollection<CardImageRowViewModel>(response.Value.CardTypeList.Select(cardType => new CardImageRowViewModel(cardType)));
             // Runs whether or not the load succeeded.
             IsLoading = false;
         }

@@ -105,7 +105,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.NewCar
 
             // Mail is handled apart only when the first enabled option loaded was mail; the
             // address stays temporary and the unselected options are kept for later steps.
-            if (deliveryInfo.ShippingInfo.ShippingType == CardDeliveryType.Mail && _firstOptionIsMail)
+            if (deliveryInfo.ShippingInfo.ShippingType == DeliveryOptsShippingType.EXPRESS && _firstOptionIsMail)
             {
                 // Cleared so a confirmed address from an earlier choice is not reused alongside
                 // the temporary one.
@@ -141,7 +141,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.NewCar
         {
             // Must mirror the mail test in the selection command, since both decide that this path
             // goes to funding.
-            if (NewCardContainer.Current.DeliveryInfo.ShippingInfo.ShippingType == CardDeliveryType.Mail && _firstOptionIsMail)
+            if (NewCardContainer.Current.DeliveryInfo.ShippingInfo.ShippingType == DeliveryOptsShippingType.EXPRESS && _firstOptionIsMail)
             {
                 await NavigateTo<AddFundsNewCardViewModel>(WorkflowViewModel.HintNext);
                 return;
@@ -160,7 +160,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.NewCar
         {
             // Published before jumping back so the review state is cleared for whichever earlier
             // step is shown.
-            _messengerService.Publish(new ClearReviewMessage(this));
+            _messengerService.Publish(new ClearReviewMessage(this, (int)ReviewNewCardViewModel.RowType.CardShippingInfo));
 
             // The jump target depends on which earlier steps this account used: card image, then
             // member, then account.
@@ -185,8 +185,8 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.NewCar
         }
 
         /// <summary>
-        /// Loads delivery options and the saved address; any failure goes to HandleErrorAsync and
-        /// IsLoading is reset in every case.
+        /// Loads delivery options and the saved address; a failed call is shown by the load proxy
+        /// and IsLoading is reset in every case.
         /// </summary>
         public async Task ReloadViewModel()
         {
@@ -196,36 +196,45 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.NewCar
 
                 // Started before the settings read so the request runs while the address is
                 // fetched.
-                var deliveryInfoTask = _cardManagementService.GetNewCardDeliveryInfo(NewCardContainer.Current.Account.AccountNumber, NewCardContainer.Current.UniqueId);
+                var deliveryInfoTask = Load.Get().Call(_cardManagementService.GetDeliveryOptions, DeliveryFeatureType.NewCard.ToString(), NewCardContainer.Current.Account.ShareID);
 
-                var isSuccessful = _settings.FetchSelectedAddress();
+                var isSuccessful = await Load.Get().Call(_settings.FetchPersonalInfo, false);
 
                 var deliveryInfoResult = await deliveryInfoTask;
 
-                // The saved address is only taken when an address id is set; otherwise
+                // The saved address is only taken when the member has one; otherwise
                 // _selectedAddress keeps its earlier value, possibly null.
-                if (isSuccessful != null && isSuccessful.SelectedAddressId != null)
+                var addresses = isSuccessful.IsSuccess ? isSuccessful.Value.Info?.Addresses : null;
+                if (addresses != null && addresses.Count > 0)
                 {
-                    _selectedAddress = isSuccessful.SelectedAddress;
+                    _selectedAddress = addresses.FirstOrDefault(a => a.IsMailingAddress) ?? addresses[0];
                 }
 
-                if (deliveryInfoResult.IsSuccess)
+                if (deliveryInfoResult.IsSuccess && deliveryInfoResult.Value.Info?.CardDeliveryOptions != null)
                 {
-                    var firstEnabled = deliveryInfoResult.Response.Options.FirstOrDefault(o => o.Enabled);
+                    NewCardContainer.Current.InitTransferFlow = deliveryInfoResult.Value.InitTransferFlow;
+                    var options = deliveryInfoResult.Value.CardDeliveryOptions
+                        .Select(m => new DeliveryOptionViewModel(m, m.Description, m.ShippingTimeFrame, m.FormatCost()) { Enabled = m.IsAvailable })
+                        .ToList();
+                    var firstEnabled = options.FirstOrDefault(o => o.Enabled);
 
                     // When no option is enabled, _firstOptionIsMail keeps its earlier value.
                     if (firstEnabled != null)
                     {
-                        _firstOptionIsMail = firstEnabled.ShippingInfo.ShippingType == CardDeliveryType.Mail;
+                        _firstOptionIsMail = firstEnabled.ShippingInfo.ShippingType == DeliveryOptsShippingType.EXPRESS;
                     }
 
-                    Options.UpdateItems(deliveryInfoResult.Response.Options);
+                    Options.Clear();
+                    foreach (var option in options)
+                    {
+                        Options.Add(option);
+                    }
 
                     // Restores the highlight when the member returns to this step; the Next
                     // command is not re-enabled here.
                     if (NewCardContainer.Current.DeliveryInfo != null)
                     {
-                        var previous = Options.FirstOrDefault(o => o.Id == NewCardContainer.Current.DeliveryInfo.Id);
+                        var previous = Options.FirstOrDefault(o => o.ShippingInfo.ShippingType == NewCardContainer.Current.DeliveryInfo.ShippingInfo.ShippingType);
 
                         if (previous != null)
                         {
@@ -233,15 +242,6 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.NewCar
                         }
                     }
                 }
-                else
-                {
-                    // Thrown so the failed result goes through the same catch as other exceptions.
-                    throw ExceptionFromResult(deliveryInfoResult);
-                }
-            }
-            catch (Exception ex)
-            {
-                await HandleErrorAsync(ex);
             }
             finally
             {

@@ -1,13 +1,13 @@
 using System;
 using System.Collections.ObjectModel;
+using System.Linq;
+using SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.ReplaceCard;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using SelvaVan.Core.EventArgs;
 using SelvaVan.Core.Extensions;
 using SelvaVan.Core.Models.API.CardManagement.NewCardAccounts;
 using SelvaVan.Core.Models.API.CardManagement.NewCardNames;
 using SelvaVan.Core.Services.API.CardManagement;
-using SelvaVan.Core.Services.Interfaces.Tasks;
 using SelvaVan.Core.Utilities;
 using MvvmCross.Core.ViewModels;
 using static SelvaVan.Core.Services.StringServices;
@@ -100,7 +100,17 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.NewCar
 
     protected override async Task DoNext()
     {
-      await base.DoNext();
+      // The cardholders of the chosen account are loaded here for the member step, which lists
+      // them from the container.
+      var names = await Load.Get().WithOptions(Load.ProxyOptions.EnabledLoadableProperty(this))
+        .Call(cardService.GetNewCardNames, NewCardContainer.Current.Account.ShareID);
+      if (!names.IsSuccess)
+      {
+        return;
+      }
+
+      NewCardContainer.Current.Members = new ObservableCollection<CardHolderRowViewModel>(names.Value.CardHolderNames.Select(name => new CardHolderRowViewModel(name)));
+      await NavigateTo<ChooseNewCardMemberViewModel>(HintNext);
     }
 
     public async Task ReloadViewModel()
@@ -111,18 +121,18 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.NewCar
       // may no longer be listed.
       NewCardContainer.Current.Account = null;
 
-      (await cardService.GetCardAccounts(cardId)).OnSuccess(next =>
+      var accounts = await Load.Get().WithOptions(Load.ProxyOptions.EnabledLoadableProperty(this)).Call(cardService.GetNewCardAccounts);
+      if (accounts.IsSuccess)
       {
         Options.Clear();
 
-        next.ActiveAccounts.WithEachIndex((index, account) =>
+        foreach (var account in accounts.Value.NewCardAccountList)
         {
           Options.Add(new AccountInfoViewModel(account));
-          // Relies on the list having been cleared just above, so index lines up with the item
-          // added in this pass; every option starts unselected.
-          Options[index].Selected = false;
-        });
-      }).OnFailure(logger.LogError);
+          // Every option starts unselected.
+          Options[Options.Count - 1].Selected = false;
+        }
+      }
 
       // Runs on success and on failure alike, so the loading indicator always stops.
       IsLoading = false;

@@ -1,6 +1,6 @@
 using System.Threading.Tasks;
+using SelvaVan.Core.Constants;
 using System.Windows.Input;
-using SelvaVan.Core.Analytics;
 using SelvaVan.Core.Extensions;
 using SelvaVan.Core.Services;
 using SelvaVan.Core.Services.API;

@@ -49,7 +49,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.NewCar
     public class NewCardRowViewModel : MultilineRowViewModel
     {
         public NewCardRowViewModel(Action onSelected, OrderNewCardAccountInfo info, string name = null, string value = null) 
-            : base(StringServices.LocalizedString("NewCardViewModel.Title"), name, value)
+            : base(StringServices.LocalizedString("NewCardViewModel.Title"), name, value, null)
         {
             // Every row shows the Visa image regardless of the account's card type.
             Image = Images.CardManagement.VisaCardImage;

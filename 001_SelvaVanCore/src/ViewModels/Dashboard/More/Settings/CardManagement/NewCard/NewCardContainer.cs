@@ -6,7 +6,6 @@ using MvvmCross.Platform;
 using Cheesebaron.MvxPlugins.Settings.Interfaces;
 using SelvaVan.Core.Extensions;
 using SelvaVan.Core.Models.API;
-using SelvaVan.Core.Models.API.Models;
 using SelvaVan.Core.Services;
 using SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.ReplaceCard;
 using SelvaVan.Core.Models.API.CardManagement;

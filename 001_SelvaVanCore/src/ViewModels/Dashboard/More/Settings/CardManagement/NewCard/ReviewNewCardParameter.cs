@@ -3,13 +3,8 @@ using MvvmCross.Platform;
 using Cheesebaron.MvxPlugins.Settings.Interfaces;
 using SelvaVan.Core.Extensions;
 using SelvaVan.Core.Models.API;
-using SelvaVan.Core.Resources;
-using SelvaVan.Core.Validators;
 using SelvaVan.Core.Services;
-using SelvaVan.Core.Enums;
-using SelvaVan.Core.Models.API.Models;
 using SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.ReplaceCard;
-using SelvaVan.Core.ViewModels.Workflows.Result;
 using SelvaVan.Core.Models.API.CardManagement;
 using SelvaVan.Core.Models.API.CardManagement.MemberNames;
 

@@ -162,6 +162,33 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.NewCar
             }
         }
 
+        /// <summary>
+        /// Sends the order built in the workflow. A successful call shows the success screen with
+        /// the status the server gave the order; the load proxy shows the error of a failed one.
+        /// </summary>
+        private async Task SubmitNewCard()
+        {
+            var current = NewCardContainer.Current;
+            var request = new Models.API.CardManagement.NewCardSubmit.Request
+            {
+                ShareId = current.Account?.ShareID,
+                PersonId = current.Member?.PersonId,
+                CardType = current.CardInfo?.CardType.ToString(),
+                DeliveryOptionType = current.DeliveryInfo?.ShippingInfo?.ShippingType.ToString(),
+                TransferAccount = current.TransferAccount?.TransferAccountInfo
+            };
+
+            var result = await Load.Post(request).WithOptions(Load.ProxyOptions.EnabledLoadableProperty(this))
+                .Call(_cardManagementService.SubmitNewCardRequest);
+
+            if (result.IsSuccess)
+            {
+                var message = StringServices.LocalizedString("newcardstatus_" + result.Value.Status);
+                await _navigationService.Navigate<SuccessViewModel, SuccessParameters>(new SuccessParameters(message));
+                await _navigationService.Close(this);
+            }
+        }
+
         private void OnNewCardAccount(NewCardAccountMessage message)
         {
             NewCardRowViewModel row = new NewCardRowViewModel(EditAccount, message.NewCardAccountInfo);
@@ -234,7 +261,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.NewCar
 
                 // The disclaimer is shown only for expedited shipping. Any other type hides it
                 // again, so switching back from expedited clears it.
-                if (shippingType == Models.API.CardManagement.DeliveryOptions.DeliveryOptsShippingType.ExpeditedShippingExpedited == false)
+                if (shippingType == Models.API.CardManagement.DeliveryOptions.DeliveryOptsShippingType.EXPRESS == false)
                 {
                     FooterRow.ShouldShowDisclaimer = false;
                 }

@@ -7,7 +7,6 @@ using System.Windows.Input;
 using SelvaVan.Core.Extensions;
 using SelvaVan.Core.Services.API;
 using SelvaVan.Core.Services.API.CardManagement;
-using SelvaVan.Core.Services.Hockey;
 using SelvaVan.Core.Utilities;
 using SelvaVan.Core.ViewModels.Table;
 using SelvaVan.Core.ViewModels.Dashboard.Transfers.Transfer;
@@ -136,11 +135,11 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.Replac
         {
             IsLoading = true;
 
-            var transferResponse = await _transferService.GetTransferAccounts();
+            var transferResponse = await Load.Get().Call(_cardManagementService.GetTransferAccounts);
             // If the request fails, the list is simply left empty, so the step shows no accounts
             // and Complete stays disabled until something selectable is picked.
             var transferResult = transferResponse.IsSuccess
-                ? transferResponse.Value
+                ? transferResponse.Value.Accounts.Select(account => new TransferAccountInfoViewModel(account, account.Description + " " + account.AccountId, account.Balance.ToString("C", Constants.Culture.USEnglish))).ToList()
                 : new List<TransferAccountInfoViewModel>();
 
             IsLoading = false;
@@ -149,10 +148,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.Replac
             // property change. It always holds one section.
             this.Options = new ObservableCollection<SectionViewModel<NameValueRowViewModel>>(new[]
             {
-                new SectionViewModel<NameValueRowViewModel>
-                {
-                    Items = transferResult.Select(mg=>(NameValueRowViewModel)mg).ToList()
-                }
+                new SectionViewModel<NameValueRowViewModel>(transferResult.Select(mg=>(NameValueRowViewModel)mg).ToList(), string.Empty, this)
             });
         }
     }

@@ -10,7 +10,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.Replac
         /// </summary>
         public AddressRowViewModel(string address) : base(StringServices.LocalizedString("Address"), address)
         {
-            Image = destination;
+            Image = Image.Address;
         }
     }
 }

@@ -12,7 +12,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.Replac
         /// </summary>
         public CardHolderNameRowViewModel(Action onSelected, string name) : base(onSelected, StringServices.LocalizedString("Cardholder Name"), name)
         {
-            Image = person;
+            Image = Image.Person;
             // Sets OnSelected again after the base constructor has also received the same action.
             OnSelected = onSelected;
         }

@@ -5,7 +5,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.Replac
     using MvvmCross.Core.ViewModels;
     using Services;
     using Services.API.CardManagement;
-    using Strings;
+    using Constants;
     using System.Collections.ObjectModel;
     using Models.API.CardManagement.CardsToReplace;
     using Models.API.CardManagement.MemberNames;
@@ -13,7 +13,6 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.Replac
     using System.Threading.Tasks;
     using ViewModels.Dialogs;
     using System.Windows.Input;
-    using Resx;
     using Services.Analytics;
 
     #endregion
@@ -37,7 +36,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.Replac
             _settingsRepository = settings;
             Header = StringResources.CardManagement_ChooseFirstCardToReplace_Header.LocalizedString();
             // The bar starts at the first step, for example 1 of 4 steps gives 0.25.
-            InitialProgress = 1.0 / WorkflowProgressWidget.TotalSteps;
+            InitialProgress = 1.0 / ReviewReplaceCardViewModel.TotalSteps;
             Subheader = StringResources.CardManagement_ChooseFirstCardToReplace_Title.LocalizedString();
             CancelUserCommand.Hidden = true;
             CancelUserCommand.Title = StringResources.Back.LocalizedString();
@@ -87,7 +86,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.Replac
 
                 // A personal card has a single holder, so the member is taken from the name on the
                 // card and given an empty PersonId.
-                if (x.CardInfo.CardType == CardType.PersonalCard)
+                if (x.CardInfo.CardType == Models.API.CardManagement.CardInfoType.Credit)
                 {
                     ReplaceCardContainer.Current.Member = new CardHolderNameInfo
                     {
@@ -140,50 +139,31 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.Replac
 
         #region Methods
         /// <summary>
-        /// Rebuilds the card list from scratch: clears it, then fetches replaceable cards and the
-        /// member profile in parallel. Only cards whose CardType and CardIssuer both match the
-        /// profile are listed. Nothing is added when either fetch fails, and progress is reset only
-        /// when the card fetch succeeds.
+        /// Rebuilds the card list from scratch: clears it, then fetches the replaceable cards.
+        /// Nothing is added when the fetch fails, and progress is reset only when it succeeds.
         /// </summary>
         public async Task ReloadViewModel()
         {
             // Clearing first keeps a reload from duplicating entries already shown.
             Options.Clear();
 
-            var getCardsToReplaceTask = _cardManagementService.GetCardsToReplace();
-            var getPersonalInfoTask = _settingsRepository.GetPersonalInfo();
-            await Task.WhenAll(getCardsToReplaceTask, getPersonalInfoTask);
-
-            var cardsToReplaceOperation = getCardsToReplaceTask.Result;
-            var personalInfoOperation = getPersonalInfoTask.Result;
+            var cardsToReplaceOperation = await Utilities.Load.Get().WithOptions(Utilities.Load.ProxyOptions.EnabledLoadableProperty(this))
+                .Call(_cardManagementService.GetCardsToReplace);
 
             IsLoading = false;
-            if (cardsToReplaceOperation.Success)
+            if (cardsToReplaceOperation.IsSuccess)
             {
-                foreach (var card in cardsToReplaceOperation.SuccessResult.Cards)
+                foreach (var card in cardsToReplaceOperation.Value.ReplaceCardList)
                 {
-
-                    // Without a profile there is nothing to match against, so the whole list stays
-                    // empty rather than unfiltered.
-                    if (!personalInfoOperation.Success)
-                        break;
-                    if (card.CardType == personalInfoOperation.SuccessResult.CardType)
+                    // The card whose id came in through Prepare starts out selected. When
+                    // no id was passed, nothing is preselected.
+                    Options.Add(new CardInfoViewModel(card)
                     {
-                        if (card.CardIssuer == personalInfoOperation.SuccessResult.CardIssuer)
-                        {
-
-                            // The card whose id came in through Prepare starts out selected. When
-                            // no id was passed, nothing is preselected.
-                            Options.Add(new CardInfoViewModel
-                            {
-                                CardInfo = card,
-                                Selected = card.CardId == _cardId
-                            });
-                        }
-                    }
+                        Selected = card.CardNumber == _cardId
+                    });
                 }
 
-                Progress = 1.0 / WorkflowProgressWidget.TotalSteps;
+                Progress = 1.0 / ReviewReplaceCardViewModel.TotalSteps;
             }
         }
         #endregion

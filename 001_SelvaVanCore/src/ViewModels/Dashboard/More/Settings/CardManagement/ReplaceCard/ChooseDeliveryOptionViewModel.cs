@@ -112,7 +112,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.Replac
 
             // This condition must match the one in DoNext: a one-time shipment with a known member
             // address goes on to a further step, anything else finishes the workflow here.
-            if (deliveryInfo.ShippingInfo.ShippingType == CardReplacementShippingType.OneTime && hasMemberAddress)
+            if (deliveryInfo.ShippingInfo.ShippingType == DeliveryOptsShippingType.EXPRESS && hasMemberAddress)
             {
                 // For one-time shipping the address is held only as a temporary value and the
                 // unselected options are kept so a later step can offer them.
@@ -145,61 +145,52 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.Replac
         public async Task ReloadViewModel()
         {
             IsLoading = true;
-            Response model;
 
             // On a reload after a choice has been made, no service calls are made and the list is
             // not rebuilt; only the selection flags are refreshed from the kept option.
-            if (selectedOption != null)
+            if (selectedOption == null)
             {
-                model = new Response
-                {
-                    ShippingInfo = selectedOption.ShippingInfo,
-                    Enabled = true
-                };
-            }
-            else
-            {
-                var deliveryOptionsTask = cardManagementService.GetDeliveryOptionsForCard(ReplaceCardContainer.Current.Card.AccountNumber);
-                var personalDataTask = settingsRepository.LoadPersonalData(true);
-                // Both requests run at once; WhenAll rethrows the first failure, so a failed call
-                // leaves IsLoading set to true.
+                var deliveryOptionsTask = Load.Get().Call(cardManagementService.GetDeliveryOptions, DeliveryFeatureType.Replacement.ToString(), ReplaceCardContainer.Current.CardToReplace.CardNumber);
+                var personalDataTask = Load.Get().Call(settingsRepository.FetchPersonalInfo, false);
+                // Both requests run at once; a failed one is shown by the load proxy.
                 await Task.WhenAll(deliveryOptionsTask, personalDataTask);
 
-                // When the service returns no data, a single enabled option with the built-in
-                // shipping service is used instead.
-                model = deliveryOptionsTask.Result.Data ?? new Response
-                {
-                    Enabled = true,
-                    ShippingInfo = CardDeliveryInfo.GreenDotShippingService
-                };
-
-                var personalData = personalDataTask.Result?.Data;
-                memberAddress = personalData?.Address;
+                var addresses = personalDataTask.Result.IsSuccess ? personalDataTask.Result.Value.Info?.Addresses : null;
+                memberAddress = addresses?.FirstOrDefault(a => a.IsMailingAddress) ?? addresses?.FirstOrDefault();
                 // An empty or missing formatted address counts as no address, which routes
-                // one-time shipping to the finishing path.
+                // express shipping to the finishing path.
                 hasMemberAddress = !string.IsNullOrEmpty(memberAddress?.FormattedAddress);
 
                 Options.Clear();
 
-                selectedOption = new DeliveryOptionViewModel(model.ShippingInfo, null, null, null)
+                var model = deliveryOptionsTask.Result;
+                if (model.IsSuccess && model.Value.Info?.CardDeliveryOptions != null)
                 {
-                    Enabled = true
-                };
-                // The field is copied to a local so the queued main-thread action adds this
-                // instance even if selectedOption is reassigned before it runs.
-                var option = selectedOption;
-                dispatcher.RequestMainThreadAction(() => Options.Add(option));
+                    foreach (var shippingInfo in model.Value.CardDeliveryOptions)
+                    {
+                        // Each option is copied to a local so the queued main-thread action adds
+                        // this instance.
+                        var option = new DeliveryOptionViewModel(shippingInfo, shippingInfo.Description, shippingInfo.ShippingTimeFrame, shippingInfo.FormatCost())
+                        {
+                            Enabled = shippingInfo.IsAvailable
+                        };
+                        dispatcher.RequestMainThreadAction(() => Options.Add(option));
+                    }
+                }
             }
 
-            // This can run before the queued Add, in which case the new option keeps its default
-            // Selected value.
-            Options.ForEach((x) => x.Selected = (model.ShippingInfo.Equals(x.ShippingInfo)));
+            // This can run before the queued Adds, in which case the new options keep their
+            // default Selected value.
+            foreach (var x in Options)
+            {
+                x.Selected = selectedOption != null && selectedOption.ShippingInfo.Equals(x.ShippingInfo);
+            }
             IsLoading = false;
         }
 
         protected override async Task DoNext()
         {
-            if (ReplaceCardContainer.Current.DeliveryInfo.ShippingInfo.ShippingType == CardReplacementShippingType.OneTime && hasMemberAddress)
+            if (ReplaceCardContainer.Current.DeliveryInfo.ShippingInfo.ShippingType == DeliveryOptsShippingType.EXPRESS && hasMemberAddress)
             {
                 await NavigateTo<AddFundsToSavingsViewModel>(WorkflowViewModel.HintNext);
             }
@@ -213,7 +204,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.Replac
         protected override Task DoPreviousAsync()
         {
             // Clear review messages
-            _messengerService.Publish(new ClearReviewMessage(this, CurrentStep - 1));
+            _messengerService.Publish(new ClearReviewMessage(this, (int)ReviewReplaceCardViewModel.RowType.CardShippingInfo));
 
             // Going back skips over steps that do not apply: member choice only when there is more
             // than one member, otherwise the SSN check for credit cards, otherwise the
@@ -223,7 +214,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.Replac
                 _navigationService.ChangePresentation(new JumpToWorkflowStepPresentationHint(
                     typeof(ChooseMemberViewModel)));
             }
-            else if (ReplaceCardContainer.Current.CardToReplace.CardType == CardType.Credit)
+            else if (ReplaceCardContainer.Current.CardToReplace.CardType == Models.API.CardManagement.CardInfoType.Credit)
             {
                 _navigationService.ChangePresentation(new JumpToWorkflowStepPresentationHint(
                     typeof(LastFourDigitsSSNViewModel)));

@@ -90,10 +90,10 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.Replac
         {
             // Review data is cleared before jumping back, so stale choices do not reach the review
             // step.
-            _messengerService.Publish(new ClearReviewMessage(this));
+            _messengerService.Publish(new ClearReviewMessage(this, (int)ReviewReplaceCardViewModel.RowType.MemberName));
 
             // Back goes straight to the lost-or-stolen step and clears the back stack between.
-            _navigationService.ChangePresentation(new JumpToWorkflowStepPresentationHint(typeof(LostOrStolenViewModel), jumpAndClearBackStack: true));
+            _navigationService.ChangePresentation(new JumpToWorkflowStepPresentationHint(typeof(LostOrStolenViewModel), reloadData: true));
             return Task.CompletedTask;
         }
 

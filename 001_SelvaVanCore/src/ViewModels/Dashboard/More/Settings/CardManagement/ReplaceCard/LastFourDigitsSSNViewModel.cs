@@ -1,3 +1,6 @@
+using System.Collections.ObjectModel;
+using System.Linq;
+using SelvaVan.Core.Utilities;
 using System.Threading.Tasks;
 using SelvaVan.Core.Models.API.CardManagement.DeliveryOptions;
 using SelvaVan.Core.Models.API.CardManagement.MemberNames;
@@ -5,10 +8,7 @@ using SelvaVan.Core.Models.API.Settings.PersonalData;
 using SelvaVan.Core.Services;
 using SelvaVan.Core.Services.API.CardManagement;
 using SelvaVan.Core.Services.API.SecureMessages;
-using SelvaVan.Core.Services.UserMessaging;
 using SelvaVan.Core.ViewModels.Dialogs;
-using SelvaVan.Core.ViewModels.Dialogs.ReplaceCard;
-using SelvaVan.Core.ViewModels.Messages;
 using MvvmCross.Core.ViewModels;
 using Conditions;
 
@@ -120,8 +120,44 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.Replac
         {
             // Deleting the steps after the target keeps the workflow back stack from holding this
             // step when the member moves forward again.
-            _navigationService.ChangePresentation(new JumpToWorkflowStepPresentationHint(typeof(LostOrStolenViewModel), deletePreviousSteps: true));
+            _navigationService.ChangePresentation(new JumpToWorkflowStepPresentationHint(typeof(LostOrStolenViewModel), reloadData: true));
             return Task.CompletedTask;
+        }
+
+        /// <summary>
+        /// The entered digits are checked by the server first. A wrong answer stays on this step
+        /// (the load proxy shows the server's message); a right one loads the card's holders and
+        /// goes on to the member choice when there is more than one, else to delivery.
+        /// </summary>
+        protected override async Task DoNext()
+        {
+            ReplaceCardContainer.Current.LastFourSSN = Value;
+            var validation = await Load.Post(new Models.API.CardManagement.ValidateSSN.ValidateSSNRequest { SSN = Value })
+                .WithOptions(Load.ProxyOptions.EnabledLoadableProperty(this))
+                .Call(_cardManagementService.ValidateSSN);
+            if (!validation.IsSuccess || !validation.Value.Response)
+            {
+                return;
+            }
+
+            var names = await Load.Post(new Models.API.CardManagement.MemberNames.Request { CardNumber = ReplaceCardContainer.Current.CardToReplace.CardNumber })
+                .WithOptions(Load.ProxyOptions.EnabledLoadableProperty(this))
+                .Call(_cardManagementService.GetMemberNames);
+            if (!names.IsSuccess)
+            {
+                return;
+            }
+
+            ReplaceCardContainer.Current.Members = new ObservableCollection<CardHolderRowViewModel>(names.Value.CardHolderList.Select(member => new CardHolderRowViewModel(member)));
+            if (ReplaceCardContainer.Current.Members.Count > 1)
+            {
+                await NavigateTo<ChooseMemberViewModel>(HintNext);
+            }
+            else
+            {
+                ReplaceCardContainer.Current.Member = ReplaceCardContainer.Current.Members.FirstOrDefault()?.Member;
+                await NavigateTo<ChooseDeliveryOptionViewModel>(HintNext);
+            }
         }
 
         public Task ReloadViewModel()

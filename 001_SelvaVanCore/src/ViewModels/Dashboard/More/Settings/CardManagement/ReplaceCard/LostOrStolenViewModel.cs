@@ -2,13 +2,11 @@ using System;
 using System.Threading.Tasks;
 using SelvaVan.Core.Services.API;
 using SelvaVan.Core.Services.API.CardManagement;
-using SelvaVan.Core.Services.API.Member;
 using SelvaVan.Core.Services.API.SecureMessages;
 using SelvaVan.Core.Services;
-using SelvaVan.Core.Validation;
 using MvvmCross.Core.ViewModels;
 using Refit;
-using static SelvaVan.Core.Constants;
+using SelvaVan.Core.Constants;
 using SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.LostStolen;
 
 namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.ReplaceCard
@@ -43,13 +41,13 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.Replac
 
             YesUserCommand = new UserCommand(
                 new Action(YesSelected),
-                StringServices.LocalizedString("lbl_ReplaceCardMyCardIsLost"),
-                defaultSelected: true);
+                StringServices.LocalizedString("lbl_ReplaceCardMyCardIsLost"))
+                { Selected = true };
 
             NoUserCommand = new UserCommand(
                 new Action(NoSelected),
-                StringServices.LocalizedString("lbl_ReplaceCardSTolenCard"),
-                defaultSelected: true);
+                StringServices.LocalizedString("lbl_ReplaceCardSTolenCard"))
+                { Selected = true };
 
             // Resets selection state after the commands exist, since ReloadViewModel dereferences
             // both.
@@ -111,7 +109,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.Replac
             {
                 // The stolen review takes the card as a navigation parameter, while the lost-card
                 // paths read it from ReplaceCardContainer.Current.
-                var stolenParam = new ReviewLostStolenParameter(ReplaceCardContainer.Current.CardToReplace);
+                var stolenParam = new ReviewLostStolenParameter(ReplaceCardContainer.Current.CardToReplace, null);
                 await _navigationService.Navigate<ReviewLostStolenCardViewModel, ReviewLostStolenParameter>(stolenParam, WorkflowViewModel.HintNext);
             }
             else if (ReplaceCardContainer.Current.CardToReplace.CardType == Constants.CardTypes.Debit)
@@ -129,19 +127,19 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.Replac
         {
             // Clears the Reason entry on the review screen before leaving, so a later pass through
             // the flow does not show this step's earlier answer.
-            _messengerService.Publish(new ClearReviewMessage(this, null, (int)ReviewReplaceCardViewModel.ReviewStep.Reason));
+            _messengerService.Publish(new ClearReviewMessage(this, (int)ReviewReplaceCardViewModel.RowType.MemberName));
 
             // Jumps straight back to card selection with reset, rather than stepping back one
             // view.
-            await NavigationService.ChangePresentation(
+            await _navigationService.ChangePresentation(
                  new JumpToWorkflowStepPresentationHint(
                      typeof(ChooseCardToReplaceViewModel)
-                     ,goingNext: false,reset:true));
+                     ,reloadData: true,shouldDismissModalVC: false));
         }
 
         public async Task ReloadViewModel()
         {
-            // Both commands are built with defaultSelected true, so this clears them and disables
+            // Both commands are built selected, so this clears them and disables
             // Next until the member makes a choice.
             NoUserCommand.Selected = false;
             YesUserCommand.Selected = false;

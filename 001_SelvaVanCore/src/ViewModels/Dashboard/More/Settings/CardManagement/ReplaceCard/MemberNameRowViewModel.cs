@@ -11,7 +11,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.Replac
         /// </summary>
         public MemberNameRowViewModel(Action onSelected, string memberName) : base(onSelected, StringServices.LocalizedString("Member Name"), memberName)
         {
-            Image = person;
+            Image = Image.Person;
             OnSelected = onSelected;
         }
     }

@@ -12,7 +12,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.Replac
         /// </summary>
         public NoCardOptionRowViewModel(Action onSelected) : base(StringServices.LocalizedString("CardReplacementTypeOfCardOption"), StringServices.LocalizedString("CardReplacementTypeOfCardOption2")) {
             // Uses the shipping image, the same one as the shipping option row.
-            Image = shipping;
+            Image = Image.Shipping;
             OnSelected = onSelected;
         }
     }

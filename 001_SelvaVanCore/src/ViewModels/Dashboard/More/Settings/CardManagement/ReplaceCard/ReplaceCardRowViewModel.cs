@@ -15,7 +15,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.Replac
 
         public ReplaceCardRowViewModel(Action onSelected, CardInfo info) : base(info)
         {
-            Image = creditCard;
+            Image = Image.Card;
             OnSelected = onSelected;
             // The header is fixed at construction; callers can overwrite it through the setter.
             Header = StringServices.LocalizedString("I don't see the card I need");

@@ -2,9 +2,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.Replac
 {
     using Accounts;
     using SelvaVan.Core.Extensions;
-    using SelvaVan.Core.Messages.CardActions;
     using SelvaVan.Core.Models.API.Configuration.PhoneNumber;
-    using SelvaVan.Core.Models.Dashboard.CardManagement;
     using SelvaVan.Core.Services.API.CardManagement;
     using SelvaVan.Core.Utilities;
     using SelvaVan.Core.ViewModels.Dashboard.BillPay.AddPayee;
@@ -14,12 +12,12 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.Replac
     using SelvaVan.Core.ViewModels.Help;
     using SelvaVan.Core.ViewModels.Table;
     using Models.API.CardManagement;
+    using Models.API.CardManagement.DeliveryOptions;
     using Models.API.Configuration;
     using MvvmCross.Core.ViewModels;
     using MvvmCross.Platform;
     using MvvmCross.Plugins.Messenger;
     using Services;
-    using Services.Consent;
     using System;
     using System.Collections.Generic;
     using System.Threading.Tasks;
@@ -68,13 +66,26 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.Replac
             ReviewLandingDetail = "replace_card_review_landing_detail".Translate();
             CompleteReviewUserCommand = new AsyncUserCommand(async () =>
                 {
-                    // An invalid token is ignored here, and the jump to the receipt happens only
-                    // on success. Clearing the back stack keeps the member from returning to the
-                    // review screen.
-                    var result = await _container.CompleteFinal().ThrowIfUIBlocking(ignoreInvalidToken: true);
+                    // The request is built from the choices kept in the workflow container, and the
+                    // success screen is shown only on success. Closing the review keeps the member
+                    // from returning to it.
+                    var current = ReplaceCardContainer.Current;
+                    var request = new Models.API.CardManagement.ReplaceCardSubmit.Request
+                    {
+                        CardNumber = current.CardToReplace?.CardNumber,
+                        CardType = current.CardToReplace?.CardType.ToString(),
+                        PersonId = current.Member?.PersonId,
+                        SSN = current.LastFourSSN,
+                        DeliveryOptionType = current.DeliveryInfo?.ShippingInfo?.ShippingType.ToString(),
+                        TransferAccount = current.TransferAccount?.TransferAccountInfo
+                    };
+                    var result = await Load.Post(request).WithOptions(Load.ProxyOptions.EnabledLoadableProperty(this)).Call(_service.SubmitReplaceCardRequest);
                     if (result.IsSuccess)
-                        NavigationService.ChangePresentation(new JumpToWorkflowStepPresentationHint(typeof(ReplaceCardReceiptViewModel), clearBackStack: true, isLeftPresentation: false));
-                }, "btn_done".Translate(), isVisible: true, isEnabled: true);
+                    {
+                        await BaseViewModel._navigationService.Navigate<SuccessViewModel, SuccessParameters>(new SuccessParameters("replace_card_success".Translate()));
+                        await BaseViewModel._navigationService.Close(this);
+                    }
+                }, "btn_done".Translate(), enabled: true, hidden: false);
             ShowChooseCardCommand = new MvxAsyncCommand(async () =>
             {
                 // When a card id was passed in, the choose-card screen gets it, presumably to
@@ -115,7 +126,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.Replac
             {
                 Messenger.Subscribe<CardHolderNameMessage>(mo =>
                 {
-                    var row = new CardHolderNameRowViewModel(name: mo.Name) { Enabled = false };
+                    var row = new CardHolderNameRowViewModel(null, name: mo.Name) { Enabled = false };
                     AddOrUpdateReviewItem(row);
                     UpdateFooter();
                 }),
@@ -129,8 +140,8 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.Replac
                         BaseViewModel._navigationService.ChangePresentation(
                           new JumpToWorkflowStepPresentationHint(
                               viewModelType: typeof(ChooseCardToReplaceViewModel),
-                              clearBackStack: true,
-                              isLeftPresentation: false));
+                              reloadData: true,
+                              shouldDismissModalVC: false));
                     
                 }, 
                   mp.ReplaceCardInfo);
@@ -145,8 +156,8 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.Replac
                         BaseViewModel._navigationService.ChangePresentation(
                           new JumpToWorkflowStepPresentationHint(
                               viewModelType: typeof(ChooseMemberViewModel),
-                              clearBackStack: true,
-                              isLeftPresentation: false));
+                              reloadData: true,
+                              shouldDismissModalVC: false));
                         
                 }, 
                   mq.Member.Name);
@@ -164,9 +175,9 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.Replac
                     RowViewModel row;
                     if (shippingInfo != null)
                     {
-                        if (mr.DeliveryInfo.ShippingInfo.ShippingType == DeliveryType.Mail)
+                        if (mr.DeliveryInfo.ShippingInfo.ShippingType == DeliveryOptsShippingType.EXPRESS)
                         {
-                            // The disclaimer is shown only for mailed cards; any other shipping
+                            // The disclaimer is shown only for express cards; any other shipping
                             // type hides it.
                             FooterRow.ShouldShowDisclaimer = true;  
                         }
@@ -174,7 +185,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.Replac
                         {
                             FooterRow.ShouldShowDisclaimer = false;
                         }
-                        if (mr.DeliveryInfo.ShippingInfo.ShippingType == DeliveryType.NoCard)
+                        if (mr.DeliveryInfo.ShippingInfo.ShippingType == DeliveryOptsShippingType.NONEWCARD)
                         {
                             row = new NoCardOptionRowViewModel(() => {
                                 // Clearing both delivery row types before jumping back means a
@@ -184,8 +195,8 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.Replac
                                 BaseViewModel._navigationService.ChangePresentation(
                                   new JumpToWorkflowStepPresentationHint(
                                       viewModelType: typeof(ChooseDeliveryOptionViewModel),
-                                      clearBackStack: true,
-                                      isLeftPresentation: false));
+                                      reloadData: true,
+                                      shouldDismissModalVC: false));
                             });
                         }
                         else
@@ -207,8 +218,8 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.Replac
                                     BaseViewModel._navigationService.ChangePresentation(
                                       new JumpToWorkflowStepPresentationHint(
                                           viewModelType: typeof(ChooseDeliveryOptionViewModel),
-                                          clearBackStack: true,
-                                          isLeftPresentation: false));
+                                          reloadData: true,
+                                          shouldDismissModalVC: false));
                                 },
                                     "confirm_delivery_title".Translate(),
                                     "delivery_options_time_frame_value".Translate(mr.DeliveryInfo.ShippingInfo.ShippingTimeFrame), description);
@@ -222,8 +233,8 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.Replac
                                     BaseViewModel._navigationService.ChangePresentation(
                                       new JumpToWorkflowStepPresentationHint(
                                           viewModelType: typeof(ChooseDeliveryOptionViewModel),
-                                          clearBackStack: true,
-                                          isLeftPresentation: false));
+                                          reloadData: true,
+                                          shouldDismissModalVC: false));
                                 }, mr.DeliveryInfo.ShippingInfo.Description, "delivery_options_time_frame_value".Translate(mr.DeliveryInfo.ShippingInfo.ShippingTimeFrame), cost);
                             }
                         }
@@ -240,8 +251,8 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.Replac
                             BaseViewModel._navigationService.ChangePresentation(
                               new JumpToWorkflowStepPresentationHint(
                                   viewModelType: typeof(ChooseDeliveryOptionViewModel),
-                                  clearBackStack: true,
-                                  isLeftPresentation: false));
+                                  reloadData: true,
+                                  shouldDismissModalVC: false));
                         }, "confirm_delivery_title".Translate(), mr.DeliveryInfo.Description, mr.DeliveryInfo.Value) { Enabled = false };
                     }
                     // The match covers both delivery row types, so a no-card row replaces a
@@ -280,8 +291,8 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.Replac
                                 BaseViewModel._navigationService.ChangePresentation(
                                   new JumpToWorkflowStepPresentationHint(
                                       viewModelType: typeof(AddFundsToSavingsViewModel),
-                                      clearBackStack: true,
-                                      isLeftPresentation: false));
+                                      reloadData: true,
+                                      shouldDismissModalVC: false));
                             }, $"{mt.TransferAccount.TransferAccountInfo.Description} {mt.TransferAccount.TransferAccountInfo.AccountId} ", cost);
                         }
                         else
@@ -292,8 +303,8 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.Replac
                                 BaseViewModel._navigationService.ChangePresentation(
                                   new JumpToWorkflowStepPresentationHint(
                                       viewModelType: typeof(AddFundsToSavingsViewModel),
-                                      clearBackStack: true,
-                                      isLeftPresentation: false));
+                                      reloadData: true,
+                                      shouldDismissModalVC: false));
                             }, mt.TransferAccount.Value ?? "", cost) { Enabled = false };
                         }
                         // The transfer row is inserted with the address row as the reference

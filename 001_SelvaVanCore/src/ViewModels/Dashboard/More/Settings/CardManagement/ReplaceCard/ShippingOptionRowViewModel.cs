@@ -11,7 +11,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.Replac
         /// option, price, and time below.
         /// </summary>
         public ShippingOptionRowViewModel(Action onSelected, string shippingOption, string shippingTime, string shippingPrice) : base(StringServices.LocalizedString("Shipping Option"), shippingOption, "", shippingTime) {
-            Image = shipping;
+            Image = Image.Shipping;
             OnSelected = onSelected;
             Value = shippingPrice;
         }

@@ -2,7 +2,6 @@ using System.ComponentModel;
 using Android.OS;
 using Android.Views;
 using Android.Widget;
-using SelvaVan.Core.ExtensionMethods;
 using SelvaVan.Core.ViewModels;
 using SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.Activate;
 using SelvaVan.Droid.Extensions;

@@ -7,7 +7,6 @@ using Android.Support.V7.Widget;
 using Android.Views;
 using SelvaVan.Core.ViewModels;
 using SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.Activate;
-using SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.New;
 using SelvaVan.Droid.Activities;
 using SelvaVan.Droid.Extensions;
 using SelvaVan.Droid.UI.Views;
@@ -18,7 +17,6 @@ using MvvmCross.Binding.Droid.BindingContext;
 using MvvmCross.Core.ViewModels;
 using MvvmCross.Droid.Views.Attributes;
 using MvvmCross.Binding.BindingContext;
-using SelvaVan.Core.ExtensionMethods;
 using SelvaVan.Droid.Views;
 
 namespace SelvaVan.Droid.UI.Activities.Dashboard.Settings.CardManagement.ActivateCard

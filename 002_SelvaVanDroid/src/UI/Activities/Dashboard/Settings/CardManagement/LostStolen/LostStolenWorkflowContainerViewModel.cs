@@ -1,7 +1,4 @@
 using SelvaVan.Core.Extensions;
-using SelvaVan.Core.Services.Abstract;
-using SelvaVan.Core.Services.Abstract.Api;
-using SelvaVan.Core.Services.Domain.Abstract;
 using SelvaVan.Core.ViewModels;
 using SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.LostStolen;
 using SelvaVan.Droid.Activities;

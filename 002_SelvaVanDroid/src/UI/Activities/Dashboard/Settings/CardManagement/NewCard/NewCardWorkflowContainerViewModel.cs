@@ -1,9 +1,5 @@
 using SelvaVan.Core.Extensions;
-using SelvaVan.Core.Services.Abstract;
-using SelvaVan.Core.Services.Abstract.Api;
-using SelvaVan.Core.Services.Domain.Abstract;
 using SelvaVan.Core.ViewModels;
-using SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.New;
 using SelvaVan.Droid.Activities;
 
 namespace SelvaVan.Droid.UI.Activities.Dashboard.Settings.CardManagement.NewCard

@@ -4,7 +4,6 @@ using Android.Views;
 using SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.NewCard;
 using SelvaVan.Droid.Fragments;
 using MvvmCross.Droid.Views.Attributes;
-using SelvaVan.Droid.Views.Controls.Fonts;
 using SelvaVan.Droid.UI.Activities.Dashboard.Settings.CardManagement.NewCard;
 using SelvaVan.Droid.Views.Recycler;
 

@@ -12,7 +12,6 @@ using SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.ReplaceCar
 using SelvaVan.Droid.UI.Activities.Dashboard.Settings.CardManagement.ReplaceCard;
 using SelvaVan.Droid.UI.Views;
 using SelvaVan.Droid.Views.Recycler;
-using MvvmCross.Droid.Support.Fragment;
 using MvvmCross.Droid.Support.V7.RecyclerView;
 using MvvmCross.Droid.Views.Attributes;
 using MvvmCross.Platform.Converters;

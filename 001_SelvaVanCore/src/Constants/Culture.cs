@@ -1,6 +1,6 @@
 using System.Globalization;
 
-namespace SelvaVan.Core
+namespace SelvaVan.Core.Constants
 {
 	public static class Culture
 	{
