@@ -29,8 +29,9 @@ namespace SelvaVan.Core
 
             var token = await secureStorageService.Get(AldevoStorageKeys.BearerToken).ConfigureAwait(false);
             // The stored token goes in as the whole Authorization value, so it must already carry
-            // any scheme prefix the backend expects.
-            request.Headers.Add("Authorization", token);
+            // any scheme prefix the backend expects. Before the first sign-in there is no token (null
+            // or empty), which the validating Add refuses, so the value is added unchecked.
+            request.Headers.TryAddWithoutValidation("Authorization", token);
 
             var deviceId = await secureStorageService.Get(AldevoStorageKeys.DeviceId).ConfigureAwait(false);
             request.Headers.Add("e-AMServer-Device-Id", deviceId);

@@ -242,7 +242,8 @@ namespace SelvaVan.BankServer
 			if (payment == null)
 				return R.Fail<StringResponse>("PaymentNotFound", "The pending payment was not found.", 404);
 			payment.Status = Cancelled;
-			return R.Str("Payment " + payment.PaymentId + " deleted.");
+			// The app reads the first message after a delete and closes the screen only on an information (toast) message.
+			return R.Str("Payment " + payment.PaymentId + " deleted.").WithMessage("PaymentDeleted", "Your payment has been deleted.");
 		}
 
 		public static BaseAPIResponse PaymentHistory(Call c)

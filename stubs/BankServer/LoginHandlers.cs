@@ -1,6 +1,7 @@
 // Stand-in for the bank's mobile API server (SelvaVan): ILoginService. Password sign-in opens a session token;
-// a device not yet trusted must pass the second step (one-time code or challenge question) before the session
-// is full; a secure id saved from a signed-in device reopens that device's token later (PIN / fingerprint login).
+// the second step (one-time code or challenge question, as the member is set up) makes the session full and
+// trusts the device (balance preview); a secure id saved from a signed-in device reopens that device's token
+// later (PIN / fingerprint login).
 using System;
 using System.Linq;
 using SelvaVan.Core.Models.API;
@@ -24,10 +25,12 @@ namespace SelvaVan.BankServer
 	{
 		public const string ModeOtp = "OTP";
 		public const string ModeSecQuestions = "SECQUESTIONS";
-		/// <summary>AuthenticationMode of a sign-in from a trusted device: no second step, the session is full at once.</summary>
-		public const string ModeNone = "NONE";
 
-		/// <summary>Checks the credentials; on success a new session for this device, else the error and, past the limit, the lock-out.</summary>
+		/// <summary>
+		/// Checks the credentials; on success a new session for this device, waiting for the second step (the app's
+		/// login screen always goes on to the one-time code or the challenge question), else the error and, past
+		/// the limit, the lock-out.
+		/// </summary>
 		static T SignIn<T>(Call c, out Session session) where T : BaseAPIResponse, new()
 		{
 			session = null;
@@ -51,13 +54,12 @@ namespace SelvaVan.BankServer
 			// One token per device: signing in again replaces the device's old token.
 			foreach (var old in c.State.Sessions.Values.Where(s => s.Member == member && s.DeviceId == deviceId).ToList())
 				c.State.Sessions.Remove(old.Token);
-			var trusted = deviceId != null && member.TrustedDevices.Contains(deviceId);
 			session = new Session
 			{
 				Token = Guid.NewGuid().ToString("N"),
 				Member = member,
 				DeviceId = deviceId,
-				State = trusted ? SessionState.Active : SessionState.Pending,
+				State = SessionState.Pending,
 				LastSeen = DateTime.UtcNow
 			};
 			c.State.Sessions[session.Token] = session;
@@ -90,7 +92,7 @@ namespace SelvaVan.BankServer
 				response.Info = new LoginInfo
 				{
 					Token = session.Token,
-					AuthenticationMode = session.State == SessionState.Active ? ModeNone : session.Member.AuthenticationMode,
+					AuthenticationMode = session.Member.AuthenticationMode,
 					PlatformToken = session.Member.PlatformToken
 				};
 			return response;

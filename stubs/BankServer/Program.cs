@@ -25,6 +25,26 @@ namespace SelvaVan.BankServer
 
 		public static void Main(string[] args)
 		{
+			WebApplication app;
+			try
+			{
+				app = Build(args);
+			}
+			catch (ArgumentException e)
+			{
+				Console.Error.WriteLine(e.Message);
+				Environment.Exit(2);
+				return;
+			}
+			app.Run();
+		}
+
+		/// <summary>
+		/// The server, ready to start: state loaded from data.json (or --data), every route mapped, bound to the
+		/// --urls given (loopback only; http://127.0.0.1:5055 by default). Main runs it; tests start and stop it.
+		/// </summary>
+		public static WebApplication Build(string[] args)
+		{
 			var dataPath = Path.Combine(AppContext.BaseDirectory, "data.json");
 			var urls = "http://127.0.0.1:5055";
 			for (var i = 0; i < args.Length - 1; i++)
@@ -36,10 +56,7 @@ namespace SelvaVan.BankServer
 			{
 				var host = new Uri(url.Replace("*", "0.0.0.0").Replace("+", "0.0.0.0")).Host;
 				if (host != "localhost" && !(IPAddress.TryParse(host.Trim('[', ']'), out var ip) && IPAddress.IsLoopback(ip)))
-				{
-					Console.Error.WriteLine("BankServer binds to loopback addresses only: " + url);
-					Environment.Exit(2);
-				}
+					throw new ArgumentException("BankServer binds to loopback addresses only: " + url);
 			}
 
 			// Amounts in messages are written the way the app's users read them ($1,234.50).
@@ -57,8 +74,9 @@ namespace SelvaVan.BankServer
 				ctx.Response.StatusCode = 404;
 				return ctx.Response.WriteAsync("No such route: " + ctx.Request.Method + " " + ctx.Request.Path);
 			});
-			Console.WriteLine("BankServer listening on " + urls + Root + " (" + api.Count + " routes, data " + dataPath + ")");
-			app.Run();
+			app.Lifetime.ApplicationStarted.Register(() =>
+				Console.WriteLine("BankServer listening on " + string.Join(";", app.Urls) + Root + " (" + api.Count + " routes, data " + dataPath + ")"));
+			return app;
 		}
 
 		/// <summary>The route table: method, path (under /mobile_v2/api/), who may call it, handler.</summary>
@@ -265,7 +283,9 @@ namespace SelvaVan.BankServer
 				BaseAPIResponse response;
 				lock (_state)
 					response = Dispatch(ctx.Request, body, path, access, handler);
-				return Results.Content(Wire.Serialize(response), "application/json");
+				// The HTTP status is the response's own: the app reads a failure's body through Refit's ApiException,
+				// and opens system maintenance on a 503.
+				return Results.Content(Wire.Serialize(response), "application/json", statusCode: response.HttpStatusCode);
 			});
 		}
 

@@ -55,6 +55,21 @@ namespace SelvaVan.Core.Services
         // Timer intervals elapsed since the last reset
         int _logoutAttempts;
 
+        // The server gives the session timeout (SESSIONTIMEOUT) in minutes, so one interval is a
+        // minute; the timer polls every second and counts whole intervals.
+        public TimeoutService(IAlertService alertService, ILoginService loginClient, IConfigurationService configurationClient,
+            IBackgroundService backgroundService, IMvxNavigationService mvxNavigationService) {
+            _alertService = alertService;
+            _loginClient = loginClient;
+            _configurationClient = configurationClient;
+            _backgroundService = backgroundService;
+            _mvxNavigationService = mvxNavigationService;
+            _timeoutLength = -1;
+            _timeSpan = TimeSpan.FromMinutes(1);
+            _pollTimeSpan = TimeSpan.FromSeconds(1);
+            _offset = _pollTimeSpan;
+        }
+
         // foreground timer
         void HandleTimeChanged(object o) {
             // Before the length is known, ticks are ignored while the access level is Session.

@@ -25,13 +25,7 @@ namespace Android.App
         public bool NoHistory { get; set; }
         public bool Exported { get; set; }
         public bool ExcludeFromRecents { get; set; }
-        public bool ClearTaskOnLaunch { get; set; }
-        public bool AlwaysRetainTaskState { get; set; }
-        public bool FinishOnTaskLaunch { get; set; }
         public bool HardwareAccelerated { get; set; }
-        public string TaskAffinity { get; set; }
-        public string ParentActivity { get; set; }
-        public Type ParentActivityType { get; set; }
         public ScreenOrientation ScreenOrientation { get; set; }
         public ConfigChanges ConfigurationChanges { get; set; }
         public LaunchMode LaunchMode { get; set; }
@@ -42,15 +36,11 @@ namespace Android.App
     public sealed class ApplicationAttribute : Attribute
     {
         public bool Debuggable { get; set; }
-        public bool AllowBackup { get; set; }
         public string Label { get; set; }
         public string Icon { get; set; }
         public string Theme { get; set; }
         public string Name { get; set; }
-        public bool LargeHeap { get; set; }
         public bool HardwareAccelerated { get; set; }
-        public bool SupportsRtl { get; set; }
-        public bool UsesCleartextTraffic { get; set; }
     }
 
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = false)]
@@ -65,8 +55,6 @@ namespace Android.App
         public IntentFilterAttribute(string[] actions) { Actions = actions; }
         public string[] Actions { get; }
         public string[] Categories { get; set; }
-        public string DataScheme { get; set; }
-        public string DataHost { get; set; }
         public int Priority { get; set; }
     }
 
@@ -102,15 +90,12 @@ namespace Android.App
         {
             get { if (_current == null) _current = new Application(); return _current; }
         }
-        public static Handler SynchronizationContext { get; } = new Handler();
         public override Context ApplicationContext => this;
         public virtual void OnCreate() { }
         public virtual void OnTerminate() { }
         public virtual void OnLowMemory() { }
         public virtual void OnTrimMemory(TrimMemory level) { }
         public virtual void OnConfigurationChanged(Configuration newConfig) { }
-        public void RegisterActivityLifecycleCallbacks(IActivityLifecycleCallbacks callback) { lock (_lifecycle) _lifecycle.Add(callback); }
-        public void UnregisterActivityLifecycleCallbacks(IActivityLifecycleCallbacks callback) { lock (_lifecycle) _lifecycle.Remove(callback); }
         internal void Dispatch(Action<IActivityLifecycleCallbacks> call)
         {
             IActivityLifecycleCallbacks[] targets;
@@ -146,14 +131,12 @@ namespace Android.App
         public virtual ScreenOrientation RequestedOrientation { get; set; } = ScreenOrientation.Unspecified;
         public bool IsFinishing { get; private set; }
         public bool IsDestroyed { get; private set; }
-        public bool IsChangingConfigurations => false;
         public virtual bool IsTaskRoot { get; internal set; } = true;
         public View CurrentFocus => Window.CurrentFocus;
         public ActionBar ActionBar { get; } = new ActionBar();
         public FragmentManager FragmentManager { get; } = new FragmentManager();
         public ComponentName ComponentName => new ComponentName(this, GetType());
         public Activity Parent => null;
-        public int TaskId => 1;
         public virtual Android.Transitions.Transition EnterTransition { get; set; }
 
         // lifecycle (called by ActivityHost)
@@ -224,7 +207,6 @@ namespace Android.App
         public View FindViewById(int id) => Window.DecorView.FindViewById(id);
         public T FindViewById<T>(int id) where T : View => Window.DecorView.FindViewById<T>(id);
         public virtual void InvalidateOptionsMenu() { }
-        public void SetFinishOnTouchOutside(bool finish) { }
         public virtual void SetResult([GeneratedEnum] Result resultCode) { ResultCode = resultCode; }
         public virtual void SetResult([GeneratedEnum] Result resultCode, Intent data) { ResultCode = resultCode; ResultData = data; }
         public virtual void Finish() { IsFinishing = true; ActivityHost.Finished(this); }
@@ -246,9 +228,6 @@ namespace Android.App
         public virtual void ReportFullyDrawn() { }
         public virtual void StartPostponedEnterTransition() { }
         public virtual void PostponeEnterTransition() { }
-        public void SetRequestedOrientation(ScreenOrientation o) => RequestedOrientation = o;
-        public ISharedPreferences GetPreferences(FileCreationMode mode) => GetSharedPreferences(GetType().FullName, mode);
-        public Java.Lang.Object LastNonConfigurationInstance => null;
     }
 
     /// <summary>
@@ -260,6 +239,17 @@ namespace Android.App
         static readonly List<Activity> _activities = new List<Activity>();
         public static IReadOnlyList<Activity> Activities { get { lock (_activities) return _activities.ToArray(); } }
         public static event Action<Activity> ActivityFinished;
+
+        /// <summary>Creates the process's application object (through its Java-handle constructor, as Android does) and runs its OnCreate.</summary>
+        public static T CreateApplication<T>() where T : Application
+        {
+            var handleCtor = typeof(T).GetConstructor(new[] { typeof(IntPtr), typeof(JniHandleOwnership) });
+            var app = handleCtor != null
+                ? (T)handleCtor.Invoke(new object[] { IntPtr.Zero, JniHandleOwnership.DoNotTransfer })
+                : (T)Activator.CreateInstance(typeof(T));
+            app.OnCreate();
+            return app;
+        }
 
         public static T Launch<T>(Intent intent = null, Bundle savedInstanceState = null) where T : Activity, new()
         {
@@ -385,17 +375,27 @@ namespace Android.App
         public void SetOnDismissListener(IDialogInterfaceOnDismissListener listener) => DismissEvent += (s, e) => listener.OnDismiss(this);
         public void SetOnCancelListener(IDialogInterfaceOnCancelListener listener) => CancelEvent += (s, e) => listener.OnCancel(this);
         public virtual void OnBackPressed() => Cancel();
+
+        /// <summary>Shows the dialog's message in its message view (android:id/message), as the platform dialog layout does.</summary>
+        internal void ShowMessageText(string text)
+        {
+            var decor = (ViewGroup)Window.DecorView;
+            var view = decor.FindViewById<Android.Widget.TextView>(Android.Resource.Id.Message);
+            if (view == null) { view = new Android.Widget.TextView(Context) { Id = Android.Resource.Id.Message }; decor.AddView(view); }
+            view.Text = text ?? string.Empty;
+        }
     }
 
     public class AlertDialog : Dialog
     {
         public const int ButtonPositive = -1, ButtonNegative = -2, ButtonNeutral = -3;
         protected AlertDialog(Context context) : base(context) { }
-        internal string TitleText, MessageText;
+        internal string TitleText;
+        string _message;
+        internal string MessageText { get => _message; set { _message = value; ShowMessageText(value); } }
         internal readonly Dictionary<int, (string text, EventHandler<DialogClickEventArgs> handler)> Buttons = new Dictionary<int, (string, EventHandler<DialogClickEventArgs>)>();
         public void SetMessage(string message) => MessageText = message;
         public void SetTitle(string title) => TitleText = title;
-        public void SetButton(int whichButton, string text, EventHandler<DialogClickEventArgs> handler) => Buttons[whichButton] = (text, handler);
         /// <summary>Stands for a tap on one of the dialog's buttons: its handler runs and the dialog closes.</summary>
         public void Click(int whichButton)
         {
@@ -416,8 +416,6 @@ namespace Android.App
             public Builder SetMessage(int messageId) { _dialog.MessageText = _context.GetString(messageId); return this; }
             public Builder SetMessage(Java.Lang.ICharSequence message) { _dialog.MessageText = message?.ToString(); return this; }
             public Builder SetCancelable(bool cancelable) { _dialog.SetCancelable(cancelable); return this; }
-            public Builder SetView(View view) => this;
-            public Builder SetView(int layoutResId) => this;
             public Builder SetIcon(int iconId) => this;
             public Builder SetPositiveButton(string text, EventHandler<DialogClickEventArgs> handler) { _dialog.Buttons[ButtonPositive] = (text, handler); return this; }
             public Builder SetPositiveButton(int textId, EventHandler<DialogClickEventArgs> handler) => SetPositiveButton(_context.GetString(textId), handler);
@@ -465,18 +463,15 @@ namespace Android.App
     public class KeyguardManager : Java.Lang.Object
     {
         public bool IsKeyguardSecure { get; set; } = true;
-        public bool IsDeviceSecure => IsKeyguardSecure;
     }
 
     public class ActivityManager : Java.Lang.Object
     {
         public class RunningAppProcessInfo : Java.Lang.Object { public int Importance { get; set; } }
-        public static void GetMyMemoryState(RunningAppProcessInfo outState) { outState.Importance = 100; }
     }
 
     public class PendingIntent : Java.Lang.Object
     {
-        public static PendingIntent GetActivity(Context context, int requestCode, Intent intent, PendingIntentFlags flags) => new PendingIntent();
     }
     [Flags] public enum PendingIntentFlags { OneShot = 1073741824, NoCreate = 536870912, CancelCurrent = 268435456, UpdateCurrent = 134217728 }
 

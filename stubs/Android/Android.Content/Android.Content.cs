@@ -90,7 +90,6 @@ namespace Android.Content
         public ContextWrapper(Context @base) { _base = @base; }
         protected ContextWrapper() { }
         protected ContextWrapper(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { }
-        public Context BaseContext => _base;
         protected virtual void AttachBaseContext(Context @base) { _base = @base; }
         static readonly Dictionary<string, ISharedPreferences> _prefs = new Dictionary<string, ISharedPreferences>();
         static readonly Resources _resources = new Resources();
@@ -188,12 +187,8 @@ namespace Android.Content
         public Intent SetFlags(ActivityFlags flags) { Flags = flags; return this; }
         public Intent AddFlags(ActivityFlags flags) { Flags |= flags; return this; }
         public Intent SetComponent(ComponentName component) { Component = component; return this; }
-        public Intent SetClassName(Context packageContext, string className) { Component = new ComponentName(packageContext, className); return this; }
-        public Intent SetPackage(string packageName) { Package = packageName; return this; }
         public string Package { get; set; }
-        public Intent AddCategory(string category) { _categories.Add(category); return this; }
         public bool HasCategory(string category) => _categories.Contains(category);
-        public bool HasExtra(string name) => _extras.ContainsKey(name);
         public Intent PutExtra(string name, string value) { _extras.PutString(name, value); return this; }
         public Intent PutExtra(string name, string[] value) { _extras.PutStringArray(name, value); return this; }
         public Intent PutExtra(string name, int value) { _extras.PutInt(name, value); return this; }
@@ -204,13 +199,7 @@ namespace Android.Content
         public Intent PutExtra(string name, IParcelable value) { _extras.PutParcelable(name, value); return this; }
         public Intent PutExtras(Bundle extras) { _extras.PutAll(extras); return this; }
         public string GetStringExtra(string name) => _extras.GetString(name);
-        public string[] GetStringArrayExtra(string name) => _extras.GetStringArray(name);
         public int GetIntExtra(string name, int defaultValue) => _extras.GetInt(name, defaultValue);
-        public long GetLongExtra(string name, long defaultValue) => _extras.GetLong(name, defaultValue);
-        public bool GetBooleanExtra(string name, bool defaultValue) => _extras.GetBoolean(name, defaultValue);
-        public Bundle GetBundleExtra(string name) => _extras.GetBundle(name);
-        public void RemoveExtra(string name) => _extras.Remove(name);
-        public ComponentName ResolveActivity(PackageManager pm) => Component ?? (Action != null ? new ComponentName(HostDevice.PackageName, Action) : null);
         public static Intent CreateChooser(Intent target, string title) => new Intent("android.intent.action.CHOOSER").PutExtra("android.intent.extra.INTENT", target.Action).PutExtra(ExtraTitle, title);
         public static Intent CreateChooser(Intent target, Java.Lang.ICharSequence title) => CreateChooser(target, title?.ToString());
     }
@@ -233,7 +222,6 @@ namespace Android.Content
         public string PackageName { get; }
         public string ClassName { get; }
         public Type Type { get; }
-        public string ShortClassName => ClassName;
     }
 
     public class IntentFilter : Java.Lang.Object
@@ -383,7 +371,6 @@ namespace Android.Content.PM
         public string PackageName { get; set; }
         public string VersionName { get; set; }
         public int VersionCode { get; set; }
-        public long LongVersionCode => VersionCode;
     }
 
     public class ApplicationInfo : Java.Lang.Object
@@ -403,10 +390,8 @@ namespace Android.Content.PM
         public static readonly HashSet<string> Features = new HashSet<string> { FeatureCamera };
         public PackageInfo GetPackageInfo(string packageName, PackageInfoFlags flags) => new PackageInfo { PackageName = packageName, VersionName = HostDevice.VersionName, VersionCode = HostDevice.VersionCode };
         public PackageInfo GetPackageInfo(string packageName, int flags) => GetPackageInfo(packageName, (PackageInfoFlags)flags);
-        public bool HasSystemFeature(string name) => Features.Contains(name);
         public IList<ResolveInfo> QueryIntentActivities(Intent intent, int flags) => new List<ResolveInfo> { new ResolveInfo() };
         public IList<ResolveInfo> QueryIntentActivities(Intent intent, PackageInfoFlags flags) => QueryIntentActivities(intent, (int)flags);
-        public Intent GetLaunchIntentForPackage(string packageName) => null;
         public class NameNotFoundException : Java.Lang.Exception { }
     }
 }
@@ -419,15 +404,12 @@ namespace Android.Content.Res
     {
         public Orientation Orientation { get; set; } = Orientation.Portrait;
         public float FontScale { get; set; } = 1f;
-        public int ScreenWidthDp { get; set; } = 411;
-        public int ScreenHeightDp { get; set; } = 731;
-        public int SmallestScreenWidthDp { get; set; } = 411;
         public Java.Util.Locale Locale { get; set; } = Java.Util.Locale.Default;
     }
 
     /// <summary>
-    /// Resources answer from values kept here. Nothing is read from compiled resources: a value that was never set
-    /// gives the type's plain default (false, 0, the resource name for strings when a name is known).
+    /// Resources answer from values kept here: those of the app's Resources/values files (read by AppResources) and
+    /// any a test sets. A value found nowhere gives the type's plain default (false, 0, the resource name for strings).
     /// </summary>
     public class Resources : Java.Lang.Object
     {
@@ -436,14 +418,13 @@ namespace Android.Content.Res
         public static Resources System { get; } = new Resources();
         public Android.Util.DisplayMetrics DisplayMetrics { get; } = new Android.Util.DisplayMetrics();
         public Configuration Configuration { get; } = new Configuration();
-        T Get<T>(int id, T def) { lock (Values) return Values.TryGetValue(id, out var v) && v is T t ? t : def; }
+        T Get<T>(int id, T def) { AppResources.EnsureLoaded(); lock (Values) return Values.TryGetValue(id, out var v) && v is T t ? t : def; }
         public bool GetBoolean(int id) => Get(id, false);
         public int GetInteger(int id) => Get(id, 0);
         public int GetColor(int id) => Get(id, unchecked((int)0xFF000000));
         public int GetColor(int id, Theme theme) => GetColor(id);
         public float GetDimension(int id) => Get(id, 0f) * DisplayMetrics.Density;
         public int GetDimensionPixelSize(int id) => (int)Math.Round(GetDimension(id));
-        public int GetDimensionPixelOffset(int id) => (int)GetDimension(id);
         public string GetString(int id)
         {
             var s = Get<string>(id, null);
@@ -457,20 +438,15 @@ namespace Android.Content.Res
         }
         public Java.Lang.ICharSequence GetText(int id) => new Java.Lang.String(GetString(id));
         public string[] GetStringArray(int id) => Get(id, new string[0]);
-        public int[] GetIntArray(int id) => Get(id, new int[0]);
-        public string GetQuantityString(int id, int quantity) => GetString(id);
-        public string GetQuantityString(int id, int quantity, params Java.Lang.Object[] formatArgs) => GetString(id, formatArgs);
         public Android.Graphics.Drawables.Drawable GetDrawable(int id) => new Android.Graphics.Drawables.ColorDrawable(Android.Graphics.Color.Transparent) { ResourceId = id };
         public Android.Graphics.Drawables.Drawable GetDrawable(int id, Theme theme) => GetDrawable(id);
         public ColorStateList GetColorStateList(int id) => ColorStateList.ValueOf(new Android.Graphics.Color(GetColor(id)));
         public string GetResourceEntryName(int id) { lock (Names) return Names.TryGetValue(id, out var n) ? n : id.ToString(); }
-        public string GetResourceName(int id) => GetResourceEntryName(id);
         public int GetIdentifier(string name, string defType, string defPackage)
         {
             lock (Names) foreach (var kv in Names) if (kv.Value == name) return kv.Key;
             return 0;
         }
-        public TypedArray ObtainAttributes(Android.Util.IAttributeSet set, int[] attrs) => new TypedArray(this);
         public Theme NewTheme() => new Theme(this);
 
         public class Theme : Java.Lang.Object
@@ -478,7 +454,6 @@ namespace Android.Content.Res
             readonly Resources _res;
             public Theme(Resources res) { _res = res; }
             public Resources Resources => _res;
-            public bool ResolveAttribute(int resid, Android.Util.TypedValue outValue, bool resolveRefs) { outValue.ResourceId = resid; outValue.Data = _res.GetColor(resid); return true; }
             public TypedArray ObtainStyledAttributes(int[] attrs) => new TypedArray(_res);
             public TypedArray ObtainStyledAttributes(Android.Util.IAttributeSet set, int[] attrs, int defStyleAttr, int defStyleRes) => new TypedArray(_res);
         }
@@ -491,7 +466,6 @@ namespace Android.Content.Res
         public TypedArray(Resources res) { _res = res; }
         public Resources Resources => _res;
         public int Length() => 0;
-        public int IndexCount => 0;
         public bool HasValue(int index) => false;
         public bool GetBoolean(int index, bool defValue) => defValue;
         public int GetInt(int index, int defValue) => defValue;
@@ -500,14 +474,11 @@ namespace Android.Content.Res
         public int GetColor(int index, int defValue) => defValue;
         public float GetDimension(int index, float defValue) => defValue;
         public int GetDimensionPixelSize(int index, int defValue) => defValue;
-        public int GetDimensionPixelOffset(int index, int defValue) => defValue;
-        public int GetLayoutDimension(int index, int defValue) => defValue;
         public int GetResourceId(int index, int defValue) => defValue;
         public string GetString(int index) => null;
         public Java.Lang.ICharSequence GetText(int index) => null;
         public Android.Graphics.Drawables.Drawable GetDrawable(int index) => null;
         public ColorStateList GetColorStateList(int index) => null;
-        public int GetIndex(int at) => at;
         public void Recycle() { }
     }
 
@@ -533,6 +504,5 @@ namespace Android.Content.Res
             return defaultColor;
         }
         public bool IsStateful => _states.Length > 1;
-        public ColorStateList WithAlpha(int alpha) { var c = (int[])_colors.Clone(); for (int i = 0; i < c.Length; i++) c[i] = (c[i] & 0x00FFFFFF) | (alpha << 24); return new ColorStateList(_states, c); }
     }
 }

@@ -15,7 +15,6 @@ namespace Android.Graphics.Drawables
         protected Drawable(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { }
         public int ResourceId { get; set; }
         public Rect Bounds { get => _bounds; set => SetBounds(value.Left, value.Top, value.Right, value.Bottom); }
-        public Rect CopyBounds() => new Rect(_bounds);
         public void SetBounds(int left, int top, int right, int bottom) { _bounds = new Rect(left, top, right, bottom); OnBoundsChange(_bounds); }
         public void SetBounds(Rect bounds) => SetBounds(bounds.Left, bounds.Top, bounds.Right, bounds.Bottom);
         protected virtual void OnBoundsChange(Rect bounds) { }
@@ -29,7 +28,6 @@ namespace Android.Graphics.Drawables
         public virtual ColorFilter ColorFilter { get; set; }
         public virtual void SetColorFilter(ColorFilter colorFilter) => ColorFilter = colorFilter;
         public void SetColorFilter(Color color, PorterDuff.Mode mode) => SetColorFilter(new PorterDuffColorFilter(color, mode));
-        public void ClearColorFilter() => ColorFilter = null;
         public virtual void SetTint(int tintColor) => SetTintList(ColorStateList.ValueOf(new Color(tintColor)));
         public virtual void SetTintList(ColorStateList tint) => TintList = tint;
         public virtual void SetTintMode(PorterDuff.Mode tintMode) => TintMode = tintMode;
@@ -40,7 +38,6 @@ namespace Android.Graphics.Drawables
         public virtual bool SetState(int[] stateSet) { _state = stateSet ?? new int[0]; return OnStateChange(_state); }
         protected virtual bool OnStateChange(int[] state) => false;
         public int Level { get; private set; }
-        public bool SetLevel(int level) { Level = level; return OnLevelChange(level); }
         protected virtual bool OnLevelChange(int level) => false;
         public bool IsVisible { get; private set; } = true;
         public virtual bool SetVisible(bool visible, bool restart) { var changed = IsVisible != visible; IsVisible = visible; return changed; }
@@ -48,7 +45,6 @@ namespace Android.Graphics.Drawables
         public virtual Drawable Current => this;
         public virtual ConstantState GetConstantState() => new SimpleConstantState(this);
         public ICallback Callback { get; set; }
-        public void InvalidateSelf() => Callback?.InvalidateDrawable(this);
         public abstract void Draw(Canvas canvas);
         public virtual void SetFilterBitmap(bool filter) { }
         public virtual bool AutoMirrored { get; set; }
@@ -101,16 +97,8 @@ namespace Android.Graphics.Drawables
         public Orientation GradientOrientation { get; set; }
         public int[] Colors { get; set; }
         public float CornerRadius { get; private set; }
-        public void SetCornerRadius(float radius) => CornerRadius = radius;
-        public void SetCornerRadii(float[] radii) { }
-        public void SetColor(int argb) => Colors = new[] { argb };
-        public void SetColor(ColorStateList colors) => Colors = new[] { colors?.DefaultColor ?? 0 };
-        public void SetStroke(int width, Color color) { StrokeWidth = width; StrokeColor = color; }
-        public void SetStroke(int width, ColorStateList colors) { StrokeWidth = width; StrokeColor = new Color(colors?.DefaultColor ?? 0); }
         public int StrokeWidth { get; private set; }
         public Color StrokeColor { get; private set; }
-        public void SetShape(ShapeType shape) { }
-        public void SetSize(int width, int height) { }
         public override void Draw(Canvas canvas) { }
     }
     public enum ShapeType { Rectangle = 0, Oval = 1, Line = 2, Ring = 3 }
@@ -118,7 +106,6 @@ namespace Android.Graphics.Drawables
     public class StateListDrawable : Drawable
     {
         readonly List<(int[] states, Drawable drawable)> _items = new List<(int[], Drawable)>();
-        public void AddState(int[] stateSet, Drawable drawable) => _items.Add((stateSet, drawable));
         public override bool IsStateful => true;
         public override Drawable Current
         {
@@ -141,9 +128,7 @@ namespace Android.Graphics.Drawables
     {
         readonly Drawable[] _layers;
         public LayerDrawable(Drawable[] layers) { _layers = layers; }
-        public int NumberOfLayers => _layers.Length;
         public Drawable GetDrawable(int index) => _layers[index];
-        public Drawable FindDrawableByLayerId(int id) => null;
         public override void Draw(Canvas canvas) { }
     }
 
@@ -152,9 +137,6 @@ namespace Android.Graphics.Drawables
     public class TransitionDrawable : LayerDrawable
     {
         public TransitionDrawable(Drawable[] layers) : base(layers) { }
-        public void StartTransition(int durationMillis) { }
-        public void ReverseTransition(int duration) { }
-        public bool CrossFadeEnabled { get; set; }
     }
     public class AnimationDrawable : Drawable
     {

@@ -48,9 +48,7 @@ namespace Android.Util
         public int HeightPixels { get; set; } = 1920;
         public float Density { get; set; } = 2.625f;
         public float ScaledDensity { get; set; } = 2.625f;
-        public DisplayMetricsDensity DensityDpi { get; set; } = (DisplayMetricsDensity)420;
         public float Xdpi { get; set; } = 420f;
-        public float Ydpi { get; set; } = 420f;
     }
 
     public class TypedValue : Java.Lang.Object
@@ -72,7 +70,6 @@ namespace Android.Util
             }
             return 0;
         }
-        public static int ComplexToDimensionPixelSize(int data, DisplayMetrics metrics) => data;
     }
 
     public static class Log
@@ -88,7 +85,6 @@ namespace Android.Util
         public static int Error(string tag, string format, params object[] args) => Write("E", tag, string.Format(format, args));
         public static int Error(string tag, Java.Lang.Throwable tr, string msg) => Write("E", tag, msg + " " + tr);
         public static int Verbose(string tag, string msg) => Write("V", tag, msg);
-        public static int Wtf(string tag, string msg) => Write("F", tag, msg);
     }
 
     [Flags] public enum Base64Flags { Default = 0, NoPadding = 1, NoWrap = 2, Crlf = 4, UrlSafe = 8 }
@@ -141,7 +137,6 @@ namespace Android.Util
             while (_order.Count > _max) _order.RemoveLast();
             return old;
         }
-        public void EvictAll() => _order.Clear();
     }
 }
 
@@ -161,9 +156,6 @@ namespace Android.Animation
         public virtual bool IsStarted => IsRunning;
         public virtual Animator SetDuration(long duration) { Duration = duration; return this; }
         public void SetInterpolator(ITimeInterpolator value) => Interpolator = value;
-        public void AddListener(IAnimatorListener listener) => _listeners.Add(listener);
-        public void RemoveListener(IAnimatorListener listener) => _listeners.Remove(listener);
-        public void RemoveAllListeners() => _listeners.Clear();
         public event EventHandler AnimationStart;
         public event EventHandler AnimationEnd;
         public event EventHandler AnimationCancel;
@@ -212,15 +204,9 @@ namespace Android.Animation
         protected int[] IntValues;
         public ValueAnimator() { }
         public static ValueAnimator OfFloat(params float[] values) => new ValueAnimator { FloatValues = values };
-        public static ValueAnimator OfInt(params int[] values) => new ValueAnimator { IntValues = values };
         public Java.Lang.Object AnimatedValue { get; protected set; }
         public float AnimatedFraction { get; protected set; }
-        public int RepeatCount { get; set; }
-        public ValueAnimatorRepeatMode RepeatMode { get; set; }
         public event EventHandler<AnimatorUpdateEventArgs> Update;
-        public void SetFloatValues(params float[] values) => FloatValues = values;
-        public void SetIntValues(params int[] values) => IntValues = values;
-        public void AddUpdateListener(IAnimatorUpdateListener l) => Update += (s, e) => l.OnAnimationUpdate(e.Animation);
         public override Animator SetDuration(long duration) { Duration = duration; return this; }
         protected override void Apply()
         {
@@ -239,7 +225,6 @@ namespace Android.Animation
         Java.Lang.Object _target;
         string _property;
         public static ObjectAnimator OfFloat(Java.Lang.Object target, string propertyName, params float[] values) => new ObjectAnimator { _target = target, _property = propertyName, FloatValues = values };
-        public static ObjectAnimator OfInt(Java.Lang.Object target, string propertyName, params int[] values) => new ObjectAnimator { _target = target, _property = propertyName, IntValues = values };
         public string PropertyName { get => _property; set => _property = value; }
         public Java.Lang.Object Target => _target;
         public override void SetTarget(Java.Lang.Object target) => _target = target;
@@ -261,9 +246,7 @@ namespace Android.Animation
         readonly List<Animator> _items = new List<Animator>();
         public void PlayTogether(params Animator[] items) => _items.AddRange(items);
         public void PlayTogether(ICollection<Animator> items) => _items.AddRange(items);
-        public void PlaySequentially(params Animator[] items) => _items.AddRange(items);
         public Builder Play(Animator anim) { _items.Add(anim); return new Builder(this); }
-        public IList<Animator> ChildAnimations => _items;
         public override Animator SetDuration(long duration) { Duration = duration; foreach (var a in _items) a.Duration = duration; return this; }
         protected override void Apply() { foreach (var a in _items) a.Start(); }
         public class Builder : Java.Lang.Object
@@ -308,15 +291,11 @@ namespace Android.Views.Animations
     public abstract class Animation : Java.Lang.Object
     {
         public long Duration { get; set; }
-        public long StartOffset { get; set; }
-        public bool FillAfter { get; set; }
         public IInterpolator Interpolator { get; set; }
-        public int RepeatCount { get; set; }
         public event EventHandler<AnimationStartEventArgs> AnimationStart;
         public event EventHandler<AnimationEndEventArgs> AnimationEnd;
         public event EventHandler<AnimationRepeatEventArgs> AnimationRepeat;
         IAnimationListener _listener;
-        public void SetAnimationListener(IAnimationListener listener) => _listener = listener;
         public void Start()
         {
             _listener?.OnAnimationStart(this); AnimationStart?.Invoke(this, new AnimationStartEventArgs(this));
@@ -336,8 +315,6 @@ namespace Android.Views.Animations
     public class AnimationSet : Animation { public AnimationSet(bool shareInterpolator) { } public void AddAnimation(Animation a) { } }
     public static class AnimationUtils
     {
-        public static Animation LoadAnimation(Context context, int id) => new AlphaAnimation(1, 1);
-        public static IInterpolator LoadInterpolator(Context context, int id) => new LinearInterpolator();
     }
 }
 
@@ -355,9 +332,6 @@ namespace Android.Views.InputMethods
         public ImeFlags ImeOptions { get; set; }
         public Java.Lang.ICharSequence ActionLabel { get; set; }
         public int ActionId { get; set; }
-        public string HintText { get; set; }
-        public int InitialSelStart { get; set; }
-        public int InitialSelEnd { get; set; }
     }
 
     public interface IInputConnection : IJavaObject
@@ -389,12 +363,9 @@ namespace Android.Views.InputMethods
     public class InputMethodManager : Java.Lang.Object
     {
         public bool IsSoftInputShown { get; private set; }
-        public bool IsAcceptingText => IsSoftInputShown;
         public bool HideSoftInputFromWindow(IBinder windowToken, HideSoftInputFlags flags) { var was = IsSoftInputShown; IsSoftInputShown = false; return was; }
         public bool ShowSoftInput(View view, ShowFlags flags) { IsSoftInputShown = true; return true; }
         public bool ShowSoftInput(View view, ShowSoftInputFlags flags) { IsSoftInputShown = true; return true; }
-        public void ToggleSoftInput(ShowFlags showFlags, HideSoftInputFlags hideFlags) => IsSoftInputShown = !IsSoftInputShown;
-        public void RestartInput(View view) { }
     }
 }
 
@@ -417,9 +388,7 @@ namespace Android.Views.Accessibility
     {
         public static AccessibilityManager FromContext(Context context) => (AccessibilityManager)context.GetSystemService(Context.AccessibilityService);
         public bool IsEnabled { get; set; }
-        public bool IsTouchExplorationEnabled { get; set; }
         public void SendAccessibilityEvent(AccessibilityEvent e) { }
-        public void Interrupt() { }
     }
 }
 
@@ -429,7 +398,6 @@ namespace Android.Net
     {
         public static Uri Parse(string uriString) => new StringUri(uriString);
         public static Uri FromParts(string scheme, string ssp, string fragment) => new StringUri(scheme + ":" + ssp + (fragment != null ? "#" + fragment : ""));
-        public static Uri FromFile(Java.IO.File file) => new StringUri("file://" + file.AbsolutePath);
         public static string Encode(string s) => System.Uri.EscapeDataString(s ?? "");
         public static readonly Uri Empty = new StringUri("");
         public abstract string Scheme { get; }
@@ -446,16 +414,11 @@ namespace Android.Net
             }
             return null;
         }
-        public Builder BuildUpon() => new Builder(ToString());
         public class Builder : Java.Lang.Object
         {
             string _s;
             public Builder() { _s = ""; }
             internal Builder(string s) { _s = s; }
-            public Builder Scheme(string scheme) { _s = scheme + "://" + _s; return this; }
-            public Builder Authority(string authority) { _s += authority; return this; }
-            public Builder AppendPath(string newSegment) { _s = _s.TrimEnd('/') + "/" + Encode(newSegment); return this; }
-            public Builder AppendQueryParameter(string key, string value) { _s += (_s.Contains("?") ? "&" : "?") + Encode(key) + "=" + Encode(value); return this; }
             public Uri Build() => new StringUri(_s);
         }
         sealed class StringUri : Uri
@@ -492,9 +455,6 @@ namespace Android.Net
     {
         public const string ConnectivityAction = "android.net.conn.CONNECTIVITY_CHANGE";
         public NetworkInfo ActiveNetworkInfo { get; set; } = new NetworkInfo();
-        public Network ActiveNetwork => ActiveNetworkInfo != null && ActiveNetworkInfo.IsConnected ? new Network() : null;
-        public NetworkCapabilities GetNetworkCapabilities(Network network) => network == null ? null : new NetworkCapabilities();
-        public NetworkInfo[] GetAllNetworkInfo() => ActiveNetworkInfo == null ? new NetworkInfo[0] : new[] { ActiveNetworkInfo };
     }
 }
 
@@ -541,7 +501,6 @@ namespace Android.Locations
     public class Criteria : Java.Lang.Object
     {
         public Accuracy Accuracy { get; set; }
-        public Power PowerRequirement { get; set; }
     }
     public enum Accuracy { NoRequirement = 0, Fine = 1, Coarse = 2, High = 3, Medium = 2, Low = 1 }
     public enum Power { NoRequirement = 0, Low = 1, Medium = 2, High = 3 }
@@ -555,17 +514,12 @@ namespace Android.Locations
         public static Location LastKnown { get; set; } = new Location(GpsProvider) { Latitude = 40.7128, Longitude = -74.0060, Accuracy = 10 };
         readonly List<ILocationListener> _listeners = new List<ILocationListener>();
         public IList<string> AllProviders => new List<string> { GpsProvider, NetworkProvider, PassiveProvider };
-        public IList<string> GetProviders(bool enabledOnly) => AllProviders;
-        public IList<string> GetProviders(Criteria criteria, bool enabledOnly) => AllProviders;
         public string GetBestProvider(Criteria criteria, bool enabledOnly) => GpsProvider;
-        public bool IsProviderEnabled(string provider) => true;
-        public Location GetLastKnownLocation(string provider) => LastKnown;
         public void RequestLocationUpdates(string provider, long minTime, float minDistance, ILocationListener listener)
         {
             lock (_listeners) _listeners.Add(listener);
             if (LastKnown != null) listener.OnLocationChanged(LastKnown);
         }
-        public void RequestSingleUpdate(string provider, ILocationListener listener, Looper looper) { if (LastKnown != null) listener.OnLocationChanged(LastKnown); }
         public void RemoveUpdates(ILocationListener listener) { lock (_listeners) _listeners.Remove(listener); }
         public void Publish(Location location)
         {
@@ -608,14 +562,10 @@ namespace Android.Hardware
         public int DisplayOrientation { get; private set; }
         public void SetPreviewDisplay(ISurfaceHolder holder) { }
         public void SetPreviewCallback(IPreviewCallback cb) => _previewCallback = cb;
-        public void SetOneShotPreviewCallback(IPreviewCallback cb) => _previewCallback = cb;
-        public void SetPreviewCallbackWithBuffer(IPreviewCallback cb) => _previewCallback = cb;
-        public void AddCallbackBuffer(byte[] buffer) { }
         public void StartPreview() => IsPreviewing = true;
         public void StopPreview() => IsPreviewing = false;
         public void Release() { IsPreviewing = false; _previewCallback = null; }
         public void Lock() { }
-        public void Unlock() { }
         public void AutoFocus(IAutoFocusCallback cb) => cb?.OnAutoFocus(true, this);
         public void CancelAutoFocus() { }
         /// <summary>Gives one preview frame (NV21, mid grey) to the preview callback, as the camera would while previewing.</summary>
@@ -684,13 +634,8 @@ namespace Android.Hardware
             public IList<Java.Lang.Integer> SupportedPreviewFormats { get; } = new List<Java.Lang.Integer> { new Java.Lang.Integer((int)Android.Graphics.ImageFormatType.Nv21), new Java.Lang.Integer((int)Android.Graphics.ImageFormatType.Yv12) };
             public IList<Area> FocusAreas { get; set; }
             public IList<Area> MeteringAreas { get; set; }
-            public int MaxNumMeteringAreas => 1;
-            public ImageFormat PictureFormat { get; set; } = ImageFormat.Jpeg;
-            public int JpegQuality { get; set; } = 90;
             public void SetRotation(int rotation) => Rotation = rotation;
             public int Rotation { get; private set; }
-            public int MaxNumFocusAreas => 1;
-            public bool IsZoomSupported => false;
             public void Set(string key, string value) { }
         }
     }
@@ -779,16 +724,6 @@ namespace Android.Webkit
     public class WebSettings : Java.Lang.Object
     {
         public bool JavaScriptEnabled { get; set; }
-        public bool DomStorageEnabled { get; set; }
-        public bool BuiltInZoomControls { get; set; }
-        public bool DisplayZoomControls { get; set; }
-        public bool LoadWithOverviewMode { get; set; }
-        public bool UseWideViewPort { get; set; }
-        public bool SaveFormData { get; set; }
-        public bool JavaScriptCanOpenWindowsAutomatically { get; set; }
-        public bool AllowFileAccess { get; set; }
-        public string UserAgentString { get; set; } = "StandIn";
-        public CacheModes CacheMode { get; set; }
     }
     public enum CacheModes { Default = -1, NoCache = 2, CacheElseNetwork = 1 }
 
@@ -803,12 +738,10 @@ namespace Android.Webkit
         protected WebView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public WebSettings Settings { get; } = new WebSettings();
         public string Url => _history.Count > 0 ? _history[_history.Count - 1] : null;
-        public string OriginalUrl => _history.Count > 0 ? _history[0] : null;
         public string Title { get; private set; }
         public int Progress { get; private set; }
         public WebViewClient WebViewClient => _client;
         public void SetWebViewClient(WebViewClient client) => _client = client ?? new WebViewClient();
-        public void SetWebChromeClient(WebChromeClient client) => WebChromeClient = client;
         public WebChromeClient WebChromeClient { get; private set; }
         public virtual void LoadUrl(string url)
         {
@@ -824,26 +757,16 @@ namespace Android.Webkit
         public virtual void LoadDataWithBaseURL(string baseUrl, string data, string mimeType, string encoding, string historyUrl) => LoadUrl(baseUrl ?? "about:blank");
         public bool CanGoBack() => _history.Count > 1;
         public void GoBack() { if (CanGoBack()) { _history.RemoveAt(_history.Count - 1); _client.OnPageFinished(this, Url); } }
-        public bool CanGoForward() => false;
-        public void GoForward() { }
         public void Reload() { if (Url != null) { _client.OnPageStarted(this, Url, null); _client.OnPageFinished(this, Url); } }
-        public void StopLoading() { }
-        public void ClearHistory() { var u = Url; _history.Clear(); if (u != null) _history.Add(u); }
-        public void ClearCache(bool includeDiskFiles) { }
         public void OnPause() { }
         public void OnResume() { }
         public void Destroy() { }
-        public void EvaluateJavascript(string script, IValueCallback resultCallback) => resultCallback?.OnReceiveValue(null);
-        public void AddJavascriptInterface(Java.Lang.Object obj, string name) { }
-        public static void SetWebContentsDebuggingEnabled(bool enabled) { }
     }
     public interface IValueCallback : IJavaObject { void OnReceiveValue(Java.Lang.Object value); }
 
     public class CookieManager : Java.Lang.Object
     {
         public static CookieManager Instance { get; } = new CookieManager();
-        public void RemoveAllCookies(IValueCallback callback) => callback?.OnReceiveValue(true);
-        public void SetAcceptCookie(bool accept) { }
         public void Flush() { }
     }
 }

@@ -15,7 +15,6 @@ namespace Android.OS
         readonly Dictionary<string, object> _values = new Dictionary<string, object>();
         public Bundle() { }
         public Bundle(Bundle other) { if (other != null) foreach (var kv in other._values) _values[kv.Key] = kv.Value; }
-        public ICollection<string> KeySet() => _values.Keys;
         public bool ContainsKey(string key) => _values.ContainsKey(key);
         public bool IsEmpty => _values.Count == 0;
         public int Size() => _values.Count;
@@ -36,20 +35,13 @@ namespace Android.OS
         public bool GetBoolean(string key) => GetOr(key, false);
         public bool GetBoolean(string key, bool defaultValue) => GetOr(key, defaultValue);
         public void PutDouble(string key, double value) => _values[key] = value;
-        public double GetDouble(string key) => GetOr(key, 0d);
         public void PutFloat(string key, float value) => _values[key] = value;
         public float GetFloat(string key) => GetOr(key, 0f);
         public void PutStringArray(string key, string[] value) => _values[key] = value;
         public string[] GetStringArray(string key) => GetOr<string[]>(key, null);
-        public void PutIntArray(string key, int[] value) => _values[key] = value;
-        public int[] GetIntArray(string key) => GetOr<int[]>(key, null);
-        public void PutStringArrayList(string key, IList<string> value) => _values[key] = value;
-        public IList<string> GetStringArrayList(string key) => GetOr<IList<string>>(key, null);
         public void PutBundle(string key, Bundle value) => _values[key] = value;
         public Bundle GetBundle(string key) => GetOr<Bundle>(key, null);
         public void PutParcelable(string key, IParcelable value) => _values[key] = value;
-        public Java.Lang.Object GetParcelable(string key) => GetOr<Java.Lang.Object>(key, null);
-        public void PutSerializable(string key, Java.IO.ISerializable value) => _values[key] = value;
         public void PutAll(Bundle bundle) { foreach (var kv in bundle._values) _values[kv.Key] = kv.Value; }
     }
 
@@ -64,15 +56,11 @@ namespace Android.OS
     {
         public static string Manufacturer { get; set; } = "Stand-in";
         public static string Model { get; set; } = "Stand-in device";
-        public static string Brand { get; set; } = "stand-in";
         public static string Device { get; set; } = "standin";
-        public static string Product { get; set; } = "standin";
-        public static string Serial { get; set; } = "0";
         public static class VERSION
         {
             public static BuildVersionCodes SdkInt { get; set; } = BuildVersionCodes.P;
             public static string Release { get; set; } = "9";
-            public static int Sdk => (int)SdkInt;
         }
     }
 
@@ -80,7 +68,6 @@ namespace Android.OS
     {
         static readonly System.Diagnostics.Stopwatch _uptime = System.Diagnostics.Stopwatch.StartNew();
         public static long UptimeMillis() => _uptime.ElapsedMilliseconds;
-        public static long ElapsedRealtime() => _uptime.ElapsedMilliseconds;
         public static void Sleep(long ms) => Thread.Sleep((int)ms);
     }
 
@@ -88,7 +75,6 @@ namespace Android.OS
     {
         static readonly Looper _main = new Looper();
         public static Looper MainLooper => _main;
-        public static Looper MyLooper() => _main;
         public static void Prepare() { }
         public void Quit() { }
         public void QuitSafely() { }
@@ -114,10 +100,11 @@ namespace Android.OS
         {
             var cts = new CancellationTokenSource();
             lock (_pending) _pending.Add(cts);
+            // Like Android, an exception thrown by posted work is not caught: it ends the process.
             Task.Delay(TimeSpan.FromMilliseconds(Math.Max(0, delayMillis)), cts.Token).ContinueWith(t =>
             {
                 lock (_pending) _pending.Remove(cts);
-                if (!t.IsCanceled) action();
+                if (!t.IsCanceled) ThreadPool.UnsafeQueueUserWorkItem(_ => action(), null);
             }, TaskScheduler.Default);
             return true;
         }
@@ -127,7 +114,6 @@ namespace Android.OS
         }
         public void RemoveCallbacks(Action action) => RemoveCallbacksAndMessages(null);
         public void RemoveCallbacks(Java.Lang.IRunnable r) => RemoveCallbacksAndMessages(null);
-        public bool SendEmptyMessage(int what) { var m = new Message { What = what }; return Post(() => HandleMessage(m)); }
         public bool SendMessage(Message msg) => Post(() => HandleMessage(msg));
         public virtual void HandleMessage(Message msg) => _callback?.Invoke(msg);
     }
@@ -135,9 +121,6 @@ namespace Android.OS
     public class Message : Java.Lang.Object
     {
         public int What { get; set; }
-        public int Arg1 { get; set; }
-        public int Arg2 { get; set; }
-        public Java.Lang.Object Obj { get; set; }
         public static Message Obtain() => new Message();
     }
 
@@ -154,13 +137,11 @@ namespace Android.OS
     public class PowerManager : Java.Lang.Object
     {
         public bool IsInteractive { get; set; } = true;
-        public bool IsScreenOn => IsInteractive;
     }
 
     /// <summary>The stand-in device's vibrator: it keeps the last pattern asked for.</summary>
     public class Vibrator : Java.Lang.Object
     {
-        public bool HasVibrator => true;
         public long[] LastPattern { get; private set; }
         public void Vibrate(long milliseconds) => LastPattern = new[] { 0L, milliseconds };
         public void Vibrate(long[] pattern, int repeat) => LastPattern = pattern;
@@ -174,12 +155,10 @@ namespace Android.OS
         public long[] Timings { get; }
         public const int DefaultAmplitude = -1;
         public static VibrationEffect CreateWaveform(long[] timings, int repeat) => new VibrationEffect(timings);
-        public static VibrationEffect CreateOneShot(long milliseconds, int amplitude) => new VibrationEffect(new[] { 0L, milliseconds });
     }
 
     public static class Environment
     {
-        public static Java.IO.File ExternalStorageDirectory => new Java.IO.File(System.IO.Path.GetTempPath());
     }
 
     public class OperationCanceledException : Java.Lang.RuntimeException { }

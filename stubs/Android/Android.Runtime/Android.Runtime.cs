@@ -21,8 +21,6 @@ namespace Android.Runtime
         public string Name { get; }
         public string Signature { get; set; }
         public string Connector { get; set; }
-        public bool DoNotGenerateAcw { get; set; }
-        public int ApiSince { get; set; }
     }
 
     [AttributeUsage(AttributeTargets.Parameter | AttributeTargets.ReturnValue | AttributeTargets.Property | AttributeTargets.Field, AllowMultiple = false)]
@@ -40,7 +38,6 @@ namespace Android.Runtime
     {
         public ResourceDesignerAttribute(string fullName) { FullName = fullName; }
         public string FullName { get; }
-        public bool IsApplication { get; set; }
     }
 
     public static class ResourceIdManager

@@ -254,7 +254,6 @@ namespace Android.Text
         public int BaselineShift { get; set; }
         public int LinkColor { get; set; }
         public float Density { get; set; } = 1f;
-        public int[] DrawableState { get; set; }
         public void Set(TextPaint tp) { Color = tp.Color; TextSize = tp.TextSize; Typeface = tp.Typeface; }
     }
 
@@ -263,8 +262,6 @@ namespace Android.Text
         public static bool IsEmpty(string str) => string.IsNullOrEmpty(str);
         public static bool IsEmpty(ICharSequence str) => str == null || str.Length() == 0;
         public static string Join(string delimiter, IEnumerable tokens) => string.Join(delimiter, tokens.Cast<object>());
-        public static bool IsDigitsOnly(string str) => str.All(char.IsDigit);
-        public static ICharSequence Ellipsize(ICharSequence text, TextPaint p, float avail, TextUtilsTruncateAt where) => text;
     }
 
     public static class Html
@@ -301,7 +298,6 @@ namespace Android.Text
             s = Regex.Replace(s, "[ \\t\\r\\n]+(?![^\\n]*$)", m => m.Value.Contains('\n') ? "\n" : " ");
             return System.Net.WebUtility.HtmlDecode(s);
         }
-        public static string ToHtml(ISpanned text) => System.Net.WebUtility.HtmlEncode(text.ToString());
     }
 
     public class StaticLayout : Java.Lang.Object

@@ -38,7 +38,6 @@ namespace Android.Widget
         public static Toast MakeText(Context context, int resId, ToastLength duration) => MakeText(context, context.GetString(resId), duration);
         public static Toast MakeText(Context context, ICharSequence text, ToastLength duration) => MakeText(context, text?.ToString(), duration);
         public void SetText(string s) => Text = s;
-        public void SetGravity(GravityFlags gravity, int xOffset, int yOffset) { }
         public void Show() { lock (Shown) Shown.Add(Text); }
         public void Cancel() { }
     }
@@ -56,7 +55,6 @@ namespace Android.Widget
 
         public virtual string Text { get => _text.ToString(); set => SetText(new Java.Lang.String(value ?? string.Empty), BufferType.Normal); }
         public virtual ICharSequence TextFormatted { get => _text; set => SetText(value, BufferType.Normal); }
-        public IEditable EditableText => _text;
         public int Length() => _text.Length();
         public void SetText(string text, BufferType type) => SetText(new Java.Lang.String(text ?? string.Empty), type);
         public void SetText(int resid) => Text = Resources.GetString(resid);
@@ -103,10 +101,7 @@ namespace Android.Widget
         public event EventHandler<TextChangedEventArgs> BeforeTextChanged;
         public event EventHandler<AfterTextChangedEventArgs> AfterTextChanged;
         public event EventHandler<EditorActionEventArgs> EditorAction;
-        public void AddTextChangedListener(ITextWatcher watcher) => _watchers.Add(watcher);
-        public void RemoveTextChangedListener(ITextWatcher watcher) => _watchers.Remove(watcher);
         IOnEditorActionListener _editorListener;
-        public void SetOnEditorActionListener(IOnEditorActionListener l) => _editorListener = l;
         public virtual void OnEditorAction(ImeAction actionCode)
         {
             if (_editorListener != null && _editorListener.OnEditorAction(this, actionCode, null)) return;
@@ -118,15 +113,10 @@ namespace Android.Widget
 
         public virtual string Hint { get => HintFormatted?.ToString(); set => HintFormatted = value == null ? null : new Java.Lang.String(value); }
         public virtual ICharSequence HintFormatted { get; set; }
-        public void SetHint(int resid) => Hint = Resources.GetString(resid);
         public virtual ColorStateList TextColors { get; private set; } = ColorStateList.ValueOf(Color.Black);
-        public int CurrentTextColor => TextColors.DefaultColor;
         public void SetTextColor(Color color) => TextColors = ColorStateList.ValueOf(color);
         public void SetTextColor(ColorStateList colors) => TextColors = colors;
         public ColorStateList HintTextColors { get; private set; }
-        public void SetHintTextColor(Color color) => HintTextColors = ColorStateList.ValueOf(color);
-        public void SetHintTextColor(ColorStateList colors) => HintTextColors = colors;
-        public void SetLinkTextColor(Color color) { }
         public virtual float TextSize { get; set; } = 14f;
         public void SetTextSize(ComplexUnitType unit, float size) => TextSize = TypedValue.ApplyDimension(unit, size, Resources.DisplayMetrics);
         public int TextAppearanceResource { get; private set; }
@@ -139,49 +129,32 @@ namespace Android.Widget
         public PaintFlags PaintFlags { get => Paint.Flags; set => Paint.Flags = value; }
         public virtual GravityFlags Gravity { get; set; }
         public virtual InputTypes InputType { get; set; } = InputTypes.ClassText;
-        public void SetRawInputType(InputTypes type) => InputType = type;
         public virtual ImeAction ImeOptions { get; set; }
         public virtual int MaxLines { get; set; } = int.MaxValue;
         public virtual int MinLines { get; set; }
-        public void SetMaxLines(int maxLines) => MaxLines = maxLines;
-        public void SetLines(int lines) { MaxLines = MinLines = lines; }
         public void SetSingleLine() => SetSingleLine(true);
         public void SetSingleLine(bool singleLine) => MaxLines = singleLine ? 1 : int.MaxValue;
         public int LineCount => 1 + Text.Count(c => c == '\n');
-        public int LineHeight => (int)(TextSize * 1.2f);
         public virtual TextUtilsTruncateAt Ellipsize { get; set; }
         public virtual void SetMaxWidth(int maxpixels) => MaxWidth = maxpixels;
         public virtual int MaxWidth { get; set; } = int.MaxValue;
         public virtual int MinWidth { get; set; }
         public virtual int MaxEms { get; set; }
         public virtual int CompoundDrawablePadding { get; set; }
-        public Drawable[] GetCompoundDrawables() => _compound;
         public Drawable[] GetCompoundDrawablesRelative() => _compound;
         Drawable[] _compound = new Drawable[4];
-        public void SetCompoundDrawables(Drawable left, Drawable top, Drawable right, Drawable bottom) => _compound = new[] { left, top, right, bottom };
         public void SetCompoundDrawablesWithIntrinsicBounds(Drawable left, Drawable top, Drawable right, Drawable bottom) => _compound = new[] { left, top, right, bottom };
         public void SetCompoundDrawablesWithIntrinsicBounds(int left, int top, int right, int bottom)
             => _compound = new[] { left, top, right, bottom }.Select(id => id == 0 ? null : Resources.GetDrawable(id)).ToArray();
         public void SetCompoundDrawablesRelativeWithIntrinsicBounds(Drawable start, Drawable top, Drawable end, Drawable bottom) => _compound = new[] { start, top, end, bottom };
         public void SetCompoundDrawablesRelativeWithIntrinsicBounds(int start, int top, int end, int bottom) => SetCompoundDrawablesWithIntrinsicBounds(start, top, end, bottom);
         public Android.Text.Method.IMovementMethod MovementMethod { get; set; }
-        public void SetMovementMethod(Android.Text.Method.IMovementMethod movement) => MovementMethod = movement;
-        public Android.Text.Method.ITransformationMethod TransformationMethod { get; set; }
-        public Android.Text.Method.IKeyListener KeyListener { get; set; }
-        public bool LinksClickable { get; set; } = true;
         public bool IsCursorVisible { get; private set; } = true;
-        public void SetCursorVisible(bool visible) => IsCursorVisible = visible;
         public bool TextIsSelectable { get; set; }
-        public void SetTextIsSelectable(bool selectable) => TextIsSelectable = selectable;
         public bool AllCaps { get; private set; }
-        public void SetAllCaps(bool allCaps) => AllCaps = allCaps;
-        public void SetLineSpacing(float add, float mult) { }
         public void SetShadowLayer(float radius, float dx, float dy, Color color) { }
-        public void SetHorizontallyScrolling(bool whether) { }
-        public void SetEms(int ems) { }
         public int SelectionStart { get; protected set; }
         public int SelectionEnd { get; protected set; }
-        public bool HasSelection => SelectionStart != SelectionEnd;
         public void SetSelection(int index) => SetSelection(index, index);
         public void SetSelection(int start, int stop)
         {
@@ -190,17 +163,9 @@ namespace Android.Widget
         }
         public override bool OnCheckIsTextEditor() => false;
         public Android.Text.Layout Layout => null;
-        public int TotalPaddingLeft => PaddingLeft;
-        public int TotalPaddingRight => PaddingRight;
-        public int TotalPaddingTop => PaddingTop;
-        public int TotalPaddingBottom => PaddingBottom;
-        public int CompoundPaddingLeft => PaddingLeft;
-        public int CompoundPaddingRight => PaddingRight;
         public void Append(string text) => Text = Text + text;
         public void Append(ICharSequence text) { var b = new SpannableStringBuilder(TextFormatted); b.Append(text); TextFormatted = b; }
-        public void SetError(string error, Drawable icon) => Error = error;
         public virtual string Error { get; set; }
-        public void SetAutoSizeTextTypeWithDefaults(int autoSizeTextType) { }
         public virtual void SetPaintFlags(PaintFlags flags) => Paint.Flags = flags;
 
         public enum BufferType { Normal = 0, Spannable = 1, Editable = 2 }
@@ -223,7 +188,6 @@ namespace Android.Widget
         protected EditText(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public override bool OnCheckIsTextEditor() => true;
         public void SelectAll() => SetSelection(0, Length());
-        public void ExtendSelection(int index) => SetSelection(SelectionStart, index);
     }
 
     public class AutoCompleteTextView : EditText { public AutoCompleteTextView(Context context) : base(context) { } public AutoCompleteTextView(Context context, IAttributeSet attrs) : base(context, attrs) { } }
@@ -262,10 +226,7 @@ namespace Android.Widget
         public override bool PerformClick() { Toggle(); return base.PerformClick(); }
         public event EventHandler<CheckedChangeEventArgs> CheckedChange;
         IOnCheckedChangeListener _listener;
-        public void SetOnCheckedChangeListener(IOnCheckedChangeListener listener) => _listener = listener;
         public Drawable ButtonDrawable { get; set; }
-        public void SetButtonDrawable(Drawable d) => ButtonDrawable = d;
-        public void SetButtonDrawable(int resId) => ButtonDrawable = Resources.GetDrawable(resId);
         public ColorStateList ButtonTintList { get; set; }
         public interface IOnCheckedChangeListener : IJavaObject { void OnCheckedChanged(CompoundButton buttonView, bool isChecked); }
         public class CheckedChangeEventArgs : EventArgs { public CheckedChangeEventArgs(bool isChecked) { IsChecked = isChecked; } public bool IsChecked { get; } }
@@ -292,10 +253,6 @@ namespace Android.Widget
         public Switch(Context context, IAttributeSet attrs) : base(context, attrs) { }
         public Switch(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
         protected Switch(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
-        public string TextOn { get; set; }
-        public string TextOff { get; set; }
-        public Drawable ThumbDrawable { get; set; }
-        public Drawable TrackDrawable { get; set; }
     }
 
     public class ToggleButton : CompoundButton { public ToggleButton(Context context) : base(context) { } }
@@ -310,7 +267,6 @@ namespace Android.Widget
         public virtual bool Checked { get => _checked; set { _checked = value; RefreshDrawableState(); } }
         public virtual void Toggle() => Checked = !Checked;
         public Drawable CheckMarkDrawable { get; set; }
-        public void SetCheckMarkDrawable(int resId) => CheckMarkDrawable = Resources.GetDrawable(resId);
     }
 
     public class ImageView : View
@@ -340,9 +296,6 @@ namespace Android.Widget
         public void SetColorFilter(ColorFilter cf) => ColorFilter = cf;
         public void SetColorFilter(Color color) => ColorFilter = new PorterDuffColorFilter(color, PorterDuff.Mode.SrcAtop);
         public void SetColorFilter(Color color, PorterDuff.Mode mode) => ColorFilter = new PorterDuffColorFilter(color, mode);
-        public void ClearColorFilter() => ColorFilter = null;
-        public int ImageAlpha { get; set; } = 255;
-        public void SetMaxHeight(int maxHeight) { }
         public void SetMaxWidth(int maxWidth) { }
         public enum ScaleType { Matrix = 0, FitXy = 1, FitStart = 2, FitCenter = 3, FitEnd = 4, Center = 5, CenterCrop = 6, CenterInside = 7 }
     }
@@ -369,11 +322,6 @@ namespace Android.Widget
         internal virtual void OnProgressRefresh(int progress) { }
         public virtual int SecondaryProgress { get; set; }
         public virtual bool Indeterminate { get; set; }
-        public Drawable ProgressDrawable { get; set; }
-        public Drawable IndeterminateDrawable { get; set; }
-        public ColorStateList ProgressTintList { get; set; }
-        public ColorStateList IndeterminateTintList { get; set; }
-        public void IncrementProgressBy(int diff) => Progress += diff;
     }
 
     public abstract class AbsSeekBar : ProgressBar
@@ -382,8 +330,6 @@ namespace Android.Widget
         protected AbsSeekBar(Context context, IAttributeSet attrs) : base(context, attrs) { }
         protected AbsSeekBar(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
         protected AbsSeekBar(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
-        public Drawable Thumb { get; set; }
-        public int ThumbOffset { get; set; }
     }
 
     public class SeekBar : AbsSeekBar
@@ -396,7 +342,6 @@ namespace Android.Widget
         public event EventHandler<StartTrackingTouchEventArgs> StartTrackingTouch;
         public event EventHandler<StopTrackingTouchEventArgs> StopTrackingTouch;
         IOnSeekBarChangeListener _listener;
-        public void SetOnSeekBarChangeListener(IOnSeekBarChangeListener l) => _listener = l;
         internal override void OnProgressRefresh(int progress)
         {
             _listener?.OnProgressChanged(this, progress, false);
@@ -428,9 +373,8 @@ namespace Android.Widget
         public FrameLayout(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
         public FrameLayout(Context context, IAttributeSet attrs, int defStyleAttr, int defStyleRes) : base(context, attrs, defStyleAttr, defStyleRes) { }
         protected FrameLayout(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
-        public bool MeasureAllChildren { get; set; }
-        public GravityFlags ForegroundGravity { get; set; }
         protected override ViewGroup.LayoutParams GenerateDefaultLayoutParams() => new LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent);
+        public override ViewGroup.LayoutParams GenerateLayoutParams(IAttributeSet attrs) => new LayoutParams(Context, attrs);
         public new class LayoutParams : MarginLayoutParams
         {
             public LayoutParams(int width, int height) : base(width, height) { }
@@ -450,11 +394,10 @@ namespace Android.Widget
         protected LinearLayout(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public virtual Orientation Orientation { get; set; }
         public virtual GravityFlags Gravity { get; set; }
-        public void SetGravity(GravityFlags gravity) => Gravity = gravity;
         public virtual float WeightSum { get; set; } = -1;
         public virtual bool BaselineAligned { get; set; } = true;
-        public Drawable DividerDrawable { get; set; }
         public ShowDividers ShowDividers { get; set; }
+        public override ViewGroup.LayoutParams GenerateLayoutParams(IAttributeSet attrs) => new LayoutParams(Context, attrs);
         protected override ViewGroup.LayoutParams GenerateDefaultLayoutParams() => Orientation == Orientation.Horizontal ? new LayoutParams(ViewGroup.LayoutParams.WrapContent, ViewGroup.LayoutParams.WrapContent) : new LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.WrapContent);
         public new class LayoutParams : MarginLayoutParams
         {
@@ -475,17 +418,13 @@ namespace Android.Widget
         public RelativeLayout(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
         protected RelativeLayout(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public virtual GravityFlags Gravity { get; set; }
-        public void SetGravity(GravityFlags gravity) => Gravity = gravity;
+        public override ViewGroup.LayoutParams GenerateLayoutParams(IAttributeSet attrs) => new LayoutParams(Context, attrs);
         public new class LayoutParams : MarginLayoutParams
         {
             readonly Dictionary<LayoutRules, int> _rules = new Dictionary<LayoutRules, int>();
             public LayoutParams(int width, int height) : base(width, height) { }
             public LayoutParams(ViewGroup.LayoutParams source) : base(source) { }
             public LayoutParams(Context c, IAttributeSet attrs) : base(c, attrs) { }
-            public void AddRule(LayoutRules verb) => _rules[verb] = -1;
-            public void AddRule(LayoutRules verb, int subject) => _rules[verb] = subject;
-            public void RemoveRule(LayoutRules verb) => _rules.Remove(verb);
-            public int[] GetRules() { var r = new int[22]; foreach (var kv in _rules) r[(int)kv.Key] = kv.Value; return r; }
         }
     }
 
@@ -495,11 +434,6 @@ namespace Android.Widget
         public ScrollView(Context context, IAttributeSet attrs) : base(context, attrs) { }
         public ScrollView(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
         protected ScrollView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
-        public bool FillViewport { get; set; }
-        public bool SmoothScrollingEnabled { get; set; } = true;
-        public void SmoothScrollTo(int x, int y) => ScrollTo(x, y);
-        public void SmoothScrollBy(int dx, int dy) => ScrollBy(dx, dy);
-        public bool FullScroll(FocusSearchDirection direction) => true;
     }
 
     public class HorizontalScrollView : FrameLayout
@@ -507,7 +441,6 @@ namespace Android.Widget
         public HorizontalScrollView(Context context) : base(context) { }
         public HorizontalScrollView(Context context, IAttributeSet attrs) : base(context, attrs) { }
         protected HorizontalScrollView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
-        public void SmoothScrollTo(int x, int y) => ScrollTo(x, y);
     }
 
     public class TableLayout : LinearLayout { public TableLayout(Context context) : base(context) { } }
@@ -528,7 +461,6 @@ namespace Android.Widget
             for (int i = 0; i < ChildCount; i++) if (GetChildAt(i) is RadioButton rb) rb.Checked = rb.Id == id;
             CheckedChange?.Invoke(this, new CheckedChangeEventArgs(id));
         }
-        public void ClearCheck() => Check(-1);
         public class CheckedChangeEventArgs : EventArgs { public CheckedChangeEventArgs(int checkedId) { CheckedId = checkedId; } public int CheckedId { get; } }
     }
 
@@ -542,10 +474,6 @@ namespace Android.Widget
         public int Month => _date.Month - 1;
         public int DayOfMonth => _date.Day;
         public DateTime DateTime { get => _date; set => UpdateDate(value.Year, value.Month - 1, value.Day); }
-        public long MinDate { get; set; }
-        public long MaxDate { get; set; }
-        public bool CalendarViewShown { get; set; }
-        public bool SpinnersShown { get; set; }
         public event EventHandler<DateChangedEventArgs> DateChanged;
         public void UpdateDate(int year, int month, int dayOfMonth)
         {
@@ -563,9 +491,7 @@ namespace Android.Widget
         public int MinValue { get; set; }
         public int MaxValue { get; set; }
         public int Value { get; set; }
-        public string[] GetDisplayedValues() => DisplayedValues;
         public string[] DisplayedValues { get; set; }
-        public bool WrapSelectorWheel { get; set; }
     }
 
     public class PopupWindow : Java.Lang.Object
@@ -577,13 +503,9 @@ namespace Android.Widget
         public int Height { get; set; }
         public bool IsShowing { get; private set; }
         public bool Focusable { get; set; }
-        public bool OutsideTouchable { get; set; }
         public Drawable BackgroundDrawable { get; set; }
         public event EventHandler DismissEvent;
         public void SetBackgroundDrawable(Drawable d) => BackgroundDrawable = d;
-        public void ShowAsDropDown(View anchor) => IsShowing = true;
-        public void ShowAsDropDown(View anchor, int xoff, int yoff) => IsShowing = true;
-        public void ShowAtLocation(View parent, GravityFlags gravity, int x, int y) => IsShowing = true;
         public void Dismiss() { if (IsShowing) { IsShowing = false; DismissEvent?.Invoke(this, EventArgs.Empty); } }
     }
 
@@ -639,7 +561,6 @@ namespace Android.Widget
         public override View GetView(int position, View convertView, ViewGroup parent) => new TextView(_context) { Text = Items[position]?.ToString() };
         public void Add(Java.Lang.Object item) { Items.Add(item); NotifyDataSetChanged(); }
         public void Clear() { Items.Clear(); NotifyDataSetChanged(); }
-        public void SetDropDownViewResource(int resource) { }
     }
 
     public class ArrayAdapter<T> : ArrayAdapter
@@ -671,7 +592,6 @@ namespace Android.Widget
             if (position >= 0) ItemSelected?.Invoke(this, new ItemSelectedEventArgs(this, null, position, position));
             else NothingSelected?.Invoke(this, new NothingSelectedEventArgs(this));
         }
-        public Java.Lang.Object GetItemAtPosition(int position) => RawAdapter?.GetItem(position);
         public class ItemClickEventArgs : EventArgs { public ItemClickEventArgs(AdapterView parent, View view, int position, long id) { Parent = parent; View = view; Position = position; Id = id; } public AdapterView Parent { get; } public View View { get; } public int Position { get; } public long Id { get; } }
         public class ItemLongClickEventArgs : EventArgs { public ItemLongClickEventArgs(bool handled, AdapterView parent, View view, int position, long id) { Handled = handled; Parent = parent; View = view; Position = position; Id = id; } public bool Handled { get; set; } public AdapterView Parent { get; } public View View { get; } public int Position { get; } public long Id { get; } }
         public class ItemSelectedEventArgs : EventArgs { public ItemSelectedEventArgs(AdapterView parent, View view, int position, long id) { Parent = parent; View = view; Position = position; Id = id; } public AdapterView Parent { get; } public View View { get; } public int Position { get; } public long Id { get; } }
@@ -695,9 +615,6 @@ namespace Android.Widget
         protected AbsListView(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
         protected AbsListView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public ChoiceMode ChoiceMode { get; set; }
-        public int FirstVisiblePosition => 0;
-        public int LastVisiblePosition => Count - 1;
-        public bool FastScrollEnabled { get; set; }
         public void SmoothScrollToPosition(int position) { }
         public event EventHandler<ScrollEventArgs> Scroll;
         public class ScrollEventArgs : EventArgs { }
@@ -710,9 +627,6 @@ namespace Android.Widget
         public ListView(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
         protected ListView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public Drawable Divider { get; set; }
-        public int DividerHeight { get; set; }
-        public void AddHeaderView(View v) { }
-        public void AddFooterView(View v) { }
     }
 
     public class ExpandableListView : ListView
@@ -726,7 +640,6 @@ namespace Android.Widget
     {
         public GridView(Context context) : base(context) { }
         public GridView(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public int NumColumns { get; set; }
     }
 
     public class AbsSpinner : AdapterView<ISpinnerAdapter>
@@ -743,7 +656,6 @@ namespace Android.Widget
         public Spinner(Context context, IAttributeSet attrs) : base(context, attrs) { }
         public Spinner(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
         protected Spinner(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
-        public string Prompt { get; set; }
     }
 
     public class VideoView : SurfaceView { public VideoView(Context context) : base(context) { } }
@@ -754,9 +666,6 @@ namespace Android.Widget
         public SearchView(Context context) : base(context) { }
         public SearchView(Context context, IAttributeSet attrs) : base(context, attrs) { }
         public string Query { get; private set; }
-        public void SetQuery(string query, bool submit) => Query = query;
-        public string QueryHint { get; set; }
-        public bool Iconified { get; set; }
     }
     public class ViewAnimator : FrameLayout { public ViewAnimator(Context context) : base(context) { } }
     public class ViewSwitcher : ViewAnimator { public ViewSwitcher(Context context) : base(context) { } }
@@ -780,11 +689,6 @@ namespace Android.Text
     public class Layout : Java.Lang.Object
     {
         public int LineCount => 1;
-        public int GetLineForOffset(int offset) => 0;
         public float GetPrimaryHorizontal(int offset) => 0;
-        public int GetLineTop(int line) => 0;
-        public int GetLineBottom(int line) => 0;
-        public int GetEllipsisCount(int line) => 0;
-        public float GetLineWidth(int line) => 0;
     }
 }

@@ -25,7 +25,6 @@ namespace Microsoft.AppCenter.Analytics
     {
         public static readonly List<(string name, IDictionary<string, string> properties)> Tracked = new List<(string, IDictionary<string, string>)>();
         public static void TrackEvent(string name, IDictionary<string, string> properties = null) { lock (Tracked) Tracked.Add((name, properties)); }
-        public static System.Threading.Tasks.Task SetEnabledAsync(bool enabled) => System.Threading.Tasks.Task.CompletedTask;
     }
 }
 
@@ -34,7 +33,5 @@ namespace Microsoft.AppCenter.Crashes
     public static class Crashes
     {
         public static readonly List<(Exception exception, IDictionary<string, string> properties)> Tracked = new List<(Exception, IDictionary<string, string>)>();
-        public static void TrackError(Exception exception, IDictionary<string, string> properties = null) { lock (Tracked) Tracked.Add((exception, properties)); }
-        public static System.Threading.Tasks.Task<bool> HasCrashedInLastSessionAsync() => System.Threading.Tasks.Task.FromResult(false);
     }
 }

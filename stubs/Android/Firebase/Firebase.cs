@@ -19,9 +19,7 @@ namespace Firebase.Analytics
         public bool AnalyticsCollectionEnabled { get; private set; } = true;
         public void LogEvent(string name, Bundle parameters) { lock (Logged) Logged.Add((name, parameters)); }
         public void SetUserId(string id) => UserId = id;
-        public void SetUserProperty(string name, string value) { }
         public void SetCurrentScreen(Activity activity, string screenName, string screenClassOverride) { CurrentScreenName = screenName; CurrentScreenClass = screenClassOverride ?? activity?.GetType().Name; }
-        public void SetAnalyticsCollectionEnabled(bool enabled) => AnalyticsCollectionEnabled = enabled;
         public static class Event { public const string SelectContent = "select_content"; public const string Login = "login"; }
         public static class Param { public const string ItemId = "item_id"; public const string ContentType = "content_type"; }
     }

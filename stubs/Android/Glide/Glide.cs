@@ -18,7 +18,6 @@ namespace Com.Bumptech.Glide
         public static RequestManager With(Android.App.Activity activity) => new RequestManager(activity);
         public static RequestManager With(Android.Support.V4.App.Fragment fragment) => new RequestManager(fragment.Context);
         public static Glide Get(Context context) => new Glide();
-        public void ClearMemory() { }
     }
 
     public class RequestManager : Java.Lang.Object
@@ -47,7 +46,6 @@ namespace Com.Bumptech.Glide
         public RequestBuilder Apply(Request.RequestOptions options) { _options = options; return this; }
         public RequestBuilder Placeholder(int resourceId) { _placeholder = resourceId; return this; }
         public RequestBuilder Error(int resourceId) { _error = resourceId; return this; }
-        public RequestBuilder Thumbnail(float sizeMultiplier) => this;
         public RequestBuilder Transition(Java.Lang.Object options) => this;
         public RequestBuilder Listener(Request.IRequestListener listener) { _listener = listener; return this; }
         Request.IRequestListener _listener;
@@ -125,14 +123,10 @@ namespace Com.Bumptech.Glide.Request
         public RequestOptions Error(int resourceId) { ErrorId = resourceId; return this; }
         public RequestOptions InvokeDiskCacheStrategy(Load.Engine.DiskCacheStrategy strategy) { DiskCacheStrategy = strategy; return this; }
         public Load.Engine.DiskCacheStrategy DiskCacheStrategy { get; private set; } = Load.Engine.DiskCacheStrategy.Automatic;
-        public RequestOptions SkipMemoryCache(bool skip) => this;
         public RequestOptions CenterCrop() => this;
         public RequestOptions FitCenter() => this;
-        public RequestOptions CircleCrop() => this;
         public RequestOptions Override(int width, int height) => this;
         public RequestOptions Format(Load.DecodeFormat format) => this;
-        public RequestOptions DontAnimate() => this;
-        public static RequestOptions DiskCacheStrategyOf(Load.Engine.DiskCacheStrategy strategy) => new RequestOptions().InvokeDiskCacheStrategy(strategy);
     }
 
     public interface IRequestListener : IJavaObject

@@ -26,8 +26,6 @@ namespace Android.Gms.Common
         /// <summary>What the stand-in device answers (ConnectionResult.Success unless a test sets otherwise).</summary>
         public static int DeviceResult { get; set; } = ConnectionResult.Success;
         public int IsGooglePlayServicesAvailable(Context context) => DeviceResult;
-        public bool IsUserResolvableError(int errorCode) => errorCode == ConnectionResult.ServiceMissing || errorCode == ConnectionResult.ServiceVersionUpdateRequired;
-        public Android.App.Dialog GetErrorDialog(Android.App.Activity activity, int errorCode, int requestCode) => new Android.App.Dialog(activity);
     }
 
     public static class GooglePlayServicesUtil
@@ -60,7 +58,6 @@ namespace Android.Gms.Maps.Model
         public LatLngBounds Including(LatLng point) => new LatLngBounds(
             new LatLng(Math.Min(Southwest.Latitude, point.Latitude), Math.Min(Southwest.Longitude, point.Longitude)),
             new LatLng(Math.Max(Northeast.Latitude, point.Latitude), Math.Max(Northeast.Longitude, point.Longitude)));
-        public static Builder InvokeBuilder() => new Builder();
         public sealed class Builder : Java.Lang.Object
         {
             readonly List<LatLng> _points = new List<LatLng>();
@@ -80,8 +77,6 @@ namespace Android.Gms.Maps.Model
         public float Zoom { get; }
         public float Tilt { get; }
         public float Bearing { get; }
-        public static Builder InvokeBuilder() => new Builder();
-        public static Builder InvokeBuilder(CameraPosition camera) => new Builder().Target(camera.Target).Zoom(camera.Zoom).Tilt(camera.Tilt).Bearing(camera.Bearing);
         public sealed class Builder : Java.Lang.Object
         {
             LatLng _target = new LatLng(0, 0); float _zoom, _tilt, _bearing;
@@ -93,7 +88,6 @@ namespace Android.Gms.Maps.Model
             public Builder Bearing(float bearing) { _bearing = bearing; return this; }
             public CameraPosition Build() => new CameraPosition(_target, _zoom, _tilt, _bearing);
         }
-        public static CameraPosition FromLatLngZoom(LatLng target, float zoom) => new CameraPosition(target, zoom, 0, 0);
     }
 
     public sealed class BitmapDescriptor : Java.Lang.Object
@@ -108,9 +102,6 @@ namespace Android.Gms.Maps.Model
     {
         public const float HueRed = 0f, HueAzure = 210f, HueBlue = 240f, HueGreen = 120f;
         public static BitmapDescriptor FromBitmap(Bitmap image) => new BitmapDescriptor(image, 0, 0);
-        public static BitmapDescriptor FromResource(int resourceId) => new BitmapDescriptor(null, resourceId, 0);
-        public static BitmapDescriptor DefaultMarker() => new BitmapDescriptor(null, 0, HueRed);
-        public static BitmapDescriptor DefaultMarker(float hue) => new BitmapDescriptor(null, 0, hue);
     }
 
     public class MarkerOptions : Java.Lang.Object
@@ -126,9 +117,7 @@ namespace Android.Gms.Maps.Model
         public MarkerOptions SetSnippet(string snippet) { Snippet = snippet; return this; }
         public MarkerOptions SetIcon(BitmapDescriptor icon) { Icon = icon; return this; }
         public MarkerOptions Visible(bool visible) { IsVisible = visible; return this; }
-        public MarkerOptions InvokeAlpha(float alpha) { Alpha = alpha; return this; }
         public MarkerOptions Anchor(float u, float v) => this;
-        public MarkerOptions InfoWindowAnchor(float u, float v) => this;
     }
 
     public sealed class Marker : Java.Lang.Object
@@ -147,7 +136,6 @@ namespace Android.Gms.Maps.Model
         public bool IsRemoved { get; private set; }
         public void SetIcon(BitmapDescriptor icon) => Icon = icon;
         public void ShowInfoWindow() => IsInfoWindowShown = true;
-        public void HideInfoWindow() => IsInfoWindowShown = false;
         public void Remove() => IsRemoved = true;
         public override bool Equals(object obj) => obj is Marker m && m.Id == Id;
         public override int GetHashCode() => Id.GetHashCode();
@@ -186,14 +174,9 @@ namespace Android.Gms.Maps
 
     public static class CameraUpdateFactory
     {
-        public static CameraUpdate NewLatLng(LatLng latLng) => new CameraUpdate((c, w, h) => new CameraPosition(latLng, c.Zoom, c.Tilt, c.Bearing));
-        public static CameraUpdate NewLatLngZoom(LatLng latLng, float zoom) => new CameraUpdate((c, w, h) => new CameraPosition(latLng, zoom, c.Tilt, c.Bearing));
         public static CameraUpdate NewCameraPosition(CameraPosition cameraPosition) => new CameraUpdate((c, w, h) => cameraPosition);
         public static CameraUpdate NewLatLngBounds(LatLngBounds bounds, int padding) => new CameraUpdate((c, w, h) => new CameraPosition(bounds.Center, FitZoom(bounds, w, h, padding), 0, 0));
         public static CameraUpdate NewLatLngBounds(LatLngBounds bounds, int width, int height, int padding) => new CameraUpdate((c, w, h) => new CameraPosition(bounds.Center, FitZoom(bounds, width, height, padding), 0, 0));
-        public static CameraUpdate ZoomTo(float zoom) => new CameraUpdate((c, w, h) => new CameraPosition(c.Target, zoom, c.Tilt, c.Bearing));
-        public static CameraUpdate ZoomIn() => new CameraUpdate((c, w, h) => new CameraPosition(c.Target, c.Zoom + 1, c.Tilt, c.Bearing));
-        public static CameraUpdate ZoomOut() => new CameraUpdate((c, w, h) => new CameraPosition(c.Target, c.Zoom - 1, c.Tilt, c.Bearing));
         /// <summary>The Web-Mercator zoom at which the bounds fit into the given pixel size.</summary>
         internal static float FitZoom(LatLngBounds b, int width, int height, int padding)
         {
@@ -209,9 +192,6 @@ namespace Android.Gms.Maps
     public sealed class UiSettings : Java.Lang.Object
     {
         public bool MyLocationButtonEnabled { get; set; } = true;
-        public bool ZoomControlsEnabled { get; set; }
-        public bool CompassEnabled { get; set; } = true;
-        public bool MapToolbarEnabled { get; set; } = true;
         public bool ScrollGesturesEnabled { get; set; } = true;
         public bool ZoomGesturesEnabled { get; set; } = true;
         public bool RotateGesturesEnabled { get; set; } = true;
@@ -240,8 +220,6 @@ namespace Android.Gms.Maps
                 return new VisibleRegion(sw, new LatLng(sw.Latitude, ne.Longitude), new LatLng(ne.Latitude, sw.Longitude), ne, new LatLngBounds(sw, ne));
             }
         }
-        public Point ToScreenLocation(LatLng location) => new Point(0, 0);
-        public LatLng FromScreenLocation(Point point) => _map.CameraPosition.Target;
     }
 
     /// <summary>A map that keeps its markers, camera and settings; camera moves end at once and raise CameraChange.</summary>
@@ -257,22 +235,12 @@ namespace Android.Gms.Maps
         public UiSettings UiSettings { get; } = new UiSettings();
         public Projection Projection => new Projection(this);
         public bool MyLocationEnabled { get; set; }
-        public int MapType { get; set; } = MapTypeNormal;
-        public bool TrafficEnabled { get; set; }
-        public bool BuildingsEnabled { get; set; }
-        public bool IndoorEnabled { get; set; }
-        public float MaxZoomLevel => 21f;
-        public float MinZoomLevel => 2f;
-        public IReadOnlyList<Marker> Markers => _markers.Where(m => !m.IsRemoved).ToList();
         public Marker AddMarker(MarkerOptions options) { var m = new Marker(options); _markers.Add(m); return m; }
-        public Polyline AddPolyline(PolylineOptions options) => new Polyline();
-        public Circle AddCircle(CircleOptions options) => new Circle();
         public void Clear() { foreach (var m in _markers) m.Remove(); _markers.Clear(); }
         public void MoveCamera(CameraUpdate update) => Move(update);
         public void AnimateCamera(CameraUpdate update) => Move(update);
         public void AnimateCamera(CameraUpdate update, int durationMs, ICancelableCallback callback) { Move(update); callback?.OnFinish(); }
         public void AnimateCamera(CameraUpdate update, ICancelableCallback callback) { Move(update); callback?.OnFinish(); }
-        public void StopAnimation() { }
         void Move(CameraUpdate update)
         {
             CameraPosition = update.Apply(CameraPosition, ViewWidth, ViewHeight);
@@ -289,8 +257,6 @@ namespace Android.Gms.Maps
         IOnMarkerClickListener _markerClick;
         public void SetInfoWindowAdapter(IInfoWindowAdapter adapter) => _infoAdapter = adapter;
         public void SetOnInfoWindowClickListener(IOnInfoWindowClickListener listener) => _infoClick = listener;
-        public void SetOnMarkerClickListener(IOnMarkerClickListener listener) => _markerClick = listener;
-        public void SetOnMapLoadedCallback(IOnMapLoadedCallback callback) => callback?.OnMapLoaded();
         public void SetPadding(int left, int top, int right, int bottom) { }
         /// <summary>Stands for the user tapping a marker: the marker listener runs, then (unless it consumed the tap) the info window opens.</summary>
         public void TapMarker(Marker marker)
@@ -333,7 +299,6 @@ namespace Android.Gms.Maps
         public void OnDestroy() { }
         public void OnLowMemory() { }
         public void OnSaveInstanceState(Bundle outState) { }
-        public void OnEnterAmbient(Bundle ambientDetails) { }
     }
 
     public class GoogleMapOptions : Java.Lang.Object { }
@@ -354,10 +319,7 @@ namespace Android.Gms.Analytics
         public static GoogleAnalytics GetInstance(Context context) => _instance ??= new GoogleAnalytics();
         public int LocalDispatchPeriod { get; private set; } = 1800;
         public void SetLocalDispatchPeriod(int dispatchPeriodInSeconds) => LocalDispatchPeriod = dispatchPeriodInSeconds;
-        public bool AppOptOut { get; set; }
-        public bool DryRun { get; set; }
         public Tracker NewTracker(string trackingId) => new Tracker(trackingId);
-        public void DispatchLocalHits() { }
     }
 
     public class Tracker : Java.Lang.Object
@@ -369,8 +331,6 @@ namespace Android.Gms.Analytics
         public void Set(string key, string value) => _fields[key] = value;
         public string Get(string key) => _fields.TryGetValue(key, out var v) ? v : null;
         public void SetScreenName(string screenName) => _fields["&cd"] = screenName;
-        public void EnableExceptionReporting(bool enable) { }
-        public void EnableAutoActivityTracking(bool enabled) { }
         public void Send(IDictionary<string, string> @params)
         {
             var hit = new Dictionary<string, string>(_fields);

@@ -79,7 +79,6 @@ namespace Java.Lang
         public override int IntValue() => _v;
         public override long LongValue() => _v;
         public override double DoubleValue() => _v;
-        public static int ParseInt(string s) => int.Parse(s);
         public static Integer ValueOf(int value) => new Integer(value);
         public override string ToString() => _v.ToString();
         public override bool Equals(object obj) => obj is Integer i && i._v == _v;
@@ -142,7 +141,6 @@ namespace Java.Lang
         public static Class FromType(Type type) => new Class(type);
         public string SimpleName => Type.Name;
         public string Name => Type.FullName;
-        public string CanonicalName => Type.FullName;
         public override bool Equals(object obj) => obj is Class c && c.Type == Type;
         public override int GetHashCode() => Type.GetHashCode();
     }
@@ -222,9 +220,7 @@ namespace Java.Lang
     public static class JavaSystem
     {
         public static long CurrentTimeMillis() => DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
-        public static long NanoTime() => System.Diagnostics.Stopwatch.GetTimestamp() * (1_000_000_000L / System.Diagnostics.Stopwatch.Frequency);
         public static string GetProperty(string key) => null;
-        public static void Gc() => GC.Collect();
     }
 
     public static class Math
@@ -250,9 +246,6 @@ namespace Java.Lang
         public static long Round(double a) => (long)System.Math.Floor(a + 0.5);
         public static int Round(float a) => (int)System.Math.Floor(a + 0.5f);
         public static double Floor(double a) => System.Math.Floor(a);
-        public static double Ceil(double a) => System.Math.Ceiling(a);
-        public static double ToRadians(double deg) => deg * System.Math.PI / 180.0;
-        public static double ToDegrees(double rad) => rad * 180.0 / System.Math.PI;
     }
 }
 
@@ -380,7 +373,6 @@ namespace Java.Util
     {
         readonly Guid _g;
         UUID(Guid g) { _g = g; }
-        public static UUID RandomUUID() => new UUID(Guid.NewGuid());
         public override string ToString() => _g.ToString();
     }
 
@@ -427,7 +419,6 @@ namespace Java.IO
         public string Name => System.IO.Path.GetFileName(AbsolutePath);
         public bool Exists() => System.IO.File.Exists(AbsolutePath) || System.IO.Directory.Exists(AbsolutePath);
         public bool Delete() { if (System.IO.File.Exists(AbsolutePath)) { System.IO.File.Delete(AbsolutePath); return true; } return false; }
-        public bool Mkdirs() { System.IO.Directory.CreateDirectory(AbsolutePath); return true; }
         public long Length() => System.IO.File.Exists(AbsolutePath) ? new System.IO.FileInfo(AbsolutePath).Length : 0;
         public override string ToString() => AbsolutePath;
     }

@@ -55,15 +55,11 @@ namespace Square.OkHttp3
         public OkHttpClient() { CertificatePinner = CertificatePinner.Default; }
         internal OkHttpClient(Builder b) { CertificatePinner = b.Pinner ?? CertificatePinner.Default; }
         public CertificatePinner CertificatePinner { get; }
-        public Builder NewBuilder() => new Builder { Pinner = CertificatePinner };
 
         public class Builder : Java.Lang.Object
         {
             internal CertificatePinner Pinner;
             public Builder CertificatePinner(CertificatePinner certificatePinner) { Pinner = certificatePinner; return this; }
-            public Builder ConnectTimeout(long timeout, Java.Util.Concurrent.TimeUnit unit) => this;
-            public Builder ReadTimeout(long timeout, Java.Util.Concurrent.TimeUnit unit) => this;
-            public Builder WriteTimeout(long timeout, Java.Util.Concurrent.TimeUnit unit) => this;
             public OkHttpClient Build() => new OkHttpClient(this);
         }
     }

@@ -86,7 +86,6 @@ namespace Java.Security
         public IKey GetKey(string alias, char[] password) { Check(); lock (AndroidKeyStore) return AndroidKeyStore.TryGetValue(alias, out var e) ? e.Key : null; }
         public Java.Security.Cert.Certificate GetCertificate(string alias) { Check(); lock (AndroidKeyStore) return AndroidKeyStore.TryGetValue(alias, out var e) ? e.Certificate : null; }
         public void DeleteEntry(string alias) { Check(); lock (AndroidKeyStore) AndroidKeyStore.Remove(alias); }
-        public IEnumerable<string> Aliases() { Check(); lock (AndroidKeyStore) return new List<string>(AndroidKeyStore.Keys); }
         public int Size() { Check(); lock (AndroidKeyStore) return AndroidKeyStore.Count; }
         internal static void Put(string alias, Entry entry) { lock (AndroidKeyStore) AndroidKeyStore[alias] = entry; }
         internal static Entry Find(IKey key)
@@ -127,7 +126,6 @@ namespace Java.Security
                 KeyStore.Put(_spec.KeystoreAlias, new KeyStore.Entry { Key = priv, Certificate = new Java.Security.Cert.X509Certificate(pub), Spec = _spec });
             return new KeyPair(pub, priv);
         }
-        public KeyPair GenKeyPair() => GenerateKeyPair();
     }
 
     public sealed class KeyFactory : Java.Lang.Object
@@ -374,7 +372,6 @@ namespace Javax.Crypto.Spec
         public byte[] GetSalt() => (byte[])_salt.Clone();
         public int IterationCount { get; }
         public int KeyLength { get; }
-        public void ClearPassword() => Array.Clear(_password, 0, _password.Length);
     }
 }
 
@@ -403,8 +400,6 @@ namespace Android.Security.Keystore
         KeyGenParameterSpec() { }
         public string KeystoreAlias { get; private set; }
         public KeyStorePurpose Purposes { get; private set; }
-        public string[] GetBlockModes() => _blockModes;
-        public string[] GetEncryptionPaddings() => _paddings;
         string[] _blockModes = new string[0], _paddings = new string[0];
         public bool UserAuthenticationRequired { get; private set; }
         public int UserAuthenticationValidityDurationSeconds { get; private set; } = -1;
@@ -418,10 +413,6 @@ namespace Android.Security.Keystore
             public Builder SetBlockModes(params string[] blockModes) { _spec._blockModes = blockModes; return this; }
             public Builder SetEncryptionPaddings(params string[] paddings) { _spec._paddings = paddings; return this; }
             public Builder SetUserAuthenticationRequired(bool required) { _spec.UserAuthenticationRequired = required; return this; }
-            public Builder SetUserAuthenticationValidityDurationSeconds(int seconds) { _spec.UserAuthenticationValidityDurationSeconds = seconds; return this; }
-            public Builder SetKeySize(int keySize) { _spec.KeySize = keySize; return this; }
-            public Builder SetRandomizedEncryptionRequired(bool required) { _spec.IsRandomizedEncryptionRequired = required; return this; }
-            public Builder SetInvalidatedByBiometricEnrollment(bool invalidate) => this;
             public KeyGenParameterSpec Build() => _spec;
         }
     }

@@ -39,14 +39,8 @@ namespace Android.Support.Design.Widget
         public TabLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
         public TabLayout(Context context, IAttributeSet attrs, int defStyleAttr) : this(context, attrs) { }
         protected TabLayout(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
-        public int TabCount => _tabs.Count;
         public int SelectedTabPosition => _selected?.Position ?? -1;
-        public int TabMode { get; set; }
-        public int TabGravity { get; set; }
         public ColorStateList TabTextColors { get; set; }
-        public void SetSelectedTabIndicatorColor(Color color) { }
-        public void SetSelectedTabIndicatorHeight(int height) { }
-        public void SetTabTextColors(Color normalColor, Color selectedColor) => TabTextColors = new ColorStateList(new[] { new[] { Android.Resource.Attribute.StateSelected }, new int[0] }, new[] { selectedColor.ToArgb(), normalColor.ToArgb() });
         public Tab NewTab() => new Tab(this);
         public Tab GetTabAt(int index) => index >= 0 && index < _tabs.Count ? _tabs[index] : null;
         public virtual void AddTab(Tab tab) => AddTab(tab, _tabs.Count, _tabs.Count == 0);
@@ -58,10 +52,7 @@ namespace Android.Support.Design.Widget
             if (setSelected) SelectTab(tab);
         }
         public void RemoveAllTabs() { _tabs.Clear(); _selected = null; }
-        public void RemoveTabAt(int position) { var t = _tabs[position]; _tabs.RemoveAt(position); if (t == _selected) _selected = null; }
         public void AddOnTabSelectedListener(IOnTabSelectedListener listener) => _listeners.Add(listener);
-        public void RemoveOnTabSelectedListener(IOnTabSelectedListener listener) => _listeners.Remove(listener);
-        public void ClearOnTabSelectedListeners() => _listeners.Clear();
         public event EventHandler<TabSelectedEventArgs> TabSelected;
         public event EventHandler<TabUnselectedEventArgs> TabUnselected;
         public event EventHandler<TabReselectedEventArgs> TabReselected;
@@ -88,14 +79,12 @@ namespace Android.Support.Design.Widget
             viewPager.PageSelected += (s, e) => SelectTab(GetTabAt(e.Position));
             TabSelected += (s, e) => { if (_pager.CurrentItem != e.Tab.Position) _pager.CurrentItem = e.Tab.Position; };
         }
-        public void SetScrollPosition(int position, float positionOffset, bool updateSelectedText) { }
 
         public sealed class Tab : Java.Lang.Object
         {
             readonly TabLayout _parent;
             internal Tab(TabLayout parent) { _parent = parent; }
             public int Position => _parent._tabs.IndexOf(this);
-            public bool IsSelected => _parent._selected == this;
             public Java.Lang.ICharSequence TextFormatted { get; private set; }
             public string Text => TextFormatted?.ToString();
             public Java.Lang.ICharSequence ContentDescriptionFormatted { get; private set; }
@@ -108,10 +97,6 @@ namespace Android.Support.Design.Widget
             public Tab SetText(int resId) => SetText(_parent.Context.GetString(resId));
             public Tab SetIcon(Drawable icon) { Icon = icon; return this; }
             public Tab SetIcon(int resId) { Icon = _parent.Resources.GetDrawable(resId); return this; }
-            public Tab SetCustomView(View view) { CustomView = view; return this; }
-            public Tab SetCustomView(int layoutResId) { CustomView = LayoutInflater.From(_parent.Context).Inflate(layoutResId, null); return this; }
-            public Tab SetTag(Java.Lang.Object tag) { Tag = tag; return this; }
-            public Tab SetContentDescription(string description) { ContentDescriptionFormatted = new Java.Lang.String(description); return this; }
             public void Select() => _parent.SelectTab(this);
         }
 
@@ -185,16 +170,14 @@ namespace Android.Support.Design.Widget
         public CoordinatorLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
         public CoordinatorLayout(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
         protected CoordinatorLayout(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
-        public void DispatchDependentViewsChanged(View view) { }
+        public override ViewGroup.LayoutParams GenerateLayoutParams(IAttributeSet attrs) => new LayoutParams(Context, attrs);
         public new class LayoutParams : ViewGroup.MarginLayoutParams
         {
             public LayoutParams(int width, int height) : base(width, height) { }
             public LayoutParams(ViewGroup.LayoutParams source) : base(source) { }
             public LayoutParams(Context c, IAttributeSet attrs) : base(c, attrs) { }
             public Behavior Behavior { get; set; }
-            public int AnchorId { get; set; }
             public GravityFlags Gravity { get; set; }
-            public GravityFlags AnchorGravity { get; set; }
         }
         public abstract class Behavior : Java.Lang.Object
         {
@@ -228,7 +211,6 @@ namespace Android.Support.Design.Widget
         protected AppBarLayout(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public int TotalScrollRange => Height;
         public bool Expanded { get; private set; } = true;
-        public float TargetElevation { get; set; }
         public void SetExpanded(bool expanded) => SetExpanded(expanded, true);
         public void SetExpanded(bool expanded, bool animate)
         {
@@ -237,8 +219,6 @@ namespace Android.Support.Design.Widget
             foreach (var l in _listeners.ToArray()) l.OnOffsetChanged(this, offset);
             OffsetChanged?.Invoke(this, new OffsetChangedEventArgs(this, offset));
         }
-        public void AddOnOffsetChangedListener(IOnOffsetChangedListener listener) => _listeners.Add(listener);
-        public void RemoveOnOffsetChangedListener(IOnOffsetChangedListener listener) => _listeners.Remove(listener);
         public event EventHandler<OffsetChangedEventArgs> OffsetChanged;
         public interface IOnOffsetChangedListener : IJavaObject { void OnOffsetChanged(AppBarLayout appBarLayout, int verticalOffset); }
         public class OffsetChangedEventArgs : EventArgs { public OffsetChangedEventArgs(AppBarLayout a, int offset) { AppBarLayout = a; VerticalOffset = offset; } public AppBarLayout AppBarLayout { get; } public int VerticalOffset { get; } }
@@ -247,7 +227,6 @@ namespace Android.Support.Design.Widget
             public const int ScrollFlagScroll = 1, ScrollFlagExitUntilCollapsed = 2, ScrollFlagEnterAlways = 4, ScrollFlagEnterAlwaysCollapsed = 8, ScrollFlagSnap = 16;
             public LayoutParams(int width, int height) : base(width, height) { }
             public LayoutParams(ViewGroup.LayoutParams source) : base(source) { }
-            public int ScrollFlags { get; set; }
         }
         public class Behavior : CoordinatorLayout.Behavior
         {
@@ -260,9 +239,7 @@ namespace Android.Support.Design.Widget
             public ScrollingViewBehavior(Context context, IAttributeSet attrs) : base(context, attrs) { }
             protected ScrollingViewBehavior(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
             public override bool LayoutDependsOn(CoordinatorLayout parent, Java.Lang.Object child, View dependency) => dependency is AppBarLayout;
-            public int OverlayTop { get; set; }
             public int TopAndBottomOffset { get; set; }
-            public bool SetTopAndBottomOffset(int offset) { TopAndBottomOffset = offset; return true; }
         }
     }
 
@@ -272,12 +249,6 @@ namespace Android.Support.Design.Widget
         public CollapsingToolbarLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
         protected CollapsingToolbarLayout(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public string Title { get; set; }
-        public bool TitleEnabled { get; set; } = true;
-        public void SetExpandedTitleColor(Color color) { }
-        public void SetCollapsedTitleTextColor(Color color) { }
-        public void SetContentScrimColor(Color color) { }
-        public void SetStatusBarScrimColor(Color color) { }
-        public Drawable ContentScrim { get; set; }
     }
 
     /// <summary>A bottom navigation bar: a menu whose selected item is kept; selecting one raises NavigationItemSelected.</summary>
@@ -289,14 +260,8 @@ namespace Android.Support.Design.Widget
         public BottomNavigationView(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
         protected BottomNavigationView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public IMenu Menu => _menu;
-        public int MaxItemCount => 5;
         public int LabelVisibilityMode { get; set; } = -1;
-        public bool ItemHorizontalTranslationEnabled { get; set; }
         public ColorStateList ItemIconTintList { get; set; }
-        public ColorStateList ItemTextColor { get; set; }
-        public int ItemBackgroundResource { get; set; }
-        public int ItemIconSize { get; set; }
-        public void InflateMenu(int resId) => new MenuInflater(Context).Inflate(resId, _menu);
         int _selected;
         public int SelectedItemId
         {
@@ -313,7 +278,6 @@ namespace Android.Support.Design.Widget
             }
         }
         IOnNavigationItemSelectedListener _listener;
-        public void SetOnNavigationItemSelectedListener(IOnNavigationItemSelectedListener listener) => _listener = listener;
         public event EventHandler<NavigationItemSelectedEventArgs> NavigationItemSelected;
         public event EventHandler<NavigationItemReselectedEventArgs> NavigationItemReselected;
         public interface IOnNavigationItemSelectedListener : IJavaObject { bool OnNavigationItemSelected(IMenuItem item); }
@@ -328,13 +292,7 @@ namespace Android.Support.Design.Widget
         protected TextInputLayout(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public EditText EditText { get { for (int i = 0; i < ChildCount; i++) if (GetChildAt(i) is EditText e) return e; return null; } }
         public string Error { get; set; }
-        public bool ErrorEnabled { get; set; }
         public string Hint { get; set; }
-        public bool HintEnabled { get; set; } = true;
-        public bool HintAnimationEnabled { get; set; } = true;
-        public bool PasswordVisibilityToggleEnabled { get; set; }
-        public bool CounterEnabled { get; set; }
-        public int CounterMaxLength { get; set; }
     }
     public class TextInputEditText : AppCompatEditTextBase { public TextInputEditText(Context context) : base(context) { } public TextInputEditText(Context context, IAttributeSet attrs) : base(context, attrs) { } }
     public class AppCompatEditTextBase : EditText { public AppCompatEditTextBase(Context context) : base(context) { } public AppCompatEditTextBase(Context context, IAttributeSet attrs) : base(context, attrs) { } }
@@ -345,7 +303,6 @@ namespace Android.Support.Design.Widget
         public FloatingActionButton(Context context, IAttributeSet attrs) : base(context, attrs) { }
         public void Show() => Visibility = ViewStates.Visible;
         public void Hide() => Visibility = ViewStates.Gone;
-        public float CompatElevation { get; set; }
     }
 
     public class NavigationView : FrameLayout { public NavigationView(Context context) : base(context) { } public IMenu Menu { get; } = new Android.Views.Menu(); }

@@ -29,7 +29,6 @@ namespace Android.Support.V4.App
         internal FragmentActivity Host { get; set; }
         public Context Context => Host;
         public FragmentActivity RequireActivity() => Host ?? throw new Java.Lang.IllegalStateException("Fragment not attached to an activity.");
-        public Context RequireContext() => RequireActivity();
         public Resources Resources => (Host ?? Android.App.Application.Context).Resources;
         public View View { get; internal set; }
         public Bundle Arguments { get; set; }
@@ -41,19 +40,14 @@ namespace Android.Support.V4.App
         public FragmentManager ChildFragmentManager => _childManager ??= new FragmentManager(() => Host, this);
         public Fragment TargetFragment { get; private set; }
         public int TargetRequestCode { get; private set; }
-        public void SetTargetFragment(Fragment fragment, int requestCode) { TargetFragment = fragment; TargetRequestCode = requestCode; }
         public bool IsAdded => Host != null && !IsRemoving;
         public bool IsDetached { get; internal set; }
         public bool IsHidden { get; internal set; }
         public bool IsRemoving { get; internal set; }
         public bool IsResumed { get; internal set; }
-        public bool IsInLayout => false;
         public bool IsVisible => IsAdded && !IsHidden && View != null && View.Visibility == ViewStates.Visible;
-        public bool IsStateSaved => false;
         public virtual bool UserVisibleHint { get; set; } = true;
         public bool HasOptionsMenu { get; private set; }
-        public void SetHasOptionsMenu(bool hasMenu) => HasOptionsMenu = hasMenu;
-        public void SetMenuVisibility(bool menuVisible) { }
         public string GetString(int resId) => Resources.GetString(resId);
         public string GetString(int resId, params Java.Lang.Object[] formatArgs) => Resources.GetString(resId, formatArgs);
         public Java.Lang.ICharSequence GetText(int resId) => Resources.GetText(resId);
@@ -68,8 +62,6 @@ namespace Android.Support.V4.App
         public bool ShouldShowRequestPermissionRationale(string permission) => false;
         public virtual Android.Transitions.Transition EnterTransition { get; set; }
         public virtual Android.Transitions.Transition SharedElementEnterTransition { get; set; }
-        public void PostponeEnterTransition() { }
-        public void StartPostponedEnterTransition() { }
 
         public virtual void OnAttach(Context context) { }
         [Obsolete] public virtual void OnAttach(Android.App.Activity activity) { }
@@ -164,10 +156,6 @@ namespace Android.Support.V4.App
             base.OnBackPressed();
         }
         public virtual void OnAttachFragment(Fragment fragment) { }
-        public void SupportInvalidateOptionsMenu() => InvalidateOptionsMenu();
-        public void SupportFinishAfterTransition() => Finish();
-        public void SupportPostponeEnterTransition() { }
-        public void SupportStartPostponedEnterTransition() { }
     }
 
     /// <summary>Keeps the fragments of one host: their containers, tags, visibility and the back stack.</summary>
@@ -180,20 +168,12 @@ namespace Android.Support.V4.App
         internal FragmentManager(Func<FragmentActivity> host, Fragment parent) { _host = host; _parent = parent; }
         public IList<Fragment> Fragments => _added.ToList();
         public int BackStackEntryCount => _backStack.Count;
-        public IBackStackEntry GetBackStackEntryAt(int index) => _backStack[index];
         public bool IsDestroyed { get; private set; }
-        public bool IsStateSaved => false;
         public event EventHandler BackStackChanged;
         readonly List<IOnBackStackChangedListener> _listeners = new List<IOnBackStackChangedListener>();
-        public void AddOnBackStackChangedListener(IOnBackStackChangedListener l) => _listeners.Add(l);
-        public void RemoveOnBackStackChangedListener(IOnBackStackChangedListener l) => _listeners.Remove(l);
         public FragmentTransaction BeginTransaction() => new FragmentTransaction(this);
         public Fragment FindFragmentByTag(string tag) => _added.LastOrDefault(f => f.Tag == tag) ?? _added.Select(f => f.ChildFragmentManager.FindFragmentByTag(tag)).FirstOrDefault(f => f != null && false);
         public Fragment FindFragmentById(int id) => _added.LastOrDefault(f => f.Id == id);
-        public bool ExecutePendingTransactions() => false;
-        public void PopBackStack() => PopBackStackImmediate();
-        public void PopBackStack(string name, int flags) => PopBackStackImmediate(name, flags);
-        public void PopBackStack(int id, int flags) { while (_backStack.Count > id) PopBackStackImmediate(); }
         public const int PopBackStackInclusive = 1;
         public bool PopBackStackImmediate()
         {
@@ -213,9 +193,6 @@ namespace Android.Support.V4.App
             while (_backStack.Count > keep) PopBackStackImmediate();
             return true;
         }
-        public Fragment.SavedState SaveFragmentInstanceState(Fragment f) => new Fragment.SavedState();
-        public void PutFragment(Bundle bundle, string key, Fragment fragment) => bundle.PutString(key, fragment.Tag);
-        public Fragment GetFragment(Bundle bundle, string key) => FindFragmentByTag(bundle.GetString(key));
         void NotifyBackStack() { foreach (var l in _listeners.ToArray()) l.OnBackStackChanged(); BackStackChanged?.Invoke(this, EventArgs.Empty); }
 
         internal void Add(Fragment f, int containerId, string tag)
@@ -310,13 +287,8 @@ namespace Android.Support.V4.App
         public FragmentTransaction Detach(Fragment fragment) { _ops.Add(r => { _fm.Detach(fragment); r.Undo.Add(() => _fm.Attach(fragment)); }); return this; }
         public FragmentTransaction Attach(Fragment fragment) { _ops.Add(r => { _fm.Attach(fragment); r.Undo.Add(() => _fm.Detach(fragment)); }); return this; }
         public FragmentTransaction AddToBackStack(string name) { _addToBackStack = true; _backStackName = name; return this; }
-        public FragmentTransaction DisallowAddToBackStack() { _addToBackStack = false; return this; }
         public FragmentTransaction SetCustomAnimations(int enter, int exit) => this;
         public FragmentTransaction SetCustomAnimations(int enter, int exit, int popEnter, int popExit) => this;
-        public FragmentTransaction SetTransition(int transit) => this;
-        public FragmentTransaction SetReorderingAllowed(bool reorderingAllowed) => this;
-        public FragmentTransaction AddSharedElement(View sharedElement, string name) => this;
-        public FragmentTransaction SetPrimaryNavigationFragment(Fragment fragment) => this;
         public bool IsEmpty => _ops.Count == 0;
         public int Commit()
         {
@@ -328,7 +300,6 @@ namespace Android.Support.V4.App
             return _addToBackStack ? record.Id : -1;
         }
         public int CommitAllowingStateLoss() => Commit();
-        public void CommitNow() => Commit();
         public void CommitNowAllowingStateLoss() => Commit();
         public const int TransitFragmentOpen = 4097;
         public const int TransitFragmentClose = 8194;
@@ -342,7 +313,6 @@ namespace Android.Support.V4.App
         protected DialogFragment(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public Android.App.Dialog Dialog { get; private set; }
         public bool Cancelable { get; set; } = true;
-        public bool ShowsDialog { get; set; } = true;
         public int Theme { get; private set; }
         public void SetStyle(int style, int theme) => Theme = theme;
         public virtual Android.App.Dialog OnCreateDialog(Bundle savedInstanceState) => new Android.App.Dialog(Activity, Theme);
@@ -373,8 +343,6 @@ namespace Android.Support.V4.App
         public static void FinishAfterTransition(Android.App.Activity activity) => activity.FinishAfterTransition();
         public static void RequestPermissions(Android.App.Activity activity, string[] permissions, int requestCode) => activity.RequestPermissions(permissions, requestCode);
         public static bool ShouldShowRequestPermissionRationale(Android.App.Activity activity, string permission) => activity.ShouldShowRequestPermissionRationale(permission);
-        public static void StartPostponedEnterTransition(Android.App.Activity activity) { }
-        public static void PostponeEnterTransition(Android.App.Activity activity) { }
         public static void InvalidateOptionsMenu(Android.App.Activity activity) => activity.InvalidateOptionsMenu();
         public static void StartActivity(Android.App.Activity activity, Intent intent, Bundle options) => activity.StartActivity(intent);
         public static Permission CheckSelfPermission(Context context, string permission) => context.CheckSelfPermission(permission);
@@ -382,9 +350,6 @@ namespace Android.Support.V4.App
 
     public class ActivityOptionsCompat : Java.Lang.Object
     {
-        public static ActivityOptionsCompat MakeSceneTransitionAnimation(Android.App.Activity activity, View sharedElement, string sharedElementName) => new ActivityOptionsCompat();
-        public static ActivityOptionsCompat MakeCustomAnimation(Context context, int enterResId, int exitResId) => new ActivityOptionsCompat();
-        public Bundle ToBundle() => new Bundle();
     }
 
     public abstract class FragmentStatePagerAdapter : Android.Support.V4.View.PagerAdapter
@@ -426,12 +391,10 @@ namespace Android.Support.V4.Content
         public static ColorStateList GetColorStateList(Context context, int id) => context.Resources.GetColorStateList(id);
         public static Permission CheckSelfPermission(Context context, string permission) => context.CheckSelfPermission(permission);
         public static void StartActivity(Context context, Intent intent, Bundle options) => context.StartActivity(intent);
-        public static Java.IO.File[] GetExternalFilesDirs(Context context, string type) => new[] { context.FilesDir };
     }
 
     public class FileProvider : Java.Lang.Object
     {
-        public static Android.Net.Uri GetUriForFile(Context context, string authority, Java.IO.File file) => Android.Net.Uri.Parse("content://" + authority + "/" + file.Name);
     }
 
     public class LocalBroadcastManager : Java.Lang.Object
@@ -455,11 +418,9 @@ namespace Android.Support.V4.Graphics.Drawable
     public static class DrawableCompat
     {
         public static Android.Graphics.Drawables.Drawable Wrap(Android.Graphics.Drawables.Drawable drawable) => drawable;
-        public static Android.Graphics.Drawables.Drawable Unwrap(Android.Graphics.Drawables.Drawable drawable) => drawable;
         public static void SetTint(Android.Graphics.Drawables.Drawable drawable, int tint) => drawable?.SetTint(tint);
         public static void SetTintList(Android.Graphics.Drawables.Drawable drawable, ColorStateList tint) => drawable?.SetTintList(tint);
         public static void SetTintMode(Android.Graphics.Drawables.Drawable drawable, PorterDuff.Mode tintMode) => drawable?.SetTintMode(tintMode);
-        public static void SetLayoutDirection(Android.Graphics.Drawables.Drawable drawable, int layoutDirection) { }
     }
 
     public abstract class RoundedBitmapDrawable : Android.Graphics.Drawables.Drawable
@@ -468,7 +429,6 @@ namespace Android.Support.V4.Graphics.Drawable
         public Bitmap Bitmap { get; }
         public Paint Paint { get; } = new Paint();
         public float CornerRadius { get; set; }
-        public bool Circular { get; set; }
         public bool AntiAlias { get => Paint.AntiAlias; set => Paint.AntiAlias = value; }
         public override int IntrinsicWidth => Bitmap?.Width ?? -1;
         public override int IntrinsicHeight => Bitmap?.Height ?? -1;
@@ -558,24 +518,13 @@ namespace Android.Support.V4.View
         public const int ImportantForAccessibilityYes = 1;
         public const int ImportantForAccessibilityNo = 2;
         public static void SetTransitionName(Android.Views.View view, string transitionName) => view.TransitionName = transitionName;
-        public static string GetTransitionName(Android.Views.View view) => view.TransitionName;
-        public static void SetElevation(Android.Views.View view, float elevation) => view.Elevation = elevation;
-        public static float GetElevation(Android.Views.View view) => view.Elevation;
-        public static void SetBackgroundTintList(Android.Views.View view, ColorStateList tint) => view.BackgroundTintList = tint;
         public static bool IsAttachedToWindow(Android.Views.View view) => view.IsAttachedToWindow;
         public static bool IsLaidOut(Android.Views.View view) => view.IsLaidOut;
         public static int GenerateViewId() => Android.Views.View.GenerateViewId();
-        public static void SetAccessibilityDelegate(Android.Views.View view, AccessibilityDelegateCompat d) { }
-        public static void SetImportantForAccessibility(Android.Views.View view, int mode) => view.ImportantForAccessibility = (ImportantForAccessibility)mode;
-        public static void PostOnAnimation(Android.Views.View view, Action action) => view.Post(action);
         public static void PostInvalidateOnAnimation(Android.Views.View view) => view.PostInvalidate();
-        public static void SetNestedScrollingEnabled(Android.Views.View view, bool enabled) { }
         public static ViewPropertyAnimatorCompat Animate(Android.Views.View view) => new ViewPropertyAnimatorCompat(view.Animate());
-        public static void SetTranslationZ(Android.Views.View view, float z) => view.TranslationZ = z;
         public static bool CanScrollVertically(Android.Views.View view, int direction) => view.CanScrollVertically(direction);
-        public static int GetLayoutDirection(Android.Views.View view) => 0;
         public static void SetLayerType(Android.Views.View view, LayerType layerType, Paint paint) => view.SetLayerType(layerType, paint);
-        public static void OffsetTopAndBottom(Android.Views.View view, int offset) { view.Top += offset; view.Bottom += offset; }
     }
 
     public class ViewPropertyAnimatorCompat : Java.Lang.Object
@@ -624,7 +573,6 @@ namespace Android.Support.V4.View
 
     public static class PagerAdapterExtensions
     {
-        public static string GetPageTitle(this PagerAdapter adapter, int position) => adapter.GetPageTitleFormatted(position)?.ToString();
     }
 
     /// <summary>A pager that keeps its current page and asks its adapter for the pages around it.</summary>
@@ -679,13 +627,9 @@ namespace Android.Support.V4.View
             if (_items.TryGetValue(_current, out var primary)) _adapter.SetPrimaryItem(this, _current, primary);
             _adapter.FinishUpdate(this);
         }
-        public void AddOnPageChangeListener(IOnPageChangeListener listener) => _listeners.Add(listener);
-        public void RemoveOnPageChangeListener(IOnPageChangeListener listener) => _listeners.Remove(listener);
-        public void ClearOnPageChangeListeners() => _listeners.Clear();
         public event EventHandler<PageSelectedEventArgs> PageSelected;
         public event EventHandler<PageScrolledEventArgs> PageScrolled;
         public event EventHandler<PageScrollStateChangedEventArgs> PageScrollStateChanged;
-        public void SetPageTransformer(bool reverseDrawingOrder, IPageTransformer transformer) { }
         public interface IOnPageChangeListener : IJavaObject
         {
             void OnPageScrolled(int position, float positionOffset, int positionOffsetPixels);
@@ -727,24 +671,18 @@ namespace Android.Support.V4.Widget
     public static class TextViewCompat
     {
         public static void SetTextAppearance(TextView textView, int resId) => textView.SetTextAppearance(resId);
-        public static void SetAutoSizeTextTypeWithDefaults(TextView textView, int autoSizeTextType) { }
-        public static void SetAutoSizeTextTypeUniformWithConfiguration(TextView textView, int min, int max, int step, int unit) { }
         public static void SetCompoundDrawablesRelativeWithIntrinsicBounds(TextView textView, Drawable start, Drawable top, Drawable end, Drawable bottom) => textView.SetCompoundDrawablesRelativeWithIntrinsicBounds(start, top, end, bottom);
         public static Drawable[] GetCompoundDrawablesRelative(TextView textView) => textView.GetCompoundDrawablesRelative();
-        public static int GetMaxLines(TextView textView) => textView.MaxLines;
         public const int AutoSizeTextTypeNone = 0;
         public const int AutoSizeTextTypeUniform = 1;
     }
 
     public static class ImageViewCompat
     {
-        public static void SetImageTintList(ImageView view, ColorStateList tint) => view.ImageTintList = tint;
-        public static ColorStateList GetImageTintList(ImageView view) => view.ImageTintList;
     }
 
     public static class CompoundButtonCompat
     {
-        public static void SetButtonTintList(CompoundButton button, ColorStateList tint) => button.ButtonTintList = tint;
     }
 
     /// <summary>A pull-to-refresh layout: Refreshing is kept, and a pull (Pull()) raises Refresh.</summary>
@@ -757,12 +695,7 @@ namespace Android.Support.V4.Widget
         public virtual bool Refreshing { get => _refreshing; set => _refreshing = value; }
         public event EventHandler Refresh;
         IOnRefreshListener _listener;
-        public void SetOnRefreshListener(IOnRefreshListener listener) => _listener = listener;
         public void SetColorSchemeResources(params int[] colorResIds) { }
-        public void SetColorSchemeColors(params int[] colors) { }
-        public void SetProgressBackgroundColorSchemeResource(int colorRes) { }
-        public void SetProgressViewOffset(bool scale, int start, int end) { }
-        public void SetDistanceToTriggerSync(int distance) { }
         public void Pull()
         {
             if (!Enabled || _refreshing) return;
@@ -778,8 +711,6 @@ namespace Android.Support.V4.Widget
         public NestedScrollView(Context context) : base(context) { }
         public NestedScrollView(Context context, IAttributeSet attrs) : base(context, attrs) { }
         protected NestedScrollView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
-        public void SmoothScrollTo(int x, int y) => ScrollTo(x, y);
-        public bool FullScroll(FocusSearchDirection direction) => true;
         public event EventHandler<ScrollChangeEventArgs> ScrollChange2;
     }
 
@@ -787,7 +718,6 @@ namespace Android.Support.V4.Widget
     {
         public DrawerLayout(Context context) : base(context) { }
         public DrawerLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public void CloseDrawers() { }
     }
 
     public class ContentLoadingProgressBar : ProgressBar

@@ -42,7 +42,6 @@ namespace Android.Support.V7.App
         public abstract void SetHomeActionContentDescription(int resId);
         public abstract void SetDisplayOptions(int options);
         public abstract int DisplayOptions { get; }
-        public void SetDisplayUseLogoEnabled(bool useLogo) { }
     }
 
     internal sealed class ToolbarActionBar : ActionBar
@@ -81,8 +80,6 @@ namespace Android.Support.V7.App
 
     public abstract class AppCompatDelegate : Java.Lang.Object
     {
-        public static bool CompatVectorFromResourcesEnabled { get; set; }
-        public static int DefaultNightMode { get; set; }
         public const int ModeNightNo = 1;
     }
 
@@ -94,8 +91,6 @@ namespace Android.Support.V7.App
         public ActionBar SupportActionBar => _actionBar;
         public void SetSupportActionBar(Android.Support.V7.Widget.Toolbar toolbar) { _actionBar = toolbar == null ? null : new ToolbarActionBar(toolbar, this); if (toolbar != null && Title != null) toolbar.Title = Title; }
         public override bool OnSupportNavigateUp() { OnBackPressed(); return true; }
-        public bool SupportRequestWindowFeature(int featureId) => true;
-        public void SupportNavigateUpTo(Intent upIntent) => Finish();
         protected override void OnTitleChanged(Java.Lang.ICharSequence title, Color color) { if (_actionBar != null) _actionBar.Title = title?.ToString(); }
     }
 
@@ -103,14 +98,14 @@ namespace Android.Support.V7.App
 
     public class AlertDialog : AppCompatDialog
     {
-        internal string TitleText, MessageText;
+        internal string TitleText;
+        string _message;
+        internal string MessageText { get => _message; set { _message = value; ShowMessageText(value); } }
         internal readonly Dictionary<int, (string text, EventHandler<DialogClickEventArgs> handler)> Buttons = new Dictionary<int, (string, EventHandler<DialogClickEventArgs>)>();
         protected AlertDialog(Context context) : base(context) { }
         public string Message => MessageText;
-        public string TitleValue => TitleText;
         public void SetMessage(string message) => MessageText = message;
         public void SetTitle(string title) => TitleText = title;
-        public Button GetButton(int whichButton) => new Button(Context) { Text = Buttons.TryGetValue(whichButton, out var b) ? b.text : null };
         /// <summary>Stands for a tap on one of the dialog's buttons: its handler runs and the dialog closes.</summary>
         public void Click(int whichButton)
         {
@@ -131,8 +126,6 @@ namespace Android.Support.V7.App
             public Builder SetMessage(int messageId) { _dialog.MessageText = _context.GetString(messageId); return this; }
             public Builder SetMessage(Java.Lang.ICharSequence message) { _dialog.MessageText = message?.ToString(); return this; }
             public Builder SetCancelable(bool cancelable) { _dialog.SetCancelable(cancelable); return this; }
-            public Builder SetView(Android.Views.View view) => this;
-            public Builder SetView(int layoutResId) => this;
             public Builder SetIcon(int iconId) => this;
             public Builder SetPositiveButton(string text, EventHandler<DialogClickEventArgs> handler) { _dialog.Buttons[Android.App.AlertDialog.ButtonPositive] = (text, handler); return this; }
             public Builder SetPositiveButton(int textId, EventHandler<DialogClickEventArgs> handler) => SetPositiveButton(_context.GetString(textId), handler);
@@ -164,21 +157,11 @@ namespace Android.Support.V7.Widget
         public virtual string Subtitle { get; set; }
         public Java.Lang.ICharSequence TitleFormatted { get => Title == null ? null : new Java.Lang.String(Title); set => Title = value?.ToString(); }
         public void SetTitle(int resId) => Title = Context.GetString(resId);
-        public void SetTitleTextColor(Color color) { }
-        public void SetSubtitleTextColor(Color color) { }
-        public void SetTitleTextAppearance(Context context, int resId) { }
         public Drawable NavigationIcon { get; set; }
         public void SetNavigationIcon(int resId) => NavigationIcon = Resources.GetDrawable(resId);
-        public string NavigationContentDescription { get; set; }
         public event EventHandler NavigationClick;
         public event EventHandler<MenuItemClickEventArgs> MenuItemClick;
-        public void SetNavigationOnClickListener(View.IOnClickListener listener) => NavigationClick += (s, e) => listener.OnClick(this);
-        public void PerformNavigationClick() => NavigationClick?.Invoke(this, EventArgs.Empty);
         public IMenu Menu { get; } = new Android.Views.Menu();
-        public void InflateMenu(int resId) => new MenuInflater(Context).Inflate(resId, Menu);
-        public Drawable OverflowIcon { get; set; }
-        public void SetContentInsetsAbsolute(int left, int right) { }
-        public int ContentInsetStart { get; set; }
         public class MenuItemClickEventArgs : EventArgs { public MenuItemClickEventArgs(bool handled, IMenuItem item) { Handled = handled; Item = item; } public bool Handled { get; set; } public IMenuItem Item { get; } }
         public new class LayoutParams : ViewGroup.MarginLayoutParams
         {
@@ -194,7 +177,6 @@ namespace Android.Support.V7.Widget
         public AppCompatTextView(Context context, IAttributeSet attrs) : base(context, attrs) { }
         public AppCompatTextView(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
         protected AppCompatTextView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
-        public ColorStateList SupportBackgroundTintList { get; set; }
     }
     public class AppCompatEditText : EditText
     {
@@ -202,7 +184,6 @@ namespace Android.Support.V7.Widget
         public AppCompatEditText(Context context, IAttributeSet attrs) : base(context, attrs) { }
         public AppCompatEditText(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
         protected AppCompatEditText(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
-        public ColorStateList SupportBackgroundTintList { get; set; }
     }
     public class AppCompatButton : Button
     {
@@ -210,7 +191,6 @@ namespace Android.Support.V7.Widget
         public AppCompatButton(Context context, IAttributeSet attrs) : base(context, attrs) { }
         public AppCompatButton(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
         protected AppCompatButton(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
-        public ColorStateList SupportBackgroundTintList { get; set; }
     }
     public class AppCompatImageView : ImageView
     {
@@ -218,7 +198,6 @@ namespace Android.Support.V7.Widget
         public AppCompatImageView(Context context, IAttributeSet attrs) : base(context, attrs) { }
         public AppCompatImageView(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
         protected AppCompatImageView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
-        public ColorStateList SupportImageTintList { get; set; }
     }
     public class AppCompatImageButton : ImageButton
     {
@@ -233,7 +212,6 @@ namespace Android.Support.V7.Widget
         public AppCompatCheckBox(Context context, IAttributeSet attrs) : base(context, attrs) { }
         public AppCompatCheckBox(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
         protected AppCompatCheckBox(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
-        public ColorStateList SupportButtonTintList { get; set; }
     }
     public class AppCompatRadioButton : RadioButton { public AppCompatRadioButton(Context context) : base(context) { } public AppCompatRadioButton(Context context, IAttributeSet attrs) : base(context, attrs) { } }
     public class AppCompatSeekBar : SeekBar
@@ -251,9 +229,6 @@ namespace Android.Support.V7.Widget
         public SwitchCompat(Context context, IAttributeSet attrs) : base(context, attrs) { }
         public SwitchCompat(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
         protected SwitchCompat(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
-        public ColorStateList ThumbTintList { get; set; }
-        public ColorStateList TrackTintList { get; set; }
-        public bool ShowText { get; set; }
     }
     public class CardView : FrameLayout
     {
@@ -262,21 +237,13 @@ namespace Android.Support.V7.Widget
         public CardView(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
         protected CardView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public float Radius { get; set; }
-        public float CardElevation { get; set; }
-        public bool UseCompatPadding { get; set; }
-        public bool PreventCornerOverlap { get; set; }
-        public void SetCardBackgroundColor(Color color) => CardBackgroundColor = ColorStateList.ValueOf(color);
-        public void SetCardBackgroundColor(ColorStateList color) => CardBackgroundColor = color;
         public ColorStateList CardBackgroundColor { get; private set; }
-        public void SetContentPadding(int left, int top, int right, int bottom) => SetPadding(left, top, right, bottom);
     }
     public class SearchView : LinearLayout
     {
         public SearchView(Context context) : base(context) { }
         public SearchView(Context context, IAttributeSet attrs) : base(context, attrs) { }
         public string Query { get; private set; }
-        public string QueryHint { get; set; }
-        public bool Iconified { get; set; }
         public event EventHandler<QueryTextChangeEventArgs> QueryTextChange;
         public event EventHandler<QueryTextSubmitEventArgs> QueryTextSubmit;
         public void SetQuery(string query, bool submit)
@@ -334,44 +301,26 @@ namespace Android.Support.V7.Widget
         public virtual LayoutManager GetLayoutManager() => _layout;
         public virtual void SetLayoutManager(LayoutManager layout) { _layout = layout; if (layout != null) layout.RecyclerView = this; RequestLayout(); }
         public bool HasFixedSize { get; set; }
-        public void SetHasFixedSize(bool hasFixedSize) => HasFixedSize = hasFixedSize;
-        public ItemAnimator GetItemAnimator() => _animator;
-        public void SetItemAnimator(ItemAnimator animator) => _animator = animator;
         ItemAnimator _animator = new DefaultItemAnimator();
         public bool NestedScrollingEnabled { get; set; } = true;
-        public void SetItemViewCacheSize(int size) { }
-        public RecycledViewPool GetRecycledViewPool() => _pool;
-        public void SetRecycledViewPool(RecycledViewPool pool) => _pool = pool;
         RecycledViewPool _pool = new RecycledViewPool();
         public int ScrollState { get; private set; }
-        public bool IsComputingLayout => false;
-        public int ItemDecorationCount => _decorations.Count;
         public void AddItemDecoration(ItemDecoration decor) { _decorations.Add(decor); Invalidate(); }
         public void AddItemDecoration(ItemDecoration decor, int index) { _decorations.Insert(index < 0 ? _decorations.Count : index, decor); Invalidate(); }
         public void RemoveItemDecoration(ItemDecoration decor) => _decorations.Remove(decor);
-        public ItemDecoration GetItemDecorationAt(int index) => _decorations[index];
         public void InvalidateItemDecorations() => Invalidate();
-        public void AddOnScrollListener(OnScrollListener listener) => _scrollListeners.Add(listener);
-        public void RemoveOnScrollListener(OnScrollListener listener) => _scrollListeners.Remove(listener);
-        public void ClearOnScrollListeners() => _scrollListeners.Clear();
         public event EventHandler<ScrollEventArgs> ScrollChange2;
         public void ScrollToPosition(int position) { _layout?.ScrollToPosition(position); NotifyScrolled(0, 0); }
         public void SmoothScrollToPosition(int position) => ScrollToPosition(position);
-        public void SmoothScrollBy(int dx, int dy) { ScrollBy(dx, dy); NotifyScrolled(dx, dy); }
         void NotifyScrolled(int dx, int dy) { foreach (var l in _scrollListeners.ToArray()) l.OnScrolled(this, dx, dy); }
         public int GetChildAdapterPosition(View child) => GetChildViewHolder(child)?.AdapterPosition ?? NoPosition;
-        public int GetChildLayoutPosition(View child) => GetChildViewHolder(child)?.LayoutPosition ?? NoPosition;
-        public long GetChildItemId(View child) => GetChildViewHolder(child)?.ItemId ?? NoPosition;
         public ViewHolder GetChildViewHolder(View child) => _holders.FirstOrDefault(h => h.ItemView == child);
         public ViewHolder FindViewHolderForAdapterPosition(int position) => _holders.FirstOrDefault(h => h.AdapterPosition == position);
-        public ViewHolder FindViewHolderForLayoutPosition(int position) => FindViewHolderForAdapterPosition(position);
-        public ViewHolder FindContainingViewHolder(View view) { while (view != null) { var h = GetChildViewHolder(view); if (h != null) return h; view = view.Parent as View; } return null; }
         public View FindChildViewUnder(float x, float y)
         {
             for (int i = ChildCount - 1; i >= 0; i--) { var c = GetChildAt(i); if (x >= c.Left && x < c.Right && y >= c.Top && y < c.Bottom) return c; }
             return null;
         }
-        public void GetDecoratedBoundsWithMargins(View view, Rect outBounds) => outBounds.Set(view.Left, view.Top, view.Right, view.Bottom);
         public override void Draw(Canvas c)
         {
             var state = new State(this);
@@ -460,7 +409,6 @@ namespace Android.Support.V7.Widget
             public virtual int GetItemViewType(int position) => 0;
             public virtual long GetItemId(int position) => NoPosition;
             public bool HasStableIds { get; set; }
-            public void SetHasStableIds(bool hasStableIds) => HasStableIds = hasStableIds;
             public ViewHolder CreateViewHolder(ViewGroup parent, int viewType) { var h = OnCreateViewHolder(parent, viewType); h.ItemViewType = viewType; return h; }
             public void BindViewHolder(ViewHolder holder, int position) { holder.Position = position; OnBindViewHolder(holder, position, new List<Java.Lang.Object>()); }
             public virtual void OnViewRecycled(Java.Lang.Object holder) { }
@@ -471,16 +419,11 @@ namespace Android.Support.V7.Widget
             public virtual void OnDetachedFromRecyclerView(RecyclerView recyclerView) { }
             public void RegisterAdapterDataObserver(AdapterDataObserver observer) => _observers.Add(observer);
             public void UnregisterAdapterDataObserver(AdapterDataObserver observer) => _observers.Remove(observer);
-            public bool HasObservers => _observers.Count > 0;
             void Each(Action<AdapterDataObserver> a) { foreach (var o in _observers.ToArray()) a(o); }
             public virtual void NotifyDataSetChanged() => Each(o => o.OnChanged());
-            public void NotifyItemChanged(int position) => Each(o => o.OnItemRangeChanged(position, 1));
-            public void NotifyItemChanged(int position, Java.Lang.Object payload) => Each(o => o.OnItemRangeChanged(position, 1));
             public void NotifyItemRangeChanged(int positionStart, int itemCount) => Each(o => o.OnItemRangeChanged(positionStart, itemCount));
             public void NotifyItemRangeChanged(int positionStart, int itemCount, Java.Lang.Object payload) => Each(o => o.OnItemRangeChanged(positionStart, itemCount));
-            public void NotifyItemInserted(int position) => Each(o => o.OnItemRangeInserted(position, 1));
             public void NotifyItemRangeInserted(int positionStart, int itemCount) => Each(o => o.OnItemRangeInserted(positionStart, itemCount));
-            public void NotifyItemRemoved(int position) => Each(o => o.OnItemRangeRemoved(position, 1));
             public void NotifyItemRangeRemoved(int positionStart, int itemCount) => Each(o => o.OnItemRangeRemoved(positionStart, itemCount));
             public void NotifyItemMoved(int fromPosition, int toPosition) => Each(o => o.OnItemRangeMoved(fromPosition, toPosition, 1));
         }
@@ -504,11 +447,9 @@ namespace Android.Support.V7.Widget
             internal int Position = NoPosition;
             public int AdapterPosition => Position;
             public int LayoutPosition => Position;
-            public int OldPosition => NoPosition;
             public long ItemId { get; internal set; } = NoPosition;
             public int ItemViewType { get; internal set; }
             public bool IsRecyclable { get; set; } = true;
-            public void SetIsRecyclable(bool recyclable) => IsRecyclable = recyclable;
         }
 
         public abstract class LayoutManager : Java.Lang.Object
@@ -532,7 +473,6 @@ namespace Android.Support.V7.Widget
             public virtual LayoutParams GenerateDefaultLayoutParams() => new LayoutParams(ViewGroup.LayoutParams.WrapContent, ViewGroup.LayoutParams.WrapContent);
             public virtual void OnLayoutChildren(Recycler recycler, State state) { }
             public virtual bool SupportsPredictiveItemAnimations() => false;
-            public View FindViewByPosition(int position) => RecyclerView?.FindViewHolderForAdapterPosition(position)?.ItemView;
             public int GetPosition(View view) => RecyclerView?.GetChildAdapterPosition(view) ?? NoPosition;
             public int GetDecoratedTop(View child) => child.Top;
             public int GetDecoratedBottom(View child) => child.Bottom;
@@ -540,7 +480,6 @@ namespace Android.Support.V7.Widget
             public int GetDecoratedRight(View child) => child.Right;
             public int GetItemViewType(View view) => RecyclerView?.GetChildViewHolder(view)?.ItemViewType ?? 0;
             public bool IsAutoMeasureEnabled { get; set; } = true;
-            public bool AutoMeasureEnabled { get => IsAutoMeasureEnabled; set => IsAutoMeasureEnabled = value; }
             public void RequestLayout() => RecyclerView?.RequestLayout();
         }
 
@@ -561,10 +500,6 @@ namespace Android.Support.V7.Widget
 
         public abstract class ItemAnimator : Java.Lang.Object
         {
-            public long AddDuration { get; set; } = 120;
-            public long RemoveDuration { get; set; } = 120;
-            public long MoveDuration { get; set; } = 250;
-            public long ChangeDuration { get; set; } = 250;
             public bool IsRunning => false;
             public virtual void EndAnimations() { }
         }
@@ -574,8 +509,6 @@ namespace Android.Support.V7.Widget
             readonly RecyclerView _rv;
             internal State(RecyclerView rv) { _rv = rv; }
             public int ItemCount => _rv.GetAdapter()?.ItemCount ?? 0;
-            public bool IsPreLayout => false;
-            public bool DidStructureChange() => false;
         }
 
         public class Recycler : Java.Lang.Object { }
@@ -588,8 +521,6 @@ namespace Android.Support.V7.Widget
             public LayoutParams(ViewGroup.LayoutParams source) : base(source) { }
             public LayoutParams(Context c, IAttributeSet attrs) : base(c, attrs) { }
             public ViewHolder ViewHolder => null;
-            public int ViewAdapterPosition => NoPosition;
-            public int ViewLayoutPosition => NoPosition;
         }
     }
 
@@ -607,17 +538,11 @@ namespace Android.Support.V7.Widget
         public int Orientation { get; set; }
         public bool ReverseLayout { get; set; }
         public bool StackFromEnd { get; set; }
-        public bool SmoothScrollbarEnabled { get; set; } = true;
-        public int InitialPrefetchItemCount { get; set; }
         public override bool CanScrollVertically() => Orientation == Vertical;
         public override bool CanScrollHorizontally() => Orientation == Horizontal;
         int _scrollTarget;
         public override void ScrollToPosition(int position) => _scrollTarget = position;
-        public void ScrollToPositionWithOffset(int position, int offset) => _scrollTarget = position;
         public int FindFirstVisibleItemPosition() => ItemCount == 0 ? RecyclerView.NoPosition : Math.Min(_scrollTarget, ItemCount - 1);
-        public int FindFirstCompletelyVisibleItemPosition() => FindFirstVisibleItemPosition();
-        public int FindLastVisibleItemPosition() => ItemCount - 1;
-        public int FindLastCompletelyVisibleItemPosition() => ItemCount - 1;
     }
 
     public class GridLayoutManager : LinearLayoutManager
@@ -626,7 +551,6 @@ namespace Android.Support.V7.Widget
         public GridLayoutManager(Context context, int spanCount, int orientation, bool reverseLayout) : base(context, orientation, reverseLayout) { SpanCount = spanCount; }
         protected GridLayoutManager(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public int SpanCount { get; set; }
-        public SpanSizeLookup GetSpanSizeLookup() => _lookup;
         public void SetSpanSizeLookup(SpanSizeLookup lookup) => _lookup = lookup ?? new DefaultSpanSizeLookup();
         SpanSizeLookup _lookup = new DefaultSpanSizeLookup();
         public abstract class SpanSizeLookup : Java.Lang.Object
@@ -647,7 +571,6 @@ namespace Android.Support.V7.Widget
                 if (index + GetSpanSize(adapterPosition) > spanCount) group++;
                 return group;
             }
-            public bool SpanIndexCacheEnabled { get; set; }
         }
         public sealed class DefaultSpanSizeLookup : SpanSizeLookup { public override int GetSpanSize(int position) => 1; }
         public new class LayoutParams : RecyclerView.LayoutParams
@@ -655,7 +578,6 @@ namespace Android.Support.V7.Widget
             public LayoutParams(int width, int height) : base(width, height) { }
             public LayoutParams(ViewGroup.LayoutParams source) : base(source) { }
             public int SpanIndex { get; internal set; }
-            public int SpanSize { get; internal set; } = 1;
         }
     }
 
@@ -669,7 +591,6 @@ namespace Android.Support.V7.Widget
     {
         public const int Horizontal = 0, Vertical = 1;
         public DividerItemDecoration(Context context, int orientation) { }
-        public void SetDrawable(Drawable drawable) => Drawable = drawable;
         public Drawable Drawable { get; private set; }
     }
 
@@ -694,7 +615,6 @@ namespace Android.Support.V7.Widget.Helper
         public ItemTouchHelper(Callback callback) { _callback = callback; }
         public void AttachToRecyclerView(RecyclerView recyclerView) { _rv?.RemoveItemDecoration(this); _rv = recyclerView; _rv?.AddItemDecoration(this); }
         public void StartDrag(RecyclerView.ViewHolder viewHolder) => _callback.OnSelectedChanged(viewHolder, ActionStateDrag);
-        public void StartSwipe(RecyclerView.ViewHolder viewHolder) => _callback.OnSelectedChanged(viewHolder, ActionStateSwipe);
         /// <summary>Stands for the user swiping an item away in a direction.</summary>
         public void Swipe(RecyclerView.ViewHolder viewHolder, int direction)
         {
@@ -733,7 +653,6 @@ namespace Android.Support.V7.Widget.Helper
             public virtual long GetAnimationDuration(RecyclerView recyclerView, int animationType, float animateDx, float animateDy) => animationType == AnimationTypeDrag ? DefaultDragAnimationDuration : DefaultSwipeAnimationDuration;
             public static int MakeMovementFlags(int dragFlags, int swipeFlags) => MakeFlag(ActionStateIdle, swipeFlags | dragFlags) | MakeFlag(ActionStateSwipe, swipeFlags) | MakeFlag(ActionStateDrag, dragFlags);
             public static int MakeFlag(int actionState, int directions) => directions << (actionState * 8);
-            public static IItemTouchUIUtil DefaultUIUtil { get; } = new ItemTouchUIUtilImpl();
             class ItemTouchUIUtilImpl : Java.Lang.Object, IItemTouchUIUtil
             {
                 public void ClearView(View view) { view.TranslationX = 0; view.TranslationY = 0; }
@@ -749,8 +668,6 @@ namespace Android.Support.V7.Widget.Helper
             protected SimpleCallback(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
             public int DefaultDragDirs { get; set; }
             public int DefaultSwipeDirs { get; set; }
-            public void SetDefaultDragDirs(int dirs) => DefaultDragDirs = dirs;
-            public void SetDefaultSwipeDirs(int dirs) => DefaultSwipeDirs = dirs;
             public virtual int GetDragDirs(RecyclerView recyclerView, RecyclerView.ViewHolder viewHolder) => DefaultDragDirs;
             public virtual int GetSwipeDirs(RecyclerView recyclerView, RecyclerView.ViewHolder viewHolder) => DefaultSwipeDirs;
             public override int GetMovementFlags(RecyclerView recyclerView, RecyclerView.ViewHolder viewHolder) => MakeMovementFlags(GetDragDirs(recyclerView, viewHolder), GetSwipeDirs(recyclerView, viewHolder));

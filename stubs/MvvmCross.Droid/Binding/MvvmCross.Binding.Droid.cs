@@ -55,6 +55,23 @@ namespace MvvmCross.Binding.Droid.BindingContext
     /// <summary>The binding context of the layout being inflated (custom views read it in their constructors).</summary>
     public static class MvxAndroidBindingContextHelpers
     {
+        static MvxAndroidBindingContextHelpers()
+        {
+            Android.Content.Res.AppResources.ViewInflated += (view, attrs) =>
+            {
+                var text = attrs?.GetAttributeValue(null, "MvxBind");
+                var context = Current();
+                if (string.IsNullOrWhiteSpace(text) || context == null) return;
+                foreach (var description in MvxBindingDescriptionParser.Parse(text))
+                {
+                    var binding = MvxFullBinding.Create(view, description);
+                    if (binding == null) continue;
+                    binding.DataContext = context.DataContext;
+                    context.RegisterBinding(view, binding);
+                }
+            };
+        }
+
         [ThreadStatic] static Stack<IMvxAndroidBindingContext> _stack;
         public static IMvxAndroidBindingContext Current() => _stack != null && _stack.Count > 0 ? _stack.Peek() : null;
         public static IDisposable Push(IMvxAndroidBindingContext context)
@@ -74,12 +91,49 @@ namespace MvvmCross.Binding.Droid.BindingContext
     }
 }
 
+namespace MvvmCross.Binding.Droid.BindingContext
+{
+    /// <summary>Reads MvxBind text ("Text Name; Click Save, Mode=OneWay; Visibility Busy, Converter=Visibility, ConverterParameter=x").</summary>
+    public static class MvxBindingDescriptionParser
+    {
+        public static IEnumerable<MvxBindingDescription> Parse(string text)
+        {
+            foreach (var clause in text.Split(';').Select(c => c.Trim()).Where(c => c.Length > 0))
+            {
+                var parts = clause.Split(',').Select(p => p.Trim()).ToList();
+                var head = parts[0].Split(new[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
+                var description = new MvxBindingDescription { TargetName = head[0], SourcePath = head.Length > 1 ? head[1].Trim() : string.Empty };
+                string converter = null; object parameter = null;
+                foreach (var option in parts.Skip(1))
+                {
+                    var kv = option.Split(new[] { '=' }, 2);
+                    if (kv.Length < 2) continue;
+                    var value = kv[1].Trim().Trim('\'', '"');
+                    switch (kv[0].Trim())
+                    {
+                        case "Converter": converter = value; break;
+                        case "ConverterParameter": parameter = value; break;
+                        case "FallbackValue": description.FallbackValue = value; break;
+                        case "Mode": description.Mode = (MvxBindingMode)Enum.Parse(typeof(MvxBindingMode), value, true); break;
+                    }
+                }
+                if (converter != null)
+                {
+                    Mvx.TryResolve(out IMvxValueConverterLookup lookup);
+                    description.Converter = lookup?.Find(converter);
+                    description.ConverterParameter = parameter;
+                }
+                yield return description;
+            }
+        }
+    }
+}
+
 namespace MvvmCross.Binding.Droid.Target
 {
     public abstract class MvxAndroidTargetBinding : MvxConvertingTargetBinding
     {
         protected MvxAndroidTargetBinding(object target) : base(target) { }
-        protected Context AndroidGlobals => Android.App.Application.Context;
     }
 
     public abstract class MvxAndroidTargetBinding<TTarget, TValue> : MvxAndroidTargetBinding where TTarget : class
@@ -277,8 +331,6 @@ namespace MvvmCross.Binding.Droid.Views
     {
         /// <summary>Reads MvxItemTemplate (as "@layout/..." or a number) from the view's attributes; 0 when absent.</summary>
         public static int ReadListItemTemplateId(Context context, IAttributeSet attrs) => ReadTemplate(attrs, "MvxItemTemplate");
-        public static int ReadDropDownListItemTemplateId(Context context, IAttributeSet attrs) => ReadTemplate(attrs, "MvxDropDownItemTemplate");
-        public static int ReadTemplatePath(Context context, IAttributeSet attrs) => ReadTemplate(attrs, "MvxTemplate");
         static int ReadTemplate(IAttributeSet attrs, string name)
         {
             if (attrs == null) return 0;
@@ -296,7 +348,6 @@ namespace MvvmCross.Binding.Droid.Views
         IEnumerable _itemsSource;
         public MvxAdapter(Context context) { _context = context; }
         public int ItemTemplateId { get; set; }
-        public int DropDownItemTemplateId { get; set; }
         public virtual IEnumerable ItemsSource
         {
             get => _itemsSource;
@@ -370,9 +421,6 @@ namespace MvvmCross.Binding.Droid.Views
         public MvxImageView(Context context) : base(context) { }
         public MvxImageView(Context context, IAttributeSet attrs) : base(context, attrs) { }
         protected MvxImageView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
-        public string ImageUrl { get; set; }
-        public string DefaultImagePath { get; set; }
-        public string ErrorImagePath { get; set; }
     }
 
     public class MvxLinearLayout : LinearLayout

@@ -304,7 +304,6 @@ namespace MvvmCross.Binding.Bindings.Target.Construction
     {
         public static void RegisterCustomBindingFactory<TView>(this IMvxTargetBindingFactoryRegistry registry, string customName, Func<TView, IMvxTargetBinding> creator) where TView : class
             => registry.AddOrOverwrite(new MvxCustomBindingFactory<TView>(customName, creator));
-        public static void RegisterFactory(this IMvxTargetBindingFactoryRegistry registry, IMvxTargetBindingFactory factory) => registry.AddOrOverwrite(factory);
     }
 }
 
@@ -431,7 +430,6 @@ namespace MvvmCross.Binding.ExtensionMethods
 
     public static class MvxPropertyInfoExtensions
     {
-        public static object MakeSafeValue(this Type propertyType, object value) => MvxBindingValueConversion.ConvertTo(value, propertyType);
     }
 }
 
@@ -579,7 +577,6 @@ namespace MvvmCross.Binding.BindingContext
             return new MvxFullBinding(target, tb, description);
         }
 
-        public IMvxTargetBinding TargetBinding => _targetBinding;
 
         public object DataContext
         {
@@ -711,7 +708,6 @@ namespace MvvmCross.Binding.BindingContext
             if (clearKey == null) owner.BindingContext.RegisterBinding(target, binding);
             else owner.BindingContext.RegisterBindingWithClearKey(clearKey, binding);
         }
-        public static void AddBindings(this IMvxBindingContextOwner owner, object target, string bindingText, object clearKey = null) { }
     }
 
     public abstract class MvxBaseFluentBindingDescription<TTarget> where TTarget : class
@@ -779,7 +775,6 @@ namespace MvvmCross.Binding.BindingContext
         public MvxFluentBindingDescription<TTarget> WithConversion(string converterName, object converterParameter = null) { SetConverter(converterName, converterParameter); return this; }
         public MvxFluentBindingDescription<TTarget> WithConversion(IMvxValueConverter converter, object converterParameter = null) { SetConverter(converter, converterParameter); return this; }
         public MvxFluentBindingDescription<TTarget> WithConversion<TValueConverter>(object converterParameter = null) where TValueConverter : IMvxValueConverter, new() { SetConverter(new TValueConverter(), converterParameter); return this; }
-        public MvxFluentBindingDescription<TTarget> WithFallback(object fallback) { SetFallback(fallback); return this; }
         public MvxFluentBindingDescription<TTarget> WithClearBindingKey(object clearBindingKey) { SetClearKey(clearBindingKey); return this; }
     }
 
@@ -798,7 +793,6 @@ namespace MvvmCross.Binding.BindingContext
         public MvxFluentBindingDescription<TTarget, TSource> WithConversion(string converterName, object converterParameter = null) { SetConverter(converterName, converterParameter); return this; }
         public MvxFluentBindingDescription<TTarget, TSource> WithConversion(IMvxValueConverter converter, object converterParameter = null) { SetConverter(converter, converterParameter); return this; }
         public MvxFluentBindingDescription<TTarget, TSource> WithConversion<TValueConverter>(object converterParameter = null) where TValueConverter : IMvxValueConverter, new() { SetConverter(new TValueConverter(), converterParameter); return this; }
-        public MvxFluentBindingDescription<TTarget, TSource> WithFallback(object fallback) { SetFallback(fallback); return this; }
         public MvxFluentBindingDescription<TTarget, TSource> WithClearBindingKey(object clearBindingKey) { SetClearKey(clearBindingKey); return this; }
     }
 
@@ -820,6 +814,5 @@ namespace MvvmCross.Binding.BindingContext
             _applies.Clear();
             foreach (var a in applies) a();
         }
-        public void ApplyWithClearBindingKey(object key) => Apply();
     }
 }

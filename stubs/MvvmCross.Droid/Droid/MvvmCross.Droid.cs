@@ -130,6 +130,7 @@ namespace MvvmCross.Droid.Platform
             if (State != MvxSetupState.Uninitialized) throw new MvxException("Cannot start primary - as state already {0}", State);
             State = MvxSetupState.InitializingPrimary;
             InitializeIoC();
+            InitializeLoggingServices();
             InitializeFirstChance();
             InitializeDebugServices();
             InitializePlatformServices();
@@ -160,6 +161,12 @@ namespace MvvmCross.Droid.Platform
         protected virtual void InitializeIoC()
         {
             Mvx.RegisterSingleton<IMvxAndroidGlobals>(this);
+        }
+        /// <summary>Registers the log (IMvxLog) the app's services take in their constructors.</summary>
+        protected virtual void InitializeLoggingServices()
+        {
+            if (!Mvx.CanResolve<MvvmCross.Platform.Logging.IMvxLog>())
+                Mvx.RegisterSingleton<MvvmCross.Platform.Logging.IMvxLog>(new MvvmCross.Platform.Logging.MvxConsoleLog(ExecutableNamespace));
         }
         protected virtual void InitializeFirstChance() { }
         protected virtual void InitializeDebugServices()
@@ -493,7 +500,6 @@ namespace MvvmCross.Droid.Views
             lock (_cache) _cache[key] = viewModel;
             return key;
         }
-        public static IMvxViewModel Take(int key) { lock (_cache) { if (_cache.TryGetValue(key, out var vm)) { _cache.Remove(key); return vm; } return null; } }
     }
 
     /// <summary>The parts every Mvx Android view shares: the view model lifecycle calls and the lifetime listener.</summary>
@@ -709,7 +715,6 @@ namespace MvvmCross.Droid.Views.Attributes
     public class MvxActivityPresentationAttribute : MvxBasePresentationAttribute
     {
         public Bundle Extras { get; set; }
-        public IDictionary<string, View> SharedElements { get; set; }
     }
 
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
@@ -739,7 +744,6 @@ namespace MvvmCross.Droid.Views.Attributes
         public int TransitionStyle { get; set; } = int.MinValue;
         public Type FragmentHostViewType { get; set; }
         public bool IsCacheableFragment { get; set; }
-        public IDictionary<string, View> SharedElements { get; set; }
         public string Tag { get; set; }
     }
 

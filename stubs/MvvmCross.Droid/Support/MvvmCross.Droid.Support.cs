@@ -52,7 +52,6 @@ namespace MvvmCross.Droid.Support.V4
         }
         public static void EnsureSetupInitialized(this IMvxFragmentView fragmentView)
             => MvxAndroidSetupSingleton.EnsureSingletonAvailable(Android.App.Application.Context).EnsureInitialized();
-        public static Fragment ToFragment(this IMvxFragmentView fragmentView) => fragmentView as Fragment;
     }
 
     /// <summary>A support fragment with a view model and a binding context (MvvmCross's MvxFragment).</summary>
@@ -428,8 +427,6 @@ namespace MvvmCross.Droid.Support.V7.RecyclerView.AttributeHelpers
             }
             return new MvxDefaultTemplateSelector(templateId);
         }
-        public static bool IsItemTemplateSelectorDefined(Context context, IAttributeSet attrs) => attrs?.GetAttributeValue(null, "MvxTemplateSelector") != null;
-        public static int ReadRecyclerViewItemTemplateSelectorAttributes(Context context, IAttributeSet attrs) => MvvmCross.Binding.Droid.Views.MvxAttributeHelpers.ReadListItemTemplateId(context, attrs);
     }
 }
 
