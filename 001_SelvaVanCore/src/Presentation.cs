@@ -25,7 +25,7 @@ namespace SelvaVan.Core
         };
         public enum NavigationStackValue
         {
-            Push, Replace, ReplaceIfNeeded, NotApplicable = -1
+            Push, Replace, ReplaceIfNeeded, NotApplicable = -1, Reset = 3
         };
         public enum AnimationValue
         {

@@ -24,12 +24,13 @@ namespace SelvaVan.Core
     }
 
     /// <summary>
-    /// Settings keys (bool flags) of the login screen.
+    /// Settings keys (bool flags) of the login screen. Quick login is offered once a PIN is set
+    /// up (the flag PIN confirmation writes and settings switch off).
     /// </summary>
     public static class SettingsRepositoryKeys
     {
         public const string UserSignedIn = "com.aldevo.banking.mobile.UserSignedIn";
-        public const string HasAcceptedMobileLoginTerms = "com.aldevo.banking.mobile.HasAcceptedMobileLoginTerms";
+        public const string HasAcceptedMobileLoginTerms = SettingsKeys.PinEnabled;
     }
 
     /// <summary>

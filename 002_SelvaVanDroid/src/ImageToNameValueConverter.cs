@@ -96,7 +96,7 @@ namespace SelvaVan.Droid
         {
             if (value != null)
             {
-                // Some values share a theme but map to different resources: Logout goes to
+                // Some values share a theme but map to different resources: LogOut goes to
                 // "icon_alert_logout" while LogoutIcon goes to "icn_logout", and Clock and
                 // Schedule are also distinct. Keep these pairs separate.
                 switch (value.Value)
@@ -123,7 +123,7 @@ namespace SelvaVan.Droid
                         return Budgeting;
                     case Image.ReferAFriend:
                         return ReferAFriend;
-                    case Image.Logout:
+                    case Image.LogOut:
                         return LogOut;
                     case Image.LandingDeposit:
                         return LandingDeposit;
@@ -147,7 +147,7 @@ namespace SelvaVan.Droid
                         return FilterActive;
                     case Image.Delete:
                         return Delete;
-                    case Image.MessageCenter:
+                    case Image.LandingMessageCenter:
                         return LandingMessageCenter;
                     case Image.Rate:
                         return Rate;
@@ -155,7 +155,7 @@ namespace SelvaVan.Droid
                         return Legal;
                     case Image.Mail:
                         return Mail;
-                    case Image.LocationPin:
+                    case Image.Pin:
                         return Pin;
                     case Image.LogoutIcon:
                         return LogoutIcon;
@@ -173,7 +173,7 @@ namespace SelvaVan.Droid
                         return ReloadGear;
                     case Image.Inactive:
                         return Inactive;
-                    case Image.One:
+                    case Image.NumberOne:
                         return NumberOne;
                     case Image.Payee:
                         return Payee;
@@ -185,7 +185,7 @@ namespace SelvaVan.Droid
                         return Help;
                     case Image.ReferAFriendSmall:
                         return ReferAFriendSmall;
-                    case Image.LocationPinBlue:
+                    case Image.PinBlue:
                         return PinBlue;
                     case Image.MailBlue:
                         return MailBlue;
@@ -209,7 +209,7 @@ namespace SelvaVan.Droid
                         return Shield;
                     case Image.NewCardUnavailable:
                         return NewCardUnavailable;
-                    case Image.QuestionMark:
+                    case Image.Question:
                         return Question;
                     case Image.Activate:
                         return Activate;
@@ -221,7 +221,7 @@ namespace SelvaVan.Droid
                         return ESign;
                     case Image.Terms:
                         return Terms;
-                    case Image.New:
+                    case Image.NewCard:
                         return NewCard;
                     case Image.Success:
                         return Success;
@@ -233,7 +233,7 @@ namespace SelvaVan.Droid
                         return Pending;
                     case Image.Accessibility:
                         return Accessibility;
-                    case Image.BillPay:
+                    case Image.BillPayHistory:
                         return BillPayHistory;
                     case Image.Account:
                         return Account;

@@ -337,6 +337,9 @@ namespace SelvaVan.Droid
 			// aapt resource value: 0x7f02002a
 			public const int x_gold_ico = 2130837546;
 
+			// aapt resource value: 0x7f02002b
+			public const int ic_action_close = 2130837547;
+
 			static Drawable()
 			{
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();

@@ -164,6 +164,10 @@ namespace SelvaVan.BankServer
 				return R.Fail<BooleanResponse>("InvalidPaymentDate", "The payment date can't be in the past.");
 			if (date == DateTime.Today && request.Amount > from.AvailableBalance)
 				return R.Fail<BooleanResponse>("InsufficientFunds", "The available balance of " + Ledger.Label(from) + " is not enough for this payment.");
+			var stored = string.IsNullOrEmpty(request.PaymentId) ? null : m.Payments.FirstOrDefault(p => p.PaymentId == request.PaymentId);
+			// The bill-pay dates (BillpayDates) rule out weekends and holidays; a kept date of an existing payment stands.
+			if ((stored == null || stored.WithdrawDate.Date != date) && !IsPayDate(c.State, date))
+				return R.Fail<BooleanResponse>("InvalidPaymentDate", "Bills can't be paid on a weekend or holiday. Please choose another date.");
 			var frequency = Enum.IsDefined(typeof(PaymentFrequencyType), request.Frequency) ? (PaymentFrequencyType)request.Frequency : PaymentFrequencyType.ONETIME;
 
 			PendingPaymentInfo payment;
@@ -188,6 +192,9 @@ namespace SelvaVan.BankServer
 			RunDue(c.State, m);
 			return R.Bool(true);
 		}
+
+		static bool IsPayDate(State state, DateTime date) =>
+			date.DayOfWeek != DayOfWeek.Saturday && date.DayOfWeek != DayOfWeek.Sunday && !state.Holidays.Any(h => h.Date == date.Date);
 
 		/// <summary>Pays the pending payments whose date has come.</summary>
 		public static void RunDue(State state, Member m)

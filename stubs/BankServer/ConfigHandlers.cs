@@ -19,16 +19,18 @@ namespace SelvaVan.BankServer
 		}
 
 		/// <summary>
-		/// Locations nearest the given point (or matching the given address text), nearest first, within 50 miles;
-		/// ServiceType (ATM, Branch, or a service name) narrows the list, Offset skips that many results.
+		/// Locations nearest the given point (or matching the given address text), nearest first, within the radius in
+		/// miles the app sends as Offset (50 when it sends none); ServiceType (ATM, Branch, or a service name; the app's
+		/// "DepositTaking" is the Deposit service) narrows the list.
 		/// </summary>
 		public static BaseAPIResponse Locations(Call c)
 		{
 			var request = c.Read<Request>();
 			IEnumerable<LocationInfo> list = c.State.Locations;
-			if (!string.IsNullOrWhiteSpace(request.ServiceType) && !string.Equals(request.ServiceType, "All", StringComparison.OrdinalIgnoreCase))
-				list = list.Where(l => string.Equals(l.LocationType, request.ServiceType, StringComparison.OrdinalIgnoreCase)
-					|| (l.Services?.Any(s => string.Equals(s, request.ServiceType, StringComparison.OrdinalIgnoreCase)) ?? false));
+			var service = string.Equals(request.ServiceType, "DepositTaking", StringComparison.OrdinalIgnoreCase) ? "Deposit" : request.ServiceType;
+			if (!string.IsNullOrWhiteSpace(service) && !string.Equals(service, "All", StringComparison.OrdinalIgnoreCase))
+				list = list.Where(l => string.Equals(l.LocationType, service, StringComparison.OrdinalIgnoreCase)
+					|| (l.Services?.Any(s => string.Equals(s, service, StringComparison.OrdinalIgnoreCase)) ?? false));
 			var hasPoint = double.TryParse(request.Latitude, NumberStyles.Float, CultureInfo.InvariantCulture, out var lat)
 				& double.TryParse(request.Longitude, NumberStyles.Float, CultureInfo.InvariantCulture, out var lon)
 				&& !(lat == 0 && lon == 0);
@@ -36,7 +38,7 @@ namespace SelvaVan.BankServer
 			if (hasPoint)
 			{
 				found = list.Select(l => (l, d: Miles(lat, lon, l)))
-					.Where(x => x.d <= 50).OrderBy(x => x.d)
+					.Where(x => x.d <= (request.Offset > 0 ? request.Offset : 50)).OrderBy(x => x.d)
 					.Select(x => Copy(x.l, x.d.ToString("0.0", CultureInfo.InvariantCulture) + " mi")).ToList();
 			}
 			else if (!string.IsNullOrWhiteSpace(request.Address))
@@ -48,9 +50,7 @@ namespace SelvaVan.BankServer
 			}
 			else
 				return R.Fail<SelvaVan.Core.Models.API.ATMLocator.Response>(R.InvalidRequest, "Please give a location or an address.");
-			var skip = Math.Max(0, (int)request.Offset);
-			var page = found.Skip(skip).ToList();
-			return R.Ok(new SelvaVan.Core.Models.API.ATMLocator.Response { Info = new LocatorResponse { Locations = page, LocationCount = page.Count } });
+			return R.Ok(new SelvaVan.Core.Models.API.ATMLocator.Response { Info = new LocatorResponse { Locations = found, LocationCount = found.Count } });
 		}
 
 		static LocationInfo Copy(LocationInfo l, string distance) => new LocationInfo

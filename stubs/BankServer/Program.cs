@@ -11,6 +11,7 @@ using System.Threading.Tasks;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Http;
+using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Logging;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -66,6 +67,8 @@ namespace SelvaVan.BankServer
 			var builder = WebApplication.CreateBuilder(args);
 			builder.WebHost.UseUrls(urls);
 			builder.Logging.SetMinimumLevel(LogLevel.Warning);
+			// The state is a service too, so a host (the tests) can change it, e.g. put the server in maintenance.
+			builder.Services.AddSingleton(state);
 			var app = builder.Build();
 			var api = new Api(app, state);
 			MapRoutes(api);

@@ -31,7 +31,38 @@ namespace SelvaVan.BankServer
 			t == TransferAccountType.External || t == TransferAccountType.ExternalAccount || t == TransferAccountType.PorbExternal || t == TransferAccountType.E;
 
 		static bool IsOtherMember(TransferAccountType t) =>
-			t == TransferAccountType.OtherMember || t == TransferAccountType.Membership || t == TransferAccountType.G;
+			t == TransferAccountType.OtherMember || t == TransferAccountType.G;
+
+		/// <summary>The kinds TransferFromViewModel lists: deposit accounts, credit lines, cards and external accounts.</summary>
+		static TransferAccountInfo AsFrom(TransferAccountInfo info)
+		{
+			info.AccountType = info.AccountType == TransferAccountType.Share ? TransferAccountType.DepositAccount
+				: info.AccountType == TransferAccountType.Loan ? TransferAccountType.LoanAccount
+				: info.AccountType == TransferAccountType.CREDIT_CARD ? TransferAccountType.CardAccount
+				: IsExternal(info.AccountType) ? TransferAccountType.ExternalAccount : info.AccountType;
+			return info;
+		}
+
+		/// <summary>The kinds TransferToViewModel lists: own shares (Membership), cards (Credit), loans, and saved other members (Share, which leads to their accounts).</summary>
+		static TransferAccountInfo AsTo(TransferAccountInfo info)
+		{
+			info.AccountType = info.AccountType == TransferAccountType.Share ? TransferAccountType.Membership
+				: info.AccountType == TransferAccountType.CREDIT_CARD ? TransferAccountType.Credit
+				: IsOtherMember(info.AccountType) ? TransferAccountType.Share
+				: IsExternal(info.AccountType) ? TransferAccountType.ExternalAccount : info.AccountType;
+			return info;
+		}
+
+		/// <summary>The share of the other member chosen on TransferToMemberViewModel (the request's SubAccountId).</summary>
+		static void ChooseSubAccount(Endpoint to, Member m, string subAccountId)
+		{
+			var share = string.IsNullOrEmpty(subAccountId) || to.Owner == null || to.Owner == m ? null : to.Owner.FindShare(subAccountId);
+			if (share != null && !AccountHandlers.IsClosed(share))
+			{
+				to.Account = share;
+				to.Label = to.Owner.FullName + " - " + Mask(share.Id);
+			}
+		}
 
 		internal static TransferAccountInfo Describe(BaseAccountInfo a)
 		{
@@ -118,7 +149,7 @@ namespace SelvaVan.BankServer
 			var m = c.Member;
 			var list = m.AllAccounts().Where(Ledger.CanWithdraw).OrderBy(a => a.SortOrder).Select(Describe)
 				.Concat(m.TransferPayees.Where(p => IsExternal(p.Info.TransferAccountType) && p.Info.PayeeStatus == PayeeStatus.ACTIVE).Select(Describe))
-				.ToList();
+				.Select(AsFrom).ToList();
 			return R.Ok(new AccountsResponse { Info = list });
 		}
 
@@ -133,7 +164,7 @@ namespace SelvaVan.BankServer
 				.OrderBy(a => a.SortOrder).Select(Describe);
 			var payees = from.External != null ? Enumerable.Empty<TransferAccountInfo>()
 				: m.TransferPayees.Where(p => p.Info.PayeeStatus == PayeeStatus.ACTIVE).Select(Describe);
-			return R.Ok(new AccountsResponse { Info = own.Concat(payees).ToList() });
+			return R.Ok(new AccountsResponse { Info = own.Concat(payees).Select(AsTo).ToList() });
 		}
 
 		/// <summary>The shares of another member that money can be sent to, found by member number and last name.</summary>
@@ -170,6 +201,8 @@ namespace SelvaVan.BankServer
 			var m = c.Member;
 			var from = Resolve(c, request.SourceAccount);
 			var to = Resolve(c, request.DestinationAccount);
+			if (to != null)
+				ChooseSubAccount(to, m, request.SubAccountId);
 			if (from == null || to == null || from.Owner != null && from.Owner != m)
 				return R.Fail<BooleanResponse>("AccountNotFound", "The transfer accounts were not found.", 404);
 			if (from.Account != null && from.Account == to.Account || from.External != null && to.External != null)
@@ -453,6 +486,8 @@ namespace SelvaVan.BankServer
 			var request = c.Read<SelvaVan.Core.Models.API.Transfer.TransferDates.Request>();
 			var from = Resolve(c, request.SourceAccountInfo);
 			var to = Resolve(c, request.DestinationAccountInfo);
+			if (to != null)
+				ChooseSubAccount(to, c.Member, request.SubAccountId);
 			if (from == null || to == null)
 				return R.Fail<SelvaVan.Core.Models.API.Transfer.TransferDates.Response>("AccountNotFound", "The transfer accounts were not found.", 404);
 			var external = from.External != null || to.External != null;

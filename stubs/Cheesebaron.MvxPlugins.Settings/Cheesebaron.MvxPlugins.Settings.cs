@@ -95,13 +95,18 @@ namespace Cheesebaron.MvxPlugins.Settings
         }
     }
 
-    /// <summary>Registers ISettings as an in-memory <see cref="Settings"/> store.</summary>
+    /// <summary>
+    /// Registers ISettings: the device's store when a host set one (<see cref="Device"/>: like the plugin's store on a
+    /// phone it outlives the app, so a later start, a fresh IoC container loading the plugin again, finds the same
+    /// values), else a new in-memory <see cref="Settings"/> store.
+    /// </summary>
     public class PluginLoader : IMvxPluginLoader
     {
         public static readonly PluginLoader Instance = new PluginLoader();
+        public static Settings Device { get; set; }
         public void EnsureLoaded()
         {
-            Mvx.RegisterSingleton<ISettings>(new Settings());
+            Mvx.RegisterSingleton<ISettings>(Device ?? new Settings());
         }
     }
 }

@@ -1,10 +1,13 @@
 // Stand-in for ModernHttpClient (the native HTTP stack handler). It does the work in plain .NET:
-// requests go through .NET's HttpClientHandler; Timeout cancels a request that runs longer.
+// requests go through .NET's HttpClientHandler; Timeout cancels a request that runs longer; RebuildClient configures
+// the OkHttp client (stubs/Android/OkHttp3) whose certificate pinner then checks every server certificate chain.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Net.Http.Headers;
+using System.Net.Security;
 using System.Threading;
 using System.Threading.Tasks;
 
@@ -20,6 +23,29 @@ namespace ModernHttpClient
             CookieHandler = cookieHandler;
             if (cookieHandler != null)
                 CookieContainer = cookieHandler.Container;
+            ServerCertificateCustomValidationCallback = (request, certificate, chain, errors) => errors == SslPolicyErrors.None && Pinned(request.RequestUri.Host, chain);
+        }
+        Square.OkHttp3.OkHttpClient _client = new Square.OkHttp3.OkHttpClient();
+
+        /// <summary>Builds the OkHttp client anew from a builder the caller configures (its CertificatePinner is checked from then on).</summary>
+        public void RebuildClient(Action<Square.OkHttp3.OkHttpClient.Builder> configure)
+        {
+            var builder = new Square.OkHttp3.OkHttpClient.Builder();
+            configure?.Invoke(builder);
+            _client = builder.Build();
+        }
+
+        bool Pinned(string host, System.Security.Cryptography.X509Certificates.X509Chain chain)
+        {
+            try
+            {
+                _client.CertificatePinner.Check(host, chain.ChainElements.Select(e => e.Certificate).ToList());
+                return true;
+            }
+            catch (Javax.Net.Ssl.SSLPeerUnverifiedException)
+            {
+                return false;
+            }
         }
         public bool ThrowOnCaptiveNetwork { get; }
         /// <summary>Kept as given; certificates are checked by .NET's default validation.</summary>

@@ -1,3 +1,5 @@
+using SelvaVan.Core.Services;
+
 namespace SelvaVan.Core.Constants
 {
 	/// <summary>
@@ -6,36 +8,36 @@ namespace SelvaVan.Core.Constants
 	/// </summary>
 	public static class CreditCardAccountDetailKeys
 	{
-		public static readonly string AccountAvailable;
-		public static readonly string AccountBalance;
-		public static readonly string AccountCreditLimit;
-		public static readonly string AccountPrimaryAccountHolder;
-		public static readonly string AccountJointOwners;
-		public static readonly string AccountName;
-		public static readonly string AccountType;
-		public static readonly string AccountNextPaymentDueDate;
-		public static readonly string AccountMinimumPaymentDue;
-		public static readonly string AccountLastPaymentDate;
-		public static readonly string AccountLastStatementBalance;
-		public static readonly string AccountAutoPaymentCategory;
-		public static readonly string AccountMerchandiseAPR;
-		public static readonly string AccountCashAdvanceAPR;
-		public static readonly string AccountDateOfAutoTransfer;
-		public static readonly string AccountCashAdvanceBalance;
-		public static readonly string AccountCashAdvanceAmountAvailable;
+		public static readonly string AccountAvailable = StringServices.LocalizedString("Available");
+		public static readonly string AccountBalance = StringServices.LocalizedString("Balance");
+		public static readonly string AccountCreditLimit = StringServices.LocalizedString("Credit Limit");
+		public static readonly string AccountPrimaryAccountHolder = StringServices.LocalizedString("Primary Account Holder");
+		public static readonly string AccountJointOwners = StringServices.LocalizedString("Joint Owner");
+		public static readonly string AccountName = StringServices.LocalizedString("Account Name");
+		public static readonly string AccountType = StringServices.LocalizedString("Account Type");
+		public static readonly string AccountNextPaymentDueDate = StringServices.LocalizedString("Next Payment Due Date");
+		public static readonly string AccountMinimumPaymentDue = StringServices.LocalizedString("Minimum Payment");
+		public static readonly string AccountLastPaymentDate = StringServices.LocalizedString("Last Payment Date");
+		public static readonly string AccountLastStatementBalance = StringServices.LocalizedString("Last Statement Balance");
+		public static readonly string AccountAutoPaymentCategory = StringServices.LocalizedString("Auto Payment Category");
+		public static readonly string AccountMerchandiseAPR = StringServices.LocalizedString("Merchandise APR");
+		public static readonly string AccountCashAdvanceAPR = StringServices.LocalizedString("Cash Advance APR");
+		public static readonly string AccountDateOfAutoTransfer = StringServices.LocalizedString("Date of Auto Transfer");
+		public static readonly string AccountCashAdvanceBalance = StringServices.LocalizedString("Cash Advance Balance");
+		public static readonly string AccountCashAdvanceAmountAvailable = StringServices.LocalizedString("Cash Advance Amount Available");
 		/// <summary>
 		/// The same member name also appears on the mortgage and share classes. Each class holds
 		/// its own field, so a value set here does not carry over to the others.
 		/// </summary>
-		public static readonly string AccountAldevoAddressPhoneNumber;
-		public static readonly string AccountPointsAvailable;
-		public static readonly string AccountPointsToExpire;
-		public static readonly string AccountPointsExpirationDate;
-		public static readonly string AccountReportCardLostStolen;
-		public static readonly string AccountReplaceCard;
-		public static readonly string AccountActivateCard;
-		public static readonly string AccountNewCard;
-		public static readonly string AvailableCashbackAmount;
-		public static readonly string CashBackExpirationDate;
+		public static readonly string AccountAldevoAddressPhoneNumber = StringServices.LocalizedString("Aldevo Address / Phone Number");
+		public static readonly string AccountPointsAvailable = StringServices.LocalizedString("Points Available");
+		public static readonly string AccountPointsToExpire = StringServices.LocalizedString("Points To Expire");
+		public static readonly string AccountPointsExpirationDate = StringServices.LocalizedString("Points Expiration Date");
+		public static readonly string AccountReportCardLostStolen = StringServices.LocalizedString("Report Card Lost / Stolen");
+		public static readonly string AccountReplaceCard = StringServices.LocalizedString("Replace Card");
+		public static readonly string AccountActivateCard = StringServices.LocalizedString("Activate Card");
+		public static readonly string AccountNewCard = StringServices.LocalizedString("New Card");
+		public static readonly string AvailableCashbackAmount = StringServices.LocalizedString("Available Cash Back");
+		public static readonly string CashBackExpirationDate = StringServices.LocalizedString("Cash Back Expiration Date");
 	}
 }

@@ -1,3 +1,5 @@
+using SelvaVan.Core.Services;
+
 namespace SelvaVan.Core.Constants
 {
 	/// <summary>
@@ -6,50 +8,50 @@ namespace SelvaVan.Core.Constants
 	/// </summary>
 	public static class MortgageAccountDetailKeys
 	{
-		public static readonly string AccountLoanNumber;
-		public static readonly string AccountBorrowerName;
-		public static readonly string AccountCoBorrowerName;
-		public static readonly string AccountPropertyAddress;
-		public static readonly string AccountLoanType;
-		public static readonly string AccountFundingDate;
-		public static readonly string AccountLoanTerm;
-		public static readonly string AccountRemainingTerm;
-		public static readonly string AccountInterestRate;
-		public static readonly string AccountInterestType;
-		public static readonly string AccountLoanAmount;
-		public static readonly string AccountCurrentPrincipalBalance;
-		public static readonly string AccountCurrentImpoundAccountBalance;
-		public static readonly string AccountPaymentAmount;
-		public static readonly string AccountImpoundPayment;
-		public static readonly string AccountCurrentLateCharges;
-		public static readonly string AccountTotalUnpaidLateCharges;
-		public static readonly string AccountTotalPaymentAmount;
-		public static readonly string AccountNextPaymentDue;
+		public static readonly string AccountLoanNumber = StringServices.LocalizedString("Loan Number");
+		public static readonly string AccountBorrowerName = StringServices.LocalizedString("Borrower Name(s)");
+		public static readonly string AccountCoBorrowerName = StringServices.LocalizedString("Co-borrower Name");
+		public static readonly string AccountPropertyAddress = StringServices.LocalizedString("Property Address");
+		public static readonly string AccountLoanType = StringServices.LocalizedString("Loan Type");
+		public static readonly string AccountFundingDate = StringServices.LocalizedString("Funding Date");
+		public static readonly string AccountLoanTerm = StringServices.LocalizedString("Loan Term");
+		public static readonly string AccountRemainingTerm = StringServices.LocalizedString("Remaining Term");
+		public static readonly string AccountInterestRate = StringServices.LocalizedString("Interest Rate");
+		public static readonly string AccountInterestType = StringServices.LocalizedString("Interest Type");
+		public static readonly string AccountLoanAmount = StringServices.LocalizedString("Loan Amount");
+		public static readonly string AccountCurrentPrincipalBalance = StringServices.LocalizedString("Current Principal Balance");
+		public static readonly string AccountCurrentImpoundAccountBalance = StringServices.LocalizedString("Current Impound Account Balance");
+		public static readonly string AccountPaymentAmount = StringServices.LocalizedString("Payment Amount");
+		public static readonly string AccountImpoundPayment = StringServices.LocalizedString("Impound Payment");
+		public static readonly string AccountCurrentLateCharges = StringServices.LocalizedString("Current Late Charges");
+		public static readonly string AccountTotalUnpaidLateCharges = StringServices.LocalizedString("Total Unpaid Late Charges");
+		public static readonly string AccountTotalPaymentAmount = StringServices.LocalizedString("Total Payment Amount");
+		public static readonly string AccountNextPaymentDue = StringServices.LocalizedString("Next Payment Due");
 		/// <summary>
 		/// The YTD members and the LastYear members below are separate keys. A screen that shows
 		/// both years reads from two fields, not one.
 		/// </summary>
-		public static readonly string AccountYTDPrincipalPaid;
-		public static readonly string AccountYTDInterestPaid;
-		public static readonly string AccountYTDTaxesPaid;
-		public static readonly string AccountYTDInsurancePaid;
-		public static readonly string AccountLastYearPrincipal;
-		public static readonly string AccountLastYearInterest;
-		public static readonly string AccountLastYearTaxesPaid;
-		public static readonly string AccountLastYearInsurance;
-		public static readonly string AccountLoanOriginationDate;
-		public static readonly string AccountFirstPaymentDueDate;
-		public static readonly string AccountMaturityDate;
-		public static readonly string AccountOriginalLoanAmount;
-		public static readonly string AccountPrincipalAndInterest;
-		public static readonly string AccountScheduledPayment;
-		public static readonly string AccountPrincipalReceived;
-		public static readonly string AccountInterestReceived;
+		public static readonly string AccountYTDPrincipalPaid = StringServices.LocalizedString("YTD Principal Paid");
+		public static readonly string AccountYTDInterestPaid = StringServices.LocalizedString("YTD Interest Paid");
+		public static readonly string AccountYTDTaxesPaid = StringServices.LocalizedString("YTD Taxes Paid");
+		public static readonly string AccountYTDInsurancePaid = StringServices.LocalizedString("YTD Insurance Paid");
+		public static readonly string AccountLastYearPrincipal = StringServices.LocalizedString("Last Year Principal");
+		public static readonly string AccountLastYearInterest = StringServices.LocalizedString("Last Year Interest");
+		public static readonly string AccountLastYearTaxesPaid = StringServices.LocalizedString("Last Year Taxes Paid");
+		public static readonly string AccountLastYearInsurance = StringServices.LocalizedString("Last Year Insurance");
+		public static readonly string AccountLoanOriginationDate = StringServices.LocalizedString("Loan Origination Date");
+		public static readonly string AccountFirstPaymentDueDate = StringServices.LocalizedString("First Payment Due Date");
+		public static readonly string AccountMaturityDate = StringServices.LocalizedString("Maturity Date");
+		public static readonly string AccountOriginalLoanAmount = StringServices.LocalizedString("Original Loan Amount");
+		public static readonly string AccountPrincipalAndInterest = StringServices.LocalizedString("Principal & Interest");
+		public static readonly string AccountScheduledPayment = StringServices.LocalizedString("Scheduled Payment");
+		public static readonly string AccountPrincipalReceived = StringServices.LocalizedString("Principal Received");
+		public static readonly string AccountInterestReceived = StringServices.LocalizedString("Interest Received");
 		/// <summary>
 		/// AccountEscrowBalance and AccountCurrentImpoundAccountBalance are distinct fields.
 		/// Reading one gives no value for the other.
 		/// </summary>
-		public static readonly string AccountEscrowBalance;
-		public static readonly string AccountAldevoAddressPhoneNumber;
+		public static readonly string AccountEscrowBalance = StringServices.LocalizedString("Escrow Balance");
+		public static readonly string AccountAldevoAddressPhoneNumber = StringServices.LocalizedString("Aldevo Address / Phone Number");
 	}
 }

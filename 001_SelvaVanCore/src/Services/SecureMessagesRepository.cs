@@ -169,7 +169,7 @@ namespace SelvaVan.Core.Services
                 var messages = unreads.Select(m => m.MessageID.ToString()).Aggregate((current, next) => current + "," + next);
                 var call =  Load.Get().Call(secureMessagesService.MarkMessageAsRead, BaseAPIRequest.Empty, messages);
                 var result = await call;
-                if (!result.IsSuccess)
+                if (result.IsSuccess)
                 {
                     vm.ContainsUnread = false;
                 }

@@ -26,6 +26,15 @@ namespace SelvaVan.Core.ViewModels
 
         protected readonly IMvxMessenger _messengerService;
 
+        protected WorkflowViewModel()
+        {
+            _messengerService = Mvx.Resolve<IMvxMessenger>();
+            // The previous button and the back key run the cancel command, so it steps back.
+            CancelUserCommand = new AsyncUserCommand(DoPreviousAsync);
+            CompleteUserCommand = new AsyncUserCommand(DoCompletingAsync, null, false);
+            CloseModalCommand = new MvxAsyncCommand(DoCancelingAsync);
+        }
+
         private double _progress;
         public double Progress
         {

@@ -13,7 +13,7 @@ namespace SelvaVan.Droid.Converters
     {
         protected override MvxVisibility Convert(LoginViewModel.LoginTypes value, object parameter, System.Globalization.CultureInfo culture)
         {
-            return value == LoginViewModel.LoginTypes.UsernamePassword ? MvxVisibility.Visible : MvxVisibility.Collapsed;
+            return value == LoginViewModel.LoginTypes.Default ? MvxVisibility.Visible : MvxVisibility.Collapsed;
         }
     }
 
@@ -25,7 +25,7 @@ namespace SelvaVan.Droid.Converters
     {
         protected override MvxVisibility Convert(LoginViewModel.LoginTypes value, object parameter, System.Globalization.CultureInfo culture)
         {
-            return value != LoginViewModel.LoginTypes.UsernamePassword ? MvxVisibility.Visible : MvxVisibility.Collapsed;
+            return value != LoginViewModel.LoginTypes.Default ? MvxVisibility.Visible : MvxVisibility.Collapsed;
         }
     }
 }

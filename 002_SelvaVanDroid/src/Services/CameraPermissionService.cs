@@ -33,7 +33,7 @@ namespace SelvaVan.Droid.Services
 			{
 				if (ContextCompat.CheckSelfPermission(Android.App.Application.Context, PermissionRequest) == Android.Content.PM.Permission.Granted)
 				{
-					return CameraPermission.Authorized;
+					return CameraPermission.Granted;
 				}
 				// This is needed to determine if we should give the option never to ask us again.
 				else if (_activity.Activity != null && ActivityCompat.ShouldShowRequestPermissionRationale(_activity.Activity, PermissionRequest))
@@ -42,10 +42,10 @@ namespace SelvaVan.Droid.Services
 				}
 				else
 				{
-					// Restricted covers the case where the user has never been asked and the
+					// Unknown covers the case where the user has never been asked and the
 					// "don't ask again" case, since the rationale check is false for both. It also
 					// covers having no top activity.
-					return CameraPermission.Restricted;
+					return CameraPermission.Unknown;
 				}
 			}
 		}
@@ -61,7 +61,7 @@ namespace SelvaVan.Droid.Services
 
 			if (await tcs.Task == Android.Content.PM.Permission.Granted)
 			{
-				return CameraPermission.Authorized;
+				return CameraPermission.Granted;
 			}
 			else { return CameraPermission.Denied; }
 		}

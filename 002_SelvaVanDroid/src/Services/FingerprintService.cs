@@ -38,14 +38,14 @@ namespace SelvaVan.Droid.Services
         }
 
         /// <summary>
-        /// Android fingerprint support is reported as TouchId.
+        /// Android fingerprint support is reported as Fingerprint.
         /// </summary>
         public BiometricType SupportedBiometricType
         {
             get
             {
                 if (HasFingerprint)
-                    return BiometricType.TouchId;
+                    return BiometricType.Fingerprint;
 
                 return BiometricType.None;
             }

@@ -251,7 +251,7 @@ namespace SelvaVan.Droid.Services
                 activity?.AuthenticateFingerprint(tcs, cipher);
 
                 var fpCipherResult = await tcs.Task;
-                if (fpCipherResult.Status != FingerprintResult.FingerprintStatus.Successful)
+                if (fpCipherResult.Status != FingerprintResult.FingerprintStatus.Success)
                 {
                     return new FingerprintResult(fpCipherResult.Status);
                 }
@@ -260,7 +260,7 @@ namespace SelvaVan.Droid.Services
 
                 if (toDecrypt == null)
                 {
-                    return new FingerprintResult(FingerprintResult.FingerprintStatus.NoMatch);
+                    return new FingerprintResult(FingerprintResult.FingerprintStatus.Failed);
                 }
 
                 byte[] bytes = cipher.DoFinal(toDecrypt);
@@ -285,7 +285,7 @@ namespace SelvaVan.Droid.Services
 
                         if (toDecrypt == null)
                         {
-                            return new FingerprintResult(FingerprintResult.FingerprintStatus.NoMatch);
+                            return new FingerprintResult(FingerprintResult.FingerprintStatus.Failed);
                         }
 
                         byte[] bytes = cipher.DoFinal(toDecrypt);
@@ -295,11 +295,11 @@ namespace SelvaVan.Droid.Services
                     catch (Exception e2)
                     {
                         Log.Debug("MarshmallowEncryptor", "Failed to decrypt value for key with fingerprint " + prefsKey + " : " + e2.Message);
-                        return new FingerprintResult(FingerprintResult.FingerprintStatus.NoMatch);
+                        return new FingerprintResult(FingerprintResult.FingerprintStatus.Failed);
                     }
                 }
                 Log.Debug("MarshmallowEncryptor", "Failed to decrypt value for key with fingerprint " + prefsKey + " : " + e.Message);
-                return new FingerprintResult(FingerprintResult.FingerprintStatus.NoMatch);
+                return new FingerprintResult(FingerprintResult.FingerprintStatus.Failed);
             }
         }
 

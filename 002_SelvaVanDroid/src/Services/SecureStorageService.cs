@@ -86,7 +86,7 @@ namespace SelvaVan.Droid.Services
             catch (Java.Security.GeneralSecurityException ex)
             {
                 ex.PrintStackTrace();
-                return new FingerprintResult(FingerprintResult.FingerprintStatus.Error);
+                return new FingerprintResult(FingerprintResult.FingerprintStatus.Failed);
             }
         }
 

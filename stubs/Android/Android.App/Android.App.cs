@@ -251,6 +251,16 @@ namespace Android.App
             return app;
         }
 
+        /// <summary>The app's process ends (as when Android kills it): its activities, started intents, shown dialogs and
+        /// receivers are dropped without lifecycle calls. The device's stored data stays (see HostDevice.Wipe).</summary>
+        public static void EndProcess()
+        {
+            lock (_activities) _activities.Clear();
+            lock (HostDevice.StartedActivities) HostDevice.StartedActivities.Clear();
+            lock (HostDevice.ShownDialogs) HostDevice.ShownDialogs.Clear();
+            ContextWrapper.DropReceivers();
+        }
+
         public static T Launch<T>(Intent intent = null, Bundle savedInstanceState = null) where T : Activity, new()
         {
             var activity = new T();
@@ -321,6 +331,10 @@ namespace Android.App
             lock (_activities) known = _activities.Contains(a);
             ActivityFinished?.Invoke(a);
             if (known) { a.PerformPause(); a.PerformStop(); Destroy(a); }
+            // as on a phone: the activity below the one finished comes back to the front
+            Activity top;
+            lock (_activities) top = _activities.FindLast(o => !o.IsFinishing);
+            if (known && top != null && !top.IsDestroyed) top.PerformResume();
         }
 
         internal static void FinishAffinity(Activity a)
@@ -361,7 +375,7 @@ namespace Android.App
         public event EventHandler CancelEvent;
         public event EventHandler DismissEvent;
         public event EventHandler ShowEvent;
-        public virtual void Show() { IsShowing = true; ShowEvent?.Invoke(this, EventArgs.Empty); }
+        public virtual void Show() { IsShowing = true; lock (HostDevice.ShownDialogs) HostDevice.ShownDialogs.Add(this); ShowEvent?.Invoke(this, EventArgs.Empty); }
         public virtual void Dismiss() { if (!IsShowing) return; IsShowing = false; DismissEvent?.Invoke(this, EventArgs.Empty); }
         public virtual void Cancel() { CancelEvent?.Invoke(this, EventArgs.Empty); Dismiss(); }
         public virtual void Hide() => IsShowing = false;

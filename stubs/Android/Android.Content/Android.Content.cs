@@ -79,6 +79,18 @@ namespace Android.Content
         public static readonly HashSet<string> GrantedPermissions = new HashSet<string>();
         public static readonly Dictionary<string, Java.Lang.Object> SystemServices = new Dictionary<string, Java.Lang.Object>();
         public static readonly List<Intent> StartedActivities = new List<Intent>();
+        /// <summary>Every dialog shown (Dialog.Show), in order.</summary>
+        public static readonly List<Android.App.Dialog> ShownDialogs = new List<Android.App.Dialog>();
+
+        /// <summary>A fresh device: its stored data (shared preferences, the Android key store) is gone, no permission is
+        /// granted and the system services (location, fingerprint, ...) start anew.</summary>
+        public static void Wipe()
+        {
+            ContextWrapper.WipePreferences();
+            Java.Security.KeyStore.Wipe();
+            GrantedPermissions.Clear();
+            lock (SystemServices) SystemServices.Clear();
+        }
         public static string PackageName { get; set; } = "selvavan.droid";
         public static string VersionName { get; set; } = "1.0";
         public static int VersionCode { get; set; } = 1;
@@ -92,6 +104,8 @@ namespace Android.Content
         protected ContextWrapper(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { }
         protected virtual void AttachBaseContext(Context @base) { _base = @base; }
         static readonly Dictionary<string, ISharedPreferences> _prefs = new Dictionary<string, ISharedPreferences>();
+        internal static void WipePreferences() { lock (_prefs) _prefs.Clear(); }
+        internal static void DropReceivers() { lock (_allReceivers) _allReceivers.Clear(); }
         static readonly Resources _resources = new Resources();
         public override Context ApplicationContext => _base?.ApplicationContext ?? Android.App.Application.Context ?? this;
         public override Resources Resources => _base?.Resources ?? _resources;

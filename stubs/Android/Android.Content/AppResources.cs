@@ -126,7 +126,7 @@ namespace Android.Content.Res
         {
             var name = NameOf(layoutId, out var kind);
             if (name == null) return null;
-            var file = ResourceFiles("layout").FirstOrDefault(f => Path.GetFileNameWithoutExtension(f) == name);
+            var file = ResourceFiles("layout").FirstOrDefault(f => string.Equals(Path.GetFileNameWithoutExtension(f), name, StringComparison.OrdinalIgnoreCase)); // Xamarin.Android lower-cases the file names for aapt
             if (file == null) return null;
             var doc = XDocument.Load(file);
             var top = doc.Root;

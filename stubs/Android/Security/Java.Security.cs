@@ -69,6 +69,7 @@ namespace Java.Security
             public Android.Security.Keystore.KeyGenParameterSpec Spec;
         }
         internal static readonly Dictionary<string, Entry> AndroidKeyStore = new Dictionary<string, Entry>();
+        internal static void Wipe() { lock (AndroidKeyStore) AndroidKeyStore.Clear(); }
         readonly string _type;
         bool _loaded;
         KeyStore(string type) { _type = type; }

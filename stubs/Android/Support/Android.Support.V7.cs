@@ -104,6 +104,7 @@ namespace Android.Support.V7.App
         internal readonly Dictionary<int, (string text, EventHandler<DialogClickEventArgs> handler)> Buttons = new Dictionary<int, (string, EventHandler<DialogClickEventArgs>)>();
         protected AlertDialog(Context context) : base(context) { }
         public string Message => MessageText;
+        public string Title => TitleText;
         public void SetMessage(string message) => MessageText = message;
         public void SetTitle(string title) => TitleText = title;
         /// <summary>Stands for a tap on one of the dialog's buttons: its handler runs and the dialog closes.</summary>

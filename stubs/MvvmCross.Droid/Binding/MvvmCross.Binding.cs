@@ -378,6 +378,7 @@ namespace MvvmCross.Binding.Binders
         }
         static string NameFor(string typeName)
         {
+            if (typeName.StartsWith("Mvx") && typeName.Length > 3) typeName = typeName.Substring(3);
             foreach (var suffix in new[] { "ValueConverter", "Converter", "ValueCombiner", "Combiner" })
                 if (typeName.EndsWith(suffix) && typeName.Length > suffix.Length) return typeName.Substring(0, typeName.Length - suffix.Length);
             return typeName;

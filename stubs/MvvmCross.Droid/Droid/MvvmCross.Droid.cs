@@ -286,10 +286,16 @@ namespace MvvmCross.Droid.Platform
             Mvx.CallbackWhenRegistered<IMvxBindingNameRegistry>(FillBindingNames);
         }
 
+        /// <summary>The converters of the app's assemblies, of the holders, and those of loaded plugins (Visibility: "Visibility", "InvertedVisibility").</summary>
         protected virtual void FillValueConverters(IMvxValueConverterRegistry registry)
         {
             registry.Fill(ValueConverterAssemblies);
-            registry.Fill(ValueConverterHolders.SelectMany(t => new[] { t }).Select(t => t.Assembly).Distinct());
+            foreach (var holder in ValueConverterHolders) registry.Fill(holder);
+            if (Mvx.TryResolve(out IMvxPluginManager plugins) && plugins.IsPluginLoaded<MvvmCross.Plugins.Visibility.PluginLoader>())
+            {
+                registry.AddOrOverwrite("Visibility", new MvvmCross.Plugins.Visibility.MvxVisibilityValueConverter());
+                registry.AddOrOverwrite("InvertedVisibility", new MvvmCross.Plugins.Visibility.MvxInvertedVisibilityValueConverter());
+            }
         }
         protected virtual void FillTargetFactories(IMvxTargetBindingFactoryRegistry registry) { }
         protected virtual void FillBindingNames(IMvxBindingNameRegistry registry) { }

@@ -201,6 +201,12 @@ namespace MvvmCross.Droid.Support.V7.AppCompat
             Listener?.OnCreate(this, bundle);
             this.OnViewCreate(bundle);
         }
+        /// <summary>Once the activity's own OnCreate has set its layout, the fragments waiting for it as their host are shown.</summary>
+        protected override void OnPostCreate(Bundle savedInstanceState)
+        {
+            base.OnPostCreate(savedInstanceState);
+            if (Mvx.TryResolve(out IMvxAndroidViewPresenter presenter)) (presenter as MvxAppCompatViewPresenter)?.ShowPendingFragments(this);
+        }
         protected override void OnStart() { base.OnStart(); Listener?.OnStart(this); }
         protected override void OnRestart() { base.OnRestart(); Listener?.OnRestart(this); }
         protected override void OnResume() { base.OnResume(); Listener?.OnResume(this); ViewModel?.ViewAppearing(); ViewModel?.ViewAppeared(); }

@@ -15,7 +15,7 @@ namespace SelvaVan.Core.ViewModels.Dialogs
     /// <summary>
     /// App update dialog that is shown when a user opens the application
     /// </summary>
-    public class AppUpdateDialogViewModel : DialogViewModel, ILoadableViewModel
+    public class AppUpdateDialogViewModel : DialogViewModel, ILoadableViewModel, MvvmCross.Core.ViewModels.IMvxViewModel<AppUpdateConfigInfo>
     {
         readonly ILogoutService _logoutService;
         readonly IAppUpdateService _appUpdateService;

@@ -24,6 +24,13 @@ namespace SelvaVan.Core.ViewModels.Help
         public IMvxAsyncCommand CloseCommand { get; private set; }
         public string SelectedHelpKey { get; set; }
 
+        public HelpViewModel()
+        {
+            ShowHelpLandingCommand = new MvxAsyncCommand(ShowHelpLandingAsync);
+            ShowHelpDetailCommand = new MvxAsyncCommand(ShowHelpDetailAsync);
+            CloseCommand = new MvxAsyncCommand(CloseAsync);
+        }
+
         private async Task ShowHelpLandingAsync()
         {
             // The overview gets this screen's CloseCommand, so closing from the overview closes

@@ -259,6 +259,7 @@ namespace SelvaVan.Core.ViewModels.Login
             await Task.WhenAll(
                 _secureStorageService.Put(AldevoStorageKeys.BearerToken, loginInfo.Token),
                 _secureStorageService.Put("SavedUsername", request.Username));
+            _settingsService.AddOrUpdateValue(Constants.SecurityKeys.AuthenticationMode, loginInfo.AuthenticationMode, false);
             _analyticsService.SetUserID(loginInfo.PlatformToken);
 
             var loginOptions = LoginOptionParameters.Full(_fingerprintService);

@@ -29,8 +29,7 @@ namespace SelvaVan.Core.ViewModels.Login
         {
             _analyticsService.SendEvent("ElevatePermissions", "Permission Elevation Permitted");
 
-            // Stored under the same key the balance preview setting is read from.
-            _settings.AddOrUpdateValue(Constants.SettingsKeys.BalancePreviewEnabled, true);
+            _settings.AddOrUpdateValue(Constants.SettingsKeys.PinEnabled, true);
 
             // Parameter is passed on so the balance-preview screen receives the same login
             // options.

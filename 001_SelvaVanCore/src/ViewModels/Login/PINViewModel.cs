@@ -42,7 +42,7 @@ namespace SelvaVan.Core.ViewModels.Login
 		{
 			var handler = OnWrongPin;
 			if (handler == null) return;
-			handler.BeginInvoke(this, null, null, null);
+			Task.Run(() => handler(this, null));
 		}
 
 	}

@@ -37,12 +37,12 @@ namespace SelvaVan.Core.ViewModels.Settings
                 // Fingerprint sign-in stores the same token a second time with no PIN, so it can
                 // be read without typing one.
                 await _secureStorageService.SaveElevationTokenAsync(Parameter.ElevationToken, null);
-                _settingsService.AddOrUpdateValue<bool>("Login_useFingerprint", true);
+                _settingsService.AddOrUpdateValue<bool>(Constants.SettingsKeys.FingerprintEnabled, true);
             }
 
             if (Parameter.CheckEnablePIN)
             {
-                _settings.AddOrUpdateValue<bool>("Login_useCustomPin", true);
+                _settings.AddOrUpdateValue<bool>(Constants.SettingsKeys.PinEnabled, true);
             }
 
             _messenger.Publish(new PinUpdatedMessage(this));

@@ -74,9 +74,9 @@ namespace SelvaVan.Droid.Activities.Dashboard
         private TextView _toolbarTitle;
 
         /// <summary>
-        /// Starts as Debit, matching the background set in OnCreate.
+        /// Starts as Asset, matching the background set in OnCreate.
         /// </summary>
-        private AccountState _State = AccountState.Debit;
+        private AccountState _State = AccountState.Asset;
 
         /// <summary>
         /// Raised only when State actually changes; setting the same value again does not raise it.
@@ -116,8 +116,8 @@ namespace SelvaVan.Droid.Activities.Dashboard
             _bottomNavigationView.ItemIconTintList = null;
             _bottomNavigationView.NavigationItemSelected += BottomNavigationItemSelectedListener;
 
-            // Applied before any page is shown, so the window matches the initial Debit state.
-            SetWindowBackground(AccountState.Debit);
+            // Applied before any page is shown, so the window matches the initial Asset state.
+            SetWindowBackground(AccountState.Asset);
             SetSupportActionBar(_toolbar);
             SupportActionBar.SetDisplayShowTitleEnabled(false);
 
@@ -296,7 +296,7 @@ namespace SelvaVan.Droid.Activities.Dashboard
 
 
         /// <summary>
-        /// Credit gets the loan background; Debit, Mortgage and any other value use the primary
+        /// Liability gets the loan background; Asset, Mortgage and any other value use the primary
         /// one.
         /// </summary>
         public void SetWindowBackground(AccountState state)
@@ -304,10 +304,10 @@ namespace SelvaVan.Droid.Activities.Dashboard
             var drawableResId = Resource.Drawable.background_primary;
             switch (state)
             {
-                case AccountState.Credit:
+                case AccountState.Liability:
                     drawableResId = Resource.Drawable.background_loan;
                     break;
-                case AccountState.Debit:
+                case AccountState.Asset:
                     drawableResId = Resource.Drawable.background_primary;
                     break;
                 case AccountState.Mortgage:

@@ -17,7 +17,7 @@ namespace SelvaVan.Droid.Activities.Login
     {
         protected override MvxVisibility Convert(LoginViewModel.LegalGroupDisplayTypes value, object parameter, System.Globalization.CultureInfo culture)
         {
-            return (value == LoginViewModel.LegalGroupDisplayTypes.Main ? MvxVisibility.Visible : MvxVisibility.Collapsed);
+            return (value == LoginViewModel.LegalGroupDisplayTypes.DefaultDisplay ? MvxVisibility.Visible : MvxVisibility.Collapsed);
         }
     }
 
@@ -30,7 +30,7 @@ namespace SelvaVan.Droid.Activities.Login
     {
         protected override MvxVisibility Convert(LoginViewModel.LegalGroupDisplayTypes value, object parameter, System.Globalization.CultureInfo culture)
         {
-            return (value == LoginViewModel.LegalGroupDisplayTypes.Main ? MvxVisibility.Collapsed : MvxVisibility.Visible);
+            return (value == LoginViewModel.LegalGroupDisplayTypes.DefaultDisplay ? MvxVisibility.Collapsed : MvxVisibility.Visible);
         }
     }
 }

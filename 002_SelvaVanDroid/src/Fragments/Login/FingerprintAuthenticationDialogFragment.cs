@@ -146,7 +146,7 @@ namespace SelvaVan.Droid.Fragments.Login
             if (_attempts >= MaxAttempts)
             {
                 // With MaxAttempts at 3, the third failed scan lands here.
-                Exit(new FingerprintCipherResult(FingerprintResult.FingerprintStatus.HardFailure));
+                Exit(new FingerprintCipherResult(FingerprintResult.FingerprintStatus.Failed));
 
                 return;
             }

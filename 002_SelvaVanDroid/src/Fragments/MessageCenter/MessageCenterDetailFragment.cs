@@ -79,9 +79,9 @@ namespace SelvaVan.Droid.Fragments.MessageCenter
 
         protected override int SelectItemViewType(SecureMessageViewModel message)
         {
-            // Only messages whose initiation is Ptcp go to the right-hand layout. Every other
+            // Only messages whose initiation is CUSTOMER go to the right-hand layout. Every other
             // value, including any added later, is shown on the left.
-            if (message.Initiation != Core.Models.API.SecureMessaging.MessageInitiation.Ptcp)
+            if (message.Initiation != Core.Models.API.SecureMessaging.MessageInitiation.CUSTOMER)
             {
                 return Left;
             }

@@ -231,6 +231,18 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Accounts
 
         #region Public Methods
 
+        public AccountDetailViewModel(IAccountService accountService, IMvxMessenger messenger)
+        {
+            _accountService = accountService;
+            _messenger = messenger;
+            Titles = new MvxObservableCollection<string> { StringServices.LocalizedString("Transactions"), StringServices.LocalizedString("Account Info") };
+            AccountTransactions = new MvxObservableCollection<SectionViewModel<TransactionListViewModel>>();
+            QueryTransactions = new MvxObservableCollection<SectionViewModel<TransactionListViewModel>>();
+            _pendingTransactionsCollectionChanged = QueryTransactions.WeakSubscribe(OnQueryTransactionsCollectionChanged);
+            FilterLabelText = StringServices.LocalizedString("FilterDialogLabelDefault");
+            UpdateFilterUserCommand = new AsyncUserCommand(OnUpdateFilter);
+        }
+
         public void Prepare(AccountDetailParameters<TAccount> parameter)
         {
             _account = parameter.AccountInfo;

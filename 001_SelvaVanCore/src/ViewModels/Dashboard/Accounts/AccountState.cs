@@ -16,6 +16,9 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Accounts
 		Asset,
 		Liability,
 		New,
-		Key
+		Key,
+		Mortgage,
+		PositivePay,
+		LockCard
 	}
 }

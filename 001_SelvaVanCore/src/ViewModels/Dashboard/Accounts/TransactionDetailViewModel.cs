@@ -29,6 +29,13 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Accounts
         readonly ICheckImageCache _checkImageCache;
         #endregion
 
+        public TransactionDetailViewModel(IConfigurationService configurationService, IAccountService accountService, ICheckImageCache checkImageCache)
+        {
+            _configurationService = configurationService;
+            _accountService = accountService;
+            _checkImageCache = checkImageCache;
+        }
+
         #region Public Properties
         string _description;
         public string Description

@@ -81,16 +81,10 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Deposit
                                      .Call(_depositService.IsEnrolled);
             if (enrolled.IsSuccess)
             {
-                // A successful response routes to history when enrolled and to the enrollment
-                // disclaimer when not.
-                if (enrolled.Value.Response)
-                {
-                    await NavigateTo<DepositHistoryViewModel>();
-                }
-                else
-                {
-                    await NavigateTo<DepositEnrollDisclaimerViewModel>();
-                }
+                // A successful response shows the deposit options: scanning when enrolled and
+                // the enrollment disclaimer when not, with history beside it.
+                _isEnrolled = enrolled.Value.Response;
+                ShowDepositOptions();
             }
             else
             {

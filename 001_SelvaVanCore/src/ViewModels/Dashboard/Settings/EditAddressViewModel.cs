@@ -18,7 +18,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Settings
     /// Attribute naming this screen and its category for analytics.
     /// </summary>
     [Analytics("Settings - Update Address", "Settings")]
-    public class EditAddressViewModel : LoadableViewModel, IAddressEntryViewModel
+    public class EditAddressViewModel : LoadableViewModel, IAddressEntryViewModel, IFormViewModel, IMvxViewModel<ObjectParameter<AddressInfo>>
     {
         private string _Address1;
         private string _Address2;
@@ -136,7 +136,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Settings
             }
         }
 
-        public void Init(ObjectParameter<AddressInfo> parameter)
+        public void Prepare(ObjectParameter<AddressInfo> parameter)
         {
             // AddressData must be set before any address setter runs, since every setter writes
             // through to it; the setters therefore edit the passed-in object itself.

@@ -21,7 +21,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Settings
     /// Screen for editing the email address on file. The entered value is written straight into the
     /// EmailInfo passed in, and that same object is posted to the server.
     /// </summary>
-    public class EditEmailAddressViewModel : LoadableViewModel, IFieldEntryViewModel<string>
+    public class EditEmailAddressViewModel : LoadableViewModel, IFieldEntryViewModel<string>, IFormViewModel, MvvmCross.Core.ViewModels.IMvxViewModel<ObjectParameter<EmailInfo>>
     {
         #region Globals
 
@@ -38,9 +38,9 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Settings
             Title = LocalizedString(nameof(EditEmailAddressHeader));
         }
 
-        public void Init(ObjectParameter<EmailInfo> param)
+        public void Prepare(ObjectParameter<EmailInfo> param)
         {
-            // Init must run before Value is set from the UI, or edits will not reach EmailInfo and
+            // Prepare must run before Value is set from the UI, or edits will not reach EmailInfo and
             // Complete will post a null request object.
             EmailInfo = param.Object;
 
@@ -76,7 +76,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Settings
             {
                 SetProperty(ref this.value, value);
 
-                // EmailInfo is null during any set before Init. The check keeps early bindings
+                // EmailInfo is null during any set before Prepare. The check keeps early bindings
                 // from throwing.
                 if (EmailInfo != null)
                     EmailInfo.EmailAddress = value;

@@ -21,7 +21,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Settings
     /// Screen for editing the phone number on file. It mirrors the email screen: the entered value
     /// is written into the PhoneInfo passed in, and that object is posted.
     /// </summary>
-    public class EditPhoneNumberViewModel : LoadableViewModel, IFieldEntryViewModel<string>
+    public class EditPhoneNumberViewModel : LoadableViewModel, IFieldEntryViewModel<string>, IFormViewModel, MvvmCross.Core.ViewModels.IMvxViewModel<ObjectParameter<PhoneInfo>>
     {
         public override string HelpKey => nameof(EditPhoneVM);
         AsyncUserCommand completeUserCommand;
@@ -45,7 +45,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Settings
             {
                 SetProperty(ref this.value, value);
 
-                // PhoneInfo is null until Init runs. Later sets update the object that
+                // PhoneInfo is null until Prepare runs. Later sets update the object that
                 // UpdatePhoneNumber sends.
                 if (PhoneInfo != null)
                     PhoneInfo.PhoneNumber = value;
@@ -72,7 +72,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Settings
 
         #region Init
 
-        public void Init(ObjectParameter<PhoneInfo> parameter)
+        public void Prepare(ObjectParameter<PhoneInfo> parameter)
         {
             PhoneInfo = parameter.Object;
             Value = PhoneInfo.PhoneNumber;

@@ -96,6 +96,12 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Settings
 
 		public ICommand RowSelectedCommand {
 			get { return new MvxCommand<NameValueRowViewModel> (rowViewModel => {
+				if (rowViewModel is AddressRowViewModel address)
+					_navigationService.Navigate<EditAddressViewModel, ObjectParameter<AddressInfo>> (ObjectParameter.Of (address.Info));
+				else if (rowViewModel is EmailAddressRowViewModel email)
+					_navigationService.Navigate<EditEmailAddressViewModel, ObjectParameter<EmailInfo>> (ObjectParameter.Of (email.Info));
+				else if (rowViewModel is PhoneRowViewModel phone)
+					_navigationService.Navigate<EditPhoneNumberViewModel, ObjectParameter<PhoneInfo>> (ObjectParameter.Of (phone.Info));
 			}); }
 		}
 
@@ -104,10 +110,11 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Settings
 
 		/// <summary>
 		/// The messenger calls a void handler, so this runs without being awaited. Each update
-		/// message starts a fresh load.
+		/// message drops the cached personal data and starts a fresh load.
 		/// </summary>
 		public async void InfoUpdated (PersonalInfoUpdatedMessage message)
 		{
+			_settings.InvalidateCache ();
 			await LoadData ();
 		}
 

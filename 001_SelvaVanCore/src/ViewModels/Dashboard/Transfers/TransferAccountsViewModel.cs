@@ -141,9 +141,11 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Transfers
                 switch (acc.TransferAccountType)
                 {
                     case TransferAccountType.PorbRegularInternal:
+                    case TransferAccountType.External:
                         porbRegularInternalAccounts.Add(acc);
                         break;
                     case TransferAccountType.PorbCard:
+                    case TransferAccountType.OtherMember:
                         porbCard.Add(acc);
                         break;
                     case TransferAccountType.PorbExternal:

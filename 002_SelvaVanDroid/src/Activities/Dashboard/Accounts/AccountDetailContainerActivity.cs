@@ -17,7 +17,7 @@ namespace SelvaVan.Droid.Activities.Dashboard.Accounts
 	)]
 	public class AccountDetailContainerActivity : AldevoActivity< AccountDetailContainerViewModel >, IAccountStateContainer
 	{
-        AccountState _state = AccountState.Normal;
+        AccountState _state = AccountState.Regular;
 
         /// <summary>
         /// Every assignment re-applies the background and raises AccountStateChanged, even when the
@@ -40,7 +40,7 @@ namespace SelvaVan.Droid.Activities.Dashboard.Accounts
             
             switch(_state)
             {
-                case AccountState.Normal:
+                case AccountState.Regular:
                     drawableId = Resource.Drawable.gradient_blue_menu;
                     break;
                 case AccountState.PositivePay:

@@ -62,7 +62,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.BillPay.AddPayee
         {
             // The review is cleared before going back, so an earlier entry is not shown after the
             // name is changed.
-            _messengerService.Publish(new ClearReviewMessage(this, -1, -1));
+            _messengerService.Publish(new ClearReviewMessage(this, (int)ReviewAddPayeeViewModel.RowType.AccountNumber));
             await NavigateTo<EnterNameOnAccountViewModel>(HintPrevious);
         }
 

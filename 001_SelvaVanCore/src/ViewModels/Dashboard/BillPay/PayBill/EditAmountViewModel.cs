@@ -13,6 +13,11 @@ namespace SelvaVan.Core.ViewModels.Dashboard.BillPay.PayBill
         private decimal _value;
         #endregion
 
+        public EditAmountViewModel()
+        {
+            UpdateUserCommand = new AsyncUserCommand(DoUpdate, StringServices.LocalizedString("contact_edit_update"), false);
+        }
+
         #region Public Properties
 
         public override string HelpKey

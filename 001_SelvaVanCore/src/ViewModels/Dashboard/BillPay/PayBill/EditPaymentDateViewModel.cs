@@ -28,7 +28,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.BillPay.PayBill
 
             _completeUserCommand = new AsyncUserCommand(DoUpdate, StringServices.LocalizedString(Metadata.String.EditPaymentDate.update), true, false);
 
-            this.CalendarViewModel = new CalendarViewModel(dates.IsTodayAvailable, dates.IsCurrentMonthAvailable, dates.IsSaturdayAvailable, dates.IsSundayAvailable, dates.Holidays, dates.ProcessingDuration);
+            this.CalendarViewModel = new CalendarViewModel(dates.IsTodayAvailable, dates.IsCurrentMonthAvailable, dates.IsSaturdayAvailable, dates.IsSundayAvailable, dates.Holidays);
             // The subscription is weak, so the calendar does not keep this view model alive.
             this.CalendarViewModel.WeakSubscribe(this.CalendarViewModelChanged);
 

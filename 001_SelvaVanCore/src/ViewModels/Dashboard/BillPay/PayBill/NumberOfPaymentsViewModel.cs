@@ -54,6 +54,13 @@ namespace SelvaVan.Core.ViewModels.Dashboard.BillPay.PayBill
 
         #endregion
 
+        public NumberOfPaymentsViewModel()
+        {
+            UnlimitedCommand = new UserCommand(UnlimitedRecurrance, StringServices.LocalizedString("FrequencyContinuous"));
+            SpecificAmountUserCommand = new UserCommand(SpecificRecurrance, StringServices.LocalizedString("BillPayNumberOfPaymentsHeader"));
+            CompleteUserCommand = new AsyncUserCommand(CompleteTapped, StringServices.LocalizedString("contact_edit_update"));
+        }
+
         /// <summary>
         /// Opens on the payment's current choice and sets both selections together so exactly one
         /// option is marked.

@@ -55,7 +55,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.BillPay.PayBill
 			// configure the calendar
 			var dateInfo = PaymentContainer.Current.DateInfo;
 			CalendarViewModel = new CalendarViewModel (dateInfo.IsTodayAvailable, dateInfo.IsCurrentMonthAvailable,
-				dateInfo.IsSaturdayAvailable, dateInfo.IsSundayAvailable, dateInfo.Holidays, 0);
+				dateInfo.IsSaturdayAvailable, dateInfo.IsSundayAvailable, dateInfo.Holidays);
 			// A weak subscription, so the calendar's handler list does not hold this view model
 			// alive.
 			CalendarViewModel.WeakSubscribe (CalendarViewModelChanged);

@@ -257,10 +257,9 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings
                 {
                     Disclaimer = settingsInfo.Result.Value.SettingsFooter;
                     _TotalDepositBalanceFlag = settingsInfo.Result.Value.TotalDepositBalanceFlag;
-                    // Saves the flag under the key "_UpdateSettingsBackEnd", the name of the
-                    // backing field, so anything that reads it from settings must use that exact
-                    // string.
-                    _settingsService.AddOrUpdateValue("_UpdateSettingsBackEnd", _TotalDepositBalanceFlag);
+                    // Saves the flag under the key the App and Login screen reads for its total
+                    // deposit switch.
+                    _settingsService.AddOrUpdateValue(Constants.SettingsKeys.AggregateBalanceEnabled, _TotalDepositBalanceFlag);
                 }
                 // When the links call fails, the link fields keep their earlier values. Legal and
                 // accessibility start as "", while the refer-friends link starts as null.

@@ -165,6 +165,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Transfers.AddAccount
                 Hint = result.Value.Info;
                 AddTransferAccountContainer.Current.RoutingNumber = routingNumber;
                 AddTransferAccountContainer.Current.InstitutionName = Hint;
+                CompleteUserCommand.Enabled = true;
             }
             else
             {

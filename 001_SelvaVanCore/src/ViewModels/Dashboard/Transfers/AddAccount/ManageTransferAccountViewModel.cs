@@ -209,7 +209,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Transfers.AddAccount
 		        };
 	        }
 
-            DeleteAccountUserCommand = new AsyncUserCommand(OnDeleteAccount, StringServices.LocalizedString("Transfers_ManageTransferAccount_DeleteAccount"), false);
+            DeleteAccountUserCommand = new AsyncUserCommand(OnDeleteAccount, StringServices.LocalizedString("Transfers_ManageTransferAccount_DeleteAccount"));
 	        // For an unverified external account, the confirm command takes over and the delete
 	        // command is hidden. A verified account keeps the default complete command.
 	        if (_transferPayeeInfo.PayeeStatus == PayeeStatus.INPROCESS)

@@ -179,7 +179,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Transfers.Manage
             var nameValue = viewModel as NameValueRowViewModel;
             // The amount row is found by its localized label, so the label text must match the one
             // used when the row was built.
-            if(nameValue == null || nameValue.Name != StringServices.LocalizedString("Label_Amount"))
+            if(nameValue == null || nameValue.Name != StringServices.LocalizedString("TransferAmount"))
                 return;
             // The editor starts from the current amount.
             var p = new UpdateTransferAmountParameters (_pendingTransferInfo.Amount);
@@ -192,7 +192,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Transfers.Manage
             // This needs exactly one row with the amount label. SingleOrDefault throws if there
             // are two.
             var nameValue = ReviewItems.Where (vm => vm is NameValueRowViewModel).Select (vm => vm as NameValueRowViewModel)
-                .SingleOrDefault (nvm => nvm.Name == StringServices.LocalizedString ("Label_Amount"));
+                .SingleOrDefault (nvm => nvm.Name == StringServices.LocalizedString ("TransferAmount"));
             nameValue.Value = obj.Amount.ToString ("C", Culture.USEnglish);
             // Updating is allowed again once an amount has been chosen.
             UpdateUserCommand.Enabled = true;

@@ -486,12 +486,12 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Transfers.Transfer
         
 		private void OnTransferMemoMessage(TransferMemoMessage message)
         {
-	        // A memo row is shown only when both accounts are DepositOrSavings. Any other pair
-	        // leaves the list unchanged.
+	        // A memo row is shown only when both accounts are deposit accounts (shares). Any other
+	        // pair leaves the list unchanged.
 	        var toAccountType = TransferContainer.Current.ToAccount.AccountType;
-	        if (toAccountType != TransferAccountType.DepositOrSavings)
+	        if (toAccountType != TransferAccountType.Membership)
 		        return;
-	        if (TransferContainer.Current.FromAccount.AccountType != TransferAccountType.DepositOrSavings)
+	        if (TransferContainer.Current.FromAccount.AccountType != TransferAccountType.DepositAccount)
 		        return;
 
 	        // A null, empty or whitespace memo shows the "optional" placeholder instead.

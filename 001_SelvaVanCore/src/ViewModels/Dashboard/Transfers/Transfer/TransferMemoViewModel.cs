@@ -70,6 +70,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Transfers.Transfer
         public string Value
         {
             get { return _Value; }
+            set { SetProperty(ref _Value, value, "Value"); CompleteUserCommand.Enabled = true; }
         }
 
         public override string HelpKey

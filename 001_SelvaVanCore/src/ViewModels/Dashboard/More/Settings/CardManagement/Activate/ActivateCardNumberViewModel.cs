@@ -12,6 +12,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.Activa
     [Analytics("Activate - Card Number", "Activate Card")]
     public class ActivateCardNumberViewModel :
         LoadableViewModel,
+        IFormViewModel,
         ICharacterLimitFieldEntryViewModel<string>
     {
         private ICardManagementService _cardService;

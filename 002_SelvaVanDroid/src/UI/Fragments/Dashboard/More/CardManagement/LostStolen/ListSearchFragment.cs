@@ -80,21 +80,21 @@ namespace SelvaVan.Droid.UI.Fragments.Dashboard.More.CardManagement.LostStolen
 
         protected void UpdateSearchViewState(ListSearchViewModel.ListSearchViewState state)
         {
-            // Normal shows the list with its header. NoSearch shows the list without a header.
-            // EmptyResults swaps the list for the no-results text.
+            // RESULTS shows the list with its header. DEFAULT shows the list without a header.
+            // EMPTY swaps the list for the no-results text.
             switch (state)
             {
-                case ListSearchViewModel.ListSearchViewState.Normal:
+                case ListSearchViewModel.ListSearchViewState.RESULTS:
                     _noResults.Visibility = ViewStates.Gone;
                     _recycler.Visibility = ViewStates.Visible;
                     _recycler.Adapter.HeaderVisible = true;
                     break;
-                case ListSearchViewModel.ListSearchViewState.NoSearch:
+                case ListSearchViewModel.ListSearchViewState.DEFAULT:
                     _noResults.Visibility = ViewStates.Gone;
                     _recycler.Visibility = ViewStates.Visible;
                     _recycler.HeaderVisible = false;
                     break;
-                case ListSearchViewModel.ListSearchViewState.EmptyResults:
+                case ListSearchViewModel.ListSearchViewState.EMPTY:
                     _noResults.Visibility = ViewStates.Visible;
                     _recycler.Visibility = ViewStates.Gone;
                     break;

@@ -1,6 +1,7 @@
-// Stand-in for core MvvmCross 5 types (MvvmCross.Core / MvvmCross.Platform / Visibility plugin) that the Android
-// parts need and the core stand-in (stubs/MvvmCross) does not have yet. Requested in /work/tools/REQUESTS.md
-// ("stubs-mvx: ..."); each type here goes away once the core stand-in carries it.
+// Stand-in for MvvmCross 5.x types the Android setup uses (MvvmCross.Core / MvvmCross.Platform / Visibility plugin):
+// the view lookup (views container, view finder, presentation attributes), the view model by-name lookup, the
+// navigation serializer, property injection, exception text and the visibility converter bases.
+// It does the work in plain .NET.
 using System;
 using System.Collections.Generic;
 using System.Globalization;

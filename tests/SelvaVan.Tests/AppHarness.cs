@@ -1,0 +1,87 @@
+// The shared harness of the tests that run the app (read this before writing one).
+//
+// - BankServerFixture: the stand-in bank server (stubs/BankServer) started once, in this process, on a free loopback port;
+//   SELVAVAN_API_ROOT is set before anything reads URLs.Env, so the app's Refit clients go to it.
+// - BankServerCollection ("Bank server"): the one xunit collection, without parallelization, for every test that starts
+//   the app, resets the IoC container or calls the server. Put [Collection(BankServerCollection.Name)] on the class.
+// - AppTest: a base class for such a test class. Every test starts the app exactly as the example does
+//   (examples/Start/AppStarter.cs: new process, SplashActivity, Setup, AppStart) and the app is stopped after the test.
+//     StartApp(keepDevice, prepareDevice)  a start on a fresh device; keepDevice: true keeps the device of the last start
+//                                          (settings, secure storage), e.g. to see the next start offer PIN login;
+//                                          prepareDevice runs on the (wiped) device before the launch (HostDevice.*)
+//     Screen / Previous / Screens          the view model on screen, the one shown before it, all shown in order
+//     WaitFor<TViewModel>()                polls (doing the host's part: starting requested activities) until a
+//                                          TViewModel is on screen, then returns it; WaitFor(condition) likewise
+//     Settle()                             polls until nothing new has happened for a moment; returns Screen
+//     Alerts / Answer(button)              alert dialogs shown (Title, Message, IsShowing); Answer taps a button of the
+//                                          latest open one (positive: OK by default)
+//     Settings / SecureStorage             the app's ISettings and ISecureStorageService (the device's)
+//   Drive a screen as its view would: set the view model's bound properties, execute its commands, then WaitFor the next.
+//   Waits end after AppStarter.Timeout (15 s) with a TimeoutException naming the screen and open alerts.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using Cheesebaron.MvxPlugins.Settings.Interfaces;
+using Microsoft.AspNetCore.Builder;
+using MvvmCross.Core.ViewModels;
+using MvvmCross.Platform;
+using SelvaVan.BankServer;
+using SelvaVan.Core.Services;
+using SelvaVan.Start;
+using Xunit;
+using AlertDialog = Android.Support.V7.App.AlertDialog;
+
+namespace SelvaVan.Tests
+{
+    /// <summary>
+    /// The stand-in server in this process on a free loopback port. SELVAVAN_API_ROOT is set before anything
+    /// reads URLs.Env (a static readonly field), so the core's clients go to it.
+    /// </summary>
+    public sealed class BankServerFixture : IAsyncLifetime
+    {
+        public WebApplication Server;
+
+        public async Task InitializeAsync()
+        {
+            Server = Program.Build(new[] { "--urls", "http://127.0.0.1:0" });
+            await Server.StartAsync();
+            Environment.SetEnvironmentVariable("SELVAVAN_API_ROOT", Server.Urls.First().TrimEnd('/') + Program.Root);
+        }
+
+        public async Task DisposeAsync()
+        {
+            await Server.StopAsync();
+            await Server.DisposeAsync();
+        }
+    }
+
+    /// <summary>Tests that start the app, reset the IoC container or call the server run one at a time, after the others.</summary>
+    [CollectionDefinition(Name, DisableParallelization = true)]
+    public class BankServerCollection : ICollectionFixture<BankServerFixture>
+    {
+        public const string Name = "Bank server";
+    }
+
+    /// <summary>A test class that runs the app (see the header); mark the class [Collection(BankServerCollection.Name)].</summary>
+    public abstract class AppTest : IDisposable
+    {
+        protected AppTest(BankServerFixture server) { Server = server; }
+
+        protected BankServerFixture Server { get; }
+
+        protected IMvxViewModel StartApp(bool keepDevice = false, Action prepareDevice = null) => AppStarter.Start(keepDevice, prepareDevice);
+        protected IMvxViewModel Screen => AppStarter.Screen;
+        protected IMvxViewModel Previous => AppStarter.Previous;
+        protected IReadOnlyList<IMvxViewModel> Screens => AppStarter.Screens;
+        protected TViewModel WaitFor<TViewModel>() where TViewModel : class, IMvxViewModel => AppStarter.WaitFor<TViewModel>();
+        protected void WaitFor(Func<bool> condition, string what = "the condition") => AppStarter.WaitFor(condition, what);
+        protected IMvxViewModel Settle() => AppStarter.Settle();
+        protected IReadOnlyList<AlertDialog> Alerts => AppStarter.Alerts;
+        protected AlertDialog Answer(int button = Android.App.AlertDialog.ButtonPositive) => AppStarter.Answer(button);
+        protected ISettings Settings => Mvx.Resolve<ISettings>();
+        protected ISecureStorageService SecureStorage => Mvx.Resolve<ISecureStorageService>();
+
+        public virtual void Dispose() => AppStarter.Stop();
+    }
+}

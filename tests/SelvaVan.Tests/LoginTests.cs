@@ -1,0 +1,339 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Threading.Tasks;
+using MvvmCross.Core.Navigation;
+using MvvmCross.Core.ViewModels;
+using MvvmCross.Platform;
+using SelvaVan.Core;
+using SelvaVan.Core.Constants;
+using SelvaVan.Core.Services;
+using SelvaVan.Core.Services.API.Account;
+using SelvaVan.Core.Utilities;
+using SelvaVan.Core.ViewModels;
+using SelvaVan.Core.ViewModels.Dashboard;
+using SelvaVan.Core.ViewModels.Dashboard.Settings;
+using SelvaVan.Core.ViewModels.Dialogs;
+using SelvaVan.Core.ViewModels.Login;
+using SelvaVan.Core.ViewModels.Settings;
+using Xunit;
+
+namespace SelvaVan.Tests
+{
+    /// <summary>
+    /// Issue 7: log in, quick login and security, session. Members (stubs/BankServer/data.json): jdoe (one-time code
+    /// 123456, e-sign due, skipped here so the server keeps it due), jroe (challenge answer Maple), and members no
+    /// other test uses: mlock, olock, qlock (locked out here), nomobile (no phone for the code), jesign (agrees to e-sign).
+    /// </summary>
+    [Collection(BankServerCollection.Name)]
+    public class LoginTests : AppTest
+    {
+        public LoginTests(BankServerFixture server) : base(server) { }
+
+        static void Run(UserCommand command)
+        {
+            Assert.True(command.Enabled, (command.Title ?? "command") + " is disabled");
+            command.Action.Execute(null);
+        }
+
+        LoginViewModel SignIn(string username, string password)
+        {
+            var login = WaitFor<LoginViewModel>();
+            login.Username = username;
+            login.Password = password;
+            Run(login.LoginUserCommand);
+            Settle();
+            return login;
+        }
+
+        /// <summary>jroe: password, challenge question, no PIN, no balance preview: the dashboard.</summary>
+        DashboardViewModel SignInToDashboard()
+        {
+            StartApp();
+            SignIn("jroe", "Secret#22");
+            var question = WaitFor<ChallengeQuestionViewModel>();
+            question.UserAnswer = "Maple";
+            Run(question.NextUserCommand);
+            Run(WaitFor<EnablePINViewModel>().NoThanksUserCommand);
+            Run(WaitFor<EnableBalancePreviewViewModel>().NoThanksUserCommand);
+            return Dashboard();
+        }
+
+        /// <summary>
+        /// The next start on the same device. The session timer is a static Timer; the old process's timer dies with
+        /// the process on a phone, so it is stopped here before the new process starts.
+        /// </summary>
+        IMvxViewModel NextStart()
+        {
+            Mvx.Resolve<ITimeoutService>().StopTimer();
+            return StartApp(keepDevice: true);
+        }
+
+        /// <summary>The dashboard is on screen behind its first tab (the account list).</summary>
+        DashboardViewModel Dashboard()
+        {
+            WaitFor(() => Screens.OfType<DashboardViewModel>().Any(), "the dashboard");
+            return Screens.OfType<DashboardViewModel>().Last();
+        }
+
+        string LastAlert => Alerts.LastOrDefault()?.Message?.ToString();
+
+        [Fact]
+        public void MemberLogsInWithTheOneTimeCodeAndReachesTheDashboard()
+        {
+            var login = Assert.IsType<LoginViewModel>(StartApp());
+            login.Username = "jdoe";
+            Assert.False(login.LoginUserCommand.Enabled);
+            SignIn("jdoe", "Passw0rd!");
+
+            var code = WaitFor<AuthenticationCodeViewModel>();
+            Assert.Contains("xxx-xxx-0100", code.Message);
+            code.ValidateCodeCommand.Execute("123456");
+            var esign = WaitFor<ESignViewModel>();
+            Run(esign.NotNowUserCommand);
+            // The stand-in device has no fingerprint sensor: the PIN is offered first.
+            Run(WaitFor<EnablePINViewModel>().NoThanksUserCommand);
+            Run(WaitFor<EnableBalancePreviewViewModel>().NoThanksUserCommand);
+            Dashboard();
+            Assert.False(Settings.GetValue<bool>(SettingsKeys.PinEnabled));
+        }
+
+        [Fact]
+        public void AWrongPasswordIsAlertedAndTheThirdLocksTheMemberOut()
+        {
+            StartApp();
+            var login = SignIn("mlock", "wrong-1");
+            Assert.StartsWith("The username or password you entered is incorrect. 2 attempt(s) left", LastAlert);
+            SignIn("mlock", "wrong-2");
+            SignIn("mlock", "wrong-3");
+            Assert.Contains("locked", LastAlert);
+            SignIn("mlock", "Lock#Pwd1");
+            Assert.Contains("locked", LastAlert);
+            Assert.IsType<LoginViewModel>(Screen);
+
+            login.Password = "";
+            Assert.False(login.LoginUserCommand.Enabled);
+        }
+
+        [Fact]
+        public void WrongOneTimeCodesLockOutAndAnUndeliverableCodeShowsTheFailureScreen()
+        {
+            StartApp();
+            SignIn("olock", "Lock#Otp1");
+            var code = WaitFor<AuthenticationCodeViewModel>();
+            code.ValidateCodeCommand.Execute("000000");
+            Settle();
+            Assert.StartsWith("The code you entered is incorrect. 2 attempt(s) left", code.ErrorMessage);
+            code.ValidateCodeCommand.Execute("000001");
+            Settle();
+            code.ValidateCodeCommand.Execute("000002");
+            var locked = WaitFor<LockedOutAuthCodeViewModel>();
+            Assert.Contains("locked", locked.Subtitle);
+
+            Run(locked.GoToLoginCommand);
+            SignIn("nomobile", "NoSms#1");
+            WaitFor(() => Screens.Any(s => s is AuthCodeFailedSmsEmailViewModel), "the code failure screen");
+        }
+
+        [Fact]
+        public void WrongChallengeAnswersLockOut()
+        {
+            StartApp();
+            SignIn("qlock", "Lock#Que1");
+            var question = WaitFor<ChallengeQuestionViewModel>();
+            Assert.Equal("What was your first car?", question.Question);
+            for (var i = 0; i < 3; i++)
+            {
+                question.UserAnswer = "Beetle " + i;
+                Run(question.NextUserCommand);
+                Settle();
+                if (i < 2) Answer();
+            }
+            var locked = WaitFor<LockedOutAuthCodeViewModel>();
+            Assert.Contains("security questions", locked.Subtitle);
+        }
+
+        [Fact]
+        public void AnAgreedESignIsNotAskedAgain()
+        {
+            StartApp();
+            SignIn("jesign", "Agree#1");
+            WaitFor<AuthenticationCodeViewModel>().ValidateCodeCommand.Execute("173205");
+            Run(WaitFor<ESignViewModel>().IAgreeUserCommand);
+            WaitFor<EnablePINViewModel>();
+
+            StartApp();
+            SignIn("jesign", "Agree#1");
+            WaitFor<AuthenticationCodeViewModel>().ValidateCodeCommand.Execute("173205");
+            WaitFor<EnablePINViewModel>();
+            Assert.DoesNotContain(Screens, s => s is ESignViewModel);
+        }
+
+        [Fact]
+        public void APinSetAfterSignInOpensTheNextStartWithoutThePassword()
+        {
+            StartApp();
+            SignIn("jroe", "Secret#22");
+            var question = WaitFor<ChallengeQuestionViewModel>();
+            question.UserAnswer = "Maple";
+            Run(question.NextUserCommand);
+            Run(WaitFor<EnablePINViewModel>().EnableUserCommand);
+            WaitFor<CreatePINViewModel>().PIN = "135790";
+            // A confirmation that does not match goes back to choosing the PIN.
+            WaitFor<PINConfirmationViewModel>().PIN = "135791";
+            WaitFor<CreatePINViewModel>().PIN = "135790";
+            WaitFor<PINConfirmationViewModel>().PIN = "135790";
+            Run(WaitFor<EnableBalancePreviewViewModel>().EnableUserCommand);
+            Dashboard();
+            Assert.True(Settings.GetValue<bool>(SettingsKeys.PinEnabled));
+
+            // The next start: balance preview without signing in, then PIN login.
+            var preview = Assert.IsType<BalancePreviewViewModel>(NextStart());
+            WaitFor(() => preview.Options?.Count > 0, "the previewed accounts");
+            Run(preview.LoginUserCommand);
+            var login = WaitFor<LoginViewModel>();
+            Assert.Equal(LoginViewModel.LoginTypes.Pin, login.LoginType);
+            Run(login.PINLoginUserCommand);
+            var pin = WaitFor<PINLoginViewModel>();
+            pin.PIN = "999999";
+            Settle();
+            Assert.Same(pin, Screen);
+            pin.PIN = "135790";
+            Dashboard();
+        }
+
+        [Fact]
+        public async Task ThePinIsChangedFromSettingsAfterTheOldOneIsConfirmed()
+        {
+            StartApp();
+            SignIn("jroe", "Secret#22");
+            var question = WaitFor<ChallengeQuestionViewModel>();
+            question.UserAnswer = "Maple";
+            Run(question.NextUserCommand);
+            Run(WaitFor<EnablePINViewModel>().EnableUserCommand);
+            WaitFor<CreatePINViewModel>().PIN = "111222";
+            WaitFor<PINConfirmationViewModel>().PIN = "111222";
+            Run(WaitFor<EnableBalancePreviewViewModel>().NoThanksUserCommand);
+            Dashboard();
+
+            // What the app login settings' "update PIN" row opens.
+            await Mvx.Resolve<IMvxNavigationService>().Navigate<ConfirmOldPINViewModel, ConfirmOldPINParameters>(new ConfirmOldPINParameters(false));
+            WaitFor<ConfirmOldPINViewModel>().PIN = "111222";
+            WaitFor<CreateOrUpdatePinViewModel>().PIN = "333444";
+            WaitFor<ConfirmNewPinViewModel>().PIN = "333444";
+            WaitFor(() => !(Screen is ConfirmNewPinViewModel), "the new PIN saved");
+            Assert.True((await SecureStorage.GetElevationTokenWithPINAsync("333444")).IsSuccess);
+            Assert.True(Settings.GetValue<bool>(SettingsKeys.PinEnabled));
+        }
+
+        [Fact]
+        public async Task TheSettingsChallengeQuestionShowsTheMemberNumber()
+        {
+            SignInToDashboard();
+            await Mvx.Resolve<IMvxNavigationService>().Navigate<SettingsChallengeQuestionViewModel, SettingsChallengeQuestionParameters>(
+                new SettingsChallengeQuestionParameters(CompletionAction.ShowAccountNumber, string.Empty));
+            var question = WaitFor<SettingsChallengeQuestionViewModel>();
+            question.UserAnswer = "Maple";
+            Run(question.NextUserCommand);
+            Assert.Equal("1000456", WaitFor<AccountNumberDialogViewModel>().MembershipNumber);
+        }
+
+        [Fact]
+        public async Task SignOffEndsTheSessionAtTheServerAndReturnsToLogin()
+        {
+            var dashboard = SignInToDashboard();
+            Run(dashboard.SignOffUserCommand);
+            Run(WaitFor<SignOffDialogViewModel>().ActionCommand);
+            WaitFor<LoginViewModel>();
+            var accounts = await Load.Get().WithOptions(Load.ProxyOptions.DisabledUserAlert).Call(Mvx.Resolve<IAccountService>().GetAccounts);
+            Assert.Equal((int)SelvaVan.Core.Services.API.HttpStatusCode.NoHealth, accounts.Value.HttpStatusCode);
+        }
+
+        /// <summary>
+        /// The session timer, as the app runs it (one interval per poll, the length from the server's SESSIONTIMEOUT:
+        /// 10 intervals), with an interval of 100 ms instead of a minute so the test need not wait minutes.
+        /// </summary>
+        static ITimeoutService FastSessionTimer()
+        {
+            var timer = Mvx.Resolve<ITimeoutService>();
+            foreach (var (field, milliseconds) in new[] { ("_timeSpan", 100), ("_pollTimeSpan", 20), ("_offset", 20) })
+                typeof(TimeoutService).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(timer, TimeSpan.FromMilliseconds(milliseconds));
+            timer.ResetTimer();
+            return timer;
+        }
+
+        [Fact]
+        public async Task AnUnansweredTimeoutWarningTimesTheSessionOutToLogin()
+        {
+            SignInToDashboard();
+            FastSessionTimer();
+            WaitFor(() => Alerts.Any(a => a.IsShowing), "the timeout warning");
+            WaitFor<SessionTimedOutViewModel>();
+            WaitFor<LoginViewModel>();
+            Assert.False(Alerts.Any(a => a.IsShowing));
+            var accounts = await Load.Get().WithOptions(Load.ProxyOptions.DisabledUserAlert).Call(Mvx.Resolve<IAccountService>().GetAccounts);
+            Assert.Equal((int)SelvaVan.Core.Services.API.HttpStatusCode.NoHealth, accounts.Value.HttpStatusCode);
+        }
+
+        [Fact]
+        public async Task ContinuingAtTheWarningKeepsTheSession()
+        {
+            SignInToDashboard();
+            var timer = FastSessionTimer();
+            Answer();
+            WaitFor(() => Alerts.Count(a => !a.IsShowing) == 1 && Alerts.Count == 2, "a second warning after the session continued");
+            timer.StopTimer();
+            Assert.DoesNotContain(Screens, s => s is SessionTimedOutViewModel);
+            var accounts = await Load.Get().WithOptions(Load.ProxyOptions.DisabledUserAlert).Call(Mvx.Resolve<IAccountService>().GetAccounts);
+            Assert.True(accounts.IsSuccess, accounts.ErrorMessage);
+        }
+
+        [Fact]
+        public async Task LogoutClearsTheDeviceAndReturnsToLogin()
+        {
+            SignInToDashboard();
+            // What the settings list's log out row opens.
+            await Mvx.Resolve<IMvxNavigationService>().Navigate<LogoutDialogViewModel>();
+            Run(WaitFor<LogoutDialogViewModel>().ActionCommand);
+            WaitFor<LoginViewModel>();
+            Assert.Null(await SecureStorage.Get(AldevoStorageKeys.BearerToken));
+        }
+
+        [Fact]
+        public void TheServerInMaintenanceShowsSystemMaintenance()
+        {
+            var state = (SelvaVan.BankServer.State)Server.Server.Services.GetService(typeof(SelvaVan.BankServer.State));
+            StartApp();
+            state.Config.MaintenanceMode = true;
+            try
+            {
+                SignIn("jdoe", "Passw0rd!");
+                WaitFor(() => Screens.Any(s => s is SystemMaintenanceViewModel), "system maintenance");
+            }
+            finally
+            {
+                state.Config.MaintenanceMode = false;
+            }
+        }
+
+        [Fact]
+        public void NoNetworkAtTheOneTimeCodeShowsNetworkUnavailable()
+        {
+            StartApp();
+            SignIn("jdoe", "Passw0rd!");
+            var code = WaitFor<AuthenticationCodeViewModel>();
+            var connectivity = (Android.Net.ConnectivityManager)Android.App.Application.Context.GetSystemService(Android.Content.Context.ConnectivityService);
+            var network = connectivity.ActiveNetworkInfo;
+            connectivity.ActiveNetworkInfo = null;
+            try
+            {
+                code.ValidateCodeCommand.Execute("123456");
+                WaitFor<NetworkUnavailableDialogViewModel>();
+            }
+            finally
+            {
+                connectivity.ActiveNetworkInfo = network;
+            }
+        }
+    }
+}
