@@ -37,7 +37,7 @@ namespace SelvaVan.BankServer
 		{
 			var info = new ReplaceCardInfo
 			{
-				CardNumber = k.CardNumber, CardDescription = k.CardDescription, CardType = k.CardType, ShareID = k.ShareID,
+				CardNumber = k.CardNumber, CardDescription = k.CardDescription, CardType = (CardInfoType)Enum.Parse(typeof(CardInfoType), k.Kind), ShareID = k.ShareID,
 				ShareDescription = k.ShareDescription, NameOnCard = k.NameOnCard, IsAvailable = available
 			};
 			if (!available)
@@ -182,9 +182,11 @@ namespace SelvaVan.BankServer
 		static Card Issue(Call c, Card old, string delivery, string name = null)
 		{
 			var prefix = old.CardNumber.Substring(0, 12);
+			string number;
+			do number = prefix + (c.State.NextIntId() % 10000).ToString("D4"); while (c.Member.Cards.Any(k => k.CardNumber == number));
 			var card = new Card
 			{
-				CardNumber = prefix + (c.State.NextIntId() % 10000).ToString("D4"),
+				CardNumber = number,
 				Kind = old.Kind, CardType = old.CardType, ShareID = old.ShareID, ShareDescription = old.ShareDescription,
 				NameOnCard = name ?? old.NameOnCard, Status = Inactive, DeliveryOptionType = delivery, StatusDate = DateTime.Now
 			};
@@ -199,7 +201,8 @@ namespace SelvaVan.BankServer
 			var card = FindCard(c.Member, request.CardNumber);
 			if (card == null || card.Status != Active)
 				return R.Fail<BooleanResponse>("CMInvalidCard", "That card can't be replaced.", 404);
-			if (request.SSN == null || !c.Member.SSN.EndsWith(request.SSN.Trim(), StringComparison.Ordinal) || request.SSN.Trim().Length != 4)
+			// The app asks for the last four digits of the SSN for debit cards only.
+			if (card.Kind == "Debit" && (request.SSN == null || !c.Member.SSN.EndsWith(request.SSN.Trim(), StringComparison.Ordinal) || request.SSN.Trim().Length != 4))
 				return R.Fail<BooleanResponse>("CMInvalidSSN", "The last four digits of your SSN do not match our records.");
 			var holder = c.Member.CardHolders.FirstOrDefault(h => h.PersonId == request.PersonId);
 			if (!string.IsNullOrEmpty(request.PersonId) && holder == null)

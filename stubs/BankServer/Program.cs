@@ -464,8 +464,11 @@ namespace SelvaVan.BankServer
 					case "MasterCardDebitCard": writer.WriteValue("MasterCardDebitCardInfo"); break;
 					case "VisaCreditCard":
 					case "CreditCard":
-					case "Credit":
 					case "Visa": writer.WriteValue("VisaCreditCardInfo"); break;
+					// The kinds the card-management screens test, read by name.
+					case "Debit":
+					case "Credit":
+					case "ATM": writer.WriteValue(value.ToString()); break;
 					default: writer.WriteNull(); break;
 				}
 			}

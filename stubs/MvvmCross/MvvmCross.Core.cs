@@ -851,6 +851,29 @@ namespace MvvmCross.Core.Navigation
             return (IMvxViewModel)Mvx.IocConstruct(viewModelType);
         }
 
+        /// <summary>MvvmCross 5's lifecycle before Prepare: every public Init method (an IMvxBundle one gets the
+        /// parameters bundle, others their arguments from it; navigation carries none), then Start.</summary>
+        static void InitAndStart(IMvxViewModel viewModel)
+        {
+            var bundle = new MvxBundle();
+            foreach (var init in viewModel.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance).Where(m => m.Name == nameof(IMvxViewModel.Init) && !m.IsAbstract && !m.IsGenericMethod))
+            {
+                var parameters = init.GetParameters();
+                var arguments = parameters.Length == 1 && parameters[0].ParameterType == typeof(IMvxBundle)
+                    ? new object[] { bundle }
+                    : bundle.Data.CreateArgumentList(parameters, viewModel.GetType().Name).ToArray();
+                try
+                {
+                    init.Invoke(viewModel, arguments);
+                }
+                catch (TargetInvocationException e) when (e.InnerException != null)
+                {
+                    System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+                }
+            }
+            viewModel.Start();
+        }
+
         async Task Show(IMvxViewModel viewModel, IMvxBundle presentationBundle)
         {
             var task = viewModel.Initialize() ?? Task.CompletedTask;
@@ -877,17 +900,20 @@ namespace MvvmCross.Core.Navigation
 
         public Task Navigate(IMvxViewModel viewModel, IMvxBundle presentationBundle = null)
         {
+            InitAndStart(viewModel);
             viewModel.Prepare();
             return Show(viewModel, presentationBundle);
         }
         public Task Navigate<TParameter>(IMvxViewModel<TParameter> viewModel, TParameter param, IMvxBundle presentationBundle = null)
         {
+            InitAndStart(viewModel);
             viewModel.Prepare();
             viewModel.Prepare(param);
             return Show(viewModel, presentationBundle);
         }
         public Task<TResult> Navigate<TResult>(IMvxViewModelResult<TResult> viewModel, IMvxBundle presentationBundle = null, CancellationToken cancellationToken = default)
         {
+            InitAndStart(viewModel);
             viewModel.Prepare();
             return ShowForResult(viewModel, presentationBundle, cancellationToken);
         }
@@ -898,6 +924,7 @@ namespace MvvmCross.Core.Navigation
         public Task Navigate<TParameter>(Type viewModelType, TParameter param, IMvxBundle presentationBundle = null)
         {
             var viewModel = Construct(viewModelType);
+            InitAndStart(viewModel);
             viewModel.Prepare();
             if (viewModel is IMvxViewModel<TParameter> withParameter)
                 withParameter.Prepare(param);
@@ -942,6 +969,7 @@ namespace MvvmCross.Core.Navigation
         public Task<TResult> Navigate<TViewModel, TParameter, TResult>(TParameter param, IMvxBundle presentationBundle = null, CancellationToken cancellationToken = default) where TViewModel : IMvxViewModel<TParameter, TResult>
         {
             var viewModel = (IMvxViewModel<TParameter, TResult>)Construct(typeof(TViewModel));
+            InitAndStart(viewModel);
             viewModel.Prepare();
             viewModel.Prepare(param);
             return ShowForResult(viewModel, presentationBundle, cancellationToken);

@@ -1,257 +1,216 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using MvvmCross.Core.Navigation;
-using MvvmCross.Core.ViewModels;
-using MvvmCross.Core.Views;
+using Android.App;
+using MvvmCross.Droid.Support.V4;
+using MvvmCross.Droid.Views;
 using MvvmCross.Platform;
-using MvvmCross.Platform.IoC;
-using SelvaVan.Core;
-using SelvaVan.Core.Models;
+using SelvaVan.Droid.Activities.Dashboard.Accounts;
 using SelvaVan.Core.Services;
 using SelvaVan.Core.Services.API.Account;
-using SelvaVan.Core.Services.API.Login;
-using SelvaVan.Core.Services.Platform;
 using SelvaVan.Core.Utilities;
 using SelvaVan.Core.ViewModels;
 using SelvaVan.Core.ViewModels.Dashboard;
 using SelvaVan.Core.ViewModels.Dashboard.Accounts;
+using SelvaVan.Core.ViewModels.Login;
+using SelvaVan.Core.ViewModels.Settings;
 using SelvaVan.Core.ViewModels.Table;
 using Xunit;
 using Account = SelvaVan.Core.Models.API.Account;
 
 namespace SelvaVan.Tests
 {
-    /// <summary>Issue 8: the dashboard account list, account detail per kind, transactions, filters, inquiry, MICR.</summary>
+    /// <summary>Issue 8: the dashboard account list, account detail per kind, transactions, filters, inquiry, MICR (member jdoe).</summary>
     [Collection(BankServerCollection.Name)]
-    public class AccountsTests
+    public class AccountsTests : AppTest
     {
-        #region private start (the core's Application against the stand-in server, a presenter that records)
+        public AccountsTests(BankServerFixture server) : base(server) { }
 
-        sealed class Presenter : MvxViewPresenter
+        static void Run(UserCommand command)
         {
-            public readonly List<IMvxViewModel> Shown = new List<IMvxViewModel>();
-            public readonly List<IMvxViewModel> Closed = new List<IMvxViewModel>();
-            public override void Show(MvxViewModelRequest request) { lock (Shown) Shown.Add(((MvxViewModelInstanceRequest)request).ViewModelInstance); }
-            public override void ChangePresentation(MvxPresentationHint hint) => HandlePresentationChange(hint);
-            public override void Close(IMvxViewModel viewModel) { lock (Closed) Closed.Add(viewModel); }
+            Assert.True(command.Enabled, (command.Title ?? "command") + " is disabled");
+            command.Action.Execute(null);
         }
 
-        /// <summary>The device; it reports itself in the background so the session timer (a static Timer shared by every
-        /// TimeoutService this process builds) is not started by these tests.</summary>
-        sealed class Device : ISecureStorageService, IPlatformInfoService, INetworkService, IStringsService, IBackgroundService
+        /// <summary>jdoe from the start: password, the one-time code, e-sign not now, no PIN, no balance preview: the account list.</summary>
+        AccountListViewModel Dashboard()
         {
-            public event Action BackgroundStateChanged { add { } remove { } }
-            public void EnteredForeground() { }
-            public void EnteredBackground() { }
-            public bool IsBackgrounded() => true;
-            public double TimeoutLength { set { } }
-            readonly Dictionary<string, string> _values = new Dictionary<string, string>();
-            public bool ElevationTokenExists => false;
-            public Task<Result<string>> GetElevationTokenWithPINAsync(string PIN) => Task.FromResult<Result<string>>(null);
-            public Task<FingerprintResult> GetElevationTokenWithFingerAsync() => Task.FromResult<FingerprintResult>(null);
-            public Task<bool> SaveElevationTokenAsync(string elevationToken, string PIN = null) => Task.FromResult(false);
-            public Task Put(string key, string val) { _values[key] = val; return Task.CompletedTask; }
-            public Task<string> Get(string key, string defaultValue = null) => Task.FromResult(_values.TryGetValue(key, out var v) ? v : defaultValue);
-            public void Clear(string key) => _values.Remove(key);
-            public void ClearFingerprintElevationToken() { }
-            public void ClearPINElevationToken() { }
-            public string UserAgent => "SelvaVan.Tests";
-            public string Platform => "Android";
-            public string Source => "native";
-            public string FingerprintTechnologyName => "Fingerprint";
-            public string StoreName => "Play Store";
-            public bool IsTablet => false;
-            public string Version => "1.0";
-            public string RemoteDepositVersion => "1.0";
-            public bool IsNetworkAvailable => true;
-            public event Action<NetworkAvailabilityChangedEventArgs> NetworkAvailabilityChange { add { } remove { } }
-            public string LocalizedString(string key, params object[] args) => key;
+            var login = Assert.IsType<LoginViewModel>(StartApp());
+            login.Username = "jdoe";
+            login.Password = "Passw0rd!";
+            Run(login.LoginUserCommand);
+            WaitFor<AuthenticationCodeViewModel>().ValidateCodeCommand.Execute("123456");
+            Run(WaitFor<ESignViewModel>().NotNowUserCommand);
+            Run(WaitFor<EnablePINViewModel>().NoThanksUserCommand);
+            Run(WaitFor<EnableBalancePreviewViewModel>().NoThanksUserCommand);
+            AccountListViewModel list = null;
+            WaitFor(() => (list = Shown<AccountListViewModel>()) != null && !list.IsLoading, "the account list");
+            return list;
         }
 
-        readonly Presenter _presenter = new Presenter();
-        readonly AppStartTests.Recorder<IAlertService> _alerts;
-
-        public AccountsTests()
-        {
-            MvxSimpleIoCContainer.Initialize();
-            Cheesebaron.MvxPlugins.Settings.PluginLoader.Instance.EnsureLoaded();
-            MvvmCross.Plugins.Messenger.PluginLoader.Instance.EnsureLoaded();
-            var device = new Device();
-            Mvx.RegisterSingleton<ISecureStorageService>(device);
-            Mvx.RegisterSingleton<IPlatformInfoService>(device);
-            Mvx.RegisterSingleton<INetworkService>(device);
-            Mvx.RegisterSingleton<IStringsService>(device);
-            IAlertService alerts;
-            (alerts, _alerts) = AppStartTests.Recorder<IAlertService>.Create();
-            Mvx.RegisterSingleton(alerts);
-            Mvx.RegisterSingleton<IBackgroundService>(device);
-            Mvx.RegisterSingleton(AppStartTests.Recorder<IAnalyticsService>.Create().Item1);
-            Mvx.RegisterSingleton(AppStartTests.Recorder<IToastService>.Create().Item1);
-            Mvx.RegisterSingleton(AppStartTests.Recorder<IBalloonService>.Create().Item1);
-            Mvx.RegisterSingleton<IMvxViewPresenter>(_presenter);
-            Mvx.RegisterSingleton<IMvxNavigationService>(new MvxNavigationService());
-            new Application().Initialize();
-            device.Put("UniqueDeviceId", Guid.NewGuid().ToString());
-        }
-
-        /// <summary>Signs in as the seeded member: password, the one-time code, e-sign.</summary>
-        static async Task SignIn()
-        {
-            var login = Mvx.Resolve<ILoginService>();
-            var storage = Mvx.Resolve<ISecureStorageService>();
-            var deviceId = await storage.Get("UniqueDeviceId");
-            var signIn = await Load.Post(new Core.Models.API.Login.Request
-            {
-                Username = "jdoe", Password = "Passw0rd!", ClientSystemId = deviceId, Source = "native",
-                UserClientSystemInfo = new Core.Models.API.Login.Request.UserClientSystemInfoStruct { Platform = "Android", UniqueID = deviceId }
-            }).Call(login.LoginV3);
-            Assert.True(signIn.IsSuccess, signIn.ErrorMessage + signIn.Exception);
-            await storage.Put(AldevoStorageKeys.BearerToken, signIn.Value.LoginInfo.Token);
-            Assert.True((await Load.Get().Call(login.SendOtp)).IsSuccess);
-            var verified = await Load.Post(new Core.Models.API.AuthenticationCode.VerifyOtp.Request { Code = "123456" }).Call(login.VerifyOtp);
-            Assert.True(verified.IsSuccess && verified.Value.Info.IsValidOtp, verified.ErrorMessage);
-        }
-
-        T Shown<T>() where T : class
-        {
-            lock (_presenter.Shown) return _presenter.Shown.OfType<T>().LastOrDefault();
-        }
-
-        static async Task Until(Func<bool> condition)
-        {
-            for (var i = 0; i < 200 && !condition(); i++)
-                await Task.Delay(25);
-            Assert.True(condition());
-        }
+        T Shown<T>() where T : class => Screens.OfType<T>().LastOrDefault();
 
         static readonly string OriginalOrder = "S01,S10,L20,CC40,S70,S80,L30,M50,S05,I60,S91";
-
-        #endregion
-
-        async Task<AccountListViewModel> Dashboard()
-        {
-            await SignIn();
-            await Mvx.Resolve<IMvxNavigationService>().Navigate<AccountListViewModel>();
-            return Shown<AccountListViewModel>();
-        }
 
         static List<AccountViewModel> Rows(AccountListViewModel list) => list.Accounts.OfType<AccountViewModel>().ToList();
 
         [Fact]
+        public class Spy : System.Reflection.DispatchProxy
+        {
+            public object Inner;
+            protected override object Invoke(System.Reflection.MethodInfo m, object[] a)
+            {
+                System.Console.WriteLine("ALERT CALL " + m.Name + " " + string.Join(",", a ?? new object[0]) + "\n" + System.Environment.StackTrace);
+                return m.Invoke(Inner, a);
+            }
+        }
+        public void Debug()
+        {
+            var login = Assert.IsType<LoginViewModel>(StartApp());
+            login.Username = "jdoe";
+            login.Password = "Passw0rd!";
+            Run(login.LoginUserCommand);
+            WaitFor<AuthenticationCodeViewModel>().ValidateCodeCommand.Execute("123456");
+            Run(WaitFor<ESignViewModel>().NotNowUserCommand);
+            Run(WaitFor<EnablePINViewModel>().NoThanksUserCommand);
+            var spy = System.Reflection.DispatchProxy.Create<IAlertService, Spy>();
+            ((Spy)(object)spy).Inner = Mvx.Resolve<IAlertService>();
+            Mvx.RegisterSingleton<IAlertService>(spy);
+            Run(WaitFor<EnableBalancePreviewViewModel>().NoThanksUserCommand);
+            AccountListViewModel list = null;
+            WaitFor(() => (list = Shown<AccountListViewModel>()) != null && !list.IsLoading, "the account list");
+            System.Console.WriteLine("ALERTS after list: " + string.Join(" | ", Alerts.Select(a => a.Title + ":" + a.Message)));
+            list.AccountSelectedCommand.Execute(Rows(list).Single(r => r.AccountInfo.Id == "S10"));
+            Settle(); Settle();
+            System.Console.WriteLine("ALERTS after open: " + string.Join(" | ", Alerts.Select(a => a.Title + ":" + a.Message)));
+            System.Console.WriteLine("SCREENS: " + string.Join(", ", Screens.Select(x => x.GetType().Name)));
+            foreach (var a in ActivityHost.Activities) System.Console.WriteLine("ACT " + a.GetType().Name + " fin=" + a.IsFinishing + " " + ((a as Android.Support.V4.App.FragmentActivity)?.SupportFragmentManager.Fragments.Count));
+            var c = ActivityHost.Activities.OfType<AccountDetailContainerActivity>().LastOrDefault();
+            if (c != null) foreach (var f in c.SupportFragmentManager.Fragments) System.Console.WriteLine("FRAG " + f.GetType().Name + " id=" + f.Id + " vm=" + (f as IMvxFragmentView)?.ViewModel);
+            System.Console.WriteLine("container id " + Droid.Resource.Id.container);
+        }
+
+        [Fact]
         public async Task DashboardListsEveryAccountWithItsBalanceAndAKeptRearrangement()
         {
-            var list = await Dashboard();
+            var list = Dashboard();
 
-            Assert.False(list.IsLoading);
             var rows = Rows(list);
             Assert.Equal(new[] { "S01", "S10", "L20", "CC40", "S70", "S80", "L30", "M50", "S05", "S91" }, rows.Select(r => r.AccountInfo.Id));
             Assert.Equal("Primary Savings - S01", rows[0].AccountName);
             Assert.Contains("2,495.00", rows[0].AccountBalance);
             Assert.StartsWith("$", list.HeaderViewModel.Heading);
 
-            // The member drags the checking account to the top; the order goes to the server.
+            // The member drags the checking account to the top; the order goes to the server and is kept on reload.
+            var accounts = Mvx.Resolve<IAccountService>();
             try
             {
                 var checking = rows[1];
                 list.Accounts.Remove(checking);
                 list.Accounts.Insert(0, checking);
                 list.SendCurrentOrder();
-                var accounts = Mvx.Resolve<IAccountService>();
-                await Until(() => accounts.GetAccounts(default).Result.SortOrder.StartsWith("S10,S01"));
+                WaitFor(() => accounts.GetAccounts(default).Result.SortOrder.StartsWith("S10,S01"), "the new order at the server");
 
                 await Mvx.Resolve<IAccountsRepository>().UpdateAccounts();
+                WaitFor(() => Rows(list).Count == 10, "the reloaded list");
                 Assert.Equal(new[] { "S10", "S01", "L20" }, Rows(list).Take(3).Select(r => r.AccountInfo.Id));
             }
             finally
             {
-                await Load.Post(new Core.Models.API.Configuration.Rearrange.Request { AccountIds = OriginalOrder }).Call(Mvx.Resolve<IAccountService>().Rearrange);
+                await Load.Post(new Core.Models.API.Configuration.Rearrange.Request { AccountIds = OriginalOrder }).Call(accounts.Rearrange);
             }
         }
 
-        async Task<AccountDetailViewModel<T>> Open<T>(AccountListViewModel list, string id) where T : Account.BaseAccountInfo
+        /// <summary>Taps the account's row: on a phone its detail fragment is shown in an AccountDetailContainerActivity.</summary>
+        AccountDetailViewModel<T> Open<T>(AccountListViewModel list, string id) where T : Account.BaseAccountInfo
         {
             list.AccountSelectedCommand.Execute(Rows(list).Single(r => r.AccountInfo.Id == id));
-            await Until(() => Shown<AccountDetailViewModel<T>>() != null);
-            return Shown<AccountDetailViewModel<T>>();
+            AccountDetailViewModel<T> detail = null;
+            WaitFor(() => (detail = (ActivityHost.Activities.LastOrDefault(a => !a.IsFinishing) as AccountDetailContainerActivity)?.SupportFragmentManager
+                .FindFragmentById(Droid.Resource.Id.container) is IMvxFragmentView f ? f.ViewModel as AccountDetailViewModel<T> : null) != null, typeof(T).Name + " detail");
+            return detail;
         }
 
-        [Fact]
-        public async Task OpeningAnAccountShowsTheDetailOfItsKindAndItsTransactions()
+        /// <summary>The back key on the activity in front.</summary>
+        void Back()
         {
-            var list = await Dashboard();
+            ActivityHost.Activities.Last(a => !a.IsFinishing).OnBackPressed();
+            Settle();
+        }
 
-            var checking = await Open<Account.ShareInfo>(list, "S10");
+        /// <summary>Whether a started activity still shows the view model.</summary>
+        static bool Showing(object viewModel) => ActivityHost.Activities.Any(a => !a.IsFinishing && (a as IMvxView)?.ViewModel == viewModel);
+
+        [Fact]
+        public void OpeningAnAccountShowsTheDetailOfItsKindAndItsTransactions()
+        {
+            var list = Dashboard();
+
+            var checking = Open<Account.ShareInfo>(list, "S10");
             Assert.Equal(AccountState.Asset, list.LastSelectedAccountType);
-            await Until(() => checking.QueryTransactions.Count > 0);
+            WaitFor(() => checking.QueryTransactions.Count > 0, "the transactions");
             Assert.Equal(TransactionState.Loaded, checking.TransactionLoadingState);
             Assert.Equal("TransactionsPending", checking.QueryTransactions[0].SectionName);
             Assert.Equal(new[] { "Debit card purchase - COFFEE CORNER (pending)" }, checking.QueryTransactions[0].Items.Select(t => t.Description));
             Assert.Equal(6, checking.QueryTransactions.SelectMany(s => s.Items).Count());
-            Assert.NotEmpty(checking.AccountInfos);
             Assert.Contains(checking.AccountInfos, i => i is NicknameViewModel);
+            Back();
 
-            var card = await Open<Account.CreditCardInfo>(list, "CC40");
+            var card = Open<Account.CreditCardInfo>(list, "CC40");
             Assert.Equal(AccountState.Liability, list.LastSelectedAccountType);
             Assert.NotEmpty(card.AccountInfos);
-            await Until(() => card.QueryTransactions.Count > 0);
-
-            var loan = await Open<Account.LoanInfo>(list, "L20");
-            Assert.NotEmpty(loan.AccountInfos);
-            var mortgage = await Open<Account.MortgageInfo>(list, "M50");
-            Assert.NotEmpty(mortgage.AccountInfos);
+            WaitFor(() => card.QueryTransactions.Count > 0, "the card's transactions");
+            Back();
+            Assert.NotEmpty(Open<Account.LoanInfo>(list, "L20").AccountInfos);
+            Back();
+            Assert.NotEmpty(Open<Account.MortgageInfo>(list, "M50").AccountInfos);
         }
 
-        static TransactionListViewModel Transaction(AccountDetailViewModel<Account.ShareInfo> detail, string description) =>
-            detail.QueryTransactions.SelectMany(s => s.Items).Single(t => t.Description == description);
+        AccountDetailViewModel<Account.ShareInfo> Checking()
+        {
+            var checking = Open<Account.ShareInfo>(Dashboard(), "S10");
+            WaitFor(() => checking.QueryTransactions.Count > 0, "the transactions");
+            return checking;
+        }
 
         [Fact]
-        public async Task ATransactionShowsItsCheckImageAndAnInquiryIsSentToTheServer()
+        public void ATransactionShowsItsCheckImageAndAnInquiryIsSentToTheServer()
         {
-            var checking = await Open<Account.ShareInfo>(await Dashboard(), "S10");
-            await Until(() => checking.QueryTransactions.Count > 0);
+            var checking = Checking();
 
-            checking.TransactionSelectedCommand.Execute(Transaction(checking, "Check 1001"));
-            await Until(() => Shown<TransactionDetailViewModel>() != null);
-            var detail = Shown<TransactionDetailViewModel>();
+            checking.TransactionSelectedCommand.Execute(checking.QueryTransactions.SelectMany(s => s.Items).Single(t => t.Description == "Check 1001"));
+            var detail = WaitFor<TransactionDetailViewModel>();
             Assert.Equal("-$125.00", detail.TransactionAmount);
             Assert.StartsWith("iVBORw0KGgo", detail.CheckImage);
             Assert.NotNull(detail.CheckImageUserCommand);
 
             detail.InquireUserCommand.Action.Execute(null);
-            await Until(() => Shown<InquireTransactionViewModel>() != null);
-            var inquiry = Shown<InquireTransactionViewModel>();
+            var inquiry = WaitFor<InquireTransactionViewModel>();
             Assert.False(inquiry.CompleteUserCommand.Enabled);
             inquiry.Value = "I did not write this check.";
-            inquiry.CompleteUserCommand.Action.Execute(null);
-            await Until(() => Shown<SuccessViewModel>() != null);
-            Assert.Contains(inquiry, _presenter.Closed);
-            Assert.Equal("InquiryTransactionSuccess", Shown<SuccessViewModel>().Message);
+            Run(inquiry.CompleteUserCommand);
+            Assert.Equal("InquiryTransactionSuccess", WaitFor<SuccessViewModel>().Message);
+            Assert.False(Showing(inquiry));
         }
 
         [Theory]
         [InlineData("", "", "50.00", "100.00", new[] { "ATM withdrawal - Riverton Main", "Debit card purchase - GROCERY MART" })]
         [InlineData("1000", "1002", "", "", new[] { "Check 1001" })]
         [InlineData("", "", "1,000.00", "2,000.00", new[] { "Payroll deposit EXAMPLE CORP" })]
-        public async Task TheFiltersNarrowTheTransactionList(string checkFrom, string checkTo, string amountFrom, string amountTo, string[] expected)
+        public void TheFiltersNarrowTheTransactionList(string checkFrom, string checkTo, string amountFrom, string amountTo, string[] expected)
         {
-            var checking = await Open<Account.ShareInfo>(await Dashboard(), "S10");
-            await Until(() => checking.QueryTransactions.Count > 0);
+            var checking = Checking();
 
             checking.UpdateFilterUserCommand.Action.Execute(null);
-            await Until(() => Shown<FilterTransactionsViewModel>() != null);
-            var filter = Shown<FilterTransactionsViewModel>();
-            filter.ViewAppeared();
-            filter.Last30DaysUserCommand.Action.Execute(null);
+            var filter = WaitFor<FilterTransactionsViewModel>();
+            Run(filter.Last30DaysUserCommand);
             filter.CheckNumberRangeFromText = checkFrom;
             filter.CheckNumberRangeToText = checkTo;
             if (amountFrom != "") filter.AmountRangeFromText = amountFrom;
             if (amountTo != "") filter.AmountRangeToText = amountTo;
-            filter.UpdateFilterUserCommand.Action.Execute(null);
+            Run(filter.UpdateFilterUserCommand);
 
-            await Until(() => _presenter.Closed.Contains(filter));
-            await Until(() => checking.QueryTransactions.SelectMany(t => t.Items).Count() == expected.Length);
+            WaitFor(() => !Showing(filter) && checking.QueryTransactions.SelectMany(t => t.Items).Count() == expected.Length, "the filtered list");
             Assert.Equal(expected.OrderBy(d => d), checking.QueryTransactions.SelectMany(t => t.Items).Select(t => t.Description).OrderBy(d => d));
             Assert.Equal("FilterDialogLabelApplied", checking.FilterLabelText);
         }
@@ -259,44 +218,37 @@ namespace SelvaVan.Tests
         [Fact]
         public async Task ANicknameIsSavedAtTheServerAndShownInTheListAndTheDetail()
         {
-            var list = await Dashboard();
-            var savings = await Open<Account.ShareInfo>(list, "S05");
-            var nickname = savings.AccountInfos.OfType<NicknameViewModel>().Single();
+            var list = Dashboard();
+            var nickname = Open<Account.ShareInfo>(list, "S05").AccountInfos.OfType<NicknameViewModel>().Single();
+            var accounts = Mvx.Resolve<IAccountService>();
             try
             {
                 nickname.SelectedCommand.Execute(null);
-                await Until(() => Shown<EditNicknameViewModel>() != null);
-                var edit = Shown<EditNicknameViewModel>();
+                var edit = WaitFor<EditNicknameViewModel>();
                 edit.CurrentNicknameText = "Trip fund";
-                edit.CompleteUserCommand.Action.Execute(null);
-                await Until(() => _presenter.Closed.Contains(edit));
+                Run(edit.CompleteUserCommand);
+                WaitFor(() => !Showing(edit), "the nickname screen to close");
 
                 Assert.Equal("Trip fund", Rows(list).Single(r => r.AccountInfo.Id == "S05").AccountName);
                 Assert.Equal("Trip fund", nickname.Value);
-                var accounts = await Load.Get().Call(Mvx.Resolve<IAccountService>().GetAccounts);
-                Assert.Equal("Trip fund", accounts.Value.ShareList.Single(a => a.Id == "S05").AccountNickName);
+                Assert.Equal("Trip fund", (await accounts.GetAccounts(default)).ShareList.Single(a => a.Id == "S05").AccountNickName);
             }
             finally
             {
                 await Load.Get().Call<string, string, Core.Models.API.BaseAPIRequest, Core.Models.API.NickName.Response>(
-                    Mvx.Resolve<IAccountService>().UpdateNickName, "S05", "", Core.Models.API.BaseAPIRequest.Empty);
+                    accounts.UpdateNickName, "S05", "", Core.Models.API.BaseAPIRequest.Empty);
             }
         }
 
         [Fact]
-        public async Task TheMicrAccountNumberIsShownAfterTheOneTimeCode()
+        public void TheMicrAccountNumberIsShownAfterTheOneTimeCode()
         {
-            var savings = await Open<Account.ShareInfo>(await Dashboard(), "S01");
-            var micr = savings.AccountInfos.OfType<MicrNumberViewModel>().Single();
+            var micr = Open<Account.ShareInfo>(Dashboard(), "S01").AccountInfos.OfType<MicrNumberViewModel>().Single();
             Assert.Equal("xxxxxx01", micr.Value);
 
             micr.SelectedCommand.Execute(null);
-            await Until(() => Shown<Core.ViewModels.Login.AuthenticationCodeViewModel>() != null);
-            var code = Shown<Core.ViewModels.Login.AuthenticationCodeViewModel>();
-            code.ValidateCodeCommand.Execute("123456");
-
-            await Until(() => Shown<Core.ViewModels.Dialogs.MicrAccountNumberDialogViewModel>() != null);
-            Assert.EndsWith("S01", Shown<Core.ViewModels.Dialogs.MicrAccountNumberDialogViewModel>().MicrAccountNumber);
+            WaitFor<AuthenticationCodeViewModel>().ValidateCodeCommand.Execute("123456");
+            Assert.EndsWith("S01", WaitFor<Core.ViewModels.Dialogs.MicrAccountNumberDialogViewModel>().MicrAccountNumber);
         }
     }
 }

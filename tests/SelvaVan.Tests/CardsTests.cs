@@ -3,14 +3,17 @@ using System.Linq;
 using System.Threading.Tasks;
 using MvvmCross.Core.Navigation;
 using MvvmCross.Platform;
+using SelvaVan.Core.ViewModels;
 using SelvaVan.Core.ViewModels.Dashboard;
 using SelvaVan.Core.ViewModels.Dashboard.More.Settings;
 using SelvaVan.Core.ViewModels.Dashboard.Settings.CardManagement;
 using SelvaVan.BankServer;
 using SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.Activate;
+using SelvaVan.Core.Models.API.CardManagement.DeliveryOptions;
+using SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.LostStolen;
+using SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.ReplaceCard;
 using SelvaVan.Core.ViewModels.Login;
 using Xunit;
-using Xunit.Abstractions;
 
 namespace SelvaVan.Tests
 {
@@ -18,10 +21,9 @@ namespace SelvaVan.Tests
     [Collection(BankServerCollection.Name)]
     public class CardsTests : AppTest
     {
-        readonly ITestOutputHelper _out;
-        public CardsTests(BankServerFixture server, ITestOutputHelper output) : base(server) { _out = output; }
+        public CardsTests(BankServerFixture server) : base(server) { }
 
-        /// <summary>Signs in as the seeded member (password, one-time code, e-sign, no PIN nor preview) and opens card management as the settings row does.</summary>
+        /// <summary>Signs in as the seeded member (password, one-time code, e-sign when asked, no PIN nor preview) and opens card management as the settings row does.</summary>
         CardManagementViewModel OpenCardManagement()
         {
             var login = Assert.IsType<LoginViewModel>(StartApp());
@@ -29,8 +31,13 @@ namespace SelvaVan.Tests
             login.Password = "Passw0rd!";
             login.LoginUserCommand.Action.Execute(null);
             WaitFor<AuthenticationCodeViewModel>().ValidateCodeCommand.Execute("123456");
-            WaitFor<ESignViewModel>().IAgreeUserCommand.Action.Execute(null);
-            WaitFor(() => Screen is DashboardViewModel || Screen is BaseEnableViewModel && ((BaseEnableViewModel)Screen).NoThanksUserCommand != null, "the dashboard");
+            // E-sign is asked until the member has agreed once (the server remembers it).
+            WaitFor(() => Screen is ESignViewModel || Screen is DashboardViewModel || Screen is BaseEnableViewModel && ((BaseEnableViewModel)Screen).NoThanksUserCommand != null, "the dashboard");
+            if (Screen is ESignViewModel esign)
+            {
+                esign.IAgreeUserCommand.Action.Execute(null);
+                WaitFor(() => Screen is DashboardViewModel || Screen is BaseEnableViewModel && ((BaseEnableViewModel)Screen).NoThanksUserCommand != null, "the dashboard");
+            }
             while (Screen is BaseEnableViewModel enable)
             {
                 enable.NoThanksUserCommand.Action.Execute(null);
@@ -61,16 +68,9 @@ namespace SelvaVan.Tests
         void Tap<TRow>(CardManagementViewModel cards) where TRow : FeatureRowViewModel =>
             cards.RowSelectedCommand.Execute(cards.Rows.OfType<TRow>().Single());
 
-        void Dump()
-        {
-            foreach (var s in Screens) _out.WriteLine("screen " + s.GetType().Name);
-            foreach (var a in Alerts) _out.WriteLine("alert " + a.Title + ": " + a.Message);
-        }
-
         [Fact]
         public void ActivatingACardMakesItActiveAtTheServer()
         {
-            try {
             var card = Jdoe.Cards.First(k => k.Status == "INACTIVE");
             Tap<ActivateCardRowViewModel>(OpenCardManagement());
             Next<AuthenticationCodeViewModel>(Shown<AuthenticationCodeViewModel>()).ValidateCodeCommand.Execute("123456");
@@ -80,7 +80,75 @@ namespace SelvaVan.Tests
             number.CompleteUserCommand.Action.Execute(null);
             Next<ActivateCompleteViewModel>();
             Assert.Equal("ACTIVE", card.Status);
-            } finally { Dump(); }
+        }
+
+        [Fact]
+        public void ReportingADebitCardLostBlocksItAndOrdersTheReplacement()
+        {
+            var card = Jdoe.Cards.First(k => k.Kind == "Debit" && k.Status == "ACTIVE");
+            var before = Jdoe.Cards.Count;
+            Tap<ReportLostStolenCardRowViewModel>(OpenCardManagement());
+            var choose = Next<ChooseLostStolenCardViewModel>();
+            WaitFor(() => choose.Options.Count > 0, "the cards");
+            choose.CellSelectedCommand.Execute(choose.Options.Single(o => o.CardInfo.CardNumber == card.CardNumber));
+            choose.CompleteUserCommand.Action.Execute(null);
+            Next<WarningViewModel>().CompleteUserCommand.Action.Execute(null);
+            var reason = Next<ChooseReasonViewModel>();
+            reason.YesUserCommand.Action.Execute(null);
+            reason.CompleteUserCommand.Action.Execute(null);
+            var delivery = Next<LostStolenDeliveryViewModel>();
+            WaitFor(() => delivery.Options.Count > 0, "the delivery options");
+            delivery.CellSelectedCommand.Execute(delivery.Options[0].Items.OfType<DeliveryOptionViewModel>().First(o => o.ShippingInfo.ShippingType == DeliveryOptsShippingType.STANDARD));
+            delivery.CompleteUserCommand.Action.Execute(null);
+            var review = Shown<ReviewLostStolenCardViewModel>();
+            review.CompleteReviewUserCommand.Action.Execute(null);
+            Next<SuccessViewModel>();
+            Assert.Equal("LOST", card.Status);
+            Assert.Equal(before + 1, Jdoe.Cards.Count);
+        }
+
+        [Fact]
+        public void AStolenCreditCardIsReportedWithItsLocationStateAndPin()
+        {
+            var card = Jdoe.Cards.First(k => k.Kind == "Credit" && k.Status == "ACTIVE");
+            Tap<ReportLostStolenCardRowViewModel>(OpenCardManagement());
+            var choose = Next<ChooseLostStolenCardViewModel>();
+            WaitFor(() => choose.Options.Count > 0, "the cards");
+            choose.CellSelectedCommand.Execute(choose.Options.Single(o => o.CardInfo.CardNumber == card.CardNumber));
+            choose.CompleteUserCommand.Action.Execute(null);
+            Next<WarningViewModel>().CompleteUserCommand.Action.Execute(null);
+            var fraud = Next<PossibleFraudViewModel>();
+            fraud.NoUserCommand.Action.Execute(null);
+            fraud.CompleteUserCommand.Action.Execute(null);
+            var reason = Next<ChooseReasonViewModel>();
+            reason.NoUserCommand.Action.Execute(null);
+            reason.CompleteUserCommand.Action.Execute(null);
+            var location = Next<ChooseLocationViewModel>();
+            WaitFor(() => location.Options.Count > 0, "the locations");
+            location.CellSelectedCommand.Execute(location.Options.First());
+            location.CompleteUserCommand.Action.Execute(null);
+            var country = Next<ChooseCountryViewModel>();
+            WaitFor(() => !country.IsLoading, "the countries");
+            country.Value = "United";
+            country.CellSelectedCommand.Execute(country.Options.Single(o => o.Value == "US"));
+            country.CompleteUserCommand.Action.Execute(null);
+            var state = Next<ChooseStateViewModel>();
+            WaitFor(() => !state.IsLoading, "the states");
+            state.Value = "Ill";
+            state.CellSelectedCommand.Execute(state.Options.Single(o => o.Value == "IL"));
+            state.CompleteUserCommand.Action.Execute(null);
+            var pin = Next<PINCompromisedViewModel>();
+            pin.NoUserCommand.Action.Execute(null);
+            pin.CompleteUserCommand.Action.Execute(null);
+            var delivery = Next<LostStolenDeliveryViewModel>();
+            WaitFor(() => delivery.Options.Count > 0, "the delivery options");
+            delivery.CellSelectedCommand.Execute(delivery.Options[0].Items.OfType<DeliveryOptionViewModel>().First(o => o.ShippingInfo.ShippingType == DeliveryOptsShippingType.STANDARD));
+            delivery.CompleteUserCommand.Action.Execute(null);
+            var review = Shown<ReviewLostStolenCardViewModel>();
+            review.CompleteReviewUserCommand.Action.Execute(null);
+            Next<SuccessViewModel>();
+            Assert.Equal("STOLEN", card.Status);
+            Assert.Equal("HOME, IL, US", card.LossLocation);
         }
     }
 }

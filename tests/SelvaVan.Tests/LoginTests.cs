@@ -30,6 +30,21 @@ namespace SelvaVan.Tests
     {
         public LoginTests(BankServerFixture server) : base(server) { }
 
+        /// <summary>
+        /// The app's process ends after each test; on a phone its session timer (a static Timer) ends with it, so it
+        /// is stopped here before the harness clears the container its ticks resolve services from.
+        /// </summary>
+        public override void Dispose()
+        {
+            Settle();
+            if (Mvx.TryResolve<ITimeoutService>(out var timer))
+            {
+                SetIntervals(timer, 60000, 1000);
+                timer.StopTimer();
+            }
+            base.Dispose();
+        }
+
         static void Run(UserCommand command)
         {
             Assert.True(command.Enabled, (command.Title ?? "command") + " is disabled");
@@ -78,8 +93,8 @@ namespace SelvaVan.Tests
 
         string LastAlert => Alerts.LastOrDefault()?.Message?.ToString();
 
-        [Fact]
-        public void MemberLogsInWithTheOneTimeCodeAndReachesTheDashboard()
+        /// <summary>jdoe: password, the one-time code, e-sign put off, no PIN, no balance preview: the dashboard.</summary>
+        DashboardViewModel SignInWithTheCodeToDashboard()
         {
             var login = Assert.IsType<LoginViewModel>(StartApp());
             login.Username = "jdoe";
@@ -94,7 +109,13 @@ namespace SelvaVan.Tests
             // The stand-in device has no fingerprint sensor: the PIN is offered first.
             Run(WaitFor<EnablePINViewModel>().NoThanksUserCommand);
             Run(WaitFor<EnableBalancePreviewViewModel>().NoThanksUserCommand);
-            Dashboard();
+            return Dashboard();
+        }
+
+        [Fact]
+        public void MemberLogsInWithTheOneTimeCodeAndReachesTheDashboard()
+        {
+            SignInWithTheCodeToDashboard();
             Assert.False(Settings.GetValue<bool>(SettingsKeys.PinEnabled));
         }
 
@@ -251,26 +272,33 @@ namespace SelvaVan.Tests
 
         /// <summary>
         /// The session timer, as the app runs it (one interval per poll, the length from the server's SESSIONTIMEOUT:
-        /// 10 intervals), with an interval of 100 ms instead of a minute so the test need not wait minutes.
+        /// 10 intervals), with a short interval instead of a minute so the test need not wait minutes.
         /// </summary>
-        static ITimeoutService FastSessionTimer()
+        static ITimeoutService FastSessionTimer(int intervalMilliseconds)
         {
             var timer = Mvx.Resolve<ITimeoutService>();
-            foreach (var (field, milliseconds) in new[] { ("_timeSpan", 100), ("_pollTimeSpan", 20), ("_offset", 20) })
-                typeof(TimeoutService).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(timer, TimeSpan.FromMilliseconds(milliseconds));
+            SetIntervals(timer, intervalMilliseconds, 20);
             timer.ResetTimer();
             return timer;
         }
 
+        static void SetIntervals(ITimeoutService timer, int intervalMilliseconds, int pollMilliseconds)
+        {
+            foreach (var (field, milliseconds) in new[] { ("_timeSpan", intervalMilliseconds), ("_pollTimeSpan", pollMilliseconds), ("_offset", pollMilliseconds) })
+                typeof(TimeoutService).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(timer, TimeSpan.FromMilliseconds(milliseconds));
+        }
+
+        bool Warned(int times) => Alerts.Count(a => a.Title?.ToString() == "SessionExpiredTitle") >= times;
+
         [Fact]
         public async Task AnUnansweredTimeoutWarningTimesTheSessionOutToLogin()
         {
-            SignInToDashboard();
-            FastSessionTimer();
-            WaitFor(() => Alerts.Any(a => a.IsShowing), "the timeout warning");
-            WaitFor<SessionTimedOutViewModel>();
+            SignInWithTheCodeToDashboard();
+            FastSessionTimer(100);
+            WaitFor(() => Warned(1), "the timeout warning");
+            WaitFor(() => Screens.Any(s => s is SessionTimedOutViewModel), "the timed-out screen");
             WaitFor<LoginViewModel>();
-            Assert.False(Alerts.Any(a => a.IsShowing));
+            Assert.DoesNotContain(Alerts, a => a.IsShowing && a.Title?.ToString() == "SessionExpiredTitle");
             var accounts = await Load.Get().WithOptions(Load.ProxyOptions.DisabledUserAlert).Call(Mvx.Resolve<IAccountService>().GetAccounts);
             Assert.Equal((int)SelvaVan.Core.Services.API.HttpStatusCode.NoHealth, accounts.Value.HttpStatusCode);
         }
@@ -279,9 +307,10 @@ namespace SelvaVan.Tests
         public async Task ContinuingAtTheWarningKeepsTheSession()
         {
             SignInToDashboard();
-            var timer = FastSessionTimer();
+            var timer = FastSessionTimer(250);
+            WaitFor(() => Warned(1), "the timeout warning");
             Answer();
-            WaitFor(() => Alerts.Count(a => !a.IsShowing) == 1 && Alerts.Count == 2, "a second warning after the session continued");
+            WaitFor(() => Warned(2), "the next warning, a full session later");
             timer.StopTimer();
             Assert.DoesNotContain(Screens, s => s is SessionTimedOutViewModel);
             var accounts = await Load.Get().WithOptions(Load.ProxyOptions.DisabledUserAlert).Call(Mvx.Resolve<IAccountService>().GetAccounts);
@@ -296,7 +325,9 @@ namespace SelvaVan.Tests
             await Mvx.Resolve<IMvxNavigationService>().Navigate<LogoutDialogViewModel>();
             Run(WaitFor<LogoutDialogViewModel>().ActionCommand);
             WaitFor<LoginViewModel>();
-            Assert.Null(await SecureStorage.Get(AldevoStorageKeys.BearerToken));
+            Assert.Null(await SecureStorage.Get(SecureKeys.Username));
+            var accounts = await Load.Get().WithOptions(Load.ProxyOptions.DisabledUserAlert).Call(Mvx.Resolve<IAccountService>().GetAccounts);
+            Assert.Equal((int)SelvaVan.Core.Services.API.HttpStatusCode.NoHealth, accounts.Value.HttpStatusCode);
         }
 
         [Fact]

@@ -43,9 +43,12 @@ namespace SelvaVan.Tests
             login.Password = "Passw0rd!";
             login.LoginUserCommand.Action.Execute(null);
             WaitFor<AuthenticationCodeViewModel>().ValidateCodeCommand.Execute("123456");
-            var esign = WaitFor<ESignViewModel>();
-            WaitFor(() => esign.IAgreeUserCommand.Enabled, "e-sign terms");
-            esign.IAgreeUserCommand.Action.Execute(null);
+            WaitFor(() => Screen is ESignViewModel || Screen is BaseEnableViewModel, "e-sign or quick login");
+            if (Screen is ESignViewModel esign) // only until the member has agreed once
+            {
+                WaitFor(() => esign.IAgreeUserCommand.Enabled, "e-sign terms");
+                esign.IAgreeUserCommand.Action.Execute(null);
+            }
             while (Settle() is BaseEnableViewModel enable) enable.NoThanksUserCommand.Action.Execute(null);
             WaitFor(() => Screens.OfType<DashboardViewModel>().Any(), "the dashboard");
         }
@@ -63,8 +66,11 @@ namespace SelvaVan.Tests
 
         T Select<T>(System.Windows.Input.ICommand command, RowViewModel row) where T : class, MvvmCross.Core.ViewModels.IMvxViewModel
         {
+            var before = Screens.OfType<T>().Count();
             command.Execute(row);
-            return WaitFor<T>();
+            // A fragment screen (profile, app and login) is shown inside the More container, which is shown after it.
+            WaitFor(() => Screens.OfType<T>().Count() > before, typeof(T).Name);
+            return Screens.OfType<T>().Last();
         }
 
         static string[] Values(PersonalInfoViewModel info, int section) => info.Sections[section].Items.Select(r => r.Value).ToArray();
@@ -84,32 +90,36 @@ namespace SelvaVan.Tests
                 "Fuel Stop ATM", "SelvaVan Northside", "SelvaVan Lakeview" }, locator.Locations.Select(l => l.Name));
             Assert.Equal("0.1 mi", locator.Locations[0].Distance);
 
+            // Only deposit-taking locations, then a search by address (which ends tracking of the device's location).
+            locator.DepositOnly = true;
+            WaitFor(() => locator.Locations.Count == 3, "the deposit-taking locations");
+            Assert.Equal(new[] { "SelvaVan Main Office", "Campus Center ATM", "SelvaVan Northside" }, locator.Locations.Select(l => l.Name));
+            locator.DepositOnly = false;
+            locator.LocationsQuery = "Shoreline";
+            WaitFor(() => locator.Locations.Count == 1, "the location on Shoreline Drive");
+            Assert.False(locator.TrackingLocation);
+            Assert.Equal(39.9602, locator.Coordinates.Latitude);
+
             var detail = Select<ATMDetailViewModel>(locator.RowSelectedCommand, locator.Locations[0]);
-            Assert.Equal("SelvaVan Main Office", detail.Name);
-            Assert.Equal("1 Credit Union Plaza", detail.Address);
+            Assert.Equal("SelvaVan Lakeview", detail.Name);
+            Assert.Equal("88 Shoreline Drive", detail.Address);
             Assert.Equal("Riverton, IL 62999", detail.CityStateZip);
-            Assert.Equal(new[] { "ATM", "Deposit", "Notary" }, detail.Services);
+            Assert.Equal(new[] { "ATM" }, detail.Services);
         }
 
         [Fact]
-        public async Task WithLocationDeniedTheLocatorTracksNothingButFindsByAddressAndFiltersDepositTaking()
+        public async Task WithLocationDeniedTheLocatorShowsButTracksNothing()
         {
             var login = await ReturningLogin(locationGranted: false);
 
             login.FindATMsUserCommand.Action.Execute(null);
             var locator = WaitFor<ATMLocatorViewModel>();
             Settle();
-            System.Threading.Thread.Sleep(600); // the locator's 500 ms search debounce
+            System.Threading.Thread.Sleep(600); // longer than the locator's search debounce
+
             Assert.Null(locator.Locations);
             Assert.Null(locator.Coordinates);
-
-            locator.LocationsQuery = "Riverton";
-            WaitFor(() => locator.Locations?.Count == 8, "the locations in Riverton");
-            Assert.False(locator.TrackingLocation);
-
-            locator.DepositOnly = true;
-            WaitFor(() => locator.Locations.Count == 3, "the deposit-taking locations");
-            Assert.Equal(new[] { "SelvaVan Main Office", "SelvaVan Northside", "Campus Center ATM" }, locator.Locations.Select(l => l.Name));
+            Assert.False(Mvx.Resolve<MvvmCross.Plugins.Location.IMvxLocationWatcher>().Started);
         }
 
         [Fact]

@@ -28,9 +28,10 @@ namespace SelvaVan.Core.Converters
                         case "MasterCardDebitCardInfo":
                             return CardInfoType.MasterCardDebitCard;
                         default:
-                            // Any other string, including an empty one, maps to VisaCreditCard.
-                            // Only tokens that are not strings give Unknown.
-                            return CardInfoType.VisaCreditCard;
+                            // A card kind the card-management screens test (Debit, Credit, ATM) is read
+                            // by its name; any other string, including an empty one, maps to
+                            // VisaCreditCard. Only tokens that are not strings give Unknown.
+                            return Enum.TryParse(s, out CardInfoType kind) ? kind : CardInfoType.VisaCreditCard;
                     }
             }
 

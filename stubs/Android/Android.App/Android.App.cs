@@ -271,6 +271,10 @@ namespace Android.App
         public static void Start(Activity activity, Intent intent = null, Bundle savedInstanceState = null)
         {
             if (intent != null) activity.Intent = intent;
+            Activity below;
+            lock (_activities) below = _activities.FindLast(o => !o.IsFinishing);
+            // as on a phone: the activity in front is paused when another comes over it
+            below?.PerformPause();
             lock (_activities) { activity.IsTaskRoot = _activities.Count == 0; _activities.Add(activity); }
             activity.PerformCreate(savedInstanceState);
             if (activity.IsFinishing) return;

@@ -13,7 +13,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings
         /// </summary>
         /// <param name="number">Number.</param>
         public MembershipNumberViewModel(string number)
-            : base(StringServices.LocalizedString("membershipNumericLabel"), number, false, Image.None)
+            : base(StringServices.LocalizedString("membershipNumericLabel"), number, true, Image.None)
         {
             // Assigned after the base constructor runs, so the row shows no icon whatever the base
             // constructor set.

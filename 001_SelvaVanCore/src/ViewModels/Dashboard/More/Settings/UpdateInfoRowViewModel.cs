@@ -12,7 +12,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings
 		/// Initializes a new instance of the <see cref="UpdateInfoRowViewModel"/> class.
 		/// </summary>
 		public UpdateInfoRowViewModel()
-			: base(StringServices.LocalizedString("update"), "", false, Image.None)
+			: base(StringServices.LocalizedString("update"), "", true, Image.None)
 		{
 			// Runs after the base constructor, so the row ends up showing the settings icon
 			// instead of the Image.None passed to it.
