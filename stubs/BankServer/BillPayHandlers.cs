@@ -22,6 +22,7 @@ namespace SelvaVan.BankServer
 		public const string Paid = "Paid";
 		public const string Cancelled = "Cancelled";
 		public const string Failed = "Failed";
+		public const int Unlimited = 99;
 
 		static BillPayee FindPayee(Member m, string id) => m.Payees.FirstOrDefault(p => p.PayeeId == id && p.Active);
 
@@ -168,7 +169,11 @@ namespace SelvaVan.BankServer
 			// The bill-pay dates (BillpayDates) rule out weekends and holidays; a kept date of an existing payment stands.
 			if ((stored == null || stored.WithdrawDate.Date != date) && !IsPayDate(c.State, date))
 				return R.Fail<BooleanResponse>("InvalidPaymentDate", "Bills can't be paid on a weekend or holiday. Please choose another date.");
-			var frequency = Enum.IsDefined(typeof(PaymentFrequencyType), request.Frequency) ? (PaymentFrequencyType)request.Frequency : PaymentFrequencyType.ONETIME;
+			// A new payment sends the Id of an entry of PaymentFrequencies (Id "1", the app's default, is one time); an edit
+			// sends back the payment's own frequency, the enum's number.
+			var listed = stored == null ? c.State.PaymentFrequencies.FirstOrDefault(f => f.Id == request.Frequency.ToString()) : null;
+			var frequency = listed != null ? (PaymentFrequencyType)Enum.Parse(typeof(PaymentFrequencyType), listed.Value)
+				: Enum.IsDefined(typeof(PaymentFrequencyType), request.Frequency) ? (PaymentFrequencyType)request.Frequency : PaymentFrequencyType.ONETIME;
 
 			PendingPaymentInfo payment;
 			if (string.IsNullOrEmpty(request.PaymentId))
@@ -212,11 +217,12 @@ namespace SelvaVan.BankServer
 				p.Status = Paid;
 				payee.LastPaidAmount = p.Amount;
 				payee.LastPaidDate = DateTime.Today;
-				if (p.Frequency != PaymentFrequencyType.ONETIME && (p.NumberOfPayments == 0 || p.NumberOfPayments > 1))
+				// The app sends 99 (NumberOfPaymentsViewModel.UNLIMITED) for "no limit".
+				if (p.Frequency != PaymentFrequencyType.ONETIME && (p.NumberOfPayments == Unlimited || p.NumberOfPayments > 1))
 					m.Payments.Add(new PendingPaymentInfo
 					{
 						PaymentId = state.NextId(), FromAccount = p.FromAccount, ToPayeeId = p.ToPayeeId, Amount = p.Amount, Memo = p.Memo,
-						Frequency = p.Frequency, NumberOfPayments = p.NumberOfPayments == 0 ? 0 : p.NumberOfPayments - 1,
+						Frequency = p.Frequency, NumberOfPayments = p.NumberOfPayments == Unlimited ? Unlimited : p.NumberOfPayments - 1,
 						WithdrawDate = Next(p.WithdrawDate, p.Frequency), Status = Pending
 					});
 			}

@@ -66,16 +66,23 @@ namespace SelvaVan.BankServer
 				}
 			});
 
-		public static BaseAPIResponse TravelCards(Call c) =>
-			R.Ok(new TravelResponse
+		/// <summary>The active cards, also by owner (the app lists them in a section per owner: the member's own, then each joint owner's).</summary>
+		public static BaseAPIResponse TravelCards(Call c)
+		{
+			var owners = new Dictionary<string, List<CardInfo>> { [c.Member.FullName] = c.Member.Cards.Where(k => k.Status == Active).Select(Describe).ToList() };
+			foreach (var j in c.Member.JointOwners)
+				owners[j.Key] = j.Value.Select(n => FindCard(c.Member, n)).Where(k => k?.Status == Active).Select(Describe).ToList();
+			return R.Ok(new TravelResponse
 			{
 				Info = new TravelNotificationInfo
 				{
 					IsAvailable = true,
 					MemberName = c.Member.FullName,
-					Cards = c.Member.Cards.Where(k => k.Status == Active).Select(Describe).ToList()
+					Cards = c.Member.Cards.Where(k => k.Status == Active).Select(Describe).ToList(),
+					JointOwners = owners
 				}
 			});
+		}
 
 		public static BaseAPIResponse SubmitTravel(Call c)
 		{

@@ -2,6 +2,7 @@
 // opens a deposit draft whose key comes back; submitting the back image with that key files a pending deposit
 // (with a pending transaction on the account) that is listed, shown with its images, and can be deleted.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using SelvaVan.Core.Models.API;
 using SelvaVan.Core.Models.API.Account;
@@ -63,6 +64,8 @@ namespace SelvaVan.BankServer
 			var draft = new DepositDraft { Key = Guid.NewGuid().ToString("N"), AccountId = request.AccountId, Amount = request.Amount, FrontImage = Convert.ToBase64String(image) };
 			c.Member.DepositDrafts[draft.Key] = draft;
 			var response = R.Str(draft.Key);
+			// The API answers the front image with its list of image warnings, empty when there are none.
+			response.Messages = new List<BaseAPIResponse.MessageStruct>();
 			if (image.Length < 64)
 				response.WithMessage("FrontImageQuality", "The picture of the front may be too small to read.", "Warning");
 			return response;

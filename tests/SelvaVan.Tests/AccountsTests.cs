@@ -2,10 +2,15 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Android.App;
+using Android.Support.Design.Widget;
 using MvvmCross.Droid.Support.V4;
 using MvvmCross.Droid.Views;
 using MvvmCross.Platform;
+using Android.Widget;
+using SelvaVan.Droid.Activities.Dashboard;
 using SelvaVan.Droid.Activities.Dashboard.Accounts;
+using SelvaVan.Droid.Fragments.Dashboard;
+using SelvaVan.Droid.Fragments.Dashboard.Accounts;
 using SelvaVan.Core.Services;
 using SelvaVan.Core.Services.API.Account;
 using SelvaVan.Core.Utilities;
@@ -55,42 +60,6 @@ namespace SelvaVan.Tests
         static List<AccountViewModel> Rows(AccountListViewModel list) => list.Accounts.OfType<AccountViewModel>().ToList();
 
         [Fact]
-        public class Spy : System.Reflection.DispatchProxy
-        {
-            public object Inner;
-            protected override object Invoke(System.Reflection.MethodInfo m, object[] a)
-            {
-                System.Console.WriteLine("ALERT CALL " + m.Name + " " + string.Join(",", a ?? new object[0]) + "\n" + System.Environment.StackTrace);
-                return m.Invoke(Inner, a);
-            }
-        }
-        public void Debug()
-        {
-            var login = Assert.IsType<LoginViewModel>(StartApp());
-            login.Username = "jdoe";
-            login.Password = "Passw0rd!";
-            Run(login.LoginUserCommand);
-            WaitFor<AuthenticationCodeViewModel>().ValidateCodeCommand.Execute("123456");
-            Run(WaitFor<ESignViewModel>().NotNowUserCommand);
-            Run(WaitFor<EnablePINViewModel>().NoThanksUserCommand);
-            var spy = System.Reflection.DispatchProxy.Create<IAlertService, Spy>();
-            ((Spy)(object)spy).Inner = Mvx.Resolve<IAlertService>();
-            Mvx.RegisterSingleton<IAlertService>(spy);
-            Run(WaitFor<EnableBalancePreviewViewModel>().NoThanksUserCommand);
-            AccountListViewModel list = null;
-            WaitFor(() => (list = Shown<AccountListViewModel>()) != null && !list.IsLoading, "the account list");
-            System.Console.WriteLine("ALERTS after list: " + string.Join(" | ", Alerts.Select(a => a.Title + ":" + a.Message)));
-            list.AccountSelectedCommand.Execute(Rows(list).Single(r => r.AccountInfo.Id == "S10"));
-            Settle(); Settle();
-            System.Console.WriteLine("ALERTS after open: " + string.Join(" | ", Alerts.Select(a => a.Title + ":" + a.Message)));
-            System.Console.WriteLine("SCREENS: " + string.Join(", ", Screens.Select(x => x.GetType().Name)));
-            foreach (var a in ActivityHost.Activities) System.Console.WriteLine("ACT " + a.GetType().Name + " fin=" + a.IsFinishing + " " + ((a as Android.Support.V4.App.FragmentActivity)?.SupportFragmentManager.Fragments.Count));
-            var c = ActivityHost.Activities.OfType<AccountDetailContainerActivity>().LastOrDefault();
-            if (c != null) foreach (var f in c.SupportFragmentManager.Fragments) System.Console.WriteLine("FRAG " + f.GetType().Name + " id=" + f.Id + " vm=" + (f as IMvxFragmentView)?.ViewModel);
-            System.Console.WriteLine("container id " + Droid.Resource.Id.container);
-        }
-
-        [Fact]
         public async Task DashboardListsEveryAccountWithItsBalanceAndAKeptRearrangement()
         {
             var list = Dashboard();
@@ -100,6 +69,11 @@ namespace SelvaVan.Tests
             Assert.Equal("Primary Savings - S01", rows[0].AccountName);
             Assert.Contains("2,495.00", rows[0].AccountBalance);
             Assert.StartsWith("$", list.HeaderViewModel.Heading);
+            // The account list fragment in the dashboard shows the total.
+            var fragment = ActivityHost.Activities.OfType<DashboardActivity>().Single().SupportFragmentManager.Fragments.OfType<AccountsFragment>().Single()
+                .ChildFragmentManager.Fragments.OfType<AccountListFragment>().Single();
+            Assert.Same(list, fragment.ViewModel);
+            Assert.Equal(list.HeaderViewModel.Heading, fragment.Activity.FindViewById<TextView>(Droid.Resource.Id.acct_bal_bal).Text);
 
             // The member drags the checking account to the top; the order goes to the server and is kept on reload.
             var accounts = Mvx.Resolve<IAccountService>();
@@ -108,7 +82,7 @@ namespace SelvaVan.Tests
                 var checking = rows[1];
                 list.Accounts.Remove(checking);
                 list.Accounts.Insert(0, checking);
-                list.SendCurrentOrder();
+                fragment.OnItemMoved();
                 WaitFor(() => accounts.GetAccounts(default).Result.SortOrder.StartsWith("S10,S01"), "the new order at the server");
 
                 await Mvx.Resolve<IAccountsRepository>().UpdateAccounts();
@@ -127,7 +101,7 @@ namespace SelvaVan.Tests
             list.AccountSelectedCommand.Execute(Rows(list).Single(r => r.AccountInfo.Id == id));
             AccountDetailViewModel<T> detail = null;
             WaitFor(() => (detail = (ActivityHost.Activities.LastOrDefault(a => !a.IsFinishing) as AccountDetailContainerActivity)?.SupportFragmentManager
-                .FindFragmentById(Droid.Resource.Id.container) is IMvxFragmentView f ? f.ViewModel as AccountDetailViewModel<T> : null) != null, typeof(T).Name + " detail");
+                .Fragments.OfType<IMvxFragmentView>().Select(f => f.ViewModel).OfType<AccountDetailViewModel<T>>().LastOrDefault()) != null, typeof(T).Name + " detail");
             return detail;
         }
 
@@ -189,7 +163,9 @@ namespace SelvaVan.Tests
             Assert.False(inquiry.CompleteUserCommand.Enabled);
             inquiry.Value = "I did not write this check.";
             Run(inquiry.CompleteUserCommand);
-            Assert.Equal("InquiryTransactionSuccess", WaitFor<SuccessViewModel>().Message);
+            // The success screen closes itself after its delay (10 ms here).
+            WaitFor(() => Screens.OfType<SuccessViewModel>().Any(), "the success screen");
+            Assert.Equal("InquiryTransactionSuccess", Shown<SuccessViewModel>().Message);
             Assert.False(Showing(inquiry));
         }
 
@@ -228,6 +204,7 @@ namespace SelvaVan.Tests
                 edit.CurrentNicknameText = "Trip fund";
                 Run(edit.CompleteUserCommand);
                 WaitFor(() => !Showing(edit), "the nickname screen to close");
+                lock (Snackbar.Shown) Assert.Equal("NicknameSaved", Snackbar.Shown.Last().Text);
 
                 Assert.Equal("Trip fund", Rows(list).Single(r => r.AccountInfo.Id == "S05").AccountName);
                 Assert.Equal("Trip fund", nickname.Value);

@@ -8,10 +8,15 @@ using MvvmCross.Droid.Views;
 using MvvmCross.Platform;
 using SelvaVan.BankServer;
 using SelvaVan.Core;
+using SelvaVan.Core.Models.API.BillPay;
 using SelvaVan.Core.ViewModels;
+using SelvaVan.Core.ViewModels.BillPay;
 using SelvaVan.Core.ViewModels.BillPay.PendingPayments;
+using SelvaVan.Core.ViewModels.Dashboard.BillPay.AddPayee;
 using SelvaVan.Core.ViewModels.Dashboard;
 using SelvaVan.Core.ViewModels.Dashboard.BillPay;
+using SelvaVan.Core.ViewModels.Dashboard.BillPay.HistoryV2;
+using SelvaVan.Core.ViewModels.Dashboard.BillPay.ManagePayee;
 using SelvaVan.Core.ViewModels.Dashboard.BillPay.PayBill;
 using SelvaVan.Core.ViewModels.Login;
 using SelvaVan.Core.ViewModels.Dialogs;
@@ -19,7 +24,6 @@ using SelvaVan.Core.ViewModels.Table;
 using SelvaVan.Droid;
 using SelvaVan.Droid.Activities.Dashboard;
 using Xunit;
-using Xunit.Abstractions;
 
 namespace SelvaVan.Tests
 {
@@ -27,8 +31,7 @@ namespace SelvaVan.Tests
     [Collection(BankServerCollection.Name)]
     public class BillPayTests : AppTest
     {
-        readonly ITestOutputHelper _out;
-        public BillPayTests(BankServerFixture server, ITestOutputHelper output) : base(server) { _out = output; }
+        public BillPayTests(BankServerFixture server) : base(server) { }
 
         static void Run(UserCommand command)
         {
@@ -69,11 +72,6 @@ namespace SelvaVan.Tests
             return landing;
         }
 
-        void Dump()
-        {
-            foreach (var s in Screens) _out.WriteLine("screen " + s.GetType().Name);
-            foreach (var a in Alerts) _out.WriteLine("alert " + a.Title + ": " + a.Message);
-        }
 
         /// <summary>From the landing through from (S10), to (B802), date (chosen by <paramref name="pick"/>) and amount to the review.</summary>
         (ReviewPayBillViewModel review, PaymentDateViewModel date) ToReview(Action<PaymentDateViewModel> pick, decimal value)
@@ -118,6 +116,30 @@ namespace SelvaVan.Tests
             var row = pending.Rows.Single(r => r.PendingPayment.Amount == 57.25m && r.PendingPayment.ToPayeeId == "B802");
             Assert.Equal(payDate, row.PendingPayment.WithdrawDate.Date);
             Assert.Equal("S10", row.PendingPayment.FromAccount);
+            // The app's default frequency (Id "1") is one time at the server.
+            Assert.Equal((PaymentFrequencyType.ONETIME, 1), (row.PendingPayment.Frequency, row.PendingPayment.NumberOfPayments));
+        }
+
+        [Fact]
+        public void AMonthlyPaymentWithoutLimitIsScheduledAsMonthlyAndUnlimited()
+        {
+            var (review, _) = ToReview(null, 21.5m);
+            WaitFor(() => review.ReviewItems.OfType<ReviewPayBillViewModel.PayFrequencyRowViewModel>().Any(), "the frequency row");
+            Assert.Equal("One time", review.ReviewItems.OfType<ReviewPayBillViewModel.PayFrequencyRowViewModel>().Single().Value);
+            Assert.Empty(review.ReviewItems.OfType<ReviewPayBillViewModel.NumberOfPaymentsRowViewModel>());
+
+            var frequency = Next<PayFrequencyViewModel>(() => review.RowSelectedCommand.Execute(review.ReviewItems.OfType<ReviewPayBillViewModel.PayFrequencyRowViewModel>().Single()));
+            Assert.Equal("One time", frequency.Options.First().Frequency.DisplayValue);
+            frequency.CellSelectedCommand.Execute(frequency.Options.Single(o => o.Frequency.Value == "MONTHLY"));
+            Run(frequency.CompleteUserCommand);
+            WaitFor(() => review.ReviewItems.OfType<ReviewPayBillViewModel.NumberOfPaymentsRowViewModel>().Any(), "the number of payments row");
+            var count = Next<NumberOfPaymentsViewModel>(() => review.RowSelectedCommand.Execute(review.ReviewItems.OfType<ReviewPayBillViewModel.NumberOfPaymentsRowViewModel>().Single()));
+            Run(count.UnlimitedCommand);
+            Run(count.CompleteUserCommand);
+            Next<SuccessViewModel>(() => Run(review.CompleteReviewUserCommand));
+
+            var stored = Bank.FindMember("jdoe").Payments.Single(p => p.Amount == 21.5m);
+            Assert.Equal((PaymentFrequencyType.MONTHLY, 99, "Pending"), (stored.Frequency, stored.NumberOfPayments, stored.Status));
         }
 
         [Fact]
@@ -173,8 +195,85 @@ namespace SelvaVan.Tests
             manage = ManageSeededPayment(pending);
             var confirm = Next<DeleteConfirmationDialogViewModel>(() => Run(manage.DeleteUserCommand));
             confirm.ActionCommand.Action.Execute(null);
+            Settle();
             WaitFor(() => stored.Status == "Cancelled", "the delete at the server");
             WaitFor(() => pending.Rows.All(r => r.PendingPayment.PaymentId != "Y9001"), "the payment off the list");
+        }
+
+        /// <summary>Runs the workflow step's Next and waits for <typeparamref name="T"/>.</summary>
+        T Step<T>(WorkflowViewModel step) where T : class => Next<T>(() => Run(step.CompleteUserCommand));
+
+        [Fact]
+        public void MemberAddsAPayeeStepByStepThenEditsAndDeletesIt()
+        {
+            var payees = Next<PayeesViewModel>(() => Run(Landing().UserCommands[0]));
+            WaitFor(() => payees.Rows.Count == 3, "the payees");
+            var review = Next<ReviewAddPayeeViewModel>(() => Run(payees.AddPayeeUserCommand));
+            EnterPayeeNameViewModel name = null;
+            WaitFor(() => (name = Shown<EnterPayeeNameViewModel>()) != null, "the payee name step");
+            Assert.False(name.CompleteUserCommand.Enabled);
+            name.Value = "City Gas Company";
+            var address = Step<EnterPayeeAddressViewModel>(name);
+            WaitFor(() => address.States?.Count > 0, "the state list");
+            (address.Address1, address.City, address.ZipCode) = ("7 Pipeline Road", "riverton", "62999");
+            address.State = "ZZ";
+            Assert.False(address.CompleteUserCommand.Enabled);
+            address.State = "il";
+            var onAccount = Step<EnterNameOnAccountViewModel>(address);
+            onAccount.Value = "Jane Doe";
+            var number = Step<EnterAccountNumberViewModel>(onAccount);
+            number.Value = "GAS-4411";
+            var phone = Step<EnterPayeePhoneNumberViewModel>(number);
+            phone.Value = "2175550199";
+            Run(phone.CompleteUserCommand);
+            WaitFor(() => review.ReviewItems.Count >= 5, "the review rows");
+            var nickname = Next<EnterPayeeNicknameViewModel>(() => review.RowSelectedCommand.Execute(review.ReviewItems.Last()));
+            nickname.Value = "Gas";
+            Run(nickname.CompleteUserCommand);
+            Next<SuccessViewModel>(() => Run(review.CompleteReviewUserCommand));
+
+            var added = Bank.FindMember("jdoe").Payees.Single(p => p.PayeeName == "City Gas Company");
+            Assert.Equal(("Gas", "7 Pipeline Road", "Riverton", "IL", "62999", "Jane Doe", "GAS-4411", "2175550199", true),
+                (added.NickName, added.AddressLine1, added.City, added.State, added.ZipCode, added.NameOnAccount, added.AccountNumber, added.Phone, added.Active));
+            WaitFor(() => payees.Rows.Count == 4, "the new payee on the list");
+
+            // Manage: the nickname (the last row) is edited; then the payee is deleted once the member confirms.
+            var manage = Next<ManagePayeeViewModel>(() => payees.RowSelectedCommand.Execute(payees.Rows.Single(r => r.PayeeInfo.PayeeId == added.PayeeId)));
+            WaitFor(() => manage.PayeeInfos?.Count == 6, "the payee's rows");
+            var edit = Next<EditNicknameViewModel>(() => manage.RowSelectedCommand.Execute(manage.PayeeInfos.Last()));
+            edit.Value = "Gas bill";
+            Run(edit.UpdateUserCommand);
+            WaitFor(() => added.NickName == "Gas bill", "the new nickname at the server");
+            var confirm = Next<DeleteConfirmationDialogViewModel>(() => Run(manage.DeletePayeeUserCommand));
+            Settle();
+            confirm.ActionCommand.Action.Execute(null);
+            WaitFor(() => !added.Active, "the delete at the server");
+            WaitFor(() => payees.Rows.Count == 3, "the payee off the list");
+        }
+
+        static BillPayHistoryRowViewModel[] Rows(BillPayHistoryViewModel history) => history.QueryPayments.SelectMany(d => d.Items).ToArray();
+
+        [Fact]
+        public void PaymentHistoryListsPaidPaymentsFiltersByAmountAndSendsAnInquiryFromTheDetail()
+        {
+            var history = Next<BillPayHistoryViewModel>(() => Run(Landing().UserCommands[2]));
+            WaitFor(() => Rows(history).Length == 3, "the paid payments");
+            Assert.Equal(new[] { "$92.15", "$40.00", "$88.40" }, Rows(history).Select(r => r.Amount));
+
+            var filters = Next<BillPayHistoryFiltersAggregateViewModel>(() => Run(history.UpdateFilterUserCommand));
+            filters.AmountRangeFromText = "80";
+            filters.AmountRangeToText = "90";
+            Run(filters.UpdateFilterUserCommand);
+            WaitFor(() => Rows(history).Length == 1, "the filtered payments");
+            var row = Rows(history).Single();
+            Assert.Equal(("$88.40", "Riverton Power and Light"), (row.Amount, row.Nickname));
+
+            var detail = Next<BillPayHistoryItemDetailViewModel>(() => history.ItemSelectedCommand.Execute(row));
+            var inquiry = Next<BillPayHistoryInquiryViewModel>(() => detail.InquiryCommand.Execute(null));
+            Assert.False(inquiry.CompleteUserCommand.Enabled);
+            inquiry.Value = "I was charged twice.";
+            Next<SuccessViewModel>(() => Run(inquiry.CompleteUserCommand));
+            Assert.Contains(Bank.FindMember("jdoe").Inquiries, q => q.Kind == "BillPay" && q.TransactionId == "Y8003" && q.Comment == "I was charged twice.");
         }
 
         State Bank => (State)Server.Server.Services.GetService(typeof(State));

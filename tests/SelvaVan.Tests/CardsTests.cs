@@ -12,6 +12,9 @@ using SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.Activate;
 using SelvaVan.Core.Models.API.CardManagement.DeliveryOptions;
 using SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.LostStolen;
 using SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.ReplaceCard;
+using SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.NewCard;
+using SelvaVan.Core.ViewModels.Dashboard.Settings.CardManagement.TravelNotifications;
+using SelvaVan.Core.ViewModels.Dialogs;
 using SelvaVan.Core.ViewModels.Login;
 using Xunit;
 
@@ -68,13 +71,21 @@ namespace SelvaVan.Tests
         void Tap<TRow>(CardManagementViewModel cards) where TRow : FeatureRowViewModel =>
             cards.RowSelectedCommand.Execute(cards.Rows.OfType<TRow>().Single());
 
+        /// <summary>Taps the activate row and passes the one-time code it asks for; returns the card number screen.</summary>
+        ActivateCardNumberViewModel OpenActivateCardNumber()
+        {
+            var cards = OpenCardManagement();
+            var signInCode = Shown<AuthenticationCodeViewModel>();
+            Tap<ActivateCardRowViewModel>(cards);
+            Next(signInCode).ValidateCodeCommand.Execute("123456");
+            return Next<ActivateCardNumberViewModel>();
+        }
+
         [Fact]
         public void ActivatingACardMakesItActiveAtTheServer()
         {
             var card = Jdoe.Cards.First(k => k.Status == "INACTIVE");
-            Tap<ActivateCardRowViewModel>(OpenCardManagement());
-            Next<AuthenticationCodeViewModel>(Shown<AuthenticationCodeViewModel>()).ValidateCodeCommand.Execute("123456");
-            var number = Next<ActivateCardNumberViewModel>();
+            var number = OpenActivateCardNumber();
             number.Value = card.CardNumber;
             Assert.True(number.CompleteUserCommand.Enabled);
             number.CompleteUserCommand.Action.Execute(null);
@@ -149,6 +160,127 @@ namespace SelvaVan.Tests
             Next<SuccessViewModel>();
             Assert.Equal("STOLEN", card.Status);
             Assert.Equal("HOME, IL, US", card.LossLocation);
+        }
+
+        [Fact]
+        public void ReplacingADebitCardForTheOtherHolderClosesItAndIssuesTheNewCard()
+        {
+            var card = Jdoe.Cards.Last(k => k.Kind == "Debit" && k.Status == "ACTIVE");
+            Tap<SelvaVan.Core.ViewModels.Dashboard.Settings.CardManagement.ReplaceCardRowViewModel>(OpenCardManagement());
+            var choose = Next<ChooseCardToReplaceViewModel>();
+            WaitFor(() => choose.Options.Count > 0, "the cards");
+            choose.CellSelectedCommand.Execute(choose.Options.Single(o => o.CardInfo.CardNumber == card.CardNumber));
+            choose.CompleteUserCommand.Action.Execute(null);
+            var reason = Next<LostOrStolenViewModel>();
+            reason.YesUserCommand.Action.Execute(null);
+            reason.CompleteUserCommand.Action.Execute(null);
+            var ssn = Next<LastFourDigitsSSNViewModel>();
+            ssn.Value = "1234";
+            Assert.True(ssn.CompleteUserCommand.Enabled);
+            ssn.CompleteUserCommand.Action.Execute(null);
+            var member = Next<ChooseMemberViewModel>();
+            member.CellSelectedCommand.Execute(member.Options.Single(o => o.Member.Name == "JOHN ROE"));
+            member.CompleteUserCommand.Action.Execute(null);
+            var delivery = Next<ChooseDeliveryOptionViewModel>();
+            WaitFor(() => delivery.Options.Count > 0, "the delivery options");
+            delivery.CellSelectedCommand.Execute(delivery.Options.Single(o => o.ShippingInfo.ShippingType == DeliveryOptsShippingType.STANDARD));
+            delivery.CompleteUserCommand.Action.Execute(null);
+            var review = Shown<ReviewReplaceCardViewModel>();
+            Assert.Contains(review.ReviewItems, r => r is MemberNameRowViewModel);
+            review.CompleteReviewUserCommand.Action.Execute(null);
+            Next<SuccessViewModel>();
+            Assert.Equal("CLOSED", card.Status);
+            Assert.Equal("JOHN ROE", Jdoe.Cards.Last().NameOnCard);
+        }
+
+        [Fact]
+        public void OrderingANewCardIssuesItWithTheChosenNameAndDesignAndChargesExpressDelivery()
+        {
+            var checking = Jdoe.FindShare("S10");
+            var balance = checking.AvailableBalance;
+            Tap<SelvaVan.Core.ViewModels.Dashboard.Settings.CardManagement.NewCardRowViewModel>(OpenCardManagement());
+            var account = Next<ChooseNewCardAccountViewModel>();
+            WaitFor(() => account.Options.Count > 0, "the accounts");
+            account.CellSelectedCommand.Execute(account.Options.Single());
+            account.CompleteUserCommand.Action.Execute(null);
+            var member = Next<ChooseNewCardMemberViewModel>();
+            member.CellSelectedCommand.Execute(member.Options.Single(o => o.Member.Name == "JOHN ROE"));
+            member.CompleteUserCommand.Action.Execute(null);
+            var image = Next<ChooseCardImageViewModel>();
+            WaitFor(() => image.Options.Count > 0, "the card designs");
+            image.CellSelectedCommand.Execute(image.Options.Single(o => o.CardInfo.CardDescription == "Visa Debit Riverside"));
+            image.CompleteUserCommand.Action.Execute(null);
+            var delivery = Next<ChooseDeliveryNewCardViewModel>();
+            WaitFor(() => delivery.Options.Count > 0, "the delivery options");
+            delivery.CellSelectedCommand.Execute(delivery.Options.Single(o => o.ShippingInfo.ShippingType == DeliveryOptsShippingType.EXPRESS));
+            delivery.CompleteUserCommand.Action.Execute(null);
+            Next<ATMCardDisclaimerViewModel>().CompleteUserCommand.Action.Execute(null);
+            var review = Shown<ReviewNewCardViewModel>();
+            review.CompleteReviewUserCommand.Action.Execute(null);
+            Next<SuccessViewModel>();
+            var issued = Jdoe.Cards.Last();
+            Assert.Equal(("JOHN ROE", "INACTIVE", "EXPRESS"), (issued.NameOnCard, issued.Status, issued.DeliveryOptionType));
+            Assert.StartsWith("Visa Debit Riverside", issued.CardDescription);
+            Assert.Equal(balance - 25m, checking.AvailableBalance);
+        }
+
+        [Fact]
+        public void ATravelNotificationIsSavedWithItsCardsDatesDestinationsAndComments()
+        {
+            var card = Jdoe.Cards.First(k => k.Kind == "Credit" && k.Status == "ACTIVE");
+            Tap<TravelNotificationsRowViewModel>(OpenCardManagement());
+            var cards = Next<MyCardsViewModel>();
+            WaitFor(() => cards.Options.Count > 0, "the cards");
+            cards.CellSelectedCommand.Execute(cards.Options.SelectMany(s => s.Items).First(o => o.CardsInfo.CardNumber == card.CardNumber));
+            cards.CompleteUserCommand.Action.Execute(null);
+            var dates = Next<TravelDatesViewModel>();
+            dates.SelectedDepartureDate = DateTime.Today.AddDays(3);
+            dates.SelectedReturnDate = DateTime.Today.AddDays(10);
+            dates.CompleteUserCommand.Action.Execute(null);
+            var destinations = Next<TravelDestinationsViewModel>();
+            destinations.Value = "Lisbon, Portugal";
+            destinations.CompleteUserCommand.Action.Execute(null);
+            var review = Shown<ReviewTravelNotificationsViewModel>();
+            WaitFor(() => review.ReviewItems.OfType<ReviewTravelNotificationsViewModel.CommentsRowViewModel>().Any(), "the comments row");
+            review.RowSelectedCommand.Execute(review.ReviewItems.OfType<ReviewTravelNotificationsViewModel.CommentsRowViewModel>().Single());
+            var comments = Next<TravelCommentsViewModel>();
+            comments.Value = "Business trip";
+            comments.CompleteUserCommand.Action.Execute(null);
+            WaitFor(() => review.ReviewItems.OfType<ReviewTravelNotificationsViewModel.CommentsRowViewModel>().Any(r => r.Data == "Business trip"), "the comments on the review");
+            review.CompleteReviewUserCommand.Action.Execute(null);
+            Next<SuccessViewModel>();
+            var saved = Jdoe.TravelNotifications.Last();
+            Assert.Equal(new[] { card.CardNumber }, saved.Cards.Select(k => k.CardNumber));
+            Assert.Equal((DateTime.Today.AddDays(3), DateTime.Today.AddDays(10)), (saved.DepartureDate.Date, saved.ReturnDate.Date));
+            Assert.Equal(("Lisbon, Portugal", "Business trip"), (saved.Destinations, saved.Comments));
+        }
+
+        [Fact]
+        public void TheAtmRebateRowShowsTheRebateFromTheServer()
+        {
+            Tap<AtmRebateRowViewModel>(OpenCardManagement());
+            var rebate = Next<AtmRebateDialogViewModel>();
+            WaitFor(() => rebate.AvailableAmount != null, "the rebate");
+            Assert.Equal(("$6.50", "$20.00"), (rebate.AvailableAmount, rebate.MaxAmount));
+            Assert.Contains("11/2026 30th", rebate.AsOf);
+        }
+
+        /// <summary>A wrong number is refused by the server: its message shows in an alert and the card stays on the number screen; the last try is told.</summary>
+        [Fact]
+        public void AWrongCardNumberIsRefusedWithTheServersMessage()
+        {
+            var number = OpenActivateCardNumber();
+            foreach (var message in new[] { "That card number is not valid for activation.", "That card number is not valid for activation. You have one try left." })
+            {
+                var shown = Alerts.Count;
+                number.Value = "4000999999999999";
+                number.CompleteUserCommand.Action.Execute(null);
+                WaitFor(() => Alerts.Count > shown, "the alert");
+                Assert.Equal(("Error", message), (Alerts.Last().Title?.ToString(), Alerts.Last().Message?.ToString()));
+                Answer();
+            }
+            Assert.Same(number, Shown<ActivateCardNumberViewModel>());
+            Assert.Null(Shown<ActivateCompleteViewModel>());
         }
     }
 }

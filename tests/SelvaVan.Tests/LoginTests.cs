@@ -294,11 +294,17 @@ namespace SelvaVan.Tests
         public async Task AnUnansweredTimeoutWarningTimesTheSessionOutToLogin()
         {
             SignInWithTheCodeToDashboard();
-            FastSessionTimer(100);
-            WaitFor(() => Warned(1), "the timeout warning");
-            WaitFor(() => Screens.Any(s => s is SessionTimedOutViewModel), "the timed-out screen");
-            WaitFor<LoginViewModel>();
+            var timer = FastSessionTimer(100);
+            // The timer runs the time-out on its own thread (warning, timed-out screen, sign-off, back to login); the
+            // host starts the activities it asked for once that is done and the timer is back to minutes.
+            Assert.True(Until(() => Mvx.Resolve<ISessionRepository>().CurrentAccessLevel == AccessLevel.NONE), "the session timed out");
+            System.Threading.Thread.Sleep(500);
+            SetIntervals(timer, 60000, 1000);
+            System.Threading.Thread.Sleep(3500);
+            Assert.True(Warned(1));
             Assert.DoesNotContain(Alerts, a => a.IsShowing && a.Title?.ToString() == "SessionExpiredTitle");
+            WaitFor<LoginViewModel>();
+            Assert.True(Screens.ToList().FindIndex(s => s is SessionTimedOutViewModel) > Screens.ToList().FindIndex(s => s is DashboardViewModel));
             var accounts = await Load.Get().WithOptions(Load.ProxyOptions.DisabledUserAlert).Call(Mvx.Resolve<IAccountService>().GetAccounts);
             Assert.Equal((int)SelvaVan.Core.Services.API.HttpStatusCode.NoHealth, accounts.Value.HttpStatusCode);
         }
@@ -308,14 +314,17 @@ namespace SelvaVan.Tests
         {
             SignInToDashboard();
             var timer = FastSessionTimer(250);
-            WaitFor(() => Warned(1), "the timeout warning");
-            Answer();
-            WaitFor(() => Warned(2), "the next warning, a full session later");
+            Assert.True(Until(() => Warned(1)), "the timeout warning");
+            Alerts.Last().Click(Android.App.AlertDialog.ButtonPositive);
+            Assert.True(Until(() => Warned(2)), "the next warning, a full session later");
+            SetIntervals(timer, 60000, 1000);
             timer.StopTimer();
             Assert.DoesNotContain(Screens, s => s is SessionTimedOutViewModel);
             var accounts = await Load.Get().WithOptions(Load.ProxyOptions.DisabledUserAlert).Call(Mvx.Resolve<IAccountService>().GetAccounts);
             Assert.True(accounts.IsSuccess, accounts.ErrorMessage);
         }
+
+        static bool Until(Func<bool> condition) => System.Threading.SpinWait.SpinUntil(condition, TimeSpan.FromSeconds(15));
 
         [Fact]
         public async Task LogoutClearsTheDeviceAndReturnsToLogin()

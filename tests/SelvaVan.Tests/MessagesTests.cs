@@ -1,11 +1,16 @@
 using System.Linq;
 using Android.Support.Design.Widget;
+using MvvmCross.Core.Navigation;
 using MvvmCross.Core.ViewModels;
+using MvvmCross.Platform;
 using SelvaVan.Core.Models.API.SecureMessaging;
+using SelvaVan.Core.Services;
+using SelvaVan.Core.Utilities;
 using SelvaVan.Core.ViewModels;
 using SelvaVan.Core.ViewModels.Dashboard;
 using SelvaVan.Core.ViewModels.Dashboard.MessageCenter;
 using SelvaVan.Core.ViewModels.Dashboard.MessageCenter.Compose;
+using SelvaVan.Core.ViewModels.Dialogs;
 using SelvaVan.Core.ViewModels.Help;
 using SelvaVan.Core.ViewModels.Login;
 using SelvaVan.Droid.Fragments.MessageCenter;
@@ -188,6 +193,26 @@ namespace SelvaVan.Tests
             Assert.Equal("https://selvavan.example/legal", WaitFor<WebViewModel>().Url);
             Run(login.AccessibilityUserCommand);
             WaitFor(() => (Screen as WebViewModel)?.Url == "https://selvavan.example/accessibility", "the accessibility page");
+        }
+
+        [Fact]
+        public async System.Threading.Tasks.Task TheCallDialogDialsTheConfiguredNumber()
+        {
+            StartApp();
+            // What the transaction detail's "report fraud" button opens: the dialog with the server's fraud number.
+            var numbers = await Load.Get().Call(Mvx.Resolve<IConfigurationRepository>().GetPhoneNumber, false);
+            await Mvx.Resolve<IMvxNavigationService>().Navigate<ReportFraudDialogViewModel, CallDialogParameters>(new CallDialogParameters(numbers.Value.Fraud));
+            var dialog = WaitFor<ReportFraudDialogViewModel>();
+            Assert.Equal("(555) 010-0198", dialog.PhoneNumber);
+            Run(dialog.ActionCommand);
+            WaitFor(() => Dialled() != null, "the dialer");
+            Assert.Equal("tel:(555) 010-0198", Dialled().Data.ToString());
+        }
+
+        static Android.Content.Intent Dialled()
+        {
+            lock (Android.Content.HostDevice.StartedActivities)
+                return Android.Content.HostDevice.StartedActivities.LastOrDefault(i => i.Action == Android.Content.Intent.ActionDial);
         }
     }
 }

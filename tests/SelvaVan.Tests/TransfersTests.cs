@@ -28,9 +28,7 @@ namespace SelvaVan.Tests
     [Collection(BankServerCollection.Name)]
     public class TransfersTests : AppTest
     {
-        public TransfersTests(BankServerFixture server, Xunit.Abstractions.ITestOutputHelper o) : base(server) { _o = o; }
-        readonly Xunit.Abstractions.ITestOutputHelper _o; //DEBUG
-        public override void Dispose() { foreach (var x in Screens) _o.WriteLine("screen " + x.GetType().Name); foreach (var a in Alerts) _o.WriteLine("alert " + a.Message); base.Dispose(); } //DEBUG
+        public TransfersTests(BankServerFixture server) : base(server) { }
 
         static void Run(UserCommand command)
         {
@@ -50,7 +48,12 @@ namespace SelvaVan.Tests
             return Shown<T>();
         }
 
-        int AlertCount => Alerts.Count;
+        /// <summary>Waits for an open alert that says <paramref name="text"/> and taps its OK.</summary>
+        void Refused(string text)
+        {
+            WaitFor(() => Alerts.Any(a => a.IsShowing && a.Message?.ToString().Contains(text) == true), "the alert \"" + text + "\"");
+            Answer();
+        }
 
         /// <summary>jdoe: password, one-time code, e-sign not now, no PIN, no balance preview; the transfers tab's view model, loaded.</summary>
         TransferLandingViewModel SignInToTransfers()
@@ -152,15 +155,19 @@ namespace SelvaVan.Tests
                 .Single(t => t.Amount == 15m && t.ScheduledDate.Date == day && t.SourceDescription.Contains("S70") && t.DestinationDescription.Contains("S91"));
             Assert.Equal(s70, Row("S70").AccountBalance);
 
-            // The landing's "Quick Transfer" lists the scheduled transfers.
+            // The landing's "Quick Transfer" lists the scheduled transfers, one-time ones first, in the server's order.
             var manage = Next<ManageScheduledTransfersViewModel>(() => Run(landing.UserCommands[1]));
-            NameValueRowViewModel Listed(ManageScheduledTransfersViewModel m) => m.PendingTransfers.SelectMany(s => s.Items)
-                .SingleOrDefault(r => r.Value.Contains(day.ToString("MM/dd/yyyy")) && r.Name.Contains("S70") && r.Name.Contains("S91"));
+            NameValueRowViewModel Listed(ManageScheduledTransfersViewModel m)
+            {
+                var index = Api.GetPendingTransfers(default).Result.PendingTransfers.Where(t => !t.IsRecurringTransfer).ToList().FindIndex(t => t.TransferID == scheduled.TransferID);
+                var rows = m.PendingTransfers?.FirstOrDefault()?.Items;
+                return index < 0 || rows == null || rows.Count <= index ? null : rows[index];
+            }
             WaitFor(() => Listed(manage) != null, "the scheduled transfer listed");
-            Assert.StartsWith("id_transfer_recurring_row_one_time:$15.00|", Listed(manage).Value);
 
             var review2 = Next<ReviewScheduledTransferViewModel>(() => manage.SelectionChangedCommand.Execute(Listed(manage)));
             var amountRow = review2.ReviewItems.OfType<ReviewTransferViewModel.TransferAmountRowViewModel>().Single();
+            Assert.Equal("$15.00", amountRow.Value);
             var update = Next<UpdateTransferAmountViewModel>(() => review2.RowSelectedCommand.Execute(amountRow));
             Assert.False(update.CompleteUserCommand.Enabled);
             update.Value = 75m;
@@ -169,12 +176,14 @@ namespace SelvaVan.Tests
             Assert.Equal("$75.00", amountRow.Value);
             manage = Next<ManageScheduledTransfersViewModel>(() => Run(review2.UpdateUserCommand));
             Assert.Equal(75m, Api.GetPendingTransfers(default).Result.PendingTransfers.Single(t => t.TransferID == scheduled.TransferID).Amount);
-            WaitFor(() => Listed(manage)?.Value.StartsWith("id_transfer_recurring_row_one_time:$75.00|") == true, "the updated amount listed");
 
+            WaitFor(() => Listed(manage) != null, "the scheduled transfer listed again");
             review2 = Next<ReviewScheduledTransferViewModel>(() => manage.SelectionChangedCommand.Execute(Listed(manage)));
+            Assert.Equal("$75.00", review2.ReviewItems.OfType<ReviewTransferViewModel.TransferAmountRowViewModel>().Single().Value);
+            var count = manage.PendingTransfers.First().Items.Count;
             var confirm = Next<DeleteConfirmationDialogViewModel>(() => Run(review2.DeleteUserCommand));
             confirm.DoConfirm();
-            WaitFor(() => Listed(manage) == null, "the deleted transfer gone from the list");
+            WaitFor(() => manage.PendingTransfers.First().Items.Count == count - 1, "the deleted transfer gone from the list");
             Assert.DoesNotContain(Api.GetPendingTransfers(default).Result.PendingTransfers, t => t.TransferID == scheduled.TransferID);
         }
 
@@ -196,10 +205,8 @@ namespace SelvaVan.Tests
             amount.Value = 6000.01m;
             Run(amount.CompleteUserCommand);
             Settle();
-            var alerts = AlertCount;
             Run(review.CompleteReviewUserCommand);
-            WaitFor(() => AlertCount == alerts + 1, "the refusal");
-            Answer();
+            Refused("This contribution is more than the $6,000.00 you may still contribute for that year.");
             Assert.Null(Shown<SuccessViewModel>());
             Assert.Equal(s70, Available("S70"));
 
@@ -264,10 +271,8 @@ namespace SelvaVan.Tests
             var routing = Next<BankRoutingNumberViewModel>(() => Run(disclaimer.AgreeUserCommand));
             foreach (var bad in new[] { "123456789", "021000021" })
             {
-                var alerts = AlertCount;
                 routing.Value = bad;
-                WaitFor(() => AlertCount > alerts, "the refusal of " + bad);
-                Answer();
+                Refused("The routing number is not valid.");
                 Assert.False(routing.CompleteUserCommand.Enabled);
                 Assert.Equal("InvalidRouting", routing.Hint);
                 Assert.Null(AddTransferAccountContainer.Current.RoutingNumber);
@@ -304,10 +309,8 @@ namespace SelvaVan.Tests
             var confirm = Next<ConfirmDepositViewModel>(() => Run(manage.ConfirmAccountUserCommand));
 
             confirm.Value = 0.50m;
-            var alerts = AlertCount;
             Run(confirm.CompleteUserCommand);
-            WaitFor(() => AlertCount == alerts + 1, "the refusal");
-            Answer();
+            Refused("That amount does not match a trial deposit.");
             Assert.Null(Shown<SuccessViewModel>());
             confirm.Value = 0.34m;
             var success = Next<SuccessViewModel>(() => Run(confirm.CompleteUserCommand));

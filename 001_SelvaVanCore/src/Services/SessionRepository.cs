@@ -48,7 +48,7 @@ namespace SelvaVan.Core.Services
         public System.Threading.Tasks.Task<Models.API.BooleanResponse> Validate(ISessionRepository session, System.Threading.CancellationToken token)
         {
             var level = session.CurrentAccessLevel;
-            return System.Threading.Tasks.Task.FromResult(new Models.API.BooleanResponse { Info = level != AccessLevel.NoAccess && level != AccessLevel.None });
+            return System.Threading.Tasks.Task.FromResult(new Models.API.BooleanResponse { Info = level != AccessLevel.NoAccess && level != AccessLevel.None, IsValid = true });
         }
 
 

@@ -14,8 +14,8 @@ namespace SelvaVan.Droid.Constants
         public const int LocatePermissionRequest = LocationPermissionService.RequestCode;
 
         /// <summary>
-        /// A location permission request made before navigating to a location.
+        /// The camera permission request made before navigating to the check scan.
         /// </summary>
-        public const int NavigateRequestCode = LocationPermissionService.RequestCode + 1;
+        public const int NavigateRequestCode = CameraPermissionService.RequestCode;
     }
 }

@@ -222,7 +222,7 @@ namespace Android.App
         public void RunOnUiThread(Action action) => action();
         public void RunOnUiThread(Java.Lang.IRunnable action) => action.Run();
         public virtual void RequestPermissions(string[] permissions, int requestCode) => ActivityHost.RequestPermissions(this, permissions, requestCode);
-        public virtual bool ShouldShowRequestPermissionRationale(string permission) => false;
+        public virtual bool ShouldShowRequestPermissionRationale(string permission) => HostDevice.RefusedPermissions.Contains(permission) && !HostDevice.GrantedPermissions.Contains(permission);
         public virtual void SetTheme(Resources.Theme theme) { }
         public virtual bool IsInMultiWindowMode => false;
         public virtual void ReportFullyDrawn() { }
@@ -351,6 +351,7 @@ namespace Android.App
         {
             var results = new Permission[permissions.Length];
             for (int i = 0; i < permissions.Length; i++) results[i] = HostDevice.GrantedPermissions.Contains(permissions[i]) ? Permission.Granted : Permission.Denied;
+            foreach (var p in permissions) if (!HostDevice.GrantedPermissions.Contains(p)) HostDevice.RefusedPermissions.Add(p);
             a.OnRequestPermissionsResult(requestCode, permissions, results);
         }
     }

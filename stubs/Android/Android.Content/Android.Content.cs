@@ -77,6 +77,8 @@ namespace Android.Content
     public static class HostDevice
     {
         public static readonly HashSet<string> GrantedPermissions = new HashSet<string>();
+        /// <summary>Permissions the user refused when asked: as on a phone, the app is then told to show a rationale.</summary>
+        public static readonly HashSet<string> RefusedPermissions = new HashSet<string>();
         public static readonly Dictionary<string, Java.Lang.Object> SystemServices = new Dictionary<string, Java.Lang.Object>();
         public static readonly List<Intent> StartedActivities = new List<Intent>();
         /// <summary>Every dialog shown (Dialog.Show), in order.</summary>
@@ -89,6 +91,7 @@ namespace Android.Content
             ContextWrapper.WipePreferences();
             Java.Security.KeyStore.Wipe();
             GrantedPermissions.Clear();
+            RefusedPermissions.Clear();
             lock (SystemServices) SystemServices.Clear();
         }
         public static string PackageName { get; set; } = "selvavan.droid";

@@ -130,7 +130,12 @@ namespace Android.Support.Design.Widget
         public static readonly List<Snackbar> Shown = new List<Snackbar>();
         readonly List<BaseCallback> _callbacks = new List<BaseCallback>();
         Action<View> _action;
-        Snackbar(View parent, string text, int duration) { View = new SnackbarLayout(parent.Context); Text = text; Duration = duration; }
+        Snackbar(View parent, string text, int duration)
+        {
+            View = new SnackbarLayout(parent.Context); Text = text; Duration = duration;
+            // the design library's snackbar layout holds its text in @id/snackbar_text (the app's id of that name)
+            ((SnackbarLayout)View).AddView(new TextView(parent.Context) { Id = AppResources.IdOf("id", "snackbar_text"), Text = text });
+        }
         public static Snackbar Make(View view, string text, int duration) => new Snackbar(view, text, duration);
         public static Snackbar Make(View view, int resId, int duration) => new Snackbar(view, view.Context.GetString(resId), duration);
         public static Snackbar Make(View view, Java.Lang.ICharSequence text, int duration) => new Snackbar(view, text?.ToString(), duration);

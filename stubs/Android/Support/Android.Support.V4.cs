@@ -57,9 +57,10 @@ namespace Android.Support.V4.App
         public void RequestPermissions(string[] permissions, int requestCode)
         {
             var results = permissions.Select(p => HostDevice.GrantedPermissions.Contains(p) ? Permission.Granted : Permission.Denied).ToArray();
+            foreach (var p in permissions) if (!HostDevice.GrantedPermissions.Contains(p)) HostDevice.RefusedPermissions.Add(p);
             OnRequestPermissionsResult(requestCode, permissions, results);
         }
-        public bool ShouldShowRequestPermissionRationale(string permission) => false;
+        public bool ShouldShowRequestPermissionRationale(string permission) => HostDevice.RefusedPermissions.Contains(permission) && !HostDevice.GrantedPermissions.Contains(permission);
         public virtual Android.Transitions.Transition EnterTransition { get; set; }
         public virtual Android.Transitions.Transition SharedElementEnterTransition { get; set; }
 
@@ -147,7 +148,8 @@ namespace Android.Support.V4.App
         public FragmentActivity() { }
         protected FragmentActivity(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public FragmentManager SupportFragmentManager => _fm ??= new FragmentManager(() => this, null);
-        protected override void OnResume() { base.OnResume(); SupportFragmentManager.DispatchResume(); }
+        // as Android does: the fragments resume in OnPostResume, after the activity's own OnResume
+        protected override void OnPostResume() { base.OnPostResume(); SupportFragmentManager.DispatchResume(); }
         protected override void OnPause() { SupportFragmentManager.DispatchPause(); base.OnPause(); }
         protected override void OnDestroy() { SupportFragmentManager.DispatchDestroy(); base.OnDestroy(); }
         public override void OnBackPressed()

@@ -546,7 +546,8 @@ namespace SelvaVan.Core.ViewModels.Login
             //set the value
             _lastLocationSent = DateTime.Now;
 
-            if (location == null) return;
+            // The ATM locator re-publishes its own coordinates, which are empty while location is denied.
+            if (location?.Coordinates == null) return;
 
             // Kept so a later login request can send the device position.
             _coordinates = locationMessage.Location.Coordinates;

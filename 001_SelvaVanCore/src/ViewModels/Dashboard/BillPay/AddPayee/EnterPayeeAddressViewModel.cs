@@ -194,7 +194,8 @@ namespace SelvaVan.Core.ViewModels.Dashboard.BillPay.AddPayee
 
         protected override Task DoNext()
         {
-            return NavigateTo<ReviewAddPayeeViewModel>();
+            AddPayeeContainer.Current.PayeeAddress = new ReviewAddPayeeViewModel.PayeeAddressMessagePayload { Address1 = Address1, Address2 = Address2, City = City, State = State, Zip = ZipCode };
+            return NavigateTo<EnterNameOnAccountViewModel>(WorkflowViewModel.HintNext);
         }
 
         /// <summary>

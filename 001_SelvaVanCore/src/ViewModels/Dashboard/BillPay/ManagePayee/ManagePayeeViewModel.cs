@@ -100,9 +100,8 @@ namespace SelvaVan.Core.ViewModels.Dashboard.BillPay.ManagePayee
 		{
 			await base.Initialize();
 
-			// Starts disabled. DoDeletePayee is the only place in this class that enables it.
 			DeletePayeeUserCommand = new AsyncUserCommand(DoDeletePayeeUserCommand, "DELETE_PAYEE",
-				enabled: false);
+				enabled: true);
 
             _mFilter = new BillPayPayeeHistoryFilter {PayeeId = _payee.PayeeId};
             PayeeInfos = BuildPayeeInfos(_payee);

@@ -50,7 +50,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Settings.CardManagement.TravelNotif
 		}
 
 		private string _value;
-		public string Value => _value;
+		public string Value { get => _value; set => SetProperty(ref _value, value); }
 		#endregion
 
 		public TravelCommentsViewModel()

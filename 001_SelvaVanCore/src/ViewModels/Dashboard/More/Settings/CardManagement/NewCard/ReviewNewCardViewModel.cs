@@ -191,6 +191,9 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.NewCar
 
         private void OnNewCardAccount(NewCardAccountMessage message)
         {
+            // The account step clears the pick (null) when it loads; there is no row to build then.
+            if (message.NewCardAccountInfo == null)
+                return;
             NewCardRowViewModel row = new NewCardRowViewModel(EditAccount, message.NewCardAccountInfo);
 
             row.Image = Image.Card;

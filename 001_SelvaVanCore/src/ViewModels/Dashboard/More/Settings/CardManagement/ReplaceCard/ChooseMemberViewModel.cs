@@ -64,9 +64,10 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.Replac
                                                    // ReloadViewModel is what disables it again.
                                                    CompleteUserCommand.Enabled = true;
                                                    // Restores pending delivery choices from the Temp
-                                                   // fields, so a reselected member keeps what was
-                                                   // entered earlier.
-                                                   ReplaceCardContainer.Current.DeliveryInfo = ReplaceCardContainer.Current.TempDeliveryInfo;
+                                                   // fields, when any were saved, so a reselected
+                                                   // member keeps what was entered earlier.
+                                                   if (ReplaceCardContainer.Current.TempDeliveryInfo != null)
+                                                       ReplaceCardContainer.Current.DeliveryInfo = ReplaceCardContainer.Current.TempDeliveryInfo;
                                                    // With TotalSteps of 4, for example, progress moves
                                                    // from 0.25 to 0.5 once a member is chosen.
                                                    Progress = 2f / ReviewReplaceCardViewModel.TotalSteps;
@@ -82,8 +83,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.Replac
 
         protected override Task DoNext()
         {
-            ChangePresentation(new FinalizeWorkflowPresentationHint(StringServices.LocalizedString("CardManagement.Replace.ReviewReplaceCard.Heading"), GetType()));
-            return Task.CompletedTask;
+            return NavigateTo<ChooseDeliveryOptionViewModel>(HintNext);
         }
 
         protected override Task DoPreviousAsync()

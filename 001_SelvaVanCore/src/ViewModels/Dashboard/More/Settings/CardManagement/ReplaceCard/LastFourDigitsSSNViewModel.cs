@@ -38,14 +38,14 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.Replac
         }
 
         /// <summary>
-        /// Field entry length; Value enables the next command only at exactly 8 characters, so the
+        /// Field entry length; Value enables the next command only at exactly 4 characters, so the
         /// two numbers must be changed together.
         /// </summary>
         public int CharacterLimit
         {
             get
             {
-                return 8;
+                return 4;
             }
         }
 
@@ -88,9 +88,9 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.Replac
             set
             {
                 SetProperty(ref _value, value);
-                // Null, empty, whitespace-only and any length other than 8 all leave the next
+                // Null, empty, whitespace-only and any length other than 4 all leave the next
                 // command disabled.
-                if (!string.IsNullOrWhiteSpace(value) && value.Length == 8)
+                if (!string.IsNullOrWhiteSpace(value) && value.Length == 4)
                 {
                     InitialProgress = (float)2 / ReviewReplaceCardViewModel.TotalSteps;
                     CompleteUserCommand.Enabled = true;
