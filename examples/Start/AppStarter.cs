@@ -80,6 +80,9 @@ namespace SelvaVan.Start
 
         static void EndProcess()
         {
+            // The session timer is a static Timer that ends with the process on a phone.
+            if (MvvmCross.Platform.Mvx.TryResolve<SelvaVan.Core.Services.ITimeoutService>(out var timer))
+                timer.StopTimer();
             MvxAndroidViewPresenter.RequestShown -= OnRequestShown;
             ActivityHost.ActivityFinished -= OnActivityFinished;
             ActivityHost.EndProcess();

@@ -361,6 +361,9 @@ namespace SelvaVan.BankServer
 			response.IsValid = true;
 			response.IsError = false;
 			response.HttpStatusCode = 200;
+			// The real API always sends the warnings list, empty when there are none.
+			if (response.Messages == null)
+				response.Messages = new List<BaseAPIResponse.MessageStruct>();
 			return response;
 		}
 

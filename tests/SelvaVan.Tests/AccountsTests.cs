@@ -3,10 +3,11 @@ using System.Linq;
 using System.Threading.Tasks;
 using Android.App;
 using Android.Support.Design.Widget;
+using Android.Widget;
 using MvvmCross.Droid.Support.V4;
 using MvvmCross.Droid.Views;
 using MvvmCross.Platform;
-using Android.Widget;
+using SelvaVan.BankServer;
 using SelvaVan.Droid.Activities.Dashboard;
 using SelvaVan.Droid.Activities.Dashboard.Accounts;
 using SelvaVan.Droid.Fragments.Dashboard;
@@ -18,7 +19,6 @@ using SelvaVan.Core.ViewModels;
 using SelvaVan.Core.ViewModels.Dashboard;
 using SelvaVan.Core.ViewModels.Dashboard.Accounts;
 using SelvaVan.Core.ViewModels.Login;
-using SelvaVan.Core.ViewModels.Settings;
 using SelvaVan.Core.ViewModels.Table;
 using Xunit;
 using Account = SelvaVan.Core.Models.API.Account;
@@ -31,29 +31,24 @@ namespace SelvaVan.Tests
     {
         public AccountsTests(BankServerFixture server) : base(server) { }
 
-        static void Run(UserCommand command)
-        {
-            Assert.True(command.Enabled, (command.Title ?? "command") + " is disabled");
-            command.Action.Execute(null);
-        }
-
-        /// <summary>jdoe from the start: password, the one-time code, e-sign not now, no PIN, no balance preview: the account list.</summary>
+        /// <summary>jdoe signed in through the screens (AppTest.SignInToDashboard): the account list, loaded.</summary>
         AccountListViewModel Dashboard()
         {
-            var login = Assert.IsType<LoginViewModel>(StartApp());
-            login.Username = "jdoe";
-            login.Password = "Passw0rd!";
-            Run(login.LoginUserCommand);
-            WaitFor<AuthenticationCodeViewModel>().ValidateCodeCommand.Execute("123456");
-            Run(WaitFor<ESignViewModel>().NotNowUserCommand);
-            Run(WaitFor<EnablePINViewModel>().NoThanksUserCommand);
-            Run(WaitFor<EnableBalancePreviewViewModel>().NoThanksUserCommand);
+            SignInToDashboard();
             AccountListViewModel list = null;
             WaitFor(() => (list = Shown<AccountListViewModel>()) != null && !list.IsLoading, "the account list");
             return list;
         }
 
-        T Shown<T>() where T : class => Screens.OfType<T>().LastOrDefault();
+        /// <summary>jdoe at the stand-in server (shared by the tests: others post to his accounts).</summary>
+        Member Jdoe => ((State)Server.Server.Services.GetService(typeof(State))).FindMember("jdoe");
+
+        /// <summary>The checking account's seeded transactions (stubs/BankServer/data.json); other tests add more.</summary>
+        static readonly string[] SeededChecking = { "Check 1001", "Payroll deposit EXAMPLE CORP", "Debit card purchase - GROCERY MART",
+            "ATM withdrawal - Riverton Main", "Debit card purchase - FUEL STOP", "Debit card purchase - COFFEE CORNER (pending)" };
+
+        static IEnumerable<string> Descriptions<T>(AccountDetailViewModel<T> detail) where T : Account.BaseAccountInfo =>
+            detail.QueryTransactions.SelectMany(s => s.Items).Select(t => t.Description);
 
         static readonly string OriginalOrder = "S01,S10,L20,CC40,S70,S80,L30,M50,S05,I60,S91";
 
@@ -67,7 +62,7 @@ namespace SelvaVan.Tests
             var rows = Rows(list);
             Assert.Equal(new[] { "S01", "S10", "L20", "CC40", "S70", "S80", "L30", "M50", "S05", "S91" }, rows.Select(r => r.AccountInfo.Id));
             Assert.Equal("Primary Savings - S01", rows[0].AccountName);
-            Assert.Contains("2,495.00", rows[0].AccountBalance);
+            Assert.Contains(Jdoe.FindShare("S01").AvailableBalance.ToString("N2"), rows[0].AccountBalance);
             Assert.StartsWith("$", list.HeaderViewModel.Heading);
             // The account list fragment in the dashboard shows the total.
             var fragment = ActivityHost.Activities.OfType<DashboardActivity>().Single().SupportFragmentManager.Fragments.OfType<AccountsFragment>().Single()
@@ -125,8 +120,10 @@ namespace SelvaVan.Tests
             WaitFor(() => checking.QueryTransactions.Count > 0, "the transactions");
             Assert.Equal(TransactionState.Loaded, checking.TransactionLoadingState);
             Assert.Equal("TransactionsPending", checking.QueryTransactions[0].SectionName);
-            Assert.Equal(new[] { "Debit card purchase - COFFEE CORNER (pending)" }, checking.QueryTransactions[0].Items.Select(t => t.Description));
-            Assert.Equal(6, checking.QueryTransactions.SelectMany(s => s.Items).Count());
+            Assert.Equal(Jdoe.TransactionsOf("S10").Where(t => t.Pending).Select(t => t.Description).OrderBy(d => d), checking.QueryTransactions[0].Items.Select(t => t.Description).OrderBy(d => d));
+            Assert.Contains("Debit card purchase - COFFEE CORNER (pending)", checking.QueryTransactions[0].Items.Select(t => t.Description));
+            Assert.Equal(Jdoe.TransactionsOf("S10").Count, Descriptions(checking).Count());
+            Assert.Subset(Descriptions(checking).ToHashSet(), SeededChecking.ToHashSet());
             Assert.Contains(checking.AccountInfos, i => i is NicknameViewModel);
             Back();
 
@@ -186,8 +183,9 @@ namespace SelvaVan.Tests
             if (amountTo != "") filter.AmountRangeToText = amountTo;
             Run(filter.UpdateFilterUserCommand);
 
-            WaitFor(() => !Showing(filter) && checking.QueryTransactions.SelectMany(t => t.Items).Count() == expected.Length, "the filtered list");
-            Assert.Equal(expected.OrderBy(d => d), checking.QueryTransactions.SelectMany(t => t.Items).Select(t => t.Description).OrderBy(d => d));
+            // Of the seeded transactions, only the expected ones are left.
+            WaitFor(() => !Showing(filter) && Descriptions(checking).Count(SeededChecking.Contains) == expected.Length, "the filtered list");
+            Assert.Equal(expected.OrderBy(d => d), Descriptions(checking).Where(SeededChecking.Contains).OrderBy(d => d));
             Assert.Equal("FilterDialogLabelApplied", checking.FilterLabelText);
         }
 

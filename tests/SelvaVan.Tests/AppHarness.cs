@@ -16,6 +16,10 @@
 //     Alerts / Answer(button)              alert dialogs shown (Title, Message, IsShowing); Answer taps a button of the
 //                                          latest open one (positive: OK by default)
 //     Settings / SecureStorage             the app's ISettings and ISecureStorageService (the device's)
+//     Shown<T>() / Run(command)             the latest shown T (also one inside a container, which is never on top);
+//                                          a screen's command run as its button would (it must be enabled)
+//     SignInToDashboard() / DashboardTab<T>()  jdoe signed in through the screens (password, one-time code, e-sign
+//                                          "not now", no quick login) up to the dashboard; a tab's view model
 //   Drive a screen as its view would: set the view model's bound properties, execute its commands, then WaitFor the next.
 //   Waits end after AppStarter.Timeout (15 s) with a TimeoutException naming the screen and open alerts.
 using System;
@@ -24,10 +28,16 @@ using System.Linq;
 using System.Threading.Tasks;
 using Cheesebaron.MvxPlugins.Settings.Interfaces;
 using Microsoft.AspNetCore.Builder;
+using Android.App;
 using MvvmCross.Core.ViewModels;
+using MvvmCross.Droid.Views;
 using MvvmCross.Platform;
 using SelvaVan.BankServer;
 using SelvaVan.Core.Services;
+using SelvaVan.Core.ViewModels;
+using SelvaVan.Core.ViewModels.Dashboard;
+using SelvaVan.Core.ViewModels.Login;
+using SelvaVan.Droid.Activities.Dashboard;
 using SelvaVan.Start;
 using Xunit;
 using AlertDialog = Android.Support.V7.App.AlertDialog;
@@ -81,6 +91,41 @@ namespace SelvaVan.Tests
         protected AlertDialog Answer(int button = Android.App.AlertDialog.ButtonPositive) => AppStarter.Answer(button);
         protected ISettings Settings => Mvx.Resolve<ISettings>();
         protected ISecureStorageService SecureStorage => Mvx.Resolve<ISecureStorageService>();
+
+        protected T Shown<T>() where T : class => Screens.OfType<T>().LastOrDefault();
+
+        protected static void Run(UserCommand command)
+        {
+            Assert.True(command.Enabled, (command.Title ?? "command") + " is disabled");
+            command.Action.Execute(null);
+        }
+
+        /// <summary>
+        /// A start, then the seeded member jdoe signed in through the screens: password, the one-time code, e-sign
+        /// "not now" (so it stays due for every test), "no thanks" to quick login and balance preview.
+        /// </summary>
+        protected DashboardViewModel SignInToDashboard(Action prepareDevice = null)
+        {
+            StartApp(prepareDevice: prepareDevice);
+            var login = WaitFor<LoginViewModel>();
+            login.Username = "jdoe";
+            login.Password = "Passw0rd!";
+            Run(login.LoginUserCommand);
+            WaitFor<AuthenticationCodeViewModel>().ValidateCodeCommand.Execute("123456");
+            WaitFor(() => Screen is ESignViewModel || Screen is BaseEnableViewModel, "e-sign or quick login");
+            if (Screen is ESignViewModel esign) Run(esign.NotNowUserCommand);
+            while (Settle() is BaseEnableViewModel enable) Run(enable.NoThanksUserCommand);
+            WaitFor(() => Shown<DashboardViewModel>() != null, "the dashboard");
+            return Shown<DashboardViewModel>();
+        }
+
+        /// <summary>The view model of the dashboard tab <typeparamref name="T"/> (the pager holds every tab's fragment).</summary>
+        protected T DashboardTab<T>() where T : class, IMvxViewModel
+        {
+            DashboardActivity dashboard = null;
+            WaitFor(() => (dashboard = ActivityHost.Activities.OfType<DashboardActivity>().LastOrDefault(a => !a.IsFinishing)) != null, "the dashboard");
+            return (T)((IMvxView)dashboard.SupportFragmentManager.FindFragmentByTag(typeof(T).FullName)).ViewModel;
+        }
 
         public virtual void Dispose() => AppStarter.Stop();
     }

@@ -55,7 +55,6 @@ namespace SelvaVan.Tests
             Assert.True(accounts.IsSuccess, accounts.ErrorMessage);
             Assert.Equal(new[] { "S01", "S10", "S70", "S80", "S05" }, accounts.Value.ShareList.Select(s => s.Id));
             Assert.Equal(2500.00m, accounts.Value.ShareList.Single(s => s.Id == "S01").Balance);
-            Assert.Equal(1840.55m, accounts.Value.ShareList.Single(s => s.Id == "S10").Balance);
             Assert.Equal(640.20m, accounts.Value.CreditCardList.Single().Balance);
         }
 

@@ -33,15 +33,6 @@ namespace SelvaVan.Tests
     {
         public BillPayTests(BankServerFixture server) : base(server) { }
 
-        static void Run(UserCommand command)
-        {
-            Assert.True(command.Enabled, (command.Title ?? "command") + " is disabled");
-            command.Action.Execute(null);
-        }
-
-        /// <summary>The latest <typeparamref name="T"/> shown (an activity's or a fragment's view model).</summary>
-        T Shown<T>() where T : class => Screens.OfType<T>().LastOrDefault();
-
         /// <summary>Runs <paramref name="act"/> and waits until a new <typeparamref name="T"/> is shown; returns it.</summary>
         T Next<T>(Action act) where T : class
         {
@@ -54,16 +45,7 @@ namespace SelvaVan.Tests
         /// <summary>jdoe: password, one-time code, e-sign not now, no PIN nor preview; the bill pay tab of the dashboard, loaded.</summary>
         BillPayLandingViewModel Landing()
         {
-            var login = StartApp() as LoginViewModel;
-            Assert.True(login != null, "no login; alerts: " + string.Join("; ", Alerts.Select(a => a.Title + ": " + a.Message)));
-            login.Username = "jdoe";
-            login.Password = "Passw0rd!";
-            Run(login.LoginUserCommand);
-            WaitFor<AuthenticationCodeViewModel>().ValidateCodeCommand.Execute("123456");
-            Run(WaitFor<ESignViewModel>().NotNowUserCommand);
-            Run(WaitFor<EnablePINViewModel>().NoThanksUserCommand);
-            Run(WaitFor<EnableBalancePreviewViewModel>().NoThanksUserCommand);
-            WaitFor(() => Screens.OfType<DashboardViewModel>().Any(), "the dashboard");
+            SignInToDashboard();
             // The tab bar's bill pay item; the pager holds every tab's fragment.
             var dashboard = ActivityHost.Activities.OfType<DashboardActivity>().Last();
             dashboard.FindViewById<BottomNavigationView>(Resource.Id.bottom_navigation_view).SelectedItemId = Resource.Id.action_payments;
@@ -257,8 +239,9 @@ namespace SelvaVan.Tests
         public void PaymentHistoryListsPaidPaymentsFiltersByAmountAndSendsAnInquiryFromTheDetail()
         {
             var history = Next<BillPayHistoryViewModel>(() => Run(Landing().UserCommands[2]));
-            WaitFor(() => Rows(history).Length == 3, "the paid payments");
-            Assert.Equal(new[] { "$92.15", "$40.00", "$88.40" }, Rows(history).Select(r => r.Amount));
+            // The seeded paid payments, newest first (a payment another test cancelled may be listed too).
+            WaitFor(() => Rows(history).Length >= 3, "the paid payments");
+            Assert.Equal(new[] { "$92.15", "$40.00", "$88.40" }, Rows(history).Select(r => r.Amount).Where(a => a != "$70.50"));
 
             var filters = Next<BillPayHistoryFiltersAggregateViewModel>(() => Run(history.UpdateFilterUserCommand));
             filters.AmountRangeFromText = "80";

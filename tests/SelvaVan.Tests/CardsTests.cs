@@ -26,26 +26,10 @@ namespace SelvaVan.Tests
     {
         public CardsTests(BankServerFixture server) : base(server) { }
 
-        /// <summary>Signs in as the seeded member (password, one-time code, e-sign when asked, no PIN nor preview) and opens card management as the settings row does.</summary>
+        /// <summary>Signs the seeded member in and opens card management as the settings row does.</summary>
         CardManagementViewModel OpenCardManagement()
         {
-            var login = Assert.IsType<LoginViewModel>(StartApp());
-            login.Username = "jdoe";
-            login.Password = "Passw0rd!";
-            login.LoginUserCommand.Action.Execute(null);
-            WaitFor<AuthenticationCodeViewModel>().ValidateCodeCommand.Execute("123456");
-            // E-sign is asked until the member has agreed once (the server remembers it).
-            WaitFor(() => Screen is ESignViewModel || Screen is DashboardViewModel || Screen is BaseEnableViewModel && ((BaseEnableViewModel)Screen).NoThanksUserCommand != null, "the dashboard");
-            if (Screen is ESignViewModel esign)
-            {
-                esign.IAgreeUserCommand.Action.Execute(null);
-                WaitFor(() => Screen is DashboardViewModel || Screen is BaseEnableViewModel && ((BaseEnableViewModel)Screen).NoThanksUserCommand != null, "the dashboard");
-            }
-            while (Screen is BaseEnableViewModel enable)
-            {
-                enable.NoThanksUserCommand.Action.Execute(null);
-                WaitFor(() => Screen != enable, "the next setup step");
-            }
+            SignInToDashboard();
             SettingsListViewModel settings = null;
             WaitFor(() => (settings = Screens.OfType<SettingsListViewModel>().LastOrDefault()) != null && settings.Rows.Count > 0, "the settings list");
             settings.RowSelectedCommand.Execute(settings.Rows.OfType<SettingsListViewModel.CardManagementRowViewModel>().Single());
@@ -53,9 +37,6 @@ namespace SelvaVan.Tests
             WaitFor(() => (cards = Shown<CardManagementViewModel>()) != null && cards.Rows.Count > 0, "the card management rows");
             return cards;
         }
-
-        /// <summary>The latest <typeparamref name="T"/> shown (an activity's or a fragment's view model).</summary>
-        T Shown<T>() where T : class => Screens.OfType<T>().LastOrDefault();
 
         /// <summary>Waits until a <typeparamref name="T"/> other than <paramref name="before"/> has been shown; returns it.</summary>
         T Next<T>(T before = null) where T : class

@@ -27,27 +27,11 @@ namespace SelvaVan.Tests
     {
         public DepositTests(BankServerFixture server) : base(server) { }
 
-        static void Run(UserCommand command)
-        {
-            Assert.True(command.Enabled, (command.Title ?? "command") + " is disabled");
-            command.Action.Execute(null);
-        }
-
         /// <summary>jdoe: password, one-time code, e-sign not now, no PIN, no balance preview; the deposit tab's view model.</summary>
         DepositLandingViewModel DepositTab(bool cameraAllowed = true)
         {
-            StartApp(prepareDevice: () => { if (cameraAllowed) HostDevice.GrantedPermissions.Add(Android.Manifest.Permission.Camera); });
-            var login = WaitFor<LoginViewModel>();
-            login.Username = "jdoe";
-            login.Password = "Passw0rd!";
-            Run(login.LoginUserCommand);
-            WaitFor<AuthenticationCodeViewModel>().ValidateCodeCommand.Execute("123456");
-            Run(WaitFor<ESignViewModel>().NotNowUserCommand);
-            Run(WaitFor<EnablePINViewModel>().NoThanksUserCommand);
-            Run(WaitFor<EnableBalancePreviewViewModel>().NoThanksUserCommand);
-            DashboardActivity dashboard = null;
-            WaitFor(() => (dashboard = ActivityHost.Activities.OfType<DashboardActivity>().SingleOrDefault(a => !a.IsFinishing)) != null, "the dashboard");
-            var landing = (DepositLandingViewModel)((MvxFragment)dashboard.SupportFragmentManager.FindFragmentByTag(typeof(DepositLandingViewModel).FullName)).ViewModel;
+            SignInToDashboard(() => { if (cameraAllowed) HostDevice.GrantedPermissions.Add(Android.Manifest.Permission.Camera); });
+            var landing = DashboardTab<DepositLandingViewModel>();
             WaitFor(() => landing.PrimaryUserCommand?.Title == "DepositButtonText", "the deposit options");
             return landing;
         }

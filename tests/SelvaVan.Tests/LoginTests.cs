@@ -45,12 +45,6 @@ namespace SelvaVan.Tests
             base.Dispose();
         }
 
-        static void Run(UserCommand command)
-        {
-            Assert.True(command.Enabled, (command.Title ?? "command") + " is disabled");
-            command.Action.Execute(null);
-        }
-
         LoginViewModel SignIn(string username, string password)
         {
             var login = WaitFor<LoginViewModel>();

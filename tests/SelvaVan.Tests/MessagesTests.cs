@@ -28,28 +28,6 @@ namespace SelvaVan.Tests
     {
         public MessagesTests(BankServerFixture server) : base(server) { }
 
-        static void Run(UserCommand command)
-        {
-            Assert.True(command.Enabled, (command.Title ?? "command") + " is disabled");
-            command.Action.Execute(null);
-        }
-
-        /// <summary>jdoe: password, the one-time code, e-sign "not now", no PIN, no balance preview: the dashboard.</summary>
-        DashboardViewModel SignInToDashboard()
-        {
-            StartApp();
-            var login = WaitFor<LoginViewModel>();
-            login.Username = "jdoe";
-            login.Password = "Passw0rd!";
-            Run(login.LoginUserCommand);
-            WaitFor<AuthenticationCodeViewModel>().ValidateCodeCommand.Execute("123456");
-            Run(WaitFor<ESignViewModel>().NotNowUserCommand);
-            Run(WaitFor<EnablePINViewModel>().NoThanksUserCommand);
-            Run(WaitFor<EnableBalancePreviewViewModel>().NoThanksUserCommand);
-            WaitFor(() => Screens.OfType<DashboardViewModel>().Any(), "the dashboard");
-            return Screens.OfType<DashboardViewModel>().Last();
-        }
-
         /// <summary>The dashboard's message button: the container, then the inbox loaded into it.</summary>
         (DashboardViewModel, MessageCenterLandingViewModel) Inbox()
         {

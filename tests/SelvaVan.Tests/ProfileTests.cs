@@ -36,27 +36,10 @@ namespace SelvaVan.Tests
             }));
         }
 
-        /// <summary>Signs in on Login as the seeded member (password, one-time code, e-sign, no quick login) up to the dashboard.</summary>
-        void SignIn(LoginViewModel login)
-        {
-            login.Username = "jdoe";
-            login.Password = "Passw0rd!";
-            login.LoginUserCommand.Action.Execute(null);
-            WaitFor<AuthenticationCodeViewModel>().ValidateCodeCommand.Execute("123456");
-            WaitFor(() => Screen is ESignViewModel || Screen is BaseEnableViewModel, "e-sign or quick login");
-            if (Screen is ESignViewModel esign) // only until the member has agreed once
-            {
-                WaitFor(() => esign.IAgreeUserCommand.Enabled, "e-sign terms");
-                esign.IAgreeUserCommand.Action.Execute(null);
-            }
-            while (Settle() is BaseEnableViewModel enable) enable.NoThanksUserCommand.Action.Execute(null);
-            WaitFor(() => Screens.OfType<DashboardViewModel>().Any(), "the dashboard");
-        }
-
         /// <summary>The settings tab of the dashboard (its fragment opens the settings list), loaded from the server.</summary>
         SettingsListViewModel SettingsTab()
         {
-            SignIn(Assert.IsType<LoginViewModel>(StartApp()));
+            SignInToDashboard();
             WaitFor(() => Screens.OfType<SettingsListViewModel>().Any(), "the settings list");
             var list = Screens.OfType<SettingsListViewModel>().Last();
             list.ViewAppearing();

@@ -36,9 +36,6 @@ namespace SelvaVan.Tests
             command.Action.Execute(null);
         }
 
-        /// <summary>The latest <typeparamref name="T"/> shown (an activity's or a fragment's view model).</summary>
-        T Shown<T>() where T : class => Screens.OfType<T>().LastOrDefault();
-
         /// <summary>Does <paramref name="act"/>, then waits until a <typeparamref name="T"/> not shown before is shown; returns it.</summary>
         T Next<T>(Action act) where T : class
         {
@@ -58,18 +55,8 @@ namespace SelvaVan.Tests
         /// <summary>jdoe: password, one-time code, e-sign not now, no PIN, no balance preview; the transfers tab's view model, loaded.</summary>
         TransferLandingViewModel SignInToTransfers()
         {
-            StartApp();
-            var login = WaitFor<LoginViewModel>();
-            login.Username = "jdoe";
-            login.Password = "Passw0rd!";
-            Run(login.LoginUserCommand);
-            WaitFor<AuthenticationCodeViewModel>().ValidateCodeCommand.Execute("123456");
-            Run(WaitFor<ESignViewModel>().NotNowUserCommand);
-            Run(WaitFor<EnablePINViewModel>().NoThanksUserCommand);
-            Run(WaitFor<EnableBalancePreviewViewModel>().NoThanksUserCommand);
-            DashboardActivity dashboard = null;
-            WaitFor(() => (dashboard = ActivityHost.Activities.OfType<DashboardActivity>().SingleOrDefault(a => !a.IsFinishing)) != null, "the dashboard");
-            var landing = (TransferLandingViewModel)((MvxFragment)dashboard.SupportFragmentManager.FindFragmentByTag(typeof(TransferLandingViewModel).FullName)).ViewModel;
+            SignInToDashboard();
+            var landing = DashboardTab<TransferLandingViewModel>();
             WaitFor(() => landing.UserCommands?.Count == 3, "the transfer options");
             return landing;
         }

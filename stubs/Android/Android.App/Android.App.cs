@@ -380,7 +380,7 @@ namespace Android.App
         public event EventHandler CancelEvent;
         public event EventHandler DismissEvent;
         public event EventHandler ShowEvent;
-        public virtual void Show() { IsShowing = true; lock (HostDevice.ShownDialogs) HostDevice.ShownDialogs.Add(this); ShowEvent?.Invoke(this, EventArgs.Empty); }
+        public virtual void Show() { if (IsShowing) return; IsShowing = true; lock (HostDevice.ShownDialogs) HostDevice.ShownDialogs.Add(this); ShowEvent?.Invoke(this, EventArgs.Empty); }
         public virtual void Dismiss() { if (!IsShowing) return; IsShowing = false; DismissEvent?.Invoke(this, EventArgs.Empty); }
         public virtual void Cancel() { CancelEvent?.Invoke(this, EventArgs.Empty); Dismiss(); }
         public virtual void Hide() => IsShowing = false;
