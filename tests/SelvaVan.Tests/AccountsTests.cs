@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
@@ -47,8 +48,12 @@ namespace SelvaVan.Tests
         static readonly string[] SeededChecking = { "Check 1001", "Payroll deposit EXAMPLE CORP", "Debit card purchase - GROCERY MART",
             "ATM withdrawal - Riverton Main", "Debit card purchase - FUEL STOP", "Debit card purchase - COFFEE CORNER (pending)" };
 
-        static IEnumerable<string> Descriptions<T>(AccountDetailViewModel<T> detail) where T : Account.BaseAccountInfo =>
-            detail.QueryTransactions.SelectMany(s => s.Items).Select(t => t.Description);
+        /// <summary>The transactions shown: a copy, as the detail rebuilds its list on a worker thread.</summary>
+        static string[] Descriptions<T>(AccountDetailViewModel<T> detail) where T : Account.BaseAccountInfo
+        {
+            try { return detail.QueryTransactions.ToArray().Where(s => s != null).SelectMany(s => s.Items.ToArray()).Where(t => t != null).Select(t => t.Description).ToArray(); }
+            catch (Exception e) when (e is InvalidOperationException || e is ArgumentException) { return new string[0]; }
+        }
 
         static readonly string OriginalOrder = "S01,S10,L20,CC40,S70,S80,L30,M50,S05,I60,S91";
 
@@ -117,12 +122,11 @@ namespace SelvaVan.Tests
 
             var checking = Open<Account.ShareInfo>(list, "S10");
             Assert.Equal(AccountState.Asset, list.LastSelectedAccountType);
-            WaitFor(() => checking.QueryTransactions.Count > 0, "the transactions");
+            WaitFor(() => Descriptions(checking).Length == Jdoe.TransactionsOf("S10").Count, "the transactions");
             Assert.Equal(TransactionState.Loaded, checking.TransactionLoadingState);
             Assert.Equal("TransactionsPending", checking.QueryTransactions[0].SectionName);
             Assert.Equal(Jdoe.TransactionsOf("S10").Where(t => t.Pending).Select(t => t.Description).OrderBy(d => d), checking.QueryTransactions[0].Items.Select(t => t.Description).OrderBy(d => d));
             Assert.Contains("Debit card purchase - COFFEE CORNER (pending)", checking.QueryTransactions[0].Items.Select(t => t.Description));
-            Assert.Equal(Jdoe.TransactionsOf("S10").Count, Descriptions(checking).Count());
             Assert.Subset(Descriptions(checking).ToHashSet(), SeededChecking.ToHashSet());
             Assert.Contains(checking.AccountInfos, i => i is NicknameViewModel);
             Back();
@@ -140,7 +144,7 @@ namespace SelvaVan.Tests
         AccountDetailViewModel<Account.ShareInfo> Checking()
         {
             var checking = Open<Account.ShareInfo>(Dashboard(), "S10");
-            WaitFor(() => checking.QueryTransactions.Count > 0, "the transactions");
+            WaitFor(() => Descriptions(checking).Length == Jdoe.TransactionsOf("S10").Count, "the transactions");
             return checking;
         }
 
@@ -184,7 +188,7 @@ namespace SelvaVan.Tests
             Run(filter.UpdateFilterUserCommand);
 
             // Of the seeded transactions, only the expected ones are left.
-            WaitFor(() => !Showing(filter) && Descriptions(checking).Count(SeededChecking.Contains) == expected.Length, "the filtered list");
+            WaitFor(() => !Showing(filter) && Descriptions(checking).Where(SeededChecking.Contains).OrderBy(d => d).SequenceEqual(expected.OrderBy(d => d)), "the filtered list");
             Assert.Equal(expected.OrderBy(d => d), Descriptions(checking).Where(SeededChecking.Contains).OrderBy(d => d));
             Assert.Equal("FilterDialogLabelApplied", checking.FilterLabelText);
         }
