@@ -60,7 +60,7 @@ namespace SelvaVan.Core
                 // constructor stores.
                 if (value == null)
                     return NavigationStackValue.Push;
-                return Enums.Parse<NavigationStackValue>(value.ToString().Split(',').Last());
+                return Enums.Parse<NavigationStackValue>(value.ToString().Split(':').Last());
             }
             set
             {
@@ -77,7 +77,7 @@ namespace SelvaVan.Core
                 Data.TryGetValue(Keys.SplitViewRole.ToString(), out value);
                 if (value == null)
                     return SplitViewRoleValue.Master;
-                return Enums.Parse<SplitViewRoleValue>(value.ToString().Split(',').Last());
+                return Enums.Parse<SplitViewRoleValue>(value.ToString().Split(':').Last());
             }
             set
             {
@@ -94,7 +94,7 @@ namespace SelvaVan.Core
                 Data.TryGetValue(Keys.Animation.ToString(), out value);
                 if (value == null)
                     return AnimationValue.Default;
-                return Enums.Parse<AnimationValue>(value.ToString().Split(',').Last());
+                return Enums.Parse<AnimationValue>(value.ToString().Split(':').Last());
             }
             set
             {

@@ -3,6 +3,7 @@
 // Values are kept and events raised; nothing is drawn.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Android.Content;
 using Android.Content.PM;
 using Android.Content.Res;
@@ -129,7 +130,7 @@ namespace Android.App
         public void SetTitle(int titleId) => Title = GetString(titleId);
         protected virtual void OnTitleChanged(Java.Lang.ICharSequence title, Android.Graphics.Color color) { }
         public virtual ScreenOrientation RequestedOrientation { get; set; } = ScreenOrientation.Unspecified;
-        public bool IsFinishing { get; private set; }
+        public bool IsFinishing { get; internal set; }
         public bool IsDestroyed { get; private set; }
         public virtual bool IsTaskRoot { get; internal set; } = true;
         public View CurrentFocus => Window.CurrentFocus;
@@ -341,10 +342,12 @@ namespace Android.App
             if (known && top != null && !top.IsDestroyed) top.PerformResume();
         }
 
+        // as on a phone: the whole task is finished at once, so no activity in it comes back to the front meanwhile
         internal static void FinishAffinity(Activity a)
         {
-            foreach (var other in Activities) if (!other.IsFinishing) other.Finish();
-            if (!a.IsFinishing) a.Finish();
+            var task = Activities.Where(o => !o.IsFinishing).Append(a).Distinct().ToList();
+            foreach (var o in task) o.IsFinishing = true;
+            foreach (var o in task) o.Finish();
         }
 
         internal static void RequestPermissions(Activity a, string[] permissions, int requestCode)
