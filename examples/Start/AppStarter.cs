@@ -30,8 +30,8 @@ namespace SelvaVan.Start
     /// condition holds.</item>
     /// <item><see cref="Screen"/> (the view model on screen: the latest one shown whose activity is not finished),
     /// <see cref="Previous"/> (the one shown before it), <see cref="Screens"/> (all shown, in order). Fed by the
-    /// presenter (AldevoPresenter.Show reaches MvxAndroidViewPresenter.RequestShown) and by the activities the host
-    /// starts; closing a fragment is not followed.</item>
+    /// presenter's RequestShown, raised once a view is really up (its activity created, its fragment attached to its
+    /// container); closing a fragment is not followed.</item>
     /// <item><see cref="Stop"/>: the process ends and the device is put away.</item>
     /// <item><see cref="Alerts"/> (every alert dialog shown, e.g. by the app's AlertService) and <see cref="Answer"/>
     /// (taps a button of the latest open one).</item>
@@ -159,8 +159,9 @@ namespace SelvaVan.Start
         /// <summary>Waits until a <typeparamref name="TViewModel"/> is on screen and returns it.</summary>
         public static TViewModel WaitFor<TViewModel>() where TViewModel : class, IMvxViewModel
         {
-            WaitFor(() => Screen is TViewModel, typeof(TViewModel).Name);
-            return (TViewModel)Screen;
+            TViewModel shown = null;
+            WaitFor(() => (shown = Screen as TViewModel) != null, typeof(TViewModel).Name);
+            return shown;
         }
 
         static (int, int, int, int) Mark()
@@ -186,8 +187,7 @@ namespace SelvaVan.Start
                 if (ActivityHost.ResolveActivityType(intent.Component) == null) continue;
                 if (intent.Flags.HasFlag(ActivityFlags.ClearTask))
                     foreach (var other in ActivityHost.Activities) if (!other.IsFinishing) other.Finish();
-                var activity = ActivityHost.StartFromIntent(intent);
-                if (activity is IMvxView view && view.ViewModel != null) Shown(view.ViewModel);
+                ActivityHost.StartFromIntent(intent);
             }
         }
 

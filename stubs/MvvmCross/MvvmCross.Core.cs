@@ -874,16 +874,17 @@ namespace MvvmCross.Core.Navigation
             viewModel.Start();
         }
 
+        /// <summary>Starts Initialize, shows the view while it runs, and finishes when Initialize has.</summary>
         async Task Show(IMvxViewModel viewModel, IMvxBundle presentationBundle)
         {
             var task = viewModel.Initialize() ?? Task.CompletedTask;
             viewModel.InitializeTask = new MvxNotifyTask(task);
-            await task;
             var request = new MvxViewModelInstanceRequest(viewModel)
             {
                 PresentationValues = presentationBundle?.Data ?? new Dictionary<string, string>()
             };
             MvxViewDispatching.Show(request);
+            await task;
         }
 
         async Task<TResult> ShowForResult<TResult>(IMvxViewModelResult<TResult> viewModel, IMvxBundle presentationBundle, CancellationToken cancellationToken)

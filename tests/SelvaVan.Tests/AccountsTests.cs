@@ -98,7 +98,7 @@ namespace SelvaVan.Tests
         /// <summary>Taps the account's row: on a phone its detail fragment is shown in an AccountDetailContainerActivity.</summary>
         AccountDetailViewModel<T> Open<T>(AccountListViewModel list, string id) where T : Account.BaseAccountInfo
         {
-            list.AccountSelectedCommand.Execute(Rows(list).Single(r => r.AccountInfo.Id == id));
+            Run(list.AccountSelectedCommand, Rows(list).Single(r => r.AccountInfo.Id == id));
             AccountDetailViewModel<T> detail = null;
             WaitFor(() => (detail = (ActivityHost.Activities.LastOrDefault(a => !a.IsFinishing) as AccountDetailContainerActivity)?.SupportFragmentManager
                 .Fragments.OfType<IMvxFragmentView>().Select(f => f.ViewModel).OfType<AccountDetailViewModel<T>>().LastOrDefault()) != null, typeof(T).Name + " detail");
@@ -153,13 +153,13 @@ namespace SelvaVan.Tests
         {
             var checking = Checking();
 
-            checking.TransactionSelectedCommand.Execute(checking.QueryTransactions.SelectMany(s => s.Items).Single(t => t.Description == "Check 1001"));
+            Run(checking.TransactionSelectedCommand, checking.QueryTransactions.SelectMany(s => s.Items).Single(t => t.Description == "Check 1001"));
             var detail = WaitFor<TransactionDetailViewModel>();
             Assert.Equal("-$125.00", detail.TransactionAmount);
             Assert.StartsWith("iVBORw0KGgo", detail.CheckImage);
             Assert.NotNull(detail.CheckImageUserCommand);
 
-            detail.InquireUserCommand.Action.Execute(null);
+            Run(detail.InquireUserCommand);
             var inquiry = WaitFor<InquireTransactionViewModel>();
             Assert.False(inquiry.CompleteUserCommand.Enabled);
             inquiry.Value = "I did not write this check.";
@@ -178,7 +178,7 @@ namespace SelvaVan.Tests
         {
             var checking = Checking();
 
-            checking.UpdateFilterUserCommand.Action.Execute(null);
+            Run(checking.UpdateFilterUserCommand);
             var filter = WaitFor<FilterTransactionsViewModel>();
             Run(filter.Last30DaysUserCommand);
             filter.CheckNumberRangeFromText = checkFrom;
@@ -201,7 +201,7 @@ namespace SelvaVan.Tests
             var accounts = Mvx.Resolve<IAccountService>();
             try
             {
-                nickname.SelectedCommand.Execute(null);
+                Run(nickname.SelectedCommand);
                 var edit = WaitFor<EditNicknameViewModel>();
                 edit.CurrentNicknameText = "Trip fund";
                 Run(edit.CompleteUserCommand);
@@ -225,8 +225,8 @@ namespace SelvaVan.Tests
             var micr = Open<Account.ShareInfo>(Dashboard(), "S01").AccountInfos.OfType<MicrNumberViewModel>().Single();
             Assert.Equal("xxxxxx01", micr.Value);
 
-            micr.SelectedCommand.Execute(null);
-            WaitFor<AuthenticationCodeViewModel>().ValidateCodeCommand.Execute("123456");
+            Run(micr.SelectedCommand);
+            Run(WaitFor<AuthenticationCodeViewModel>().ValidateCodeCommand, "123456");
             Assert.EndsWith("S01", WaitFor<Core.ViewModels.Dialogs.MicrAccountNumberDialogViewModel>().MicrAccountNumber);
         }
     }

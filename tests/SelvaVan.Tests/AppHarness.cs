@@ -16,8 +16,9 @@
 //     Alerts / Answer(button)              alert dialogs shown (Title, Message, IsShowing); Answer taps a button of the
 //                                          latest open one (positive: OK by default)
 //     Settings / SecureStorage             the app's ISettings and ISecureStorageService (the device's)
-//     Shown<T>() / Run(command)             the latest shown T (also one inside a container, which is never on top);
-//                                          a screen's command run as its button would (it must be enabled)
+//     Shown<T>() / Run(command[, row])      the latest shown T (also one inside a container, which is never on top);
+//                                          a screen's command run as its button or row would (it must be enabled,
+//                                          shown and able to run)
 //     SignInToDashboard() / DashboardTab<T>()  jdoe signed in through the screens (password, one-time code, e-sign
 //                                          "not now", no quick login) up to the dashboard; a tab's view model
 //   Drive a screen as its view would: set the view model's bound properties, execute its commands, then WaitFor the next.
@@ -96,8 +97,15 @@ namespace SelvaVan.Tests
 
         protected static void Run(UserCommand command)
         {
-            Assert.True(command.Enabled, (command.Title ?? "command") + " is disabled");
-            command.Action.Execute(null);
+            Assert.True(command.Enabled && !command.Hidden, (command.Title ?? "command") + " is disabled or hidden");
+            Run(command.Action);
+        }
+
+        /// <summary>A tap on a list row, a cell or a link bound to <paramref name="command"/> (it must be able to run).</summary>
+        protected static void Run(System.Windows.Input.ICommand command, object parameter = null)
+        {
+            Assert.True(command.CanExecute(parameter), "the command can't run");
+            command.Execute(parameter);
         }
 
         /// <summary>
@@ -111,7 +119,7 @@ namespace SelvaVan.Tests
             login.Username = "jdoe";
             login.Password = "Passw0rd!";
             Run(login.LoginUserCommand);
-            WaitFor<AuthenticationCodeViewModel>().ValidateCodeCommand.Execute("123456");
+            Run(WaitFor<AuthenticationCodeViewModel>().ValidateCodeCommand, "123456");
             WaitFor(() => Screen is ESignViewModel || Screen is BaseEnableViewModel, "e-sign or quick login");
             if (Screen is ESignViewModel esign) Run(esign.NotNowUserCommand);
             while (Settle() is BaseEnableViewModel enable) Run(enable.NoThanksUserCommand);

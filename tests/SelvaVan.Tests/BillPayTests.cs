@@ -60,12 +60,12 @@ namespace SelvaVan.Tests
         {
             var landing = Landing();
             var review = Next<ReviewPayBillViewModel>(() => Run(landing.PrimaryUserCommand));
-            var from = Next<PayFromViewModel>(() => review.ShowBillPayCommand.Execute(null));
+            var from = Next<PayFromViewModel>(() => Run(review.ShowBillPayCommand));
             WaitFor(() => from.Options.Count > 0, "the accounts to pay from");
-            from.CellSelectedCommand.Execute(from.Options.Single(o => o.AccountFrom.AccountId == "S10"));
+            Run(from.CellSelectedCommand, from.Options.Single(o => o.AccountFrom.AccountId == "S10"));
             var to = Next<PayToViewModel>(() => Run(from.CompleteUserCommand));
             WaitFor(() => to.Options.Count > 0, "the payees");
-            to.CellSelectedCommand.Execute(to.Options.Single(o => o.Payee.PayeeId == "B802"));
+            Run(to.CellSelectedCommand, to.Options.Single(o => o.Payee.PayeeId == "B802"));
             var date = Next<PaymentDateViewModel>(() => Run(to.CompleteUserCommand));
 
             // The server's bill-pay dates: no weekend, no holiday; the calendar shows its months.
@@ -110,12 +110,12 @@ namespace SelvaVan.Tests
             Assert.Equal("One time", review.ReviewItems.OfType<ReviewPayBillViewModel.PayFrequencyRowViewModel>().Single().Value);
             Assert.Empty(review.ReviewItems.OfType<ReviewPayBillViewModel.NumberOfPaymentsRowViewModel>());
 
-            var frequency = Next<PayFrequencyViewModel>(() => review.RowSelectedCommand.Execute(review.ReviewItems.OfType<ReviewPayBillViewModel.PayFrequencyRowViewModel>().Single()));
+            var frequency = Next<PayFrequencyViewModel>(() => Run(review.RowSelectedCommand, review.ReviewItems.OfType<ReviewPayBillViewModel.PayFrequencyRowViewModel>().Single()));
             Assert.Equal("One time", frequency.Options.First().Frequency.DisplayValue);
-            frequency.CellSelectedCommand.Execute(frequency.Options.Single(o => o.Frequency.Value == "MONTHLY"));
+            Run(frequency.CellSelectedCommand, frequency.Options.Single(o => o.Frequency.Value == "MONTHLY"));
             Run(frequency.CompleteUserCommand);
             WaitFor(() => review.ReviewItems.OfType<ReviewPayBillViewModel.NumberOfPaymentsRowViewModel>().Any(), "the number of payments row");
-            var count = Next<NumberOfPaymentsViewModel>(() => review.RowSelectedCommand.Execute(review.ReviewItems.OfType<ReviewPayBillViewModel.NumberOfPaymentsRowViewModel>().Single()));
+            var count = Next<NumberOfPaymentsViewModel>(() => Run(review.RowSelectedCommand, review.ReviewItems.OfType<ReviewPayBillViewModel.NumberOfPaymentsRowViewModel>().Single()));
             Run(count.UnlimitedCommand);
             Run(count.CompleteUserCommand);
             Next<SuccessViewModel>(() => Run(review.CompleteReviewUserCommand));
@@ -128,7 +128,7 @@ namespace SelvaVan.Tests
         public void APaymentDateTheServerDoesNotAllowIsRefusedAndTheReviewStaysOpen()
         {
             var saturday = DateTime.Today.AddDays(((int)DayOfWeek.Saturday - (int)DateTime.Today.DayOfWeek + 7) % 7 + 7);
-            var (review, _) = ToReview(date => date.CalendarViewModel.SelectedDateChanged.Execute(new CalendarViewModel.DayViewModel(saturday)), 12.34m);
+            var (review, _) = ToReview(date => Run(date.CalendarViewModel.SelectedDateChanged, new CalendarViewModel.DayViewModel(saturday)), 12.34m);
 
             Run(review.CompleteReviewUserCommand);
             Assert.Contains("weekend", Answer().Message.ToString());
@@ -142,7 +142,7 @@ namespace SelvaVan.Tests
         ManagePaymentViewModel ManageSeededPayment(PendingPaymentsViewModel pending)
         {
             WaitFor(() => pending.Rows.Any(r => r.PendingPayment.PaymentId == "Y9001"), "the seeded pending payment");
-            var manage = Next<ManagePaymentViewModel>(() => pending.RowSelectedCommand.Execute(pending.Rows.Single(r => r.PendingPayment.PaymentId == "Y9001")));
+            var manage = Next<ManagePaymentViewModel>(() => Run(pending.RowSelectedCommand, pending.Rows.Single(r => r.PendingPayment.PaymentId == "Y9001")));
             WaitFor(() => !manage.IsLoading && manage.ReviewItems.Count >= 5, "the payment's rows");
             return manage;
         }
@@ -154,18 +154,18 @@ namespace SelvaVan.Tests
             var manage = ManageSeededPayment(pending);
             Assert.Equal("$65.00", manage.ReviewItems.OfType<ReviewPayBillViewModel.BillPayeeAmountRowViewModel>().Single().Value);
 
-            var amount = Next<EditAmountViewModel>(() => manage.RowSelectedCommand.Execute(manage.ReviewItems.OfType<ReviewPayBillViewModel.BillPayeeAmountRowViewModel>().Single()));
+            var amount = Next<EditAmountViewModel>(() => Run(manage.RowSelectedCommand, manage.ReviewItems.OfType<ReviewPayBillViewModel.BillPayeeAmountRowViewModel>().Single()));
             amount.Value = 70.5m;
             Run(amount.UpdateUserCommand);
             var fromTo = manage.ReviewItems.OfType<FromToRowViewModel<PaymentFromAccount, PaymentToAccount>>().Single();
             var from = Next<EditPayFromViewModel>(() => fromTo.FromAccountSelectedAction());
             WaitFor(() => from.Options.Count > 1, "the accounts to pay from");
-            from.CellSelectedCommand.Execute(from.Options.Single(o => o.AccountFrom.AccountId == "S01"));
+            Run(from.CellSelectedCommand, from.Options.Single(o => o.AccountFrom.AccountId == "S01"));
             Run(from.UpdateUserCommand);
-            var date = Next<EditPaymentDateViewModel>(() => manage.RowSelectedCommand.Execute(manage.ReviewItems.OfType<ReviewPayBillViewModel.PaymentRowViewModel>().Single()));
+            var date = Next<EditPaymentDateViewModel>(() => Run(manage.RowSelectedCommand, manage.ReviewItems.OfType<ReviewPayBillViewModel.PaymentRowViewModel>().Single()));
             var newDate = date.SelectedDate.Date.AddDays(1);
             while (newDate.DayOfWeek == DayOfWeek.Saturday || newDate.DayOfWeek == DayOfWeek.Sunday || Bank.Holidays.Contains(newDate)) newDate = newDate.AddDays(1);
-            date.CalendarViewModel.SelectedDateChanged.Execute(new CalendarViewModel.DayViewModel(newDate));
+            Run(date.CalendarViewModel.SelectedDateChanged, new CalendarViewModel.DayViewModel(newDate));
             Run(date.CompleteUserCommand);
             WaitFor(() => manage.ReviewItems.OfType<ReviewPayBillViewModel.BillPayeeAmountRowViewModel>().Single().Value == "$70.50", "the new amount on the payment");
             Run(manage.UpdateUserCommand);
@@ -176,7 +176,7 @@ namespace SelvaVan.Tests
             WaitFor<PendingPaymentsViewModel>();
             manage = ManageSeededPayment(pending);
             var confirm = Next<DeleteConfirmationDialogViewModel>(() => Run(manage.DeleteUserCommand));
-            confirm.ActionCommand.Action.Execute(null);
+            Run(confirm.ActionCommand);
             Settle();
             WaitFor(() => stored.Status == "Cancelled", "the delete at the server");
             WaitFor(() => pending.Rows.All(r => r.PendingPayment.PaymentId != "Y9001"), "the payment off the list");
@@ -209,7 +209,7 @@ namespace SelvaVan.Tests
             phone.Value = "2175550199";
             Run(phone.CompleteUserCommand);
             WaitFor(() => review.ReviewItems.Count >= 5, "the review rows");
-            var nickname = Next<EnterPayeeNicknameViewModel>(() => review.RowSelectedCommand.Execute(review.ReviewItems.Last()));
+            var nickname = Next<EnterPayeeNicknameViewModel>(() => Run(review.RowSelectedCommand, review.ReviewItems.Last()));
             nickname.Value = "Gas";
             Run(nickname.CompleteUserCommand);
             Next<SuccessViewModel>(() => Run(review.CompleteReviewUserCommand));
@@ -220,15 +220,15 @@ namespace SelvaVan.Tests
             WaitFor(() => payees.Rows.Count == 4, "the new payee on the list");
 
             // Manage: the nickname (the last row) is edited; then the payee is deleted once the member confirms.
-            var manage = Next<ManagePayeeViewModel>(() => payees.RowSelectedCommand.Execute(payees.Rows.Single(r => r.PayeeInfo.PayeeId == added.PayeeId)));
+            var manage = Next<ManagePayeeViewModel>(() => Run(payees.RowSelectedCommand, payees.Rows.Single(r => r.PayeeInfo.PayeeId == added.PayeeId)));
             WaitFor(() => manage.PayeeInfos?.Count == 6, "the payee's rows");
-            var edit = Next<EditNicknameViewModel>(() => manage.RowSelectedCommand.Execute(manage.PayeeInfos.Last()));
+            var edit = Next<EditNicknameViewModel>(() => Run(manage.RowSelectedCommand, manage.PayeeInfos.Last()));
             edit.Value = "Gas bill";
             Run(edit.UpdateUserCommand);
             WaitFor(() => added.NickName == "Gas bill", "the new nickname at the server");
             var confirm = Next<DeleteConfirmationDialogViewModel>(() => Run(manage.DeletePayeeUserCommand));
             Settle();
-            confirm.ActionCommand.Action.Execute(null);
+            Run(confirm.ActionCommand);
             WaitFor(() => !added.Active, "the delete at the server");
             WaitFor(() => payees.Rows.Count == 3, "the payee off the list");
         }
@@ -251,8 +251,8 @@ namespace SelvaVan.Tests
             var row = Rows(history).Single();
             Assert.Equal(("$88.40", "Riverton Power and Light"), (row.Amount, row.Nickname));
 
-            var detail = Next<BillPayHistoryItemDetailViewModel>(() => history.ItemSelectedCommand.Execute(row));
-            var inquiry = Next<BillPayHistoryInquiryViewModel>(() => detail.InquiryCommand.Execute(null));
+            var detail = Next<BillPayHistoryItemDetailViewModel>(() => Run(history.ItemSelectedCommand, row));
+            var inquiry = Next<BillPayHistoryInquiryViewModel>(() => Run(detail.InquiryCommand));
             Assert.False(inquiry.CompleteUserCommand.Enabled);
             inquiry.Value = "I was charged twice.";
             Next<SuccessViewModel>(() => Run(inquiry.CompleteUserCommand));

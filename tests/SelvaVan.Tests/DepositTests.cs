@@ -66,7 +66,7 @@ namespace SelvaVan.Tests
             Run(amountStep.CompleteUserCommand);
             var to = WaitFor<DepositToViewModel>();
             WaitFor(() => to.Options != null, "the deposit accounts");
-            to.CellSelectedCommand.Execute(to.Options.Single(o => o.Info.Id == "S10"));
+            Run(to.CellSelectedCommand, to.Options.Single(o => o.Info.Id == "S10"));
             Run(to.CompleteUserCommand);
             return (review, WaitFor<ScanCheckViewModel>());
         }
@@ -133,14 +133,14 @@ namespace SelvaVan.Tests
             Assert.Equal((13.31m, "Pending"), (row.Info.Amount, row.DepositStatus));
             Assert.Equal(DateTime.Today.ToString(@"dd\.MM\.yy") + " | Checking", row.DepositDescription);
 
-            history.DepositSelected.Execute(row);
+            Run(history.DepositSelected, row);
             var manage = WaitFor<ManageDepositViewModel>();
             WaitFor(() => manage.Items.Count == 3, "the deposit's details");
             Assert.Equal("13.31", ((ManageDepositViewModel.DepositAmountToRowViewModel)manage.Items[0]).FromAccountDescription);
             var frontRow = (ReviewDepositViewModel.CheckImageRowViewModel)manage.Items[1];
             Assert.Equal((sent.Items[0].FrontImage, sent.Items[0].BackImage), (frontRow.ImageData, ((ReviewDepositViewModel.CheckImageRowViewModel)manage.Items[2]).ImageData));
 
-            manage.RowSelectedCommand.Execute(frontRow);
+            Run(manage.RowSelectedCommand, frontRow);
             Assert.Equal(sent.Items[0].FrontImage, WaitFor<CheckImageViewModel>().Image);
         }
 
@@ -185,7 +185,7 @@ namespace SelvaVan.Tests
             // the scan screen's back button (the account step again), that step closed: the review with its submit
             ActivityHost.Activities.OfType<ScanCheckActivity>().Single(a => !a.IsFinishing).FindViewById(SelvaVan.Droid.Resource.Id.back).PerformClick();
             WaitFor(() => Screen is DepositToViewModel, "the account step");
-            ((DepositToViewModel)Screen).CloseModalCommand.Execute(null);
+            Run(((DepositToViewModel)Screen).CloseModalCommand);
             Run(review.CompleteReviewUserCommand);
 
             WaitFor(() => Alerts.Any(a => a.Message == refusal), "the refusal");

@@ -12,6 +12,7 @@ using SelvaVan.Core.Services.API.Account;
 using SelvaVan.Core.Utilities;
 using SelvaVan.Core.ViewModels;
 using SelvaVan.Core.ViewModels.Dashboard;
+using SelvaVan.Core.ViewModels.Dashboard.More.Settings;
 using SelvaVan.Core.ViewModels.Dashboard.Settings;
 using SelvaVan.Core.ViewModels.Dialogs;
 using SelvaVan.Core.ViewModels.Login;
@@ -97,7 +98,7 @@ namespace SelvaVan.Tests
 
             var code = WaitFor<AuthenticationCodeViewModel>();
             Assert.Contains("xxx-xxx-0100", code.Message);
-            code.ValidateCodeCommand.Execute("123456");
+            Run(code.ValidateCodeCommand, "123456");
             var esign = WaitFor<ESignViewModel>();
             Run(esign.NotNowUserCommand);
             // The stand-in device has no fingerprint sensor: the PIN is offered first.
@@ -136,12 +137,12 @@ namespace SelvaVan.Tests
             StartApp();
             SignIn("olock", "Lock#Otp1");
             var code = WaitFor<AuthenticationCodeViewModel>();
-            code.ValidateCodeCommand.Execute("000000");
+            Run(code.ValidateCodeCommand, "000000");
             Settle();
             Assert.StartsWith("The code you entered is incorrect. 2 attempt(s) left", code.ErrorMessage);
-            code.ValidateCodeCommand.Execute("000001");
+            Run(code.ValidateCodeCommand, "000001");
             Settle();
-            code.ValidateCodeCommand.Execute("000002");
+            Run(code.ValidateCodeCommand, "000002");
             var locked = WaitFor<LockedOutAuthCodeViewModel>();
             Assert.Contains("locked", locked.Subtitle);
 
@@ -173,13 +174,13 @@ namespace SelvaVan.Tests
         {
             StartApp();
             SignIn("jesign", "Agree#1");
-            WaitFor<AuthenticationCodeViewModel>().ValidateCodeCommand.Execute("173205");
+            Run(WaitFor<AuthenticationCodeViewModel>().ValidateCodeCommand, "173205");
             Run(WaitFor<ESignViewModel>().IAgreeUserCommand);
             WaitFor<EnablePINViewModel>();
 
             StartApp();
             SignIn("jesign", "Agree#1");
-            WaitFor<AuthenticationCodeViewModel>().ValidateCodeCommand.Execute("173205");
+            Run(WaitFor<AuthenticationCodeViewModel>().ValidateCodeCommand, "173205");
             WaitFor<EnablePINViewModel>();
             Assert.DoesNotContain(Screens, s => s is ESignViewModel);
         }
@@ -260,6 +261,7 @@ namespace SelvaVan.Tests
             Run(dashboard.SignOffUserCommand);
             Run(WaitFor<SignOffDialogViewModel>().ActionCommand);
             WaitFor<LoginViewModel>();
+            Opened<SelvaVan.Droid.Activities.Login.LoginActivity>();
             var accounts = await Load.Get().WithOptions(Load.ProxyOptions.DisabledUserAlert).Call(Mvx.Resolve<IAccountService>().GetAccounts);
             Assert.Equal((int)SelvaVan.Core.Services.API.HttpStatusCode.NoHealth, accounts.Value.HttpStatusCode);
         }
@@ -320,14 +322,20 @@ namespace SelvaVan.Tests
 
         static bool Until(Func<bool> condition) => System.Threading.SpinWait.SpinUntil(condition, TimeSpan.FromSeconds(15));
 
+        /// <summary>The screen's activity really opened: it is the open activity on top, the ones before it are gone.</summary>
+        static void Opened<TActivity>() where TActivity : Android.App.Activity =>
+            Assert.IsType<TActivity>(Android.App.ActivityHost.Activities.Last(a => !a.IsFinishing));
+
         [Fact]
         public async Task LogoutClearsTheDeviceAndReturnsToLogin()
         {
             SignInToDashboard();
-            // What the settings list's log out row opens.
-            await Mvx.Resolve<IMvxNavigationService>().Navigate<LogoutDialogViewModel>();
+            SettingsListViewModel settings = null;
+            WaitFor(() => (settings = Shown<SettingsListViewModel>()) != null && settings.Rows.Count > 0, "the settings list");
+            Run(settings.RowSelectedCommand, settings.Rows.OfType<SettingsListViewModel.LogoutRowViewModel>().Single());
             Run(WaitFor<LogoutDialogViewModel>().ActionCommand);
             WaitFor<LoginViewModel>();
+            Opened<SelvaVan.Droid.Activities.Login.LoginActivity>();
             Assert.Null(await SecureStorage.Get(SecureKeys.Username));
             var accounts = await Load.Get().WithOptions(Load.ProxyOptions.DisabledUserAlert).Call(Mvx.Resolve<IAccountService>().GetAccounts);
             Assert.Equal((int)SelvaVan.Core.Services.API.HttpStatusCode.NoHealth, accounts.Value.HttpStatusCode);
@@ -342,7 +350,8 @@ namespace SelvaVan.Tests
             try
             {
                 SignIn("jdoe", "Passw0rd!");
-                WaitFor(() => Screens.Any(s => s is SystemMaintenanceViewModel), "system maintenance");
+                WaitFor<SystemMaintenanceViewModel>();
+                Opened<SelvaVan.Droid.Activities.SystemMaintenanceActivity>();
             }
             finally
             {
@@ -361,7 +370,7 @@ namespace SelvaVan.Tests
             connectivity.ActiveNetworkInfo = null;
             try
             {
-                code.ValidateCodeCommand.Execute("123456");
+                Run(code.ValidateCodeCommand, "123456");
                 WaitFor<NetworkUnavailableDialogViewModel>();
             }
             finally

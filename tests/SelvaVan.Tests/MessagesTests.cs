@@ -76,7 +76,7 @@ namespace SelvaVan.Tests
             Assert.Contains(notice, landing.Sections[0].Items);
             Assert.Equal(new[] { 302, 303 }, Thread(landing, "Auto loan payoff").Messages.Select(m => m.MessageID));
 
-            landing.ThreadSelectedCommand.Execute(notice);
+            Run(landing.ThreadSelectedCommand, notice);
             var detail = WaitFor<MessageCenterDetailViewModel>();
             Assert.Equal("Holiday hours", detail.Title);
             WaitFor(() => !notice.ContainsUnread && dashboard.MessageButtonAction.Title == "", "the badge cleared");
@@ -110,7 +110,7 @@ namespace SelvaVan.Tests
             var categories = Shown<MessageCategorySelectionViewModel>();
             Assert.Equal(new[] { "General", "Loan questions", "Contact information" }, categories.Options.Take(3).Select(o => o.Description));
             Assert.True(categories.Options[0].Selected);
-            categories.CellSelectedCommand.Execute(categories.Options.Single(o => o.Description == "Contact information"));
+            Run(categories.CellSelectedCommand, categories.Options.Single(o => o.Description == "Contact information"));
             Run(categories.CompleteUserCommand);
 
             // An empty subject or body cannot go on.
@@ -134,7 +134,7 @@ namespace SelvaVan.Tests
         public void HelpFromLoginListsTheServersSectionsSearchesAndOpensAnAnswer()
         {
             var login = Assert.IsType<LoginViewModel>(StartApp());
-            login.ShowHelpCommand.Execute(null);
+            Run(login.ShowHelpCommand);
             var landing = WaitFor<HelpLandingViewModel>();
             WaitFor(() => landing.LoadingState == HelpLandingViewModel.State.CompletedLoading, "the help content");
             Assert.Equal(new[] { "Depositing checks", "Getting into your accounts", "Moving money", "Paying bills" },
@@ -142,7 +142,7 @@ namespace SelvaVan.Tests
 
             landing.QueryString = "limit";
             Assert.Equal("Depositing checks", landing.QuerySections.Single().Name);
-            landing.HelpSelectedCommand.Execute(landing.QuerySections[0].Items[0]);
+            Run(landing.HelpSelectedCommand, landing.QuerySections[0].Items[0]);
             var detail = WaitFor<HelpDetailViewModel>();
             Assert.Equal("What is my limit?", detail.Question);
             Assert.Equal("You can deposit up to $5,000 a day.", detail.Answer);

@@ -50,7 +50,7 @@ namespace SelvaVan.Tests
         T Select<T>(System.Windows.Input.ICommand command, RowViewModel row) where T : class, MvvmCross.Core.ViewModels.IMvxViewModel
         {
             var before = Screens.OfType<T>().Count();
-            command.Execute(row);
+            Run(command, row);
             // A fragment screen (profile, app and login) is shown inside the More container, which is shown after it.
             WaitFor(() => Screens.OfType<T>().Count() > before, typeof(T).Name);
             return Screens.OfType<T>().Last();
@@ -64,7 +64,7 @@ namespace SelvaVan.Tests
             var login = await ReturningLogin(locationGranted: true);
             Assert.False(login.FindATMsUserCommand.Hidden);
 
-            login.FindATMsUserCommand.Action.Execute(null);
+            Run(login.FindATMsUserCommand);
             var locator = WaitFor<ATMLocatorViewModel>();
             WaitFor(() => locator.Locations != null, "the locations");
 
@@ -95,7 +95,7 @@ namespace SelvaVan.Tests
         {
             var login = await ReturningLogin(locationGranted: false);
 
-            login.FindATMsUserCommand.Action.Execute(null);
+            Run(login.FindATMsUserCommand);
             var locator = WaitFor<ATMLocatorViewModel>();
             Settle();
             System.Threading.Thread.Sleep(600); // longer than the locator's search debounce
@@ -120,7 +120,7 @@ namespace SelvaVan.Tests
             try
             {
                 edit.Value = "jane.doe@example.org";
-                edit.CompleteUserCommand.Action.Execute(null);
+                Run(edit.CompleteUserCommand);
                 WaitFor(() => info.Sections.Count == 3 && Values(info, 2)[0] == "jane.doe@example.org", "the new email on Personal Info");
                 Assert.Equal("jane.doe@example.org", Mvx.Resolve<ISettingsService>().PersonalData(default).Result.Info.EmailAddresses[0].EmailAddress);
             }
@@ -142,13 +142,12 @@ namespace SelvaVan.Tests
             WaitFor(() => info.Sections.Count == 3, "the personal data");
             var before = Values(info, section);
 
-            info.RowSelectedCommand.Execute(info.Sections[section].Items[0]);
+            Run(info.RowSelectedCommand, info.Sections[section].Items[0]);
             WaitFor(() => Screen is IFieldEntryViewModel<string>, "the edit screen");
             dynamic edit = Screen;
             edit.Value = value;
             AsyncUserCommand complete = edit.CompleteUserCommand;
-            Assert.True(complete.Enabled);
-            complete.Action.Execute(null);
+            Run(complete);
 
             WaitFor(() => Alerts.Any(a => a.IsShowing), "the refusal");
             Assert.Contains("not valid", Alerts.Last().Message);

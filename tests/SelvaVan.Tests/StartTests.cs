@@ -40,10 +40,10 @@ namespace SelvaVan.Tests
             Settings.AddOrUpdateValue(SettingsKeys.LastShutdown, DateTime.Today.AddDays(-daysAgo));
 
             StartApp(keepDevice: true);
-            // Balance preview has no preview session with this server: its loading fails and each failure is alerted.
+            // The first screen shown. Balance preview has no preview session with this server: its loading fails, is
+            // alerted, and the app goes on to Login.
+            Assert.IsType(expected, Screens[0]);
             while (Alerts.Any(a => a.IsShowing)) Answer();
-
-            Assert.IsType(expected, Settle());
         }
     }
 }

@@ -30,12 +30,6 @@ namespace SelvaVan.Tests
     {
         public TransfersTests(BankServerFixture server) : base(server) { }
 
-        static void Run(UserCommand command)
-        {
-            Assert.True(command.Enabled && !command.Hidden, (command.Title ?? "command") + " is disabled or hidden");
-            command.Action.Execute(null);
-        }
-
         /// <summary>Does <paramref name="act"/>, then waits until a <typeparamref name="T"/> not shown before is shown; returns it.</summary>
         T Next<T>(Action act) where T : class
         {
@@ -78,9 +72,9 @@ namespace SelvaVan.Tests
         {
             var from = Next<TransferFromViewModel>(() => Run(landing.PrimaryUserCommand));
             var review = Shown<ReviewTransferViewModel>();
-            from.CellSelectedCommand.Execute(Option(from.Options, fromId));
+            Run(from.CellSelectedCommand, Option(from.Options, fromId));
             var to = Next<TransferToViewModel>(() => Run(from.CompleteUserCommand));
-            to.CellSelectedCommand.Execute(Option(to.Options, toId));
+            Run(to.CellSelectedCommand, Option(to.Options, toId));
             var before = Screens.Count;
             Run(to.CompleteUserCommand);
             WaitFor(() => Screens.Count > before || Screen != to, "the step after \"to\"");
@@ -107,7 +101,7 @@ namespace SelvaVan.Tests
 
             // Two deposit accounts: the review offers a memo.
             var memoRow = review.ReviewItems.OfType<ReviewTransferViewModel.MemoRowViewModel>().Single();
-            var memo = Next<TransferMemoViewModel>(() => review.RowSelectedCommand.Execute(memoRow));
+            var memo = Next<TransferMemoViewModel>(() => Run(review.RowSelectedCommand, memoRow));
             memo.Value = "Lunch money";
             Run(memo.CompleteUserCommand);
             Settle();
@@ -130,7 +124,7 @@ namespace SelvaVan.Tests
             var (review, next) = Choose(landing, "S70", "S91");
             var date = Assert.IsType<TransferDateViewModel>(next);
             var day = DateTime.Today.AddDays(3);
-            date.CalendarViewModel.SelectedDateChanged.Execute(new CalendarViewModel.DayViewModel(day));
+            Run(date.CalendarViewModel.SelectedDateChanged, new CalendarViewModel.DayViewModel(day));
             Assert.Equal(day, date.SelectedDate);
             var amount = Next<TransferAmountViewModel>(() => Run(date.CompleteUserCommand));
             amount.Value = 15m;
@@ -152,10 +146,10 @@ namespace SelvaVan.Tests
             }
             WaitFor(() => Listed(manage) != null, "the scheduled transfer listed");
 
-            var review2 = Next<ReviewScheduledTransferViewModel>(() => manage.SelectionChangedCommand.Execute(Listed(manage)));
+            var review2 = Next<ReviewScheduledTransferViewModel>(() => Run(manage.SelectionChangedCommand, Listed(manage)));
             var amountRow = review2.ReviewItems.OfType<ReviewTransferViewModel.TransferAmountRowViewModel>().Single();
             Assert.Equal("$15.00", amountRow.Value);
-            var update = Next<UpdateTransferAmountViewModel>(() => review2.RowSelectedCommand.Execute(amountRow));
+            var update = Next<UpdateTransferAmountViewModel>(() => Run(review2.RowSelectedCommand, amountRow));
             Assert.False(update.CompleteUserCommand.Enabled);
             update.Value = 75m;
             Run(update.CompleteUserCommand);
@@ -165,7 +159,7 @@ namespace SelvaVan.Tests
             Assert.Equal(75m, Api.GetPendingTransfers(default).Result.PendingTransfers.Single(t => t.TransferID == scheduled.TransferID).Amount);
 
             WaitFor(() => Listed(manage) != null, "the scheduled transfer listed again");
-            review2 = Next<ReviewScheduledTransferViewModel>(() => manage.SelectionChangedCommand.Execute(Listed(manage)));
+            review2 = Next<ReviewScheduledTransferViewModel>(() => Run(manage.SelectionChangedCommand, Listed(manage)));
             Assert.Equal("$75.00", review2.ReviewItems.OfType<ReviewTransferViewModel.TransferAmountRowViewModel>().Single().Value);
             var count = manage.PendingTransfers.First().Items.Count;
             var confirm = Next<DeleteConfirmationDialogViewModel>(() => Run(review2.DeleteUserCommand));
@@ -184,7 +178,7 @@ namespace SelvaVan.Tests
             TransferAmountViewModel amount;
             if (next is IRAContributionYearViewModel year)
             {
-                year.CellSelectedCommand.Execute(year.Options[1]);
+                Run(year.CellSelectedCommand, year.Options[1]);
                 amount = Next<TransferAmountViewModel>(() => Run(year.CompleteUserCommand));
             }
             else
@@ -198,7 +192,7 @@ namespace SelvaVan.Tests
             Assert.Equal(s70, Available("S70"));
 
             var amountRow = review.ReviewItems.OfType<ReviewTransferViewModel.TransferAmountRowViewModel>().Single();
-            amount = Next<TransferAmountViewModel>(() => review.RowSelectedCommand.Execute(amountRow));
+            amount = Next<TransferAmountViewModel>(() => Run(review.RowSelectedCommand, amountRow));
             amount.Value = 100m;
             Run(amount.CompleteUserCommand);
             Settle();
@@ -216,7 +210,7 @@ namespace SelvaVan.Tests
             Assert.Contains(Rows(), r => r.HistoryInfo.Id == "X6001" && r.Amount == "$200.00" && r.PayorName == "From Checking - S10");
 
             var filters = Next<TransferHistoryFiltersViewModel>(() => Run(history.UpdateFilterUserCommand));
-            filters.Last90DaysUserCommand.Action.Execute(null);
+            Run(filters.Last90DaysUserCommand);
             filters.AmountRangeFromText = "150";
             filters.AmountRangeToText = "300";
             Run(filters.UpdateFilterUserCommand);
@@ -224,10 +218,10 @@ namespace SelvaVan.Tests
             Assert.All(Rows(), r => Assert.InRange(r.HistoryInfo.Amount, 150m, 300m));
             var row = Rows().Single(r => r.HistoryInfo.Id == "X6001");
 
-            var detail = Next<TransferHistoryDetailViewModel>(() => history.ItemSelectedCommand.Execute(row));
+            var detail = Next<TransferHistoryDetailViewModel>(() => Run(history.ItemSelectedCommand, row));
             Assert.Equal(new[] { "Checking - S10", "Primary Savings - S01", "X6001", "200.00", "Completed" },
                 detail.TransferHistoryDetails.Skip(1).Select(d => d.Value));
-            var inquiry = Next<TransferHistoryInquiryViewModel>(() => detail.InquiryCommand.Execute());
+            var inquiry = Next<TransferHistoryInquiryViewModel>(() => Run(detail.InquiryCommand));
             Assert.False(inquiry.CompleteUserCommand.Enabled);
             inquiry.Value = "I did not make this transfer.";
             var success = Next<SuccessViewModel>(() => Run(inquiry.CompleteUserCommand));
@@ -252,8 +246,8 @@ namespace SelvaVan.Tests
         {
             var accounts = TransferAccounts(SignInToTransfers());
             var review = Next<ReviewAddTransferViewModel>(() => Run(accounts.AddTransferAccountUserCommand));
-            var type = Next<TypeOfAccountViewModel>(() => review.ShowTypeOfAccountCommand.Execute());
-            type.CellSelectedCommand.Execute(type.Options[0]);
+            var type = Next<TypeOfAccountViewModel>(() => Run(review.ShowTypeOfAccountCommand));
+            Run(type.CellSelectedCommand, type.Options[0]);
             var disclaimer = Next<ExternalTransferAccountDisclaimerViewModel>(() => Run(type.CompleteUserCommand));
             var routing = Next<BankRoutingNumberViewModel>(() => Run(disclaimer.AgreeUserCommand));
             foreach (var bad in new[] { "123456789", "021000021" })
@@ -272,7 +266,7 @@ namespace SelvaVan.Tests
             Run(number.CompleteUserCommand);
             Settle();
             var nicknameRow = (NameValueRowViewModel)review.TransferInfo[(int)ReviewAddTransferViewModel.RowType.Nickname];
-            var nickname = Next<TransferAccountNicknameViewModel>(() => review.RowSelectedCommand.Execute(nicknameRow));
+            var nickname = Next<TransferAccountNicknameViewModel>(() => Run(review.RowSelectedCommand, nicknameRow));
             nickname.Value = "Demo checking";
             Run(nickname.CompleteUserCommand);
             Settle();
@@ -291,7 +285,7 @@ namespace SelvaVan.Tests
             var accounts = TransferAccounts(SignInToTransfers());
             var row = accounts.Accounts.SelectMany(s => s.Items).Single(r => r.PayeeInfo.PayeeId == "P502");
             Assert.Equal(Image.BulletError, row.AccessoryImage);
-            var manage = Next<ManageTransferAccountViewModel>(() => accounts.AccountSelectedCommand.Execute(row));
+            var manage = Next<ManageTransferAccountViewModel>(() => Run(accounts.AccountSelectedCommand, row));
             Assert.True(manage.DeleteAccountUserCommand.Hidden);
             var confirm = Next<ConfirmDepositViewModel>(() => Run(manage.ConfirmAccountUserCommand));
 
@@ -309,8 +303,8 @@ namespace SelvaVan.Tests
             WaitFor(() => accounts.Accounts.SelectMany(s => s.Items).Single(r => r.PayeeInfo.PayeeId == "P502").PayeeInfo.PayeeStatus
                 == Core.Models.API.Transfer.GetTransferPayee.PayeeStatus.ACTIVE, "the confirmed account listed");
             row = accounts.Accounts.SelectMany(s => s.Items).Single(r => r.PayeeInfo.PayeeId == "P502");
-            manage = Next<ManageTransferAccountViewModel>(() => accounts.AccountSelectedCommand.Execute(row));
-            var nickname = Next<TransferAccountNicknameViewModel>(() => manage.RowSelectedCommand.Execute(manage.Rows.Last()));
+            manage = Next<ManageTransferAccountViewModel>(() => Run(accounts.AccountSelectedCommand, row));
+            var nickname = Next<TransferAccountNicknameViewModel>(() => Run(manage.RowSelectedCommand, manage.Rows.Last()));
             nickname.Value = "Rainy day";
             Run(nickname.CompleteUserCommand);
             WaitFor(() => Api.GetTransferPayees(default).Result.Accounts.Single(p => p.PayeeId == "P502").AccountNickName == "Rainy day", "the new nickname at the server");
@@ -322,14 +316,14 @@ namespace SelvaVan.Tests
             var landing = SignInToTransfers();
             var accounts = TransferAccounts(landing);
             var row = accounts.Accounts.SelectMany(s => s.Items).Single(r => r.PayeeInfo.AccountNumber == "1000456");
-            var manage = Next<ManageTransferAccountViewModel>(() => accounts.AccountSelectedCommand.Execute(row));
+            var manage = Next<ManageTransferAccountViewModel>(() => Run(accounts.AccountSelectedCommand, row));
             var confirm = Next<DeleteConfirmationDialogViewModel>(() => Run(manage.DeleteAccountUserCommand));
             confirm.DoConfirm();
             WaitFor(() => !Api.GetTransferPayees(default).Result.Accounts.Any(p => p.AccountNumber == "1000456"), "the member deleted");
 
             var review = Next<ReviewAddTransferViewModel>(() => Run(accounts.AddTransferAccountUserCommand));
-            var type = Next<TypeOfAccountViewModel>(() => review.ShowTypeOfAccountCommand.Execute());
-            type.CellSelectedCommand.Execute(type.Options.Single(o => o.AccountType == Core.Models.AccountType.AldevoMember));
+            var type = Next<TypeOfAccountViewModel>(() => Run(review.ShowTypeOfAccountCommand));
+            Run(type.CellSelectedCommand, type.Options.Single(o => o.AccountType == Core.Models.AccountType.AldevoMember));
             var number = Next<MembershipAccountNumberViewModel>(() => Run(type.CompleteUserCommand));
             number.Value = "1000456";
             var lastName = Next<LastNameViewModel>(() => Run(number.CompleteUserCommand));
@@ -342,7 +336,7 @@ namespace SelvaVan.Tests
 
             var (transfer, next) = Choose(landing, "S70", payee.PayeeId);
             var member = Assert.IsType<TransferToMemberViewModel>(next);
-            member.CellSelectedCommand.Execute(member.Options.Single(o => o.TransferAccountInfo.AccountId == "S10"));
+            Run(member.CellSelectedCommand, member.Options.Single(o => o.TransferAccountInfo.AccountId == "S10"));
             var amount = Next<TransferAmountViewModel>(() => Run(member.CompleteUserCommand));
             amount.Value = 25m;
             Run(amount.CompleteUserCommand);

@@ -599,7 +599,8 @@ namespace MvvmCross.Droid.Views
     /// <summary>
     /// The Android presenter: finds each request's view and presentation attribute, then shows an activity (an intent
     /// carrying the request, started from the top activity or the application context) or a fragment (in its host
-    /// activity's container, the host being shown first when it is not on top). Every shown request is kept.
+    /// activity's container, the host being shown first when it is not on top). A request counts as shown, is kept and
+    /// raises RequestShown only once its view is up: its activity created, its fragment attached (<see cref="ViewShown"/>).
     /// </summary>
     public class MvxAndroidViewPresenter : MvxViewPresenter, IMvxAndroidViewPresenter
     {
@@ -609,7 +610,7 @@ namespace MvvmCross.Droid.Views
 
         public MvxAndroidViewPresenter(IEnumerable<Assembly> androidViewAssemblies) { AndroidViewAssemblies = androidViewAssemblies ?? new Assembly[0]; }
 
-        /// <summary>The requests shown so far (the last one is what is on screen).</summary>
+        /// <summary>The requests whose views came up so far (the last one is what is on screen).</summary>
         public IReadOnlyList<MvxViewModelRequest> ShownRequests { get { lock (_shown) return _shown.ToArray(); } }
         public static event EventHandler<MvxViewModelRequest> RequestShown;
 
@@ -662,9 +663,16 @@ namespace MvvmCross.Droid.Views
         public override void Show(MvxViewModelRequest request)
         {
             var attribute = GetPresentationAttribute(request.ViewModelType);
+            ActionFor(attribute.GetType()).ShowAction(attribute.ViewType, attribute, request);
+        }
+
+        /// <summary>Called by a view once it is up (activity created, fragment attached to its container): the request of its view model is shown.</summary>
+        public void ViewShown(IMvxViewModel viewModel)
+        {
+            if (viewModel == null) return;
+            var request = new MvxViewModelInstanceRequest(viewModel);
             lock (_shown) _shown.Add(request);
             RequestShown?.Invoke(this, request);
-            ActionFor(attribute.GetType()).ShowAction(attribute.ViewType, attribute, request);
         }
 
         public override void ChangePresentation(MvxPresentationHint hint)

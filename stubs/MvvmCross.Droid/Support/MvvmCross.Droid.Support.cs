@@ -201,11 +201,13 @@ namespace MvvmCross.Droid.Support.V7.AppCompat
             Listener?.OnCreate(this, bundle);
             this.OnViewCreate(bundle);
         }
-        /// <summary>Once the activity's own OnCreate has set its layout, the fragments waiting for it as their host are shown.</summary>
+        /// <summary>Once the activity's own OnCreate has set its layout, it is shown, then the fragments waiting for it as their host.</summary>
         protected override void OnPostCreate(Bundle savedInstanceState)
         {
             base.OnPostCreate(savedInstanceState);
-            if (Mvx.TryResolve(out IMvxAndroidViewPresenter presenter)) (presenter as MvxAppCompatViewPresenter)?.ShowPendingFragments(this);
+            if (!Mvx.TryResolve(out IMvxAndroidViewPresenter presenter)) return;
+            (presenter as MvxAndroidViewPresenter)?.ViewShown(ViewModel);
+            (presenter as MvxAppCompatViewPresenter)?.ShowPendingFragments(this);
         }
         protected override void OnStart() { base.OnStart(); Listener?.OnStart(this); }
         protected override void OnRestart() { base.OnRestart(); Listener?.OnRestart(this); }
@@ -330,6 +332,7 @@ namespace MvvmCross.Droid.Support.V7.AppCompat
             if (attribute.AddToBackStack) transaction.AddToBackStack(tag);
             transaction.Replace(attribute.FragmentContentId, fragment, tag);
             transaction.CommitNowAllowingStateLoss();
+            if (fragment.IsAdded && fragment.View?.Parent != null) ViewShown((fragment as IMvxFragmentView)?.ViewModel);
         }
 
         protected virtual Fragment CreateFragment(MvxFragmentPresentationAttribute attribute, MvxViewModelRequest request)
@@ -349,6 +352,7 @@ namespace MvvmCross.Droid.Support.V7.AppCompat
             if (fragment is IMvxFragmentView v && v.ViewModel == null) v.ViewModel = MvxViewModelLoading.Load(request, null);
             fragment.Cancelable = attribute.Cancelable;
             fragment.Show(CurrentFragmentManager, attribute.ViewType.FullName);
+            if (fragment.IsAdded) ViewShown((fragment as IMvxFragmentView)?.ViewModel);
         }
 
         protected virtual Fragment GetFragmentByViewType(Type type)
