@@ -31,7 +31,7 @@ namespace SelvaVan.Start
     /// <item><see cref="Screen"/> (the view model on screen: the latest one shown whose activity is not finished),
     /// <see cref="Previous"/> (the one shown before it), <see cref="Screens"/> (all shown, in order). Fed by the
     /// presenter's RequestShown, raised once a view is really up (its activity created, its fragment attached to its
-    /// container); closing a fragment is not followed.</item>
+    /// container); a finished activity closes its fragments' screens too, a fragment closed on its own is not followed.</item>
     /// <item><see cref="Stop"/>: the process ends and the device is put away.</item>
     /// <item><see cref="Alerts"/> (every alert dialog shown, e.g. by the app's AlertService) and <see cref="Answer"/>
     /// (taps a button of the latest open one).</item>
@@ -206,9 +206,20 @@ namespace SelvaVan.Start
             }
         }
 
+        /// <summary>An activity that finishes closes its screen and those of the fragments it holds.</summary>
         static void OnActivityFinished(Activity activity)
         {
             if (activity is IMvxView view && view.ViewModel != null) lock (Lock) _closed.Add(view.ViewModel);
+            if (activity is Android.Support.V4.App.FragmentActivity host) Closed(host.SupportFragmentManager);
+        }
+
+        static void Closed(Android.Support.V4.App.FragmentManager fragments)
+        {
+            foreach (var fragment in fragments.Fragments)
+            {
+                if (fragment is IMvxView view && view.ViewModel != null) lock (Lock) _closed.Add(view.ViewModel);
+                Closed(fragment.ChildFragmentManager);
+            }
         }
     }
 }

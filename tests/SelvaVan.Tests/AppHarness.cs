@@ -16,6 +16,7 @@
 //     Alerts / Answer(button)              alert dialogs shown (Title, Message, IsShowing); Answer taps a button of the
 //                                          latest open one (positive: OK by default)
 //     Settings / SecureStorage             the app's ISettings and ISecureStorageService (the device's)
+//     Opened<TActivity>()                   the open activity on top is a TActivity
 //     Shown<T>() / Run(command[, row])      the latest shown T (also one inside a container, which is never on top);
 //                                          a screen's command run as its button or row would (it must be enabled,
 //                                          shown and able to run)
@@ -94,6 +95,10 @@ namespace SelvaVan.Tests
         protected ISecureStorageService SecureStorage => Mvx.Resolve<ISecureStorageService>();
 
         protected T Shown<T>() where T : class => Screens.OfType<T>().LastOrDefault();
+
+        /// <summary>A <typeparamref name="TActivity"/> is the open activity on top: its screen really opened.</summary>
+        protected static void Opened<TActivity>() where TActivity : Activity =>
+            Assert.IsType<TActivity>(ActivityHost.Activities.Last(a => !a.IsFinishing));
 
         protected static void Run(UserCommand command)
         {

@@ -322,10 +322,6 @@ namespace SelvaVan.Tests
 
         static bool Until(Func<bool> condition) => System.Threading.SpinWait.SpinUntil(condition, TimeSpan.FromSeconds(15));
 
-        /// <summary>The screen's activity really opened: it is the open activity on top, the ones before it are gone.</summary>
-        static void Opened<TActivity>() where TActivity : Android.App.Activity =>
-            Assert.IsType<TActivity>(Android.App.ActivityHost.Activities.Last(a => !a.IsFinishing));
-
         [Fact]
         public async Task LogoutClearsTheDeviceAndReturnsToLogin()
         {
