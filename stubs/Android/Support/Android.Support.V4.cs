@@ -201,11 +201,10 @@ namespace Android.Support.V4.App
         {
             var host = _host();
             f.Id = containerId; f.Tag = tag;
+            var container = Container(f);
             _added.Add(f);
             f.PerformAttach(host, this, _parent);
             host?.OnAttachFragment(f);
-            ViewGroup container = null;
-            if (containerId != 0) container = (_parent?.View?.FindViewById(containerId) ?? host?.FindViewById(containerId)) as ViewGroup;
             f.PerformCreateAndView(container, null);
             if (host != null && !host.IsFinishing) f.PerformStartResume();
         }
@@ -226,10 +225,25 @@ namespace Android.Support.V4.App
         internal void Attach(Fragment f)
         {
             if (!f.IsDetached) return;
+            var container = Container(f);
             f.IsDetached = false;
-            var container = (_parent?.View?.FindViewById(f.Id) ?? _host()?.FindViewById(f.Id)) as ViewGroup;
             f.View = f.OnCreateView(LayoutInflater.From(_host()), container, null);
             if (f.View != null) { if (container != null) container.AddView(f.View); f.OnViewCreated(f.View, null); }
+        }
+        /// <summary>
+        /// The view group of the fragment's container id, looked up as Android does: in the activity's view or, for a child
+        /// manager, in the parent fragment's view; a container id neither holds is refused (IllegalArgumentException).
+        /// </summary>
+        ViewGroup Container(Fragment f)
+        {
+            if (f.Id == 0) return null;
+            var view = _parent != null ? _parent.View?.FindViewById(f.Id) : _host()?.FindViewById(f.Id);
+            if (view != null) return view as ViewGroup;
+            var name = Android.Content.Res.AppResources.NameOf(f.Id, out var kind);
+            throw new Java.Lang.IllegalArgumentException("No view found for id 0x" + f.Id.ToString("x") + " ("
+                + (name == null ? "unknown" : HostDevice.PackageName + ":" + kind + "/" + name) + ") for fragment "
+                + f.GetType().Name + "{" + System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(f).ToString("x") + " id=0x" + f.Id.ToString("x")
+                + (f.Tag == null ? "" : " " + f.Tag) + "}");
         }
         internal IEnumerable<Fragment> InContainer(int containerId) => _added.Where(x => x.Id == containerId).ToList();
         internal void PushBackStack(BackStackRecord record) { _backStack.Add(record); NotifyBackStack(); }
