@@ -131,6 +131,32 @@ namespace SelvaVan.Tests
             }
         }
 
+        [Fact]
+        public void AnEditedAddressIsSavedAtTheServerAndShownOnPersonalInfo()
+        {
+            var list = SettingsTab();
+            var profile = Select<ProfileViewModel>(list.RowSelectedCommand, list.Rows.OfType<SettingsListViewModel.ProfileRowViewModel>().Single());
+            var info = Select<PersonalInfoViewModel>(profile.RowSelectedCommand, profile.Rows.OfType<UpdateInfoRowViewModel>().Single());
+            WaitFor(() => info.Sections.Count == 3, "the personal data");
+
+            var edit = Select<EditAddressViewModel>(info.RowSelectedCommand, info.Sections[0].Items[0]);
+            Assert.Equal("100 Example Street", edit.Address1);
+            var settings = Mvx.Resolve<ISettingsService>();
+            try
+            {
+                edit.Address1 = "7 Harbor Lane";
+                Run(edit.CompleteUserCommand);
+                WaitFor(() => info.Sections.Count == 3 && Values(info, 0)[0].StartsWith("7 Harbor Lane,"), "the new address on Personal Info");
+                Assert.Equal("7 Harbor Lane", settings.PersonalData(default).Result.Info.Addresses[0].Address1);
+            }
+            finally
+            {
+                var restore = settings.PersonalData(default).Result.Info.Addresses[0];
+                restore.Address1 = "100 Example Street";
+                settings.UpdateAddress(new Core.Models.API.Settings.UpdateAddress.Request(restore), default).Wait();
+            }
+        }
+
         [Theory]
         [InlineData(2, "jane.doe-at-example")]
         [InlineData(1, "555-01")]
