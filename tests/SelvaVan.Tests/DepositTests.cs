@@ -172,9 +172,9 @@ namespace SelvaVan.Tests
         }
     
         [Theory]
-        [InlineData(0, "Please take the picture of the front of the check again.")]
-        [InlineData(1, "The picture of the back of the check is missing.")]
-        public void ASubmitWithoutBothPicturesIsRefused(int pictures, string refusal)
+        [InlineData(0)]
+        [InlineData(1)]
+        public void TheSubmitStaysHiddenWithoutBothPictures(int pictures)
         {
             var (review, scan) = StartDeposit(DepositTab(), 11m);
             if (pictures == 1)
@@ -182,14 +182,13 @@ namespace SelvaVan.Tests
                 TakePicture();
                 WaitFor(() => !scan.IsFront, "the back of the check");
             }
-            // the scan screen's back button (the account step again), that step closed: the review with its submit
+            // the scan screen's back button (the account step again), that step closed: the review without its submit
             ActivityHost.Activities.OfType<ScanCheckActivity>().Single(a => !a.IsFinishing).FindViewById(SelvaVan.Droid.Resource.Id.back).PerformClick();
             WaitFor(() => Screen is DepositToViewModel, "the account step");
             Run(((DepositToViewModel)Screen).CloseModalCommand);
-            Run(review.CompleteReviewUserCommand);
+            WaitFor(() => Screen == review, "the review");
 
-            WaitFor(() => Alerts.Any(a => a.Message == refusal), "the refusal");
-            Assert.DoesNotContain(Screens, s => s is SuccessViewModel);
+            Assert.True(review.CompleteReviewUserCommand.Hidden);
             Assert.DoesNotContain(Bank.FindMember("jdoe").Deposits, d => d.Info.Amount == 11m);
         }
     }

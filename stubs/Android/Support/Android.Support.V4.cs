@@ -247,6 +247,16 @@ namespace Android.Support.V4.App
         }
         internal IEnumerable<Fragment> InContainer(int containerId) => _added.Where(x => x.Id == containerId).ToList();
         internal void PushBackStack(BackStackRecord record) { _backStack.Add(record); NotifyBackStack(); }
+        readonly Queue<Action> _pending = new Queue<Action>();
+        bool _executing;
+        internal void Execute(Action transaction)
+        {
+            _pending.Enqueue(transaction);
+            if (_executing) return;
+            _executing = true;
+            try { while (_pending.Count > 0) _pending.Dequeue()(); }
+            finally { _executing = false; _pending.Clear(); }
+        }
         internal void DispatchResume() { foreach (var f in _added.ToArray()) if (!f.IsResumed && f.Host != null) f.PerformStartResume(); }
         internal void DispatchPause() { foreach (var f in _added.ToArray()) f.PerformPause(); }
         internal void DispatchDestroy() { foreach (var f in _added.ToArray()) f.PerformDestroy(); _added.Clear(); IsDestroyed = true; }
@@ -303,16 +313,25 @@ namespace Android.Support.V4.App
         public FragmentTransaction Detach(Fragment fragment) { _ops.Add(r => { _fm.Detach(fragment); r.Undo.Add(() => _fm.Attach(fragment)); }); return this; }
         public FragmentTransaction Attach(Fragment fragment) { _ops.Add(r => { _fm.Attach(fragment); r.Undo.Add(() => _fm.Detach(fragment)); }); return this; }
         public FragmentTransaction AddToBackStack(string name) { _addToBackStack = true; _backStackName = name; return this; }
+        readonly List<Java.Lang.IRunnable> _onCommit = new List<Java.Lang.IRunnable>();
+        /// <summary>Runs once the transaction's operations have been carried out.</summary>
+        public FragmentTransaction RunOnCommit(Java.Lang.IRunnable runnable) { _onCommit.Add(runnable); return this; }
         public FragmentTransaction SetCustomAnimations(int enter, int exit) => this;
         public FragmentTransaction SetCustomAnimations(int enter, int exit, int popEnter, int popExit) => this;
         public bool IsEmpty => _ops.Count == 0;
+        /// <summary>Carries the operations out at once or, when committed while its manager carries out another
+        /// transaction (from a fragment's lifecycle call), right after that one, as Android's queue does.</summary>
         public int Commit()
         {
             if (_committed) throw new Java.Lang.IllegalStateException("commit already called");
             _committed = true;
             var record = new FragmentManager.BackStackRecord { Name = _backStackName, Id = _fm.BackStackEntryCount };
-            foreach (var op in _ops) op(record);
-            if (_addToBackStack) _fm.PushBackStack(record);
+            _fm.Execute(() =>
+            {
+                foreach (var op in _ops) op(record);
+                if (_addToBackStack) _fm.PushBackStack(record);
+                foreach (var runnable in _onCommit) runnable.Run();
+            });
             return _addToBackStack ? record.Id : -1;
         }
         public int CommitAllowingStateLoss() => Commit();

@@ -331,8 +331,8 @@ namespace MvvmCross.Droid.Support.V7.AppCompat
                 transaction.SetCustomAnimations(attribute.EnterAnimation, attribute.ExitAnimation);
             if (attribute.AddToBackStack) transaction.AddToBackStack(tag);
             transaction.Replace(attribute.FragmentContentId, fragment, tag);
-            transaction.CommitNowAllowingStateLoss();
-            if (fragment.IsAdded && fragment.View?.Parent != null) ViewShown((fragment as IMvxFragmentView)?.ViewModel);
+            transaction.RunOnCommit(new Java.Lang.Runnable(() => { if (fragment.IsAdded && fragment.View?.Parent != null) ViewShown((fragment as IMvxFragmentView)?.ViewModel); }));
+            transaction.CommitAllowingStateLoss();
         }
 
         protected virtual Fragment CreateFragment(MvxFragmentPresentationAttribute attribute, MvxViewModelRequest request)
