@@ -76,9 +76,14 @@ namespace SelvaVan.Tests
             Assert.Contains(notice, landing.Sections[0].Items);
             Assert.Equal(new[] { 302, 303 }, Thread(landing, "Auto loan payoff").Messages.Select(m => m.MessageID));
 
+            // Opening a read thread leaves the badge as the server last said.
+            landing.ThreadSelectedCommand.Execute(Thread(landing, "Auto loan payoff"));
+            WaitFor(() => (Screen as MessageCenterDetailViewModel)?.Title == "Auto loan payoff", "the read thread");
+            Settle();
+            Assert.Equal("1", dashboard.MessageButtonAction.Title);
+
             landing.ThreadSelectedCommand.Execute(notice);
-            var detail = WaitFor<MessageCenterDetailViewModel>();
-            Assert.Equal("Holiday hours", detail.Title);
+            WaitFor(() => (Screen as MessageCenterDetailViewModel)?.Title == "Holiday hours", "the notice");
             WaitFor(() => !notice.ContainsUnread && dashboard.MessageButtonAction.Title == "", "the badge cleared");
             Assert.True(ServerMessages().Single(m => m.Id == 301).IsRead);
 

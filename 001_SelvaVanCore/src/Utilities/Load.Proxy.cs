@@ -13,9 +13,9 @@ namespace SelvaVan.Core.Utilities
 		{
 			/// <summary>
 			/// Runs the call once: without a network it fails at once; otherwise the loadable shows
-			/// loading while the call runs, the session timer and the unread message count are
-			/// refreshed from the response, a 503 opens system maintenance, and an error is shown to
-			/// the user when the options allow it.
+			/// loading while the call runs, the session timer is refreshed, the unread message count
+			/// is taken from a response the server has just sent, a 503 opens system maintenance, and
+			/// an error is shown to the user when the options allow it.
 			/// </summary>
 			public async Task<Result<TResponse>> Invoke()
 			{
@@ -38,9 +38,13 @@ namespace SelvaVan.Core.Utilities
 				Result<TResponse> result;
 				try
 				{
-					var response = await Function();
+					var call = Function();
+					// A call answered before it is awaited (a repository's cached response, or a local
+					// answer like SessionRepository.Validate) tells nothing new of the unread messages.
+					var answeredBefore = call.IsCompleted;
+					var response = await call;
 					_timeoutService.ResetTimer();
-					if (response != null)
+					if (response != null && !answeredBefore)
 					{
 						_repo.LastMessageCount = response.UnreadMessageCount;
 					}
