@@ -58,7 +58,7 @@ namespace SelvaVan.BankServer
 				return R.Fail<SelvaVan.Core.Models.API.NickName.Response>(R.InvalidRequest, "A nickname can be at most 30 characters.");
 			switch (account)
 			{
-				case ShareInfo s: s.AccountNickName = nick.Length == 0 ? null : nick; break;
+				case ShareInfo s: s.AccountNickName = nick.Length == 0 ? null : nick; s.Description = s.AccountNickName ?? s.AccountTypeDescription; break;
 				case LoanInfo l: l.FriendlyName = nick.Length == 0 ? null : nick; break;
 				case AccountInfo a: a.Description = nick.Length == 0 ? a.Description : nick; break;
 				case MortgageInfo mo: mo.Description = nick.Length == 0 ? mo.Description : nick; break;

@@ -211,6 +211,9 @@ namespace SelvaVan.Tests
                 Assert.Equal("Trip fund", Rows(list).Single(r => r.AccountInfo.Id == "S05").AccountName);
                 Assert.Equal("Trip fund", nickname.Value);
                 Assert.Equal("Trip fund", (await accounts.GetAccounts(default)).ShareList.Single(a => a.Id == "S05").AccountNickName);
+
+                // After a new sign-in the detail still shows it.
+                Assert.Equal("Trip fund", Open<Account.ShareInfo>(Dashboard(), "S05").AccountInfos.OfType<NicknameViewModel>().Single().Value);
             }
             finally
             {
