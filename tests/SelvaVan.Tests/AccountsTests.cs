@@ -88,6 +88,16 @@ namespace SelvaVan.Tests
                 await Mvx.Resolve<IAccountsRepository>().UpdateAccounts();
                 WaitFor(() => Rows(list).Count == 10, "the reloaded list");
                 Assert.Equal(new[] { "S10", "S01", "L20" }, Rows(list).Take(3).Select(r => r.AccountInfo.Id));
+
+                // A drag past the fifth row: the card dropped onto L30 takes its place.
+                var recycler = fragment.View.FindViewById<AccountListRecyclerView>(Droid.Resource.Id.recycler);
+                var adapter = (AccountListAdapter)recycler.GetAdapter();
+                adapter.ItemsSource = list.Accounts;  // what the list's binding in its layout does
+                Android.Support.V7.Widget.RecyclerView.ViewHolder Row(string id) => recycler.FindViewHolderForAdapterPosition(
+                    Enumerable.Range(0, adapter.ItemCount).Single(i => (adapter.GetItem(i) as AccountViewModel)?.AccountInfo.Id == id));
+                Enumerable.Range(0, recycler.ItemDecorationCount).Select(recycler.GetItemDecorationAt).OfType<Android.Support.V7.Widget.Helper.ItemTouchHelper>()
+                    .Single().Move(Row("CC40"), Row("L30"));
+                WaitFor(() => accounts.GetAccounts(default).Result.SortOrder.StartsWith("S10,S01,L20,L30,S70,S80,CC40,M50"), "the dragged order at the server");
             }
             finally
             {

@@ -310,6 +310,8 @@ namespace Android.Support.V7.Widget
         public void AddItemDecoration(ItemDecoration decor, int index) { _decorations.Insert(index < 0 ? _decorations.Count : index, decor); Invalidate(); }
         public void RemoveItemDecoration(ItemDecoration decor) => _decorations.Remove(decor);
         public void InvalidateItemDecorations() => Invalidate();
+        public int ItemDecorationCount => _decorations.Count;
+        public ItemDecoration GetItemDecorationAt(int index) => _decorations[index];
         public event EventHandler<ScrollEventArgs> ScrollChange2;
         public void ScrollToPosition(int position) { _layout?.ScrollToPosition(position); NotifyScrolled(0, 0); }
         public void SmoothScrollToPosition(int position) => ScrollToPosition(position);

@@ -168,11 +168,11 @@ namespace SelvaVan.Droid.Fragments.Dashboard.Accounts
 
             // Positions in the list are the adapter positions, need to turn them into ViewModel indexes
             var swipePosition = SwipeAreaPosition;
-            // Both positions are mapped the same way as in GetItem: first past the swipe area,
-            // then past the header.
-            if (i > swipePosition)
+            // Both positions are mapped the same way as in GetItem: first past the swipe area (when
+            // there is one), then past the header.
+            if (SwipeArea != null && i > swipePosition)
                 i -= 1;
-            if (k > swipePosition)
+            if (SwipeArea != null && k > swipePosition)
                 k -= 1;
 
             // Position in the adapter takes into account the header (if any) on the list, viewmodel indexes don't
