@@ -195,7 +195,7 @@ namespace SelvaVan.Tests
             WaitFor(() => delivery.Options.Count > 0, "the delivery options");
             delivery.CellSelectedCommand.Execute(delivery.Options.Single(o => o.ShippingInfo.ShippingType == DeliveryOptsShippingType.EXPRESS));
             delivery.CompleteUserCommand.Action.Execute(null);
-            Next<ATMCardDisclaimerViewModel>().CompleteUserCommand.Action.Execute(null);
+            Run(Next<ATMCardDisclaimerViewModel>().CompleteUserCommand);
             var review = Shown<ReviewNewCardViewModel>();
             review.CompleteReviewUserCommand.Action.Execute(null);
             Next<SuccessViewModel>();

@@ -50,6 +50,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.NewCar
         {
             _repository = repository;
             _configurationService = configurationService;
+            CompleteUserCommand.Enabled = true;
         }
 
         public override async Task Initialize()
