@@ -99,10 +99,13 @@ namespace SelvaVan.Tests
             Assert.Equal(before + 1, Jdoe.Cards.Count);
         }
 
-        [Fact]
-        public void AStolenCreditCardIsReportedWithItsLocationStateAndPin()
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void AStolenCreditCardIsReportedWithItsLocationStateAndPin(bool pinCompromised)
         {
-            var card = Jdoe.Cards.First(k => k.Kind == "Credit" && k.Status == "ACTIVE");
+            // The card, or the replacement of one reported before.
+            var card = Jdoe.Cards.Last(k => k.Kind == "Credit" && (k.Status == "ACTIVE" || k.Status == "INACTIVE"));
             Tap<ReportLostStolenCardRowViewModel>(OpenCardManagement());
             var choose = Next<ChooseLostStolenCardViewModel>();
             WaitFor(() => choose.Options.Count > 0, "the cards");
@@ -130,12 +133,15 @@ namespace SelvaVan.Tests
             state.CellSelectedCommand.Execute(state.Options.Single(o => o.Value == "IL"));
             state.CompleteUserCommand.Action.Execute(null);
             var pin = Next<PINCompromisedViewModel>();
-            pin.NoUserCommand.Action.Execute(null);
-            pin.CompleteUserCommand.Action.Execute(null);
-            var delivery = Next<LostStolenDeliveryViewModel>();
-            WaitFor(() => delivery.Options.Count > 0, "the delivery options");
-            delivery.CellSelectedCommand.Execute(delivery.Options[0].Items.OfType<DeliveryOptionViewModel>().First(o => o.ShippingInfo.ShippingType == DeliveryOptsShippingType.STANDARD));
-            delivery.CompleteUserCommand.Action.Execute(null);
+            Run(pinCompromised ? pin.YesUserCommand : pin.NoUserCommand);
+            Run(pin.CompleteUserCommand);
+            if (!pinCompromised)
+            {
+                var delivery = Next<LostStolenDeliveryViewModel>();
+                WaitFor(() => delivery.Options.Count > 0, "the delivery options");
+                delivery.CellSelectedCommand.Execute(delivery.Options[0].Items.OfType<DeliveryOptionViewModel>().First(o => o.ShippingInfo.ShippingType == DeliveryOptsShippingType.STANDARD));
+                delivery.CompleteUserCommand.Action.Execute(null);
+            }
             var review = Shown<ReviewLostStolenCardViewModel>();
             review.CompleteReviewUserCommand.Action.Execute(null);
             Next<SuccessViewModel>();

@@ -164,7 +164,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.LostSt
             // disabled until a choice is made normally prevents.
             if (YesUserCommand.Selected)
             {
-                ChangePresentation(new JumpToWorkflowStepPresentationHint(typeof(ReviewLostStolenCardViewModel), true, true));
+                ChangePresentation(new FinalizeWorkflowPresentationHint(StringServices.LocalizedString("%ReportLoststolen_ReviewSteps"), GetType()));
             }
             else if (NoUserCommand.Selected)
             {
