@@ -15,6 +15,7 @@ using SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.ReplaceCar
 using SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.NewCard;
 using SelvaVan.Core.ViewModels.Dashboard.Settings.CardManagement.TravelNotifications;
 using SelvaVan.Core.ViewModels.Dialogs;
+using SelvaVan.Core.ViewModels.Dashboard.Transfers.Transfer;
 using SelvaVan.Core.ViewModels.Login;
 using Xunit;
 
@@ -79,6 +80,8 @@ namespace SelvaVan.Tests
         {
             var card = Jdoe.Cards.First(k => k.Kind == "Debit" && k.Status == "ACTIVE");
             var before = Jdoe.Cards.Count;
+            var checking = Jdoe.FindShare("S10");
+            var balance = checking.AvailableBalance;
             Tap<ReportLostStolenCardRowViewModel>(OpenCardManagement());
             var choose = Next<ChooseLostStolenCardViewModel>();
             WaitFor(() => choose.Options.Count > 0, "the cards");
@@ -90,13 +93,19 @@ namespace SelvaVan.Tests
             reason.CompleteUserCommand.Action.Execute(null);
             var delivery = Next<LostStolenDeliveryViewModel>();
             WaitFor(() => delivery.Options.Count > 0, "the delivery options");
-            delivery.CellSelectedCommand.Execute(delivery.Options[0].Items.OfType<DeliveryOptionViewModel>().First(o => o.ShippingInfo.ShippingType == DeliveryOptsShippingType.STANDARD));
+            delivery.CellSelectedCommand.Execute(delivery.Options[0].Items.OfType<DeliveryOptionViewModel>().First(o => o.ShippingInfo.ShippingType == DeliveryOptsShippingType.EXPRESS));
             delivery.CompleteUserCommand.Action.Execute(null);
+            // Express delivery is paid from an account the member picks.
+            var funds = Next<LostStolenAddFundsViewModel>();
+            WaitFor(() => funds.Options.Count > 0, "the accounts");
+            funds.CellSelectedCommand.Execute(funds.Options[0].Items.OfType<TransferAccountInfoViewModel>().Single(o => o.TransferAccountInfo.AccountId == "S10"));
+            Run(funds.CompleteUserCommand);
             var review = Shown<ReviewLostStolenCardViewModel>();
             review.CompleteReviewUserCommand.Action.Execute(null);
             Next<SuccessViewModel>();
             Assert.Equal("LOST", card.Status);
             Assert.Equal(before + 1, Jdoe.Cards.Count);
+            Assert.Equal(balance - 25m, checking.AvailableBalance);
         }
 
         [Theory]

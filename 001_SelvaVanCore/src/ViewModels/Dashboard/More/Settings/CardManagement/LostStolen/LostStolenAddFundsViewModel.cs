@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using System.Collections.ObjectModel;
@@ -39,10 +40,19 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.LostSt
             Title = StringServices.LocalizedString("myCard_transferFunds_title");
         }
 
-        public override Task Initialize()
+        public override async Task Initialize()
         {
+            await base.Initialize();
+            this.IsLoading = true;
+            // The member's own accounts that can pay the delivery fee; a failed call leaves the
+            // list empty.
+            var result = await Load.Get().Call(_cardManagementService.GetTransferAccounts);
+            if (result.IsSuccess)
+            {
+                var items = result.Value.Accounts.Select(account => (NameValueRowViewModel)new TransferAccountInfoViewModel(account, account.Description + " " + account.AccountId, account.Balance.ToString("C", Constants.Culture.USEnglish))).ToList();
+                Options = new ObservableCollection<SectionViewModel<NameValueRowViewModel>> { new SectionViewModel<NameValueRowViewModel>(items, string.Empty, this) };
+            }
             this.IsLoading = false;
-            return base.Initialize();
         }
 
         Boolean _isLoading;
