@@ -73,6 +73,8 @@ namespace SelvaVan.Tests
             number.CompleteUserCommand.Action.Execute(null);
             Next<ActivateCompleteViewModel>();
             Assert.Equal("ACTIVE", card.Status);
+            // A debit card is used with a PIN: the call to set one is offered.
+            Next<NeedAPINViewModel>();
         }
 
         [Fact]

@@ -27,7 +27,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.Activa
 
         public override async Task Initialize()
         {
-            if (_info != null && (_info.ActivatedCardType == CardInfoType.Debit || _info.ActivatedCardType == CardInfoType.ATM))
+            if (_info != null && (_info.ActivatedCardType == CardInfoType.Debit || _info.ActivatedCardType == CardInfoType.VisaDebitCard || _info.ActivatedCardType == CardInfoType.MasterCardDebitCard || _info.ActivatedCardType == CardInfoType.ATM))
             {
                 var phoneNumber = await Utilities.Load.Get().Call(_configService.GetPhoneNumber);
                 if (phoneNumber.IsSuccess)
