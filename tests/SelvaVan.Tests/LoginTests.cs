@@ -2,6 +2,8 @@ using System;
 using System.Linq;
 using System.Reflection;
 using System.Threading.Tasks;
+using Android.Hardware.Fingerprints;
+using Android.Support.V4.Hardware.Fingerprint;
 using MvvmCross.Core.Navigation;
 using MvvmCross.Core.ViewModels;
 using MvvmCross.Platform;
@@ -220,11 +222,13 @@ namespace SelvaVan.Tests
         [Fact]
         public async Task ThePinIsChangedFromSettingsAfterTheOldOneIsConfirmed()
         {
-            StartApp();
+            // A device with a fingerprint sensor and an enrolled print: fingerprint is offered first.
+            StartApp(prepareDevice: () => FingerprintManager.HardwareDetected = FingerprintManager.EnrolledFingerprints = true);
             SignIn("jroe", "Secret#22");
             var question = WaitFor<ChallengeQuestionViewModel>();
             question.UserAnswer = "Maple";
             Run(question.NextUserCommand);
+            Run(WaitFor<EnableFingerprintViewModel>().NoThanksUserCommand);
             Run(WaitFor<EnablePINViewModel>().EnableUserCommand);
             WaitFor<CreatePINViewModel>().PIN = "111222";
             WaitFor<PINConfirmationViewModel>().PIN = "111222";
@@ -239,6 +243,17 @@ namespace SelvaVan.Tests
             WaitFor(() => !(Screen is ConfirmNewPinViewModel), "the new PIN saved");
             Assert.True((await SecureStorage.GetElevationTokenWithPINAsync("333444")).IsSuccess);
             Assert.True(Settings.GetValue<bool>(SettingsKeys.PinEnabled));
+
+            // What the fingerprint switch opens once a PIN is set; the next start offers fingerprint login.
+            await Mvx.Resolve<IMvxNavigationService>().Navigate<ConfirmOldPINViewModel, ConfirmOldPINParameters>(new ConfirmOldPINParameters(true));
+            WaitFor(() => Screens.OfType<ConfirmOldPINViewModel>().Count() == 2, "the PIN asked again");
+            var confirm = Screens.OfType<ConfirmOldPINViewModel>().Last();
+            confirm.PIN = "333444";
+            WaitFor(() => Screen != confirm, "fingerprint turned on");
+            var login = Assert.IsType<LoginViewModel>(NextStart());
+            WaitFor(() => login.LoginType == LoginViewModel.LoginTypes.Fingerprint, "fingerprint login");
+            FingerprintManagerCompat.Touch(recognised: true);
+            Dashboard();
         }
 
         [Fact]

@@ -85,7 +85,7 @@ namespace Android.Content
         public static readonly List<Android.App.Dialog> ShownDialogs = new List<Android.App.Dialog>();
 
         /// <summary>A fresh device: its stored data (shared preferences, the Android key store) is gone, no permission is
-        /// granted and the system services (location, fingerprint, ...) start anew.</summary>
+        /// granted, the system services (location, fingerprint, ...) start anew and it has no fingerprint sensor.</summary>
         public static void Wipe()
         {
             ContextWrapper.WipePreferences();
@@ -93,6 +93,7 @@ namespace Android.Content
             GrantedPermissions.Clear();
             RefusedPermissions.Clear();
             lock (SystemServices) SystemServices.Clear();
+            Android.Hardware.Fingerprints.FingerprintManager.HardwareDetected = Android.Hardware.Fingerprints.FingerprintManager.EnrolledFingerprints = false;
         }
         public static string PackageName { get; set; } = "selvavan.droid";
         public static string VersionName { get; set; } = "1.0";

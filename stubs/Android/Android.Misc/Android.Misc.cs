@@ -658,7 +658,7 @@ namespace Android.Hardware
 
 namespace Android.Hardware.Fingerprints
 {
-    /// <summary>The stand-in device has no fingerprint sensor.</summary>
+    /// <summary>The stand-in device's fingerprint sensor: none, and no print enrolled, unless a test gives them (HostDevice.Wipe takes them away).</summary>
     public class FingerprintManager : Java.Lang.Object
     {
         public static bool HardwareDetected { get; set; }

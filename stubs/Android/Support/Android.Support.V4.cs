@@ -67,6 +67,7 @@ namespace Android.Support.V4.App
         public virtual void OnAttach(Context context) { }
         [Obsolete] public virtual void OnAttach(Android.App.Activity activity) { }
         public virtual void OnCreate(Bundle savedInstanceState) { }
+        public virtual LayoutInflater OnGetLayoutInflater(Bundle savedInstanceState) => LayoutInflater.From(Host);
         public virtual View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState) => null;
         public virtual void OnViewCreated(View view, Bundle savedInstanceState) { }
         public virtual void OnActivityCreated(Bundle savedInstanceState) { }
@@ -100,7 +101,7 @@ namespace Android.Support.V4.App
         internal void PerformCreateAndView(ViewGroup container, Bundle saved)
         {
             OnCreate(saved);
-            var view = OnCreateView(LayoutInflater.From(Host), container, saved);
+            var view = OnCreateView(OnGetLayoutInflater(saved), container, saved);
             View = view;
             if (view != null)
             {
@@ -318,19 +319,21 @@ namespace Android.Support.V4.App
         public int Theme { get; private set; }
         public void SetStyle(int style, int theme) => Theme = theme;
         public virtual Android.App.Dialog OnCreateDialog(Bundle savedInstanceState) => new Android.App.Dialog(Activity, Theme);
-        public virtual void Show(FragmentManager manager, string tag)
+        /// <summary>As on Android, the dialog is made after OnCreate and before OnCreateView, and shown in OnStart.</summary>
+        public override LayoutInflater OnGetLayoutInflater(Bundle savedInstanceState)
         {
-            manager.BeginTransaction().Add(this, tag).Commit();
-            Dialog = OnCreateDialog(null);
+            Dialog = OnCreateDialog(savedInstanceState);
             if (Dialog != null)
             {
                 Dialog.SetCancelable(Cancelable);
                 Dialog.CancelEvent += (s, e) => OnCancel(Dialog);
                 Dialog.DismissEvent += (s, e) => OnDismiss(Dialog);
-                Dialog.Show();
             }
+            return base.OnGetLayoutInflater(savedInstanceState);
         }
-        public int Show(FragmentTransaction transaction, string tag) { transaction.Add(this, tag).Commit(); Dialog = OnCreateDialog(null); Dialog?.Show(); return 0; }
+        public override void OnStart() { base.OnStart(); Dialog?.Show(); }
+        public virtual void Show(FragmentManager manager, string tag) => manager.BeginTransaction().Add(this, tag).Commit();
+        public int Show(FragmentTransaction transaction, string tag) { transaction.Add(this, tag).Commit(); return 0; }
         public virtual void Dismiss() { if (Dialog != null && Dialog.IsShowing) Dialog.Dismiss(); else FragmentManager?.BeginTransaction().Remove(this).Commit(); }
         public virtual void DismissAllowingStateLoss() => Dismiss();
         public virtual void OnCancel(IDialogInterface dialog) { }
@@ -459,7 +462,7 @@ namespace Android.Support.V4.OS
 
 namespace Android.Support.V4.Hardware.Fingerprint
 {
-    /// <summary>Compat fingerprint manager over the framework stand-in: the stand-in device has no sensor.</summary>
+    /// <summary>Compat fingerprint manager over the framework stand-in: the stand-in device has no sensor unless a test gives it one.</summary>
     public sealed class FingerprintManagerCompat : Java.Lang.Object
     {
         readonly Context _context;

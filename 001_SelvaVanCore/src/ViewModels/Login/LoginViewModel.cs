@@ -415,7 +415,7 @@ namespace SelvaVan.Core.ViewModels.Login
                     // After a biometric failure, biometrics are turned off and the stored token is
                     // cleared before any routing, so the next appearance will not offer biometrics
                     // again.
-                    _settingsService.AddOrUpdateValue("FingerprintEnabled", false, false);
+                    _settingsService.AddOrUpdateValue(Constants.SettingsKeys.FingerprintEnabled, false, false);
                     _secureStorageService.ClearFingerprintElevationToken();
                     if (_settingsService.GetValue(SettingsRepositoryKeys.UserSignedIn, false, false))
                     {
@@ -685,7 +685,7 @@ namespace SelvaVan.Core.ViewModels.Login
             // stored.
             var biometricsOptedOut = Convert.ToBoolean(_secureStorageService.Get("BiometricsOptOut", null).Result);
 
-            if (_settingsService.GetValue("BiometricLoginActivated", false, false) &&
+            if (_settingsService.GetValue(Constants.SettingsKeys.FingerprintEnabled, false, false) &&
                 _settingsService.GetValue(SettingsRepositoryKeys.HasAcceptedMobileLoginTerms, false, false) &&
                 !biometricsOptedOut &&
                 _fingerprintService.SupportedBiometricType != BiometricType.None)
