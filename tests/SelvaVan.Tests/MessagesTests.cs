@@ -154,6 +154,22 @@ namespace SelvaVan.Tests
         }
 
         [Fact]
+        public void OnATabletHelpOpensTheFirstAnswerOnceTheSectionsLoad()
+        {
+            var login = Assert.IsType<LoginViewModel>(StartApp());
+            lock (Android.Content.Res.Resources.Values) Android.Content.Res.Resources.Values[Droid.Resource.Boolean.isTablet] = true;
+            try
+            {
+                login.ShowHelpCommand.Execute(null);
+                Assert.Equal("What is my limit?", WaitFor<HelpDetailViewModel>().Question);
+            }
+            finally
+            {
+                lock (Android.Content.Res.Resources.Values) Android.Content.Res.Resources.Values[Droid.Resource.Boolean.isTablet] = false;
+            }
+        }
+
+        [Fact]
         public void AScreensHelpPutsItsSectionFirst()
         {
             // The transfers tab, then the dashboard's help button.
