@@ -169,18 +169,19 @@ namespace SelvaVan.Tests
             }
         }
 
-        [Fact]
-        public void AScreensHelpPutsItsSectionFirst()
+        [Theory]
+        [InlineData(1, new[] { "Moving money", "Depositing checks", "Getting into your accounts", "Paying bills" })]
+        [InlineData(2, new[] { "Paying bills", "Depositing checks", "Getting into your accounts", "Moving money" })]
+        public void AScreensHelpPutsItsSectionFirst(int tab, string[] sections)
         {
-            // The transfers tab, then the dashboard's help button.
+            // The transfers or bill pay tab, then the dashboard's help button.
             var dashboard = SignInToDashboard();
             Android.App.ActivityHost.Activities.OfType<Droid.Activities.Dashboard.DashboardActivity>().Single(a => !a.IsFinishing)
-                .FindViewById<Android.Support.V4.View.ViewPager>(Droid.Resource.Id.view_pager).CurrentItem = 1;
+                .FindViewById<Android.Support.V4.View.ViewPager>(Droid.Resource.Id.view_pager).CurrentItem = tab;
             Run(dashboard.HelpButtonAction);
             var landing = WaitFor<HelpLandingViewModel>();
             WaitFor(() => landing.LoadingState == HelpLandingViewModel.State.CompletedLoading, "the help content");
-            Assert.Equal(new[] { "Moving money", "Depositing checks", "Getting into your accounts", "Paying bills" },
-                landing.HelpQASections.Select(s => s.Name));
+            Assert.Equal(sections, landing.HelpQASections.Select(s => s.Name));
         }
 
         [Fact]
