@@ -15,6 +15,7 @@ using SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.ReplaceCar
 using SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.NewCard;
 using SelvaVan.Core.ViewModels.Dashboard.Settings.CardManagement.TravelNotifications;
 using SelvaVan.Core.ViewModels.Dialogs;
+using SelvaVan.Core.ViewModels.Dashboard.Transfers.Transfer;
 using SelvaVan.Core.ViewModels.Login;
 using Xunit;
 
@@ -72,6 +73,8 @@ namespace SelvaVan.Tests
             Run(number.CompleteUserCommand);
             Next<ActivateCompleteViewModel>();
             Assert.Equal("ACTIVE", card.Status);
+            // A debit card is used with a PIN: the call to set one is offered.
+            Next<NeedAPINViewModel>();
         }
 
         [Fact]
@@ -79,6 +82,8 @@ namespace SelvaVan.Tests
         {
             var card = Jdoe.Cards.First(k => k.Kind == "Debit" && k.Status == "ACTIVE");
             var before = Jdoe.Cards.Count;
+            var checking = Jdoe.FindShare("S10");
+            var balance = checking.AvailableBalance;
             Tap<ReportLostStolenCardRowViewModel>(OpenCardManagement());
             var choose = Next<ChooseLostStolenCardViewModel>();
             WaitFor(() => choose.Options.Count > 0, "the cards");
@@ -90,19 +95,28 @@ namespace SelvaVan.Tests
             Run(reason.CompleteUserCommand);
             var delivery = Next<LostStolenDeliveryViewModel>();
             WaitFor(() => delivery.Options.Count > 0, "the delivery options");
-            Run(delivery.CellSelectedCommand, delivery.Options[0].Items.OfType<DeliveryOptionViewModel>().First(o => o.ShippingInfo.ShippingType == DeliveryOptsShippingType.STANDARD));
+            Run(delivery.CellSelectedCommand, delivery.Options[0].Items.OfType<DeliveryOptionViewModel>().First(o => o.ShippingInfo.ShippingType == DeliveryOptsShippingType.EXPRESS));
             Run(delivery.CompleteUserCommand);
+            // Express delivery is paid from an account the member picks.
+            var funds = Next<LostStolenAddFundsViewModel>();
+            WaitFor(() => funds.Options.Count > 0, "the accounts");
+            Run(funds.CellSelectedCommand, funds.Options[0].Items.OfType<TransferAccountInfoViewModel>().Single(o => o.TransferAccountInfo.AccountId == "S10"));
+            Run(funds.CompleteUserCommand);
             var review = Shown<ReviewLostStolenCardViewModel>();
             Run(review.CompleteReviewUserCommand);
             Next<SuccessViewModel>();
             Assert.Equal("LOST", card.Status);
             Assert.Equal(before + 1, Jdoe.Cards.Count);
+            Assert.Equal(balance - 25m, checking.AvailableBalance);
         }
 
-        [Fact]
-        public void AStolenCreditCardIsReportedWithItsLocationStateAndPin()
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void AStolenCreditCardIsReportedWithItsLocationStateAndPin(bool pinCompromised)
         {
-            var card = Jdoe.Cards.First(k => k.Kind == "Credit" && k.Status == "ACTIVE");
+            // The card, or the replacement of one reported before.
+            var card = Jdoe.Cards.Last(k => k.Kind == "Credit" && (k.Status == "ACTIVE" || k.Status == "INACTIVE"));
             Tap<ReportLostStolenCardRowViewModel>(OpenCardManagement());
             var choose = Next<ChooseLostStolenCardViewModel>();
             WaitFor(() => choose.Options.Count > 0, "the cards");
@@ -130,12 +144,15 @@ namespace SelvaVan.Tests
             Run(state.CellSelectedCommand, state.Options.Single(o => o.Value == "IL"));
             Run(state.CompleteUserCommand);
             var pin = Next<PINCompromisedViewModel>();
-            Run(pin.NoUserCommand);
+            Run(pinCompromised ? pin.YesUserCommand : pin.NoUserCommand);
             Run(pin.CompleteUserCommand);
-            var delivery = Next<LostStolenDeliveryViewModel>();
-            WaitFor(() => delivery.Options.Count > 0, "the delivery options");
-            Run(delivery.CellSelectedCommand, delivery.Options[0].Items.OfType<DeliveryOptionViewModel>().First(o => o.ShippingInfo.ShippingType == DeliveryOptsShippingType.STANDARD));
-            Run(delivery.CompleteUserCommand);
+            if (!pinCompromised)
+            {
+                var delivery = Next<LostStolenDeliveryViewModel>();
+                WaitFor(() => delivery.Options.Count > 0, "the delivery options");
+                Run(delivery.CellSelectedCommand, delivery.Options[0].Items.OfType<DeliveryOptionViewModel>().First(o => o.ShippingInfo.ShippingType == DeliveryOptsShippingType.STANDARD));
+                Run(delivery.CompleteUserCommand);
+            }
             var review = Shown<ReviewLostStolenCardViewModel>();
             Run(review.CompleteReviewUserCommand);
             Next<SuccessViewModel>();

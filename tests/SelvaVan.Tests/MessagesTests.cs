@@ -76,9 +76,14 @@ namespace SelvaVan.Tests
             Assert.Contains(notice, landing.Sections[0].Items);
             Assert.Equal(new[] { 302, 303 }, Thread(landing, "Auto loan payoff").Messages.Select(m => m.MessageID));
 
+            // Opening a read thread leaves the badge as the server last said.
+            Run(landing.ThreadSelectedCommand, Thread(landing, "Auto loan payoff"));
+            WaitFor(() => (Screen as MessageCenterDetailViewModel)?.Title == "Auto loan payoff", "the read thread");
+            Settle();
+            Assert.Equal("1", dashboard.MessageButtonAction.Title);
+
             Run(landing.ThreadSelectedCommand, notice);
-            var detail = WaitFor<MessageCenterDetailViewModel>();
-            Assert.Equal("Holiday hours", detail.Title);
+            WaitFor(() => (Screen as MessageCenterDetailViewModel)?.Title == "Holiday hours", "the notice");
             WaitFor(() => !notice.ContainsUnread && dashboard.MessageButtonAction.Title == "", "the badge cleared");
             Assert.True(ServerMessages().Single(m => m.Id == 301).IsRead);
 
@@ -149,17 +154,34 @@ namespace SelvaVan.Tests
         }
 
         [Fact]
-        public void AScreensHelpPutsItsSectionFirst()
+        public void OnATabletHelpOpensTheFirstAnswerOnceTheSectionsLoad()
         {
-            // The transfers tab, then the dashboard's help button.
+            var login = Assert.IsType<LoginViewModel>(StartApp());
+            lock (Android.Content.Res.Resources.Values) Android.Content.Res.Resources.Values[Droid.Resource.Boolean.isTablet] = true;
+            try
+            {
+                Run(login.ShowHelpCommand);
+                Assert.Equal("What is my limit?", WaitFor<HelpDetailViewModel>().Question);
+            }
+            finally
+            {
+                lock (Android.Content.Res.Resources.Values) Android.Content.Res.Resources.Values[Droid.Resource.Boolean.isTablet] = false;
+            }
+        }
+
+        [Theory]
+        [InlineData(1, new[] { "Moving money", "Depositing checks", "Getting into your accounts", "Paying bills" })]
+        [InlineData(2, new[] { "Paying bills", "Depositing checks", "Getting into your accounts", "Moving money" })]
+        public void AScreensHelpPutsItsSectionFirst(int tab, string[] sections)
+        {
+            // The transfers or bill pay tab, then the dashboard's help button.
             var dashboard = SignInToDashboard();
             Android.App.ActivityHost.Activities.OfType<Droid.Activities.Dashboard.DashboardActivity>().Single(a => !a.IsFinishing)
-                .FindViewById<Android.Support.V4.View.ViewPager>(Droid.Resource.Id.view_pager).CurrentItem = 1;
+                .FindViewById<Android.Support.V4.View.ViewPager>(Droid.Resource.Id.view_pager).CurrentItem = tab;
             Run(dashboard.HelpButtonAction);
             var landing = WaitFor<HelpLandingViewModel>();
             WaitFor(() => landing.LoadingState == HelpLandingViewModel.State.CompletedLoading, "the help content");
-            Assert.Equal(new[] { "Moving money", "Depositing checks", "Getting into your accounts", "Paying bills" },
-                landing.HelpQASections.Select(s => s.Name));
+            Assert.Equal(sections, landing.HelpQASections.Select(s => s.Name));
         }
 
         [Fact]
