@@ -10,6 +10,9 @@ namespace SelvaVan.Droid
 	{
 		public partial class Attribute
 		{
+			// aapt resource value: 0x7f0101fb
+			public const int MvxBind = 2130772475;
+
 			// aapt resource value: 0x7f010220
 			public const int dividerDrawable = 2130772512;
 

@@ -31,7 +31,7 @@ namespace SelvaVan.Start
     /// <item><see cref="Screen"/> (the view model on screen: the latest one shown whose activity is not finished),
     /// <see cref="Previous"/> (the one shown before it), <see cref="Screens"/> (all shown, in order). Fed by the
     /// presenter's RequestShown, raised once a view is really up (its activity created, its fragment attached to its
-    /// container); a finished activity closes its fragments' screens too, a fragment closed on its own is not followed.</item>
+    /// container), closed when its activity finishes or its fragment is destroyed.</item>
     /// <item><see cref="Stop"/>: the process ends and the device is put away.</item>
     /// <item><see cref="Alerts"/> (every alert dialog shown, e.g. by the app's AlertService) and <see cref="Answer"/>
     /// (taps a button of the latest open one).</item>
@@ -59,6 +59,7 @@ namespace SelvaVan.Start
             lock (Lock) { _screens.Clear(); _closed.Clear(); _handledIntents = 0; }
             MvxSimpleIoCContainer.Initialize();
             MvxAndroidViewPresenter.RequestShown += OnRequestShown;
+            MvxAndroidViewPresenter.ViewClosed += OnViewClosed;
             ActivityHost.ActivityFinished += OnActivityFinished;
 
             ActivityHost.CreateApplication<AldevoApplication>();
@@ -84,6 +85,7 @@ namespace SelvaVan.Start
             if (MvvmCross.Platform.Mvx.TryResolve<SelvaVan.Core.Services.ITimeoutService>(out var timer))
                 timer.StopTimer();
             MvxAndroidViewPresenter.RequestShown -= OnRequestShown;
+            MvxAndroidViewPresenter.ViewClosed -= OnViewClosed;
             ActivityHost.ActivityFinished -= OnActivityFinished;
             ActivityHost.EndProcess();
             MvxAndroidSetupSingleton.Reset();
@@ -206,20 +208,14 @@ namespace SelvaVan.Start
             }
         }
 
-        /// <summary>An activity that finishes closes its screen and those of the fragments it holds.</summary>
         static void OnActivityFinished(Activity activity)
         {
             if (activity is IMvxView view && view.ViewModel != null) lock (Lock) _closed.Add(view.ViewModel);
-            if (activity is Android.Support.V4.App.FragmentActivity host) Closed(host.SupportFragmentManager);
         }
 
-        static void Closed(Android.Support.V4.App.FragmentManager fragments)
+        static void OnViewClosed(object sender, IMvxViewModel viewModel)
         {
-            foreach (var fragment in fragments.Fragments)
-            {
-                if (fragment is IMvxView view && view.ViewModel != null) lock (Lock) _closed.Add(view.ViewModel);
-                Closed(fragment.ChildFragmentManager);
-            }
+            lock (Lock) _closed.Add(viewModel);
         }
     }
 }

@@ -92,7 +92,6 @@ namespace SelvaVan.Tests
                 // A drag past the fifth row: the card dropped onto L30 takes its place.
                 var recycler = fragment.View.FindViewById<AccountListRecyclerView>(Droid.Resource.Id.recycler);
                 var adapter = (AccountListAdapter)recycler.GetAdapter();
-                adapter.ItemsSource = list.Accounts;  // what the list's binding in its layout does
                 Android.Support.V7.Widget.RecyclerView.ViewHolder Row(string id) => recycler.FindViewHolderForAdapterPosition(
                     Enumerable.Range(0, adapter.ItemCount).Single(i => (adapter.GetItem(i) as AccountViewModel)?.AccountInfo.Id == id));
                 Enumerable.Range(0, recycler.ItemDecorationCount).Select(recycler.GetItemDecorationAt).OfType<Android.Support.V7.Widget.Helper.ItemTouchHelper>()
@@ -123,7 +122,6 @@ namespace SelvaVan.Tests
         }
 
         /// <summary>Whether a started activity still shows the view model.</summary>
-        static bool Showing(object viewModel) => ActivityHost.Activities.Any(a => !a.IsFinishing && (a as IMvxView)?.ViewModel == viewModel);
 
         [Fact]
         public void OpeningAnAccountShowsTheDetailOfItsKindAndItsTransactions()

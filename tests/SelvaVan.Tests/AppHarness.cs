@@ -16,7 +16,8 @@
 //     Alerts / Answer(button)              alert dialogs shown (Title, Message, IsShowing); Answer taps a button of the
 //                                          latest open one (positive: OK by default)
 //     Settings / SecureStorage             the app's ISettings and ISecureStorageService (the device's)
-//     Opened<TActivity>()                   the open activity on top is a TActivity
+//     Opened<TActivity>() / Showing(vm)     the open activity on top is a TActivity / an open activity shows vm
+//     ClosedBackTo<TActivity>(vm)           waits until vm's screen closed and a TActivity is back on top
 //     Shown<T>() / Run(command[, row])      the latest shown T (also one inside a container, which is never on top);
 //                                          a screen's command run as its button or row would (it must be enabled,
 //                                          shown and able to run)
@@ -99,6 +100,13 @@ namespace SelvaVan.Tests
         /// <summary>A <typeparamref name="TActivity"/> is the open activity on top: its screen really opened.</summary>
         protected static void Opened<TActivity>() where TActivity : Activity =>
             Assert.IsType<TActivity>(ActivityHost.Activities.Last(a => !a.IsFinishing));
+
+        /// <summary>An open activity shows <paramref name="viewModel"/>.</summary>
+        protected static bool Showing(object viewModel) => ActivityHost.Activities.Any(a => !a.IsFinishing && (a as IMvxView)?.ViewModel == viewModel);
+
+        /// <summary>Waits until <paramref name="screen"/> has closed (a success screen closes itself after its delay) and a <typeparamref name="TActivity"/> is back on top.</summary>
+        protected void ClosedBackTo<TActivity>(object screen) where TActivity : Activity =>
+            WaitFor(() => !Showing(screen) && ActivityHost.Activities.LastOrDefault(a => !a.IsFinishing) is TActivity, typeof(TActivity).Name + " back on top");
 
         protected static void Run(UserCommand command)
         {

@@ -91,6 +91,8 @@ namespace SelvaVan.Tests
             Assert.Equal("$57.25", review.ReviewItems.OfType<ReviewPayBillViewModel.BillPayeeAmountRowViewModel>().Single().Value);
             var success = Next<SuccessViewModel>(() => Run(review.CompleteReviewUserCommand));
             Assert.Equal("SuccessSubmitMessage", success.Message);
+            // The success screen closes itself after its delay, and the payment with it.
+            ClosedBackTo<DashboardActivity>(success);
 
             var landing = Shown<BillPayLandingViewModel>() ?? Landing();
             var pending = Next<PendingPaymentsViewModel>(() => Run(landing.UserCommands[1]));

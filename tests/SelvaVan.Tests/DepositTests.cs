@@ -85,7 +85,8 @@ namespace SelvaVan.Tests
             TakePicture();
             WaitFor(() => review.ReviewItems.Count == 3, "the review with both images");
             Run(review.CompleteReviewUserCommand);
-            return WaitFor<SuccessViewModel>();
+            WaitFor(() => Shown<SuccessViewModel>() != null, "the success screen");
+            return Shown<SuccessViewModel>();
         }
 
         State Bank => (State)Server.Server.Services.GetService(typeof(State));
@@ -111,7 +112,11 @@ namespace SelvaVan.Tests
             Assert.NotEmpty(Convert.FromBase64String(back));
 
             Run(review.CompleteReviewUserCommand);
-            Assert.Contains("Your deposit of $42.17 was received", WaitFor<SuccessViewModel>().Message);
+            WaitFor(() => Shown<SuccessViewModel>() != null, "the success screen");
+            var success = Shown<SuccessViewModel>();
+            Assert.Contains("Your deposit of $42.17 was received", success.Message);
+            // The success screen closes itself after its delay, and the deposit with it.
+            ClosedBackTo<DashboardActivity>(success);
             var recorded = Bank.FindMember("jdoe").Deposits.Last();
             Assert.Equal((42.17m, "S10", "Pending"), (recorded.Info.Amount, recorded.Info.AccountNumber, recorded.Info.DepositStatus));
             Assert.Equal((front, back), (recorded.Items[0].FrontImage, recorded.Items[0].BackImage));

@@ -236,8 +236,13 @@ namespace SelvaVan.Tests
             Run(WaitFor<EnableBalancePreviewViewModel>().NoThanksUserCommand);
             Dashboard();
 
-            // What the app login settings' "update PIN" row opens.
-            await Mvx.Resolve<IMvxNavigationService>().Navigate<ConfirmOldPINViewModel, ConfirmOldPINParameters>(new ConfirmOldPINParameters(false));
+            // Settings > App & login > update PIN.
+            SettingsListViewModel settings = null;
+            WaitFor(() => (settings = Shown<SettingsListViewModel>()) != null && settings.Rows.Count > 0, "the settings list");
+            Run(settings.RowSelectedCommand, settings.Rows.OfType<SettingsListViewModel.AppLoginRowViewModel>().Single());
+            AppLoginViewModel appLogin = null;
+            WaitFor(() => (appLogin = Shown<AppLoginViewModel>()) != null && appLogin.FingerprintRow != null, "the app and login switches");
+            Run(appLogin.RowSelectedCommand, appLogin.UpdatePinRow);
             WaitFor<ConfirmOldPINViewModel>().PIN = "111222";
             WaitFor<CreateOrUpdatePinViewModel>().PIN = "333444";
             WaitFor<ConfirmNewPinViewModel>().PIN = "333444";
@@ -245,8 +250,8 @@ namespace SelvaVan.Tests
             Assert.True((await SecureStorage.GetElevationTokenWithPINAsync("333444")).IsSuccess);
             Assert.True(Settings.GetValue<bool>(SettingsKeys.PinEnabled));
 
-            // What the fingerprint switch opens once a PIN is set; the next start offers fingerprint login.
-            await Mvx.Resolve<IMvxNavigationService>().Navigate<ConfirmOldPINViewModel, ConfirmOldPINParameters>(new ConfirmOldPINParameters(true));
+            // The fingerprint switch turned on asks for the PIN; the next start offers fingerprint login.
+            appLogin.FingerprintRow.On = true;
             WaitFor(() => Screens.OfType<ConfirmOldPINViewModel>().Count() == 2, "the PIN asked again");
             var confirm = Screens.OfType<ConfirmOldPINViewModel>().Last();
             confirm.PIN = "333444";

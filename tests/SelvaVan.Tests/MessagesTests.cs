@@ -142,7 +142,7 @@ namespace SelvaVan.Tests
             Run(login.ShowHelpCommand);
             var landing = WaitFor<HelpLandingViewModel>();
             WaitFor(() => landing.LoadingState == HelpLandingViewModel.State.CompletedLoading, "the help content");
-            Assert.Equal(new[] { "Depositing checks", "Getting into your accounts", "Moving money", "Paying bills" },
+            Assert.Equal(new[] { "Depositing checks", "Getting into your accounts", "Getting started with bill pay", "Moving money", "Paying bills" },
                 landing.QuerySections.Select(s => s.Name));
 
             landing.QueryString = "limit";
@@ -170,8 +170,8 @@ namespace SelvaVan.Tests
         }
 
         [Theory]
-        [InlineData(1, new[] { "Moving money", "Depositing checks", "Getting into your accounts", "Paying bills" })]
-        [InlineData(2, new[] { "Paying bills", "Depositing checks", "Getting into your accounts", "Moving money" })]
+        [InlineData(1, new[] { "Moving money", "Depositing checks", "Getting into your accounts", "Getting started with bill pay", "Paying bills" })]
+        [InlineData(2, new[] { "Getting started with bill pay", "Depositing checks", "Getting into your accounts", "Moving money", "Paying bills" })]
         public void AScreensHelpPutsItsSectionFirst(int tab, string[] sections)
         {
             // The transfers or bill pay tab, then the dashboard's help button.

@@ -110,6 +110,8 @@ namespace SelvaVan.Tests
 
             var success = Next<SuccessViewModel>(() => Run(review.CompleteReviewUserCommand));
             Assert.Equal("Transfer.SuccesMessage", success.Message);
+            // The success screen closes itself after its delay, and the transfer with it.
+            ClosedBackTo<DashboardActivity>(success);
             WaitFor(() => Available("S70") == s70 - 40m && Available("S91") == s91 + 40m, "the new balances on the dashboard");
             Assert.Contains((s91 + 40m).ToString("N2"), Row("S91").AccountBalance);
             var history = Api.GetTransferHistory(default).Result;
@@ -296,6 +298,9 @@ namespace SelvaVan.Tests
             confirm.Value = 0.34m;
             var success = Next<SuccessViewModel>(() => Run(confirm.CompleteUserCommand));
             Assert.Equal("CONFIRM_DEPOSIT_SUCCESS_TITLE", success.Message);
+            // The success screen closes itself after its delay, and the confirmation with it.
+            ClosedBackTo<Droid.Activities.Dashboard.Transfers.AddAccount.ManageTransferAccountActivity>(success);
+            Assert.False(Showing(confirm));
             Assert.Equal(Core.Models.API.Transfer.GetTransferPayee.PayeeStatus.ACTIVE,
                 Api.GetTransferPayees(default).Result.Accounts.Single(p => p.PayeeId == "P502").PayeeStatus);
 

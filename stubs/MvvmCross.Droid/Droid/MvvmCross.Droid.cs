@@ -500,6 +500,9 @@ namespace MvvmCross.Droid.Views
             return viewModel;
         }
 
+        /// <summary>The view model waits in an intent for its activity to be created.</summary>
+        public static bool IsWaiting(IMvxViewModel viewModel) { lock (_cache) return _cache.ContainsValue(viewModel); }
+
         public static int Store(IMvxViewModel viewModel)
         {
             var key = Interlocked.Increment(ref _nextKey);
@@ -606,6 +609,7 @@ namespace MvvmCross.Droid.Views
     {
         protected IEnumerable<Assembly> AndroidViewAssemblies { get; }
         readonly List<MvxViewModelRequest> _shown = new List<MvxViewModelRequest>();
+        readonly HashSet<IMvxViewModel> _closeOnceUp = new HashSet<IMvxViewModel>();
         Dictionary<Type, MvxPresentationAttributeAction> _attributeTypesActionsDictionary;
 
         public MvxAndroidViewPresenter(IEnumerable<Assembly> androidViewAssemblies) { AndroidViewAssemblies = androidViewAssemblies ?? new Assembly[0]; }
@@ -613,6 +617,9 @@ namespace MvvmCross.Droid.Views
         /// <summary>The requests whose views came up so far (the last one is what is on screen).</summary>
         public IReadOnlyList<MvxViewModelRequest> ShownRequests { get { lock (_shown) return _shown.ToArray(); } }
         public static event EventHandler<MvxViewModelRequest> RequestShown;
+        /// <summary>Raised when a fragment's view model is no longer shown (the fragment destroyed: removed, replaced, or its activity gone).</summary>
+        public static event EventHandler<IMvxViewModel> ViewClosed;
+        internal static void ViewGone(IMvxViewModel viewModel) { if (viewModel != null) ViewClosed?.Invoke(null, viewModel); }
 
         protected Activity CurrentActivity => Mvx.TryResolve(out IMvxAndroidCurrentTopActivity top) ? top.Activity : null;
         protected IMvxViewsContainer ViewsContainer => Mvx.Resolve<IMvxViewsContainer>();
@@ -673,6 +680,9 @@ namespace MvvmCross.Droid.Views
             var request = new MvxViewModelInstanceRequest(viewModel);
             lock (_shown) _shown.Add(request);
             RequestShown?.Invoke(this, request);
+            bool close;
+            lock (_closeOnceUp) close = _closeOnceUp.Remove(viewModel);
+            if (close) Close(viewModel);
         }
 
         public override void ChangePresentation(MvxPresentationHint hint)
@@ -717,6 +727,8 @@ namespace MvvmCross.Droid.Views
             var activity = CurrentActivity;
             if (activity is IMvxView view && view.ViewModel == viewModel) { activity.Finish(); return true; }
             foreach (var a in ActivityHost.Activities) if (a is IMvxView v && v.ViewModel == viewModel) { a.Finish(); return true; }
+            // closed while its activity is still on its way: it is finished as soon as it is created
+            if (MvxViewModelLoading.IsWaiting(viewModel)) { lock (_closeOnceUp) _closeOnceUp.Add(viewModel); return true; }
             MvxTrace.Warning("Could not close ViewModel type {0} because no activity shows it", viewModel?.GetType().Name);
             return false;
         }

@@ -79,7 +79,7 @@ namespace MvvmCross.Droid.Support.V4
         public override void OnPause() { ViewModel?.ViewDisappearing(); base.OnPause(); }
         public override void OnStop() { base.OnStop(); ViewModel?.ViewDisappeared(); }
         public override void OnDestroyView() { base.OnDestroyView(); BindingContext?.ClearAllBindings(); }
-        public override void OnDestroy() { base.OnDestroy(); if (IsRemoving) ViewModel?.ViewDestroy(); }
+        public override void OnDestroy() { base.OnDestroy(); if (IsRemoving) ViewModel?.ViewDestroy(); MvxAndroidViewPresenter.ViewGone(ViewModel); }
     }
 
     public abstract class MvxFragment<TViewModel> : MvxFragment where TViewModel : class, IMvxViewModel
@@ -102,6 +102,7 @@ namespace MvvmCross.Droid.Support.V4
         public override void OnResume() { base.OnResume(); ViewModel?.ViewAppearing(); ViewModel?.ViewAppeared(); }
         public override void OnPause() { ViewModel?.ViewDisappearing(); base.OnPause(); }
         public override void OnDestroyView() { base.OnDestroyView(); BindingContext?.ClearAllBindings(); }
+        public override void OnDestroy() { base.OnDestroy(); MvxAndroidViewPresenter.ViewGone(ViewModel); }
     }
 
     public abstract class MvxDialogFragment<TViewModel> : MvxDialogFragment where TViewModel : class, IMvxViewModel
