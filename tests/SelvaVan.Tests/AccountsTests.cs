@@ -19,6 +19,7 @@ using SelvaVan.Core.Utilities;
 using SelvaVan.Core.ViewModels;
 using SelvaVan.Core.ViewModels.Dashboard;
 using SelvaVan.Core.ViewModels.Dashboard.Accounts;
+using SelvaVan.Core.ViewModels.Dialogs;
 using SelvaVan.Core.ViewModels.Login;
 using SelvaVan.Core.ViewModels.Table;
 using Xunit;
@@ -149,6 +150,12 @@ namespace SelvaVan.Tests
             Assert.NotEmpty(Open<Account.MortgageInfo>(list, "M50").AccountInfos);
         }
 
+        static Android.Content.Intent Dialled()
+        {
+            lock (Android.Content.HostDevice.StartedActivities)
+                return Android.Content.HostDevice.StartedActivities.LastOrDefault(i => i.Action == Android.Content.Intent.ActionDial);
+        }
+
         AccountDetailViewModel<Account.ShareInfo> Checking()
         {
             var checking = Open<Account.ShareInfo>(Dashboard(), "S10");
@@ -166,6 +173,16 @@ namespace SelvaVan.Tests
             Assert.Equal("-$125.00", detail.TransactionAmount);
             Assert.StartsWith("iVBORw0KGgo", detail.CheckImage);
             Assert.NotNull(detail.CheckImageUserCommand);
+
+            // Report fraud: the call dialog with the server's fraud number dials it.
+            Run(detail.ReportFraudUserCommand);
+            var call = WaitFor<ReportFraudDialogViewModel>();
+            Assert.Equal("(555) 010-0198", call.PhoneNumber);
+            Run(call.ActionCommand);
+            WaitFor(() => Dialled() != null, "the dialer");
+            Assert.Equal("tel:(555) 010-0198", Dialled().Data.ToString());
+            Run(call.DismissCommand);
+            WaitFor(() => Screen == detail, "the transaction detail");
 
             Run(detail.InquireUserCommand);
             var inquiry = WaitFor<InquireTransactionViewModel>();

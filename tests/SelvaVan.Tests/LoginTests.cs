@@ -88,6 +88,14 @@ namespace SelvaVan.Tests
             return Screens.OfType<DashboardViewModel>().Last();
         }
 
+        /// <summary>The dashboard's settings tab, its rows loaded.</summary>
+        SettingsListViewModel SettingsList()
+        {
+            SettingsListViewModel settings = null;
+            WaitFor(() => (settings = Shown<SettingsListViewModel>()) != null && settings.Rows.Count > 0, "the settings list");
+            return settings;
+        }
+
         string LastAlert => Alerts.LastOrDefault()?.Message?.ToString();
 
         /// <summary>jdoe: password, the one-time code, e-sign put off, no PIN, no balance preview: the dashboard.</summary>
@@ -237,8 +245,7 @@ namespace SelvaVan.Tests
             Dashboard();
 
             // Settings > App & login > update PIN.
-            SettingsListViewModel settings = null;
-            WaitFor(() => (settings = Shown<SettingsListViewModel>()) != null && settings.Rows.Count > 0, "the settings list");
+            var settings = SettingsList();
             Run(settings.RowSelectedCommand, settings.Rows.OfType<SettingsListViewModel.AppLoginRowViewModel>().Single());
             AppLoginViewModel appLogin = null;
             WaitFor(() => (appLogin = Shown<AppLoginViewModel>()) != null && appLogin.FingerprintRow != null, "the app and login switches");
@@ -263,11 +270,14 @@ namespace SelvaVan.Tests
         }
 
         [Fact]
-        public async Task TheSettingsChallengeQuestionShowsTheMemberNumber()
+        public void TheSettingsChallengeQuestionShowsTheMemberNumber()
         {
             SignInToDashboard();
-            await Mvx.Resolve<IMvxNavigationService>().Navigate<SettingsChallengeQuestionViewModel, SettingsChallengeQuestionParameters>(
-                new SettingsChallengeQuestionParameters(CompletionAction.ShowAccountNumber, string.Empty));
+            var settings = SettingsList();
+            Run(settings.RowSelectedCommand, settings.Rows.OfType<SettingsListViewModel.ProfileRowViewModel>().Single());
+            ProfileViewModel profile = null;
+            WaitFor(() => (profile = Shown<ProfileViewModel>()) != null && profile.Rows.Count > 0, "the profile");
+            Run(profile.RowSelectedCommand, profile.Rows.OfType<MembershipNumberViewModel>().Single());
             var question = WaitFor<SettingsChallengeQuestionViewModel>();
             question.UserAnswer = "Maple";
             Run(question.NextUserCommand);
@@ -346,8 +356,7 @@ namespace SelvaVan.Tests
         public async Task LogoutClearsTheDeviceAndReturnsToLogin()
         {
             SignInToDashboard();
-            SettingsListViewModel settings = null;
-            WaitFor(() => (settings = Shown<SettingsListViewModel>()) != null && settings.Rows.Count > 0, "the settings list");
+            var settings = SettingsList();
             Run(settings.RowSelectedCommand, settings.Rows.OfType<SettingsListViewModel.LogoutRowViewModel>().Single());
             Run(WaitFor<LogoutDialogViewModel>().ActionCommand);
             WaitFor<LoginViewModel>();

@@ -127,7 +127,7 @@ namespace SelvaVan.Tests
             Assert.False(body.CompleteUserCommand.Enabled);
             body.Value = "I moved to 12 Elm St.";
             Run(body.CompleteUserCommand);
-            WaitFor<SuccessViewModel>();
+            WaitFor(() => Shown<SuccessViewModel>() != null, "the success screen");
 
             var stored = ServerMessages().Single(m => m.Subject == "New mailing address");
             Assert.Equal(MessageCategoryTypes.CONTACT, stored.CategoryType);
@@ -193,26 +193,6 @@ namespace SelvaVan.Tests
             Assert.Equal("https://selvavan.example/legal", WaitFor<WebViewModel>().Url);
             Run(login.AccessibilityUserCommand);
             WaitFor(() => (Screen as WebViewModel)?.Url == "https://selvavan.example/accessibility", "the accessibility page");
-        }
-
-        [Fact]
-        public async System.Threading.Tasks.Task TheCallDialogDialsTheConfiguredNumber()
-        {
-            StartApp();
-            // What the transaction detail's "report fraud" button opens: the dialog with the server's fraud number.
-            var numbers = await Load.Get().Call(Mvx.Resolve<IConfigurationRepository>().GetPhoneNumber, false);
-            await Mvx.Resolve<IMvxNavigationService>().Navigate<ReportFraudDialogViewModel, CallDialogParameters>(new CallDialogParameters(numbers.Value.Fraud));
-            var dialog = WaitFor<ReportFraudDialogViewModel>();
-            Assert.Equal("(555) 010-0198", dialog.PhoneNumber);
-            Run(dialog.ActionCommand);
-            WaitFor(() => Dialled() != null, "the dialer");
-            Assert.Equal("tel:(555) 010-0198", Dialled().Data.ToString());
-        }
-
-        static Android.Content.Intent Dialled()
-        {
-            lock (Android.Content.HostDevice.StartedActivities)
-                return Android.Content.HostDevice.StartedActivities.LastOrDefault(i => i.Action == Android.Content.Intent.ActionDial);
         }
     }
 }
