@@ -105,13 +105,20 @@ namespace SelvaVan.Tests
             Assert.False(Mvx.Resolve<MvvmCross.Plugins.Location.IMvxLocationWatcher>().Started);
         }
 
-        [Fact]
-        public void PersonalDataComesFromTheServerAndAnEditedEmailIsSavedThereAndShownAgain()
+        /// <summary>Settings > Profile > Personal info, its data loaded from the server.</summary>
+        PersonalInfoViewModel PersonalInfo()
         {
             var list = SettingsTab();
             var profile = Select<ProfileViewModel>(list.RowSelectedCommand, list.Rows.OfType<SettingsListViewModel.ProfileRowViewModel>().Single());
             var info = Select<PersonalInfoViewModel>(profile.RowSelectedCommand, profile.Rows.OfType<UpdateInfoRowViewModel>().Single());
             WaitFor(() => info.Sections.Count == 3, "the personal data");
+            return info;
+        }
+
+        [Fact]
+        public void PersonalDataComesFromTheServerAndAnEditedEmailIsSavedThereAndShownAgain()
+        {
+            var info = PersonalInfo();
             Assert.Equal(new[] { "2175550100", "2175550101" }, Values(info, 1));
             Assert.Equal(new[] { "jane.doe@example.com" }, Values(info, 2));
 
@@ -134,10 +141,7 @@ namespace SelvaVan.Tests
         [Fact]
         public void AnEditedAddressIsSavedAtTheServerAndShownOnPersonalInfo()
         {
-            var list = SettingsTab();
-            var profile = Select<ProfileViewModel>(list.RowSelectedCommand, list.Rows.OfType<SettingsListViewModel.ProfileRowViewModel>().Single());
-            var info = Select<PersonalInfoViewModel>(profile.RowSelectedCommand, profile.Rows.OfType<UpdateInfoRowViewModel>().Single());
-            WaitFor(() => info.Sections.Count == 3, "the personal data");
+            var info = PersonalInfo();
 
             var edit = Select<EditAddressViewModel>(info.RowSelectedCommand, info.Sections[0].Items[0]);
             Assert.Equal("100 Example Street", edit.Address1);
@@ -162,10 +166,7 @@ namespace SelvaVan.Tests
         [InlineData(1, "555-01")]
         public void AnInvalidEmailOrPhoneIsRefusedAndNothingChanges(int section, string value)
         {
-            var list = SettingsTab();
-            var profile = Select<ProfileViewModel>(list.RowSelectedCommand, list.Rows.OfType<SettingsListViewModel.ProfileRowViewModel>().Single());
-            var info = Select<PersonalInfoViewModel>(profile.RowSelectedCommand, profile.Rows.OfType<UpdateInfoRowViewModel>().Single());
-            WaitFor(() => info.Sections.Count == 3, "the personal data");
+            var info = PersonalInfo();
             var before = Values(info, section);
 
             Run(info.RowSelectedCommand, info.Sections[section].Items[0]);
