@@ -9,7 +9,7 @@
 # Run from anywhere (CI runs it from the repo root); needs no network. FRAMEWORK_RES may name another framework-res.apk.
 set -eu
 cd "$(dirname "$0")"
-FRAMEWORK_RES="${FRAMEWORK_RES:-/usr/share/android-framework-res/framework-res.apk}"
+FRAMEWORK_RES="${FRAMEWORK_RES:-$(dpkg -L android-framework-res | grep '/framework-res\.apk$' | head -n 1)}"
 tmp="$(mktemp -d)"
 trap 'rm -rf "$tmp"' EXIT
 
