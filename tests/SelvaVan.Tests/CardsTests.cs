@@ -77,6 +77,24 @@ namespace SelvaVan.Tests
             Next<NeedAPINViewModel>();
         }
 
+        /// <summary>Card management's lost or stolen row: the card chosen, the warning passed.</summary>
+        void ReportLostOrStolen(Card card)
+        {
+            Tap<ReportLostStolenCardRowViewModel>(OpenCardManagement());
+            var choose = Next<ChooseLostStolenCardViewModel>();
+            WaitFor(() => choose.Options.Count > 0, "the cards");
+            Run(choose.CellSelectedCommand, choose.Options.Single(o => o.CardInfo.CardNumber == card.CardNumber));
+            Run(choose.CompleteUserCommand);
+            Run(Next<WarningViewModel>().CompleteUserCommand);
+        }
+
+        /// <summary>The report's review submitted: the success screen.</summary>
+        void SubmitLostStolenReview()
+        {
+            Run(Shown<ReviewLostStolenCardViewModel>().CompleteReviewUserCommand);
+            Next<SuccessViewModel>();
+        }
+
         [Fact]
         public void ReportingADebitCardLostBlocksItAndOrdersTheReplacement()
         {
@@ -84,12 +102,7 @@ namespace SelvaVan.Tests
             var before = Jdoe.Cards.Count;
             var checking = Jdoe.FindShare("S10");
             var balance = checking.AvailableBalance;
-            Tap<ReportLostStolenCardRowViewModel>(OpenCardManagement());
-            var choose = Next<ChooseLostStolenCardViewModel>();
-            WaitFor(() => choose.Options.Count > 0, "the cards");
-            Run(choose.CellSelectedCommand, choose.Options.Single(o => o.CardInfo.CardNumber == card.CardNumber));
-            Run(choose.CompleteUserCommand);
-            Run(Next<WarningViewModel>().CompleteUserCommand);
+            ReportLostOrStolen(card);
             var reason = Next<ChooseReasonViewModel>();
             Run(reason.YesUserCommand);
             Run(reason.CompleteUserCommand);
@@ -102,9 +115,7 @@ namespace SelvaVan.Tests
             WaitFor(() => funds.Options.Count > 0, "the accounts");
             Run(funds.CellSelectedCommand, funds.Options[0].Items.OfType<TransferAccountInfoViewModel>().Single(o => o.TransferAccountInfo.AccountId == "S10"));
             Run(funds.CompleteUserCommand);
-            var review = Shown<ReviewLostStolenCardViewModel>();
-            Run(review.CompleteReviewUserCommand);
-            Next<SuccessViewModel>();
+            SubmitLostStolenReview();
             Assert.Equal("LOST", card.Status);
             Assert.Equal(before + 1, Jdoe.Cards.Count);
             Assert.Equal(balance - 25m, checking.AvailableBalance);
@@ -117,12 +128,7 @@ namespace SelvaVan.Tests
         {
             // The card, or the replacement of one reported before.
             var card = Jdoe.Cards.Last(k => k.Kind == "Credit" && (k.Status == "ACTIVE" || k.Status == "INACTIVE"));
-            Tap<ReportLostStolenCardRowViewModel>(OpenCardManagement());
-            var choose = Next<ChooseLostStolenCardViewModel>();
-            WaitFor(() => choose.Options.Count > 0, "the cards");
-            Run(choose.CellSelectedCommand, choose.Options.Single(o => o.CardInfo.CardNumber == card.CardNumber));
-            Run(choose.CompleteUserCommand);
-            Run(Next<WarningViewModel>().CompleteUserCommand);
+            ReportLostOrStolen(card);
             var fraud = Next<PossibleFraudViewModel>();
             Run(fraud.NoUserCommand);
             Run(fraud.CompleteUserCommand);
@@ -153,9 +159,7 @@ namespace SelvaVan.Tests
                 Run(delivery.CellSelectedCommand, delivery.Options[0].Items.OfType<DeliveryOptionViewModel>().First(o => o.ShippingInfo.ShippingType == DeliveryOptsShippingType.STANDARD));
                 Run(delivery.CompleteUserCommand);
             }
-            var review = Shown<ReviewLostStolenCardViewModel>();
-            Run(review.CompleteReviewUserCommand);
-            Next<SuccessViewModel>();
+            SubmitLostStolenReview();
             Assert.Equal("STOLEN", card.Status);
             Assert.Equal("HOME, IL, US", card.LossLocation);
         }
