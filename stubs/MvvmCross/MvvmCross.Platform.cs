@@ -264,25 +264,33 @@ namespace MvvmCross.Platform.Core
         bool RequestMainThreadAction(Action action, bool maskExceptions = true);
     }
 
-    /// <summary>Default dispatcher: runs the action at once on the calling thread.</summary>
+    /// <summary>
+    /// Default dispatcher: runs the action at once on the calling thread, one action at a time (as a main thread does:
+    /// actions asked for from several threads never run side by side).
+    /// </summary>
     public class MvxSynchronousMainThreadDispatcher : IMvxMainThreadDispatcher
     {
+        static readonly object MainThread = new object();
+
         public bool RequestMainThreadAction(Action action, bool maskExceptions = true)
         {
-            if (!maskExceptions)
+            lock (MainThread)
             {
-                action();
+                if (!maskExceptions)
+                {
+                    action();
+                    return true;
+                }
+                try
+                {
+                    action();
+                }
+                catch (Exception e)
+                {
+                    Mvx.Error("Exception masked on main thread action: {0}", e);
+                }
                 return true;
             }
-            try
-            {
-                action();
-            }
-            catch (Exception e)
-            {
-                Mvx.Error("Exception masked on main thread action: {0}", e);
-            }
-            return true;
         }
     }
 
