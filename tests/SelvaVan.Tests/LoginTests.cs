@@ -322,8 +322,9 @@ namespace SelvaVan.Tests
             SignInWithTheCodeToDashboard();
             var timer = FastSessionTimer(100);
             // The timer runs the time-out on its own thread (warning, timed-out screen, sign-off, back to login); the
-            // host starts the activities it asked for once that is done and the timer is back to minutes.
-            Assert.True(Until(() => Mvx.Resolve<ISessionRepository>().CurrentAccessLevel == AccessLevel.NONE), "the session timed out");
+            // host starts the activities it asked for once that is done and the timer is back to minutes. The sign-off
+            // sets NONE for its server call only, then clears the session to NoAccess.
+            Assert.True(Until(() => Mvx.Resolve<ISessionRepository>().CurrentAccessLevel is AccessLevel.NONE or AccessLevel.NoAccess), "the session timed out");
             System.Threading.Thread.Sleep(500);
             SetIntervals(timer, 60000, 1000);
             System.Threading.Thread.Sleep(3500);
