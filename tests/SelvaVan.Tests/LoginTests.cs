@@ -320,7 +320,8 @@ namespace SelvaVan.Tests
         public async Task AnUnansweredTimeoutWarningTimesTheSessionOutToLogin()
         {
             SignInWithTheCodeToDashboard();
-            var timer = FastSessionTimer(100);
+            // Ten intervals outlast the timed-out screen's 3 s, so the sign-off comes before the next session's warning.
+            var timer = FastSessionTimer(500);
             // The timer runs the time-out on its own thread (warning, timed-out screen, sign-off, back to login); the
             // host starts the activities it asked for once that is done and the timer is back to minutes. The sign-off
             // sets NONE for its server call only, then clears the session to NoAccess.
