@@ -229,6 +229,31 @@ namespace SelvaVan.Tests
         }
 
         [Fact]
+        public void FingerprintEnabledAtTheSignInOfferIsOfferedOnTheNextStart()
+        {
+            StartApp(prepareDevice: () => FingerprintManager.HardwareDetected = FingerprintManager.EnrolledFingerprints = true);
+            SignIn("jroe", "Secret#22");
+            var question = WaitFor<ChallengeQuestionViewModel>();
+            question.UserAnswer = "Maple";
+            Run(question.NextUserCommand);
+            Run(WaitFor<EnableFingerprintViewModel>().EnableUserCommand);
+            Run(WaitFor<EnablePINViewModel>().EnableUserCommand);
+            WaitFor<CreatePINViewModel>().PIN = "907531";
+            WaitFor<PINConfirmationViewModel>().PIN = "907531";
+            Run(WaitFor<EnableBalancePreviewViewModel>().NoThanksUserCommand);
+            Dashboard();
+
+            // The next start offers fingerprint login: an unrecognised finger stays on Login, a recognised one signs in.
+            var login = Assert.IsType<LoginViewModel>(NextStart());
+            WaitFor(() => login.LoginType == LoginViewModel.LoginTypes.Fingerprint, "fingerprint login");
+            FingerprintManagerCompat.Touch(recognised: false);
+            Settle();
+            Assert.Same(login, Screen);
+            FingerprintManagerCompat.Touch(recognised: true);
+            Dashboard();
+        }
+
+        [Fact]
         public async Task ThePinIsChangedFromSettingsAfterTheOldOneIsConfirmed()
         {
             // A device with a fingerprint sensor and an enrolled print: fingerprint is offered first.

@@ -89,7 +89,7 @@ namespace SelvaVan.Core.ViewModels.Login
             {
                 // The setting is written only after the server confirms the token. After that, the
                 // flow moves on to PIN setup with fingerprint marked as enabled.
-                _settingsService.AddOrUpdateValue("DidSetUsePinLoginCode", true);
+                _settingsService.AddOrUpdateValue(Constants.SettingsKeys.FingerprintEnabled, true);
 
                 await UpdateLogin(true);
             }
@@ -102,7 +102,7 @@ namespace SelvaVan.Core.ViewModels.Login
                     Alert(message: StringServices.LocalizedString("ElevatedSecurity_ResponseCodeFailed_Message"), title: StringServices.LocalizedString("GeneralError"));
                 }
 
-                _settingsService.AddOrUpdateValue("DidSetUsePinLoginCode", false);
+                _settingsService.AddOrUpdateValue(Constants.SettingsKeys.FingerprintEnabled, false);
             }
         }
 
@@ -110,7 +110,7 @@ namespace SelvaVan.Core.ViewModels.Login
         {
             // Declining writes the setting and moves on. It never creates, stores or registers a
             // token.
-            _settingsService.AddOrUpdateValue("DidSetUseFingerprintLogin", false);
+            _settingsService.AddOrUpdateValue(Constants.SettingsKeys.FingerprintEnabled, false);
 
             await UpdateLogin(false);
         }
