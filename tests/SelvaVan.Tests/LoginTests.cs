@@ -72,6 +72,26 @@ namespace SelvaVan.Tests
         }
 
         /// <summary>
+        /// jroe on a device with a fingerprint sensor and an enrolled print: fingerprint is offered first and answered,
+        /// then a PIN is set, no balance preview: the dashboard.
+        /// </summary>
+        void SignInWithAPin(bool enableFingerprint, string pin)
+        {
+            StartApp(prepareDevice: () => FingerprintManager.HardwareDetected = FingerprintManager.EnrolledFingerprints = true);
+            SignIn("jroe", "Secret#22");
+            var question = WaitFor<ChallengeQuestionViewModel>();
+            question.UserAnswer = "Maple";
+            Run(question.NextUserCommand);
+            var offer = WaitFor<EnableFingerprintViewModel>();
+            Run(enableFingerprint ? offer.EnableUserCommand : offer.NoThanksUserCommand);
+            Run(WaitFor<EnablePINViewModel>().EnableUserCommand);
+            WaitFor<CreatePINViewModel>().PIN = pin;
+            WaitFor<PINConfirmationViewModel>().PIN = pin;
+            Run(WaitFor<EnableBalancePreviewViewModel>().NoThanksUserCommand);
+            Dashboard();
+        }
+
+        /// <summary>
         /// The next start on the same device. The session timer is a static Timer; the old process's timer dies with
         /// the process on a phone, so it is stopped here before the new process starts.
         /// </summary>
@@ -231,17 +251,7 @@ namespace SelvaVan.Tests
         [Fact]
         public void FingerprintEnabledAtTheSignInOfferIsOfferedOnTheNextStart()
         {
-            StartApp(prepareDevice: () => FingerprintManager.HardwareDetected = FingerprintManager.EnrolledFingerprints = true);
-            SignIn("jroe", "Secret#22");
-            var question = WaitFor<ChallengeQuestionViewModel>();
-            question.UserAnswer = "Maple";
-            Run(question.NextUserCommand);
-            Run(WaitFor<EnableFingerprintViewModel>().EnableUserCommand);
-            Run(WaitFor<EnablePINViewModel>().EnableUserCommand);
-            WaitFor<CreatePINViewModel>().PIN = "907531";
-            WaitFor<PINConfirmationViewModel>().PIN = "907531";
-            Run(WaitFor<EnableBalancePreviewViewModel>().NoThanksUserCommand);
-            Dashboard();
+            SignInWithAPin(enableFingerprint: true, pin: "907531");
 
             // The next start offers fingerprint login: an unrecognised finger stays on Login, a recognised one signs in.
             var login = Assert.IsType<LoginViewModel>(NextStart());
@@ -256,18 +266,7 @@ namespace SelvaVan.Tests
         [Fact]
         public async Task ThePinIsChangedFromSettingsAfterTheOldOneIsConfirmed()
         {
-            // A device with a fingerprint sensor and an enrolled print: fingerprint is offered first.
-            StartApp(prepareDevice: () => FingerprintManager.HardwareDetected = FingerprintManager.EnrolledFingerprints = true);
-            SignIn("jroe", "Secret#22");
-            var question = WaitFor<ChallengeQuestionViewModel>();
-            question.UserAnswer = "Maple";
-            Run(question.NextUserCommand);
-            Run(WaitFor<EnableFingerprintViewModel>().NoThanksUserCommand);
-            Run(WaitFor<EnablePINViewModel>().EnableUserCommand);
-            WaitFor<CreatePINViewModel>().PIN = "111222";
-            WaitFor<PINConfirmationViewModel>().PIN = "111222";
-            Run(WaitFor<EnableBalancePreviewViewModel>().NoThanksUserCommand);
-            Dashboard();
+            SignInWithAPin(enableFingerprint: false, pin: "111222");
 
             // Settings > App & login > update PIN.
             var settings = SettingsList();
