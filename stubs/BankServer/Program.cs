@@ -63,6 +63,9 @@ namespace SelvaVan.BankServer
 			// Amounts in messages are written the way the app's users read them ($1,234.50).
 			System.Globalization.CultureInfo.DefaultThreadCurrentCulture = System.Globalization.CultureInfo.GetCultureInfo("en-US");
 			System.Globalization.CultureInfo.CurrentCulture = System.Globalization.CultureInfo.GetCultureInfo("en-US");
+			// The bank keeps Chicago time, as the app does (ToServerTime), so the server's today is the bank's day.
+			Environment.SetEnvironmentVariable("TZ", "America/Chicago");
+			TimeZoneInfo.ClearCachedData();
 			var state = State.Load(dataPath);
 			var builder = WebApplication.CreateBuilder(args);
 			builder.WebHost.UseUrls(urls);
