@@ -52,13 +52,12 @@ namespace SelvaVan.Core
                 request.Content.Headers.ContentType = new MediaTypeHeaderValue("application/json");
             }
 
-            // The continuation reads the body to a string and hands back the same response;
-            // reading .Result on a faulted send rethrows as an AggregateException instead of the
-            // original error.
+            // The body is read to a string and the same response is handed back; a faulted send
+            // surfaces its original error.
             var response = await base
                 .SendAsync(request, cancellationToken)
-                .ContinueWith(d => d.Result.Content.ReadAsStringAsync().ContinueWith(_ => d.Result).Result)
                 .ConfigureAwait(false);
+            await response.Content.ReadAsStringAsync().ConfigureAwait(false);
 
             return response;
         }
