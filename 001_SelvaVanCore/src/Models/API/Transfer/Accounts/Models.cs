@@ -42,13 +42,13 @@ namespace SelvaVan.Core.Models.API.Transfer.Accounts
             set
             {
                 // Keeps only the text before the first "-": "Checking - 1234" becomes "Checking ",
-                // and leading dashes are skipped. Assigning null throws.
+                // and leading dashes are skipped. Assigning null stores null.
                 string[] inputArray = new string[1];
                 inputArray[0] = "-";
-                string[] split = value.Split(inputArray, StringSplitOptions.RemoveEmptyEntries);
+                string[] split = value?.Split(inputArray, StringSplitOptions.RemoveEmptyEntries);
                 // If the value is empty or only dashes, the split has no entries and description
                 // becomes null.
-                description = split.FirstOrDefault();
+                description = split?.FirstOrDefault();
             }
         }
         public BaseAPIResponse.MessageStruct? Message;
