@@ -2,6 +2,7 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
 using SelvaVan.Core.Models.API.Transfer.SubmitTransfer;
 using System;
+using System.Globalization;
 using SelvaVan.Core.Models.API.Transfer.Accounts;
 
 namespace SelvaVan.Core.Models.API.Transfer.SubmitTransfer
@@ -32,6 +33,7 @@ namespace SelvaVan.Core.Models.API.Transfer.SubmitTransfer
         public MonthDayYearDateConverter()
         {
             DateTimeFormat = "MM/dd/yyyy";
+            Culture = CultureInfo.InvariantCulture;
         }
     }
 }
