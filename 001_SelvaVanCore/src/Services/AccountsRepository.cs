@@ -43,7 +43,7 @@ namespace SelvaVan.Core.Services
         public void NotifyNicknameChanged(string id, string nickname)
         {
             if (_task == null) return;
-            if (_task.IsCompleted)
+            if (_task.Status == TaskStatus.RanToCompletion)
             {
                 var cardsInfo = _task.Result.CreditCardList;
                 // Null lists are treated as empty so any missing category does not break the

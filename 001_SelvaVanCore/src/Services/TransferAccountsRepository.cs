@@ -52,7 +52,7 @@ namespace SelvaVan.Core.Services
         {
             // Only edits an already finished load; while a fetch is pending or nothing is cached
             // there is no list to change and nothing is published.
-            if (_task == null || !_task.IsCompleted) return;
+            if (_task == null || _task.Status != TaskStatus.RanToCompletion) return;
 
             var accounts = _task.Result.Accounts;
             if (accounts == null) return;
@@ -67,7 +67,7 @@ namespace SelvaVan.Core.Services
 
         public void NotifyNicknameChanged(string payeeId, string nickname)
         {
-            if (_task == null || !_task.IsCompleted) return;
+            if (_task == null || _task.Status != TaskStatus.RanToCompletion) return;
 
             var accounts = _task.Result.Accounts;
             if (accounts == null) return;
