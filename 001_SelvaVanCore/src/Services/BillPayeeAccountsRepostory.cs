@@ -41,7 +41,7 @@ namespace SelvaVan.Core.Services {
         }
 
         public void NotifyAccountDeleted (string payeeId) {
-            if(accounts != null && accounts.IsCompleted) {
+            if(accounts != null && accounts.Status == TaskStatus.RanToCompletion) {
                 // Removal goes through the list's equality, so a new BillPayee carrying only
                 // PayeeId matches only if BillPayee equality compares PayeeId. Nothing happens
                 // while the load is pending or after invalidation.
