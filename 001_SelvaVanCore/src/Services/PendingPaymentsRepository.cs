@@ -20,6 +20,7 @@ namespace SelvaVan.Core.Services
         /// </summary>
         private Task<Response> fetchPendingPaymentsTask;
         private Task<PaymentHistoryResponse> fetchPaymentHistoryTask;
+        private string fetchPaymentHistoryPayeeId;
 
         private readonly IBillPayService billPayService;
         private readonly IMvxMessenger messenger;
@@ -40,10 +41,12 @@ namespace SelvaVan.Core.Services
 
         public Task<PaymentHistoryResponse> FetchPaymentHistory(string payeeId, bool forceReload, CancellationToken token)
         {
-            // Only one history task is cached, whatever the payee, so a cached result can belong
-            // to another payeeId unless forceReload is set.
-            if(ShouldReload(forceReload, fetchPaymentHistoryTask))
+            // Only one history task is cached; a request for another payeeId starts a new load.
+            if(ShouldReload(forceReload, fetchPaymentHistoryTask) || payeeId != fetchPaymentHistoryPayeeId)
+            {
                 fetchPaymentHistoryTask = this.billPayService.GetPaymentHistory(payeeId, BaseAPIRequest.Empty, token);
+                fetchPaymentHistoryPayeeId = payeeId;
+            }
             return fetchPaymentHistoryTask;
         }
 
