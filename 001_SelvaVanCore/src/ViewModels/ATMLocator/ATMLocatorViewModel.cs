@@ -198,20 +198,17 @@ namespace SelvaVan.Core.ViewModels.ATMLocator
                     }) / MetersPerMile;
 
                     var query = new Models.API.ATMLocator.Request();
-                    query.Latitude = value.Center.Latitude.ToString();
-                    query.Longitude = value.Center.Longitude.ToString();
+                    query.Latitude = value.Center.Latitude.ToString(System.Globalization.CultureInfo.InvariantCulture);
+                    query.Longitude = value.Center.Longitude.ToString(System.Globalization.CultureInfo.InvariantCulture);
                     // The radius is clamped to the 0.25 to 50 range: 0.4 miles becomes 0.25, 72
                     // miles becomes 50, and 10.3 miles passes through unchanged.
                     query.Offset = distance < 1 ? 0.25f : distance > 50 ? 50 : (float) distance;
                     query.ServiceType = DepositOnly ? DepositOnlyServiceType : null;
 
-                    // Publishing the region's center goes through the messenger subscription,
-                    // which stores it as Coordinates and starts a debounced search.
-                    var message = new LocationMessage(this, new MvxGeoLocation
-                    {
-                        Coordinates = value.Center,
-                    });
-                    _messenger.Publish(message);
+                    // The region's center is stored as Coordinates and a debounced search of the
+                    // visible area starts with the radius query.
+                    Coordinates = value.Center;
+                    Extensions.TaskExtensions.RunConcurrent(DownloadLocations(query));
                 }
             }
         }
@@ -295,6 +292,8 @@ namespace SelvaVan.Core.ViewModels.ATMLocator
 
             Coordinates = message.Location.Coordinates;
             _ = Coordinates;
+            if (Coordinates == null && string.IsNullOrWhiteSpace(LocationsQuery))
+                return;
 
             // The search is started without being awaited, so the message handler returns
             // immediately.
@@ -356,8 +355,8 @@ namespace SelvaVan.Core.ViewModels.ATMLocator
                 // Sorting each axis puts the minimum first and the maximum last, so the center is
                 // their midpoint; latitudes of 40.0, 40.1 and 40.4 give 40.2. The LocationCount
                 // check above keeps First and Last off an empty sequence.
-                var latitudes = result.Value.Locations.Select(l => double.Parse(l.Latitude)).OrderBy(x => x);
-                var longitudes = result.Value.Locations.Select(l => double.Parse(l.Longitude)).OrderBy(x => x);
+                var latitudes = result.Value.Locations.Select(l => double.Parse(l.Latitude, System.Globalization.CultureInfo.InvariantCulture)).OrderBy(x => x);
+                var longitudes = result.Value.Locations.Select(l => double.Parse(l.Longitude, System.Globalization.CultureInfo.InvariantCulture)).OrderBy(x => x);
                 Coordinates = new MvxCoordinates
                 {
                     // Smash together the min/max of latitude and longitude.
@@ -395,8 +394,8 @@ namespace SelvaVan.Core.ViewModels.ATMLocator
             // the clamped radius.
             return new Models.API.ATMLocator.Request
             {
-                Latitude = Coordinates.Latitude.ToString(),
-                Longitude = Coordinates.Longitude.ToString(),
+                Latitude = Coordinates.Latitude.ToString(System.Globalization.CultureInfo.InvariantCulture),
+                Longitude = Coordinates.Longitude.ToString(System.Globalization.CultureInfo.InvariantCulture),
                 ServiceType = service,
                 Offset = 0f,
             };
