@@ -104,7 +104,7 @@ namespace SelvaVan.Core.ViewModels.BillPay.PendingPayments
       {
         // SingleOrDefault throws if two payees share the payment's ToPayeeId; no match leaves the
         // row's name empty.
-        var payee = _payees.Where(ic => ic.PayeeId.Equals(payment.ToPayeeId)).SingleOrDefault();
+        var payee = _payees?.Where(ic => ic.PayeeId.Equals(payment.ToPayeeId)).SingleOrDefault();
 
         string name = "";
         string freq = "";
