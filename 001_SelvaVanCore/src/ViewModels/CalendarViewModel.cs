@@ -49,7 +49,7 @@ namespace SelvaVan.Core.ViewModels
                         date.DayOfWeek == DayOfWeek.Saturday && enableSaturday == false ||
                         holidays != null && holidays.Contains(date) ||
                         date == now && enableToday == false ||
-                        (date.Month == now.Month && enableThisMonth == false ||
+                        (date.Month == today.Month && date.Year == today.Year && enableThisMonth == false ||
                          (date < now || date > now.AddYears(1))))
                     {
                         // Do Not Enable Date
@@ -768,7 +768,7 @@ namespace SelvaVan.Core.ViewModels
                     {
                         currentIndex = new DateIndex(currentIndex.MonthIndex, currentIndex.DayIndex + 1);
                     }
-                    else if (currentIndex.MonthIndex == 12)
+                    else if (currentIndex.MonthIndex >= indexRange.CalendarVM.Months.Count - 1)
                     {
                         return false;
                     }
