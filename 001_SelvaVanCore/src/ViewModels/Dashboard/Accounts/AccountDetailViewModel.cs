@@ -32,6 +32,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Accounts
 
         private IMvxMessenger _messenger;
         private CancellationTokenSource _queryToken;
+        private readonly object _queryResultLock = new object();
 
         private MvxSubscriptionToken _filterUpdateToken;
         private MvxSubscriptionToken _nicknameUpdateToken;
@@ -597,12 +598,12 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Accounts
         {
             // Cancelling the previous token stops an earlier run that is still walking the
             // sections. Runs can overlap because each one is started on the thread pool.
-            _queryToken?.Cancel();
-            _queryToken = new CancellationTokenSource();
-            CancellationToken token = _queryToken.Token;
+            var querySource = new CancellationTokenSource();
+            Interlocked.Exchange(ref _queryToken, querySource)?.Cancel();
+            CancellationToken token = querySource.Token;
 
-            // A freshly created token is never cancelled yet, so this check always passes. Only
-            // the checks inside the loop can stop a run that a newer one has replaced.
+            // This check passes unless a newer run has already replaced this one. The checks
+            // inside the loop can stop a run that a newer one has replaced.
             if (token.IsCancellationRequested)
             {
                 return;
@@ -630,7 +631,14 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Accounts
 
             // The result replaces the bound collection in one step, so the view never shows a
             // half-built list. This runs on the thread that Task.Run picked.
-            QueryTransactions.ReplaceWith(filteredSectionsViewModel);
+            lock (_queryResultLock)
+            {
+                if (token.IsCancellationRequested)
+                {
+                    return;
+                }
+                QueryTransactions.ReplaceWith(filteredSectionsViewModel);
+            }
         }
 
         private List<TransactionListViewModel> FilterReferencedTransactions(SectionViewModel<TransactionListViewModel> value)
