@@ -307,7 +307,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Accounts
             {
                 var parentAccountResponse = accountResponse.Value;
                 // The first non-empty list wins, checked in this order: share, credit card,
-                // mortgage, loan, joint. Only a joint account sets the primary holder line on both
+                // mortgage, loan, joint. A joint account replaces the primary holder line on both
                 // headers.
                 BaseAccountInfo share = parentAccountResponse.ShareList?.FirstOrDefault();
                 if (share == null)

@@ -67,6 +67,8 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Accounts
 
             Title = title;
 
+            PrimaryAccountHolder = primaryAccountHolder;
+
             // For a new account, Heading, SubHeading and State keep their defaults (State stays at
             // its enum default, not New), and only a fixed localized message replaces the
             // description passed in.
