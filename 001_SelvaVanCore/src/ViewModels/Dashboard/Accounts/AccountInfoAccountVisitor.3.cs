@@ -96,7 +96,11 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Accounts
         {
             foreach (var key in keys)
             {
-                yield return GenerateAccountInfo(key, info);
+                var row = GenerateAccountInfo(key, info);
+                if (row != null)
+                {
+                    yield return row;
+                }
             }
         }
 
@@ -484,8 +488,8 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Accounts
             }
 
             // Reached when the key matches no branch, or when a nullable amount has no value. In
-            // that second case execution falls through every later check. Either way the caller's
-            // sequence gets a null entry in that position.
+            // that second case execution falls through every later check. Either way the calling
+            // iterator leaves that position out of the sequence.
             return null;
         }
 
