@@ -83,7 +83,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Accounts
                     var mortgage = account as MortgageInfo;
                     if (mortgage != null)
                     {
-                        LastSelectedAccountType = AccountState.Asset;
+                        LastSelectedAccountType = AccountState.Liability;
                         await DisplayAccountDetail(mortgage);
                         return;
                     }
