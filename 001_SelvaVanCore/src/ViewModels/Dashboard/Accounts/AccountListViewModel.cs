@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using SelvaVan.Core.Messages;
@@ -19,15 +20,25 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Accounts
 {
     public partial class AccountListViewModel : DashboardTabViewModel, IBaseTabViewModel
     {
+        private readonly SemaphoreSlim reloadLock = new SemaphoreSlim(1, 1);
+
         private async Task OnReloadAsync()
         {
             //We can't do Mvx Resolve progress handler since we are on a background thread.
+            await reloadLock.WaitAsync();
             ProgressHandler.Instance.StartProgress();
-            // InitiateLoadingDetail clears Accounts again itself. This early clear only empties
-            // the list while progress is showing.
-            Accounts.Clear();
-            await InitiateLoadingDetail();
-            ProgressHandler.Instance.DoneProgress();
+            try
+            {
+                // InitiateLoadingDetail clears Accounts again itself. This early clear only empties
+                // the list while progress is showing.
+                Accounts.Clear();
+                await InitiateLoadingDetail();
+            }
+            finally
+            {
+                ProgressHandler.Instance.DoneProgress();
+                reloadLock.Release();
+            }
         }
 
         public async void DoMessageCenter()
@@ -37,8 +48,8 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Accounts
 
         private void OnReload(ReloadAccountsMessage obj)
         {
-            // The reload message starts a background reload without waiting for it, so repeated
-            // messages can overlap. Both paths clear Accounts before inserting.
+            // The reload message starts a background reload without waiting for it; repeated
+            // messages run their reloads one at a time. Both paths clear Accounts before inserting.
             Task.Run(() => OnReloadAsync());
         }
 
@@ -237,7 +248,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Accounts
             if (Accounts.Count > oldPosition && Accounts.Count > newPosition)
             {
                 var row = Accounts[oldPosition];
-                Accounts.Insert(newPosition, row);
+                Accounts.Insert(newPosition > oldPosition ? newPosition + 1 : newPosition, row);
                 // Insert runs before RemoveAt, so when moving up, the old row has shifted one
                 // place right and sits at oldPosition + 1. Example: moving index 3 to 1 inserts at
                 // 1, and the original row is now at 4. When moving down, everything before the
@@ -250,11 +261,14 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Accounts
         public void SendCurrentOrder()
         {
           // Only AccountViewModel rows go into the comma-separated id list sent to the server. For
-          // ids 12, 7 and 30 in that order, the text is "12,7,30". Aggregate throws if no such
+          // ids 12, 7 and 30 in that order, the text is "12,7,30". Nothing is sent if no such
           // rows exist.
-          var ids = Accounts.Where(row => row is AccountViewModel)
-                            .Cast<AccountViewModel>().Select(i => i.Id)
-                            .Aggregate((current, next) => current + "," + next);
+          var ids = string.Join(",", Accounts.Where(row => row is AccountViewModel)
+                            .Cast<AccountViewModel>().Select(i => i.Id));
+            if (ids.Length == 0)
+            {
+                return;
+            }
             var proxy = Load.Post(new Request() { AccountIds =  ids });
             proxy.Call(vgn.Rearrange);
         }
