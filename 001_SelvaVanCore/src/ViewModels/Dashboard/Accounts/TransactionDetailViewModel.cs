@@ -186,8 +186,11 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Accounts
             var settings = await _getPhoneNumberTask;
             IsLoading = false;
 
+            if (!settings.IsSuccess)
+                return;
+
             // Credit card transactions dial the Visa number and everything else dials the Fraud
-            // number. The result's Value is read without checking IsSuccess.
+            // number. The result's Value is read only after IsSuccess is confirmed.
             var parameters = new CallDialogParameters(_isCreditCard ? settings.Value.Visa : settings.Value.Fraud);
             await _navigationService.Navigate<ReportFraudDialogViewModel, CallDialogParameters>(parameters);
 
