@@ -25,7 +25,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Accounts
 			                              GetPrimaryDetail(info),
 			                              LocalizedString("BalanceUpperCase"),
 			                              LocalizedString("AvailableBalanceUpperCase") + AccountStrings.Space
-			                              + info.MinimumPaymentDue.ToString("C", Constants.Culture.USEnglish),
+			                              + info.AvailableBalance.ToString("C", Constants.Culture.USEnglish),
 			                              state: AccountState.OnTime);
 
 		/// <summary>
