@@ -75,7 +75,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.BillPay.AddPayee
 					this.PayeeName = value;
 					// Remaining count, e.g. 28 - 10 characters = 18.
 					int num3 = this.CharacterLimit - ((value == null) ? 0 : value.Length);
-					this.Hint = string.Format("Charaters Remaining (0/50): {0}", num3, num3 == 1 ? FormStrings.SingularCharactersRemainingHintText : FormStrings.PluralCharactersRemainingHintText);
+					this.Hint = string.Format(FormStrings.HintMessageFormat, num3, num3 == 1 ? FormStrings.SingularCharactersRemainingHintText : FormStrings.PluralCharactersRemainingHintText);
 				}
 				else
 				{
