@@ -72,7 +72,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.BillPay.AddPayee
 				int num = this.CharacterLimit - ((value == null) ? 0 : value.Length);
 				// Picks the singular text only when exactly one character remains; 0 and negative
 				// counts take the plural.
-				this.Hint = string.Format("FormCharactersRemainingHintFormat", num, (num == 1) ? EnterPayeeNicknameViewModel.CharactersRemainingHintSingular : EnterPayeeNicknameViewModel.CharactersRemainingHintPlural);
+				this.Hint = string.Format(StringServices.LocalizedString("FormCharactersRemainingHintFormat", Array.Empty<object>()), num, (num == 1) ? EnterPayeeNicknameViewModel.CharactersRemainingHintSingular : EnterPayeeNicknameViewModel.CharactersRemainingHintPlural);
 			}
 		}
 
