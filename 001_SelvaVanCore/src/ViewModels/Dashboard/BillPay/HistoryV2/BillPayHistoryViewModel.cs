@@ -29,7 +29,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.BillPay.HistoryV2
         private readonly IBillPayService _billPayService;
 		private readonly IBillPayeeAccountsRepository _payeeAccountsRepository;
 		private readonly MvxNotifyCollectionChangedEventSubscription _notifyCollectionChangedEventSubscription;
-        public ICommand RefreshCommand => new MvxAsyncCommand(() => DoGetPayments(true));
+        public ICommand RefreshCommand => new MvxAsyncCommand(() => { _filter = new BillPayAggregateHistoryFilter(); FilterLabelText = "Filters_CallToAction".LocalizedString(); return DoGetPayments(true); });
 
         public override string HelpKey => nameof(BillPayHistoryViewModel);
 		MvxSubscriptionToken _billPayFilterUpdatedMessageToken;
@@ -233,13 +233,14 @@ namespace SelvaVan.Core.ViewModels.Dashboard.BillPay.HistoryV2
             // Starting a new search cancels the one still running, so only the latest query writes
             // to QueryPayments. The token below belongs to the fresh source, so this check is
             // false at this point.
-            if (_onSearchQueryChangedCts != null)
+            var searchCts = new CancellationTokenSource();
+            var previousCts = Interlocked.Exchange(ref _onSearchQueryChangedCts, searchCts);
+            if (previousCts != null)
             {
-                _onSearchQueryChangedCts.Cancel();
+                previousCts.Cancel();
             }
 
-            _onSearchQueryChangedCts = new CancellationTokenSource();
-            var token = _onSearchQueryChangedCts.Token;
+            var token = searchCts.Token;
 
             if (token.IsCancellationRequested)
             {
@@ -277,6 +278,11 @@ namespace SelvaVan.Core.ViewModels.Dashboard.BillPay.HistoryV2
             // QueryPayments is the list the screen shows. Replacing its contents raises a
             // collection change, which updates NoTransactionsTitle in
             // CollectionChangeEventHandler.
+            if (token.IsCancellationRequested)
+            {
+                return;
+            }
+
             QueryPayments.ReplaceWith(queryResults);
         }
 

@@ -228,6 +228,8 @@ namespace SelvaVan.Core.ViewModels.Dashboard.BillPay.ManagePayee
 
         async Task DoRefreshCommand()
         {
+            _mFilter = new BillPayPayeeHistoryFilter {PayeeId = _payee.PayeeId};
+            FilterLabelText = StringServices.LocalizedString("ExpandToEditFilter");
             await RefreshPayments();
         }
 
@@ -441,9 +443,9 @@ namespace SelvaVan.Core.ViewModels.Dashboard.BillPay.ManagePayee
 		/// </summary>
 		void RunPaymentsQuery()
 		{
-            _cancellationTokenSource?.Cancel();
-            _cancellationTokenSource = new CancellationTokenSource();
-            var token = _cancellationTokenSource.Token;
+            var queryCts = new CancellationTokenSource();
+            Interlocked.Exchange(ref _cancellationTokenSource, queryCts)?.Cancel();
+            var token = queryCts.Token;
 
             if (token.IsCancellationRequested)
             {
@@ -476,6 +478,11 @@ namespace SelvaVan.Core.ViewModels.Dashboard.BillPay.ManagePayee
 						section.SectionName));
 				}
 			}
+
+            if (token.IsCancellationRequested)
+            {
+                return;
+            }
 
             this.QueryPayments.ReplaceWith(returnValue);
         }
