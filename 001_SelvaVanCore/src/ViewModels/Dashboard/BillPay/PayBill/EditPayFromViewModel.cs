@@ -73,9 +73,10 @@ namespace SelvaVan.Core.ViewModels.Dashboard.BillPay.PayBill
 
         protected async Task DoUpdate()
         {
-            // Throws NullReferenceException if the continue command runs before any row is
+            // Keeps the payment's current account if the continue command runs before any row is
             // selected, since _selectedFrom is only set in DoRowSelected.
-            ManagePaymentContainer.Current.FromAccount = _selectedFrom.AccountFrom;
+            if (_selectedFrom != null)
+                ManagePaymentContainer.Current.FromAccount = _selectedFrom.AccountFrom;
 
             await Close();
         }
