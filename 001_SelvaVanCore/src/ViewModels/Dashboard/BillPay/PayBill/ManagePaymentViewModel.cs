@@ -257,10 +257,11 @@ namespace SelvaVan.Core.ViewModels.Dashboard.BillPay.PayBill
 				_fromAccount.AccountId = account != null ? account.Description : "";
 			}
 
-			if ( payeesRequest.Result.IsSuccess )
+			//Get into payee
+			BillPayee billPayee = payeesRequest.Result.IsSuccess ? payeesRequest.Result.Value.Accounts.Where ( PaidToSamePayee ).SingleOrDefault ( ) : null;
+
+			if ( billPayee != null )
 			{
-				//Get into payee
-				BillPayee billPayee = payeesRequest.Result.Value.Accounts.Where ( PaidToSamePayee ).SingleOrDefault ( );
 
 				// The payee's nickname wins over its name; an empty nickname falls back to the
 				// name.
