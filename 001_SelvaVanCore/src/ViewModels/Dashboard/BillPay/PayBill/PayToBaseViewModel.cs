@@ -63,7 +63,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.BillPay.PayBill {
 			var res = await Load.Get()
 				.WithOptions(Load.ProxyOptions.EnabledLoadableProperty(this))
 				.Call(_payeesRepository.FetchAccounts, false)
-				.ConfigureAwait(false);
+				.ConfigureAwait(true);
 			// If the fetch fails, Options stays empty and nothing is shown.
 			if (res.IsSuccess) {
 				foreach (var payee in res.Value.Accounts) {
