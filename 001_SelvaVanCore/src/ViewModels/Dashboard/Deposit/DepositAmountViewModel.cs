@@ -32,7 +32,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Deposit
             set
             {
                 // SetProperty returns false when the value is unchanged, so re-entering the same
-                // amount marks it invalid and disables Next, even if that amount was accepted
+                // amount keeps it valid and leaves Next enabled for any non-zero amount, as
                 // before.
                 if (this.SetProperty(ref this.value, value))
                 {
@@ -47,8 +47,8 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Deposit
                 }
                 else
                 {
-                    this.InvalidAmount = true;
-                    this.CompleteUserCommand.Enabled = false;
+                    this.InvalidAmount = false;
+                    this.CompleteUserCommand.Enabled = value != decimal.Zero;
                 }
             }
         }
