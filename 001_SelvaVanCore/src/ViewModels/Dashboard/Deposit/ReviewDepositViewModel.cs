@@ -143,11 +143,14 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Deposit
 		{
 			IsLoading = true;
 
-			// On failure the method returns before IsLoading is reset; the success path clears it
+			// On failure IsLoading is reset before returning; the success path clears it
 			// only after accounts are refreshed.
 			var result = await Load.Post(depositRequest).Call<StringResponse>(_depositService.Submit);
 			if (!result.IsSuccess)
+			{
+				IsLoading = false;
 				return;
+			}
 
 			_analyticsService.SendEvent("Mobile Deposit", "Deposit Submitted", null, null);
 			_analyticsService.SendScreenName("Mobile Deposit - Success", "Deposit");
