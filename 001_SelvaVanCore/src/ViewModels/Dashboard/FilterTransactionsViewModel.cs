@@ -216,9 +216,10 @@ namespace SelvaVan.Core.ViewModels.Dashboard
 	            && parameters.Filter is var filter && filter != null
 	            && parameters.Filter.HistoryDayRange is var dayRange)
 	        {
-	            // The FilterLastNDays helpers go through the toggle in SetLastSelectedDayRange. If
-	            // LastSelectedDayRange already equals dayRange when the view appears again, the
-	            // segment is cleared rather than kept.
+	            // The FilterLastNDays helpers go through the toggle in SetLastSelectedDayRange, so
+	            // the range is reset first and the restored segment is selected rather than
+	            // cleared when the view appears again.
+	            LastSelectedDayRange = DayRange.NONE;
 	            switch (dayRange)
 	            {
                     case DayRange.THIRTY:
