@@ -169,10 +169,10 @@ namespace SelvaVan.Core.ViewModels.Dashboard.MessageCenter {
 
             if (personalInfo.IsSuccess) {
                 FirstName = personalInfo.Value.Info.FirstName;
-                // Needs a non-empty first and last name, since Substring(0, 1) throws on an empty
-                // string. If the fetch fails, Initials stays empty and is still passed to
-                // RetrieveThreads below.
-                Initials = $"{FirstName.Substring(0, 1).ToUpper()}{personalInfo.Value.Info.LastName.Substring(0, 1).ToUpper()}";
+                // An empty or missing first or last name adds no letter to the initials. If the
+                // fetch fails, Initials stays empty and is still passed to RetrieveThreads below.
+                var lastName = personalInfo.Value.Info.LastName;
+                Initials = $"{(string.IsNullOrEmpty(FirstName) ? string.Empty : FirstName.Substring(0, 1).ToUpper())}{(string.IsNullOrEmpty(lastName) ? string.Empty : lastName.Substring(0, 1).ToUpper())}";
             }
 
             // Threads are retrieved even when the personal info call fails. The sections are
