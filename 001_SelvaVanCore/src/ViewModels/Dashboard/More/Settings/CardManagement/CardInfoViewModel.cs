@@ -65,7 +65,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement
 				}
 				// Unknown card types leave an empty type, so the name then starts with the
 				// delimiter.
-				Name = $"{cardType}{"DEFAULT_CARDNUMBER_DELIMITER"}{StringServices.LocalizedString("CARD", Array.Empty<object>())}{"DEFAULT_CARDNUMBER_DELIMITER"}{info.CardNumber.LastFour()}";
+				Name = $"{cardType}{StringServices.LocalizedString("DEFAULT_CARDNUMBER_DELIMITER", Array.Empty<object>())}{StringServices.LocalizedString("CARD", Array.Empty<object>())}{StringServices.LocalizedString("DEFAULT_CARDNUMBER_DELIMITER", Array.Empty<object>())}{info.CardNumber.LastFour()}";
 			}
 
 			if(value != null)
@@ -87,9 +87,9 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement
 				// the delimiter.
 				if(!string.IsNullOrEmpty(info.ShareID))
 				{
-					shareId = $"{"DEFAULT_PARENTHESES_OPEN"}{info.ShareID}{"DEFAULT_PARENTHESES_CLOSE"}";
+					shareId = $"{StringServices.LocalizedString("DEFAULT_PARENTHESES_OPEN", Array.Empty<object>())}{info.ShareID}{StringServices.LocalizedString("DEFAULT_PARENTHESES_CLOSE", Array.Empty<object>())}";
 				}
-				Description = $"{cardDesc}{"DEFAULT_CARDNUMBER_DELIMITER"}{shareId}";
+				Description = $"{cardDesc}{StringServices.LocalizedString("DEFAULT_CARDNUMBER_DELIMITER", Array.Empty<object>())}{shareId}";
 			}
 		}
 	}
