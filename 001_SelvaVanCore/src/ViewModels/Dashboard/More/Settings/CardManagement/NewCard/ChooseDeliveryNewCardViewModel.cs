@@ -74,7 +74,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.NewCar
             // non-empty message exists.
             if (!option.Enabled)
             {
-                if (option.ShippingInfo.Messages.Count > 0)
+                if (option.ShippingInfo.Messages.Any(m => !string.IsNullOrEmpty(m.Message)))
                 {
                     var message = option.ShippingInfo.Messages?.Where(m => !string.IsNullOrEmpty(m.Message)).First();
 
