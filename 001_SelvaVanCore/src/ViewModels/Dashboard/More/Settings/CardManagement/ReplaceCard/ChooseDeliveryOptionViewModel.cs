@@ -73,10 +73,10 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.Replac
         {
             if (mi.Enabled == false)
             {
-                if (mi.ShippingInfo.Messages.Count > 0)
+                if (mi.ShippingInfo.Messages.Any(m => string.IsNullOrEmpty(m.Message) == false))
                 {
-                    // Messages.Count is read without a null check, so the null-conditional here
-                    // never helps. First throws when every message is empty; the Where filter
+                    // Messages is read without a null check, so the null-conditional here
+                    // never helps. The check above ensures First finds a message; the Where filter
                     // means only a non-empty message is shown.
                     var error = mi.ShippingInfo.Messages?.Where(m => string.IsNullOrEmpty(m.Message) == false).First();
                     if (error != null)
