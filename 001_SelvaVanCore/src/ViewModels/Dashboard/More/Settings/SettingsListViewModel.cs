@@ -49,9 +49,9 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings
                 if (MessageButtonAction != null)
                 {
                     // Badge text is "99+" above 99, "" for zero or a negative count, and the
-                    // number otherwise, e.g. 7 gives "7" and 150 gives "99+". The title is only
-                    // updated when the count changes, so a command assigned later does not get the
-                    // current count until the next change.
+                    // number otherwise, e.g. 7 gives "7" and 150 gives "99+". The title is set on
+                    // every assignment, so the constructor assigns the count again once the
+                    // command exists.
                     MessageButtonAction.Title = _MessageCount > 99 ? "99+" : _MessageCount <= 0 ? "" : _MessageCount.ToString();
                 }
             }
@@ -108,9 +108,9 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings
             // string, with nothing in between.
             Version = StringResources.Version + platformInfoService.Version;
 
-            // This replaces the command created while MessageCount was set above, which is why the
-            // count is not on its title yet.
+            // The count set above is applied again once the command exists, so its title shows it.
             MessageButtonAction = new AsyncUserCommand(DoMessageCenter);
+            MessageCount = _MessageCount;
         }
 
         /// <summary>
@@ -249,7 +249,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings
 				// All three loads are started before this await, so they run side by side. Each
 				// result is checked on its own below, so one failed call does not stop the others
 				// from being applied.
-				await Task.WhenAll(personalData, settingsInfo, links).ConfigureAwait(false);
+				await Task.WhenAll(personalData, settingsInfo, links);
 
 				// When the settings call fails, Disclaimer stays empty, the footer is built with
 				// an empty disclaimer, and the next ViewAppearing tries again.
@@ -279,9 +279,9 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings
 
         #region Message methods
         /// <summary>
-        /// async void, so an exception from LoadSettings is not caught by the caller. The
-        /// ConfigureAwait(false) inside LoadSettings means the property sets after the await may
-        /// run off the UI thread.
+        /// async void, so an exception from LoadSettings is not caught by the caller. LoadSettings
+        /// resumes on the calling context, so the property sets after its await stay on the UI
+        /// thread.
         /// </summary>
         public override async void ViewAppearing()
         {
