@@ -191,12 +191,12 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Settings.CardManagement.TravelNotif
             {
                 case "SelectedDate":
 			    {
-                    // Both dates are already chosen. A tap on or before the current return date,
-                    // or past MaxAllowedDate, becomes the new return date. Any other tap is
+                    // Both dates are already chosen. A tap after the departure date and within
+                    // MaxAllowedDate becomes the new return date. Any other tap is
                     // ignored.
                     if (SelectedDepartureDate != DateTime.MinValue && SelectedReturnDate != DateTime.MinValue)
                     {
-                        if(CalendarViewModel.SelectedDate <= SelectedReturnDate || CalendarViewModel.SelectedDate > CalendarViewModel.MaxAllowedDate)
+                        if(CalendarViewModel.SelectedDate > SelectedDepartureDate && CalendarViewModel.SelectedDate <= CalendarViewModel.MaxAllowedDate)
                         {
                             SelectedReturnDate = CalendarViewModel.SelectedDate;
                         }
