@@ -71,6 +71,8 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Settings
             }
             if (result.IsSuccess)
             {
+                _failCount = 0;
+                await _secureStorage.Put("FailCount", Convert.ToString(3));
                 // Enabling fingerprint keeps the elevation token for later sign-in, then closes;
                 // otherwise the token is passed on to set a new PIN.
                 if (_enablingFingerprint)
