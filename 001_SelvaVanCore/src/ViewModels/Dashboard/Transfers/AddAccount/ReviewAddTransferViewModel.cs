@@ -336,7 +336,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Transfers.AddAccount
                 Subheader = StringServices.LocalizedString("lbl_need_routing_account");
             }
 
-            var aType = new NameValueRowViewModel(EditAccountType, "lbl_type_of_account",
+            var aType = new NameValueRowViewModel(EditAccountType, StringServices.LocalizedString("lbl_type_of_account"),
                 accountType, enabled: true, image: Image.Wallet);
             // Slot 0 is always the account type in both layouts.
             TransferInfo.AddOrUpdateValue(aType, 0);
