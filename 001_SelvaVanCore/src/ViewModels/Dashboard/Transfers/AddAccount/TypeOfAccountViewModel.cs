@@ -31,7 +31,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Transfers.AddAccount
             Subheader = StringServices.LocalizedString(Values.TransferAccountNickname_TransferTypeSubheader);
             CancelUserCommand.Hidden = true;
             Header = StringServices.LocalizedString(Strings.TransferAccount_ChooseType);
-            CompleteUserCommand.Enabled = true;
+            CompleteUserCommand.Enabled = false;
         }
 
         public ObservableCollection<AccountTypeOptionViewModel> Options
@@ -49,8 +49,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Transfers.AddAccount
         protected override async Task DoNext()
         {
             // GetSelectedItem is read without a null check, so this assumes an option is selected;
-            // CompleteUserCommand is enabled in the constructor, so Next can be pressed before any
-            // cell is tapped.
+            // CompleteUserCommand is only enabled once a cell is tapped.
             if (Options.GetSelectedItem().AccountType == AccountType.AldevoMember)
             {
 	            await NavigateTo<MembershipAccountNumberViewModel>(HintNext);
