@@ -133,6 +133,8 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Transfers.History
 
         private async Task OnRefreshCommand()
         {
+            _filter = new TransferHistoryFilter();
+            FilterLabelText = StringServices.LocalizedString("filter_unselected_txt");
             await LoadTransferHistory(forceRefresh: true);
         }
 
@@ -240,8 +242,13 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Transfers.History
 
         private Task PerformSearch()
         {
+            // The sections are copied on the calling thread so the search never walks a list
+            // that is being replaced.
+            _searchSections = TransferHistoryList.ToList();
             return Task.Run(RunSearchTask);
         }
+
+        private List<SectionViewModel<TransferHistoryRowViewModel>> _searchSections = new List<SectionViewModel<TransferHistoryRowViewModel>>();
 
         private CancellationTokenSource _searchToken = new CancellationTokenSource();
 
@@ -252,17 +259,18 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Transfers.History
         /// </summary>
         private void RunSearchTask()
         {
-            _searchToken.Cancel();
-            _searchToken = new CancellationTokenSource();
-            var token = _searchToken.Token;
+            var searchToken = new CancellationTokenSource();
+            Interlocked.Exchange(ref _searchToken, searchToken).Cancel();
+            var token = searchToken.Token;
 
             while (token.IsCancellationRequested){
                 return;
             }
 
             var matchedTransfers = new MvxObservableCollection<SectionViewModel<TransferHistoryRowViewModel>>();
+            var sections = _searchSections;
 
-            foreach (var section in TransferHistoryList)
+            foreach (var section in sections)
             {
                 while (token.IsCancellationRequested)
                 {
@@ -287,7 +295,13 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Transfers.History
 
             // ReplaceWith keeps the same collection instance, which the change subscription made
             // in the constructor is attached to.
-            QueryTransfers.ReplaceWith(matchedTransfers);
+            InvokeOnMainThread(() =>
+            {
+                if (!token.IsCancellationRequested)
+                {
+                    QueryTransfers.ReplaceWith(matchedTransfers);
+                }
+            });
         }
 
         /// <summary>
