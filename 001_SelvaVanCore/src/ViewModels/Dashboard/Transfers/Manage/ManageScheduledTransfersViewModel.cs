@@ -151,21 +151,22 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Transfers.Manage
 
                 // A new collection is built rather than cleared, so a reload replaces the bound
                 // list as a whole.
-                PendingTransfers = new ObservableCollection<SectionViewModel<NameValueRowViewModel>>();
+                var sections = new ObservableCollection<SectionViewModel<NameValueRowViewModel>>();
 
                 // Empty sections are left out, so a member with no pending transfers ends up with
                 // a collection of zero sections.
                 if (current.Items.Count > 0)
                 {
-                    PendingTransfers.Add(current);
+                    sections.Add(current);
                 }
                 if (scheduled.Items.Count > 0)
                 {
-                    PendingTransfers.Add(scheduled);
+                    sections.Add(scheduled);
                 }
 
-                // Raised again after the sections are added, because they were added after the
-                // property was set.
+                PendingTransfers = sections;
+
+                // Raised again after the property is set, so bindings refresh the list.
                 RaisePropertyChanged(() => PendingTransfers);
             }
         }
