@@ -412,8 +412,8 @@ namespace SelvaVan.Core.ViewModels
                 }
 
                 // An explicit date range overrides the quick range applied above. When the date
-                // range is null, the 30-day range is always applied, which replaces a 60- or
-                // 90-day selection made by the switch.
+                // range is null, the 30-day range is applied unless the switch selected a 60- or
+                // 90-day range.
                 if (HistoryFilterParameters.Filter.HistoryDateRange != null)
                 {
                     // From is set before To, so DetectDayRange first runs with the new From and
@@ -422,7 +422,8 @@ namespace SelvaVan.Core.ViewModels
                     DateRangeFromText = HistoryFilterUtils.FormatDateTimeToString(HistoryFilterParameters.Filter.HistoryDateRange.From, HistoryFilterUtils.FormatType.SHORT_DATE_PATTERN);
                     DateRangeToText = HistoryFilterUtils.FormatDateTimeToString(HistoryFilterParameters.Filter.HistoryDateRange.To, HistoryFilterUtils.FormatType.SHORT_DATE_PATTERN);
                 }
-                else
+                else if (HistoryFilterParameters.Filter.HistoryDayRange != DayRange.SIXTY
+                    && HistoryFilterParameters.Filter.HistoryDayRange != DayRange.NINETY)
                 {
                     Last30DaysUserCommandDoAction();
                 }
@@ -576,7 +577,7 @@ namespace SelvaVan.Core.ViewModels
         /// </summary>
         void DetectDayRange(string fromDate, string toDate)
         {
-            if (string.IsNullOrWhiteSpace(toDate) == false || HistoryFilterUtils.FormatStringToDateTime(toDate).Equals(DateTime.Today))
+            if (string.IsNullOrWhiteSpace(toDate) == false && HistoryFilterUtils.FormatStringToDateTime(toDate).Equals(DateTime.Today))
             {
                 if (HistoryFilterUtils.FormatDateTimeToString(HistoryFilterUtils.Get30DaysAgoDate(DateTime.Today), HistoryFilterUtils.FormatType.SHORT_DATE_PATTERN).Equals(fromDate))
                 {
