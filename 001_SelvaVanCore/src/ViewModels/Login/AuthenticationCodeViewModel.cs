@@ -195,25 +195,25 @@ namespace SelvaVan.Core.ViewModels.Login
                 {
                     // Any failed verify, including an invalid code, shows the first server
                     // message; lockout codes take precedence over showing it inline.
-                    var message = response.Value.Messages.First();
+                    var message = response?.Value?.Messages?.FirstOrDefault();
 
-                    if (response.Value.ContainsOneOrMoreMessageCodes(MessageCodes.AccountLockoutCodes))
+                    if (response?.Value != null && response.Value.ContainsOneOrMoreMessageCodes(MessageCodes.AccountLockoutCodes))
                     {
                         this._sessionRepository.CurrentAccessLevel = AccessLevel.Locked;
                         // The lockout text is handed over through a static field, so it must be
                         // set before the presentation hint opens the lockout screen.
-                        LockedOutAuthCodeViewModel.lockoutMessage = message.Message;
+                        LockedOutAuthCodeViewModel.lockoutMessage = message?.Message;
                         ChangePresentation(new LockedOutAuthCodePresentationHint());
                     }
                     else
                     {
-                        ErrorMessage = message.Message;
+                        ErrorMessage = message?.Message ?? Load.DefaultInvalidRequestMessage;
                     }
                 }
             }
             catch(Exception e)
             {
-
+                ErrorMessage = Load.DefaultInvalidRequestMessage;
             }
             finally
             {
@@ -260,7 +260,7 @@ namespace SelvaVan.Core.ViewModels.Login
             }
             catch(Exception e)
             {
-
+                ErrorMessage = Load.DefaultInvalidRequestMessage;
             }
             finally
             {
@@ -336,7 +336,7 @@ namespace SelvaVan.Core.ViewModels.Login
             }
             catch (Exception ex)
             {
-                //ignore
+                ErrorMessage = Load.DefaultInvalidRequestMessage;
             }
             finally
             {
