@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Globalization;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
@@ -31,7 +32,7 @@ namespace SelvaVan.Core.ViewModels.Login
         readonly IATMLocatorService _atmLocatorService;
         readonly IMvxMessenger _messenger;
         readonly IMvxLocationWatcher _locationWatcher;
-        readonly MvxSubscriptionToken _locationSubscriptionToken;
+        MvxSubscriptionToken _locationSubscriptionToken;
         readonly ISettings _settings;
         readonly Services.ISecureStorageService _secureStorage;
 
@@ -177,6 +178,8 @@ namespace SelvaVan.Core.ViewModels.Login
 
         public override void Resume()
         {
+            if (_locationSubscriptionToken == null)
+                _locationSubscriptionToken = _messenger.SubscribeOnMainThread<Services.Location.LocationMessage>(OnLocationMessageArrived);
             // Clear stale rows so data from before the pause is not shown while reloading.
             Options?.Clear();
             ATMs?.Clear();
@@ -344,8 +347,12 @@ namespace SelvaVan.Core.ViewModels.Login
         {
             // Stop receiving location updates before leaving, so no further ATM requests start
             // after navigation.
-            _messenger.Unsubscribe<Services.Location.LocationMessage>(_locationSubscriptionToken);
-            _locationSubscriptionToken.Dispose();
+            if (_locationSubscriptionToken != null)
+            {
+                _messenger.Unsubscribe<Services.Location.LocationMessage>(_locationSubscriptionToken);
+                _locationSubscriptionToken.Dispose();
+                _locationSubscriptionToken = null;
+            }
 
             _locationService.Stop();
 
@@ -367,7 +374,7 @@ namespace SelvaVan.Core.ViewModels.Login
             base.Dispose();
 
             _locationService.Stop();
-            _locationSubscriptionToken.Dispose();
+            _locationSubscriptionToken?.Dispose();
         }
 
         async void OnViewATMsUserCommand()
@@ -380,7 +387,7 @@ namespace SelvaVan.Core.ViewModels.Login
 
         void OnLocationMessageArrived(Services.Location.LocationMessage locationMessage)
         {
-            if (locationMessage.Location != null)
+            if (locationMessage.Location?.Coordinates != null)
                 ATMLocationMessageArrived(locationMessage).RunConcurrent();
         }
 
@@ -389,20 +396,20 @@ namespace SelvaVan.Core.ViewModels.Login
             const double distanceTolerance = 0.0000001;
 
             // A message is skipped when it matches the last request's coordinates within
-            // distanceTolerance on both axes; the null-location branch never fires here because
-            // OnLocationMessageArrived filters null locations first.
+            // distanceTolerance on both axes, or arrives within the minimum interval of the last
+            // request.
             if (_lastRequestLocation != null
-                    && Math.Abs(locationMessage.Location.Coordinates.Latitude - _lastRequestLocation.Coordinates.Latitude) < distanceTolerance
-                    && Math.Abs(locationMessage.Location.Coordinates.Longitude - _lastRequestLocation.Coordinates.Longitude) < distanceTolerance
-                    || locationMessage.Location == null && DateTime.Now.Ticks - _lastRequestDate.Ticks <= _minTicksBetweenRequests * _minDistanceBetweenRequests)
+                    && (Math.Abs(locationMessage.Location.Coordinates.Latitude - _lastRequestLocation.Coordinates.Latitude) < distanceTolerance
+                        && Math.Abs(locationMessage.Location.Coordinates.Longitude - _lastRequestLocation.Coordinates.Longitude) < distanceTolerance
+                        || DateTime.Now.Ticks - _lastRequestDate.Ticks <= _minTicksBetweenRequests))
                 return;
 
             _lastRequestDate = DateTime.Now;
 
             var request = new Request
             {
-                Latitude = locationMessage.Location.Coordinates.Latitude.ToString(),
-                Longitude = locationMessage.Location.Coordinates.Longitude.ToString(),
+                Latitude = locationMessage.Location.Coordinates.Latitude.ToString(CultureInfo.InvariantCulture),
+                Longitude = locationMessage.Location.Coordinates.Longitude.ToString(CultureInfo.InvariantCulture),
                 ServiceType = null
             };
 

@@ -553,8 +553,8 @@ namespace SelvaVan.Core.ViewModels.Login
             _coordinates = locationMessage.Location.Coordinates;
 
             var request = new SelvaVan.Core.Models.API.ATMLocator.Request();
-            request.Latitude = _coordinates.Latitude.ToString();
-            request.Longitude = _coordinates.Longitude.ToString();
+            request.Latitude = _coordinates.Latitude.ToString(System.Globalization.CultureInfo.InvariantCulture);
+            request.Longitude = _coordinates.Longitude.ToString(System.Globalization.CultureInfo.InvariantCulture);
             // The ATM lookup is fire-and-forget with user alerts turned off. Its result is handled
             // in HandlePostLoginLocation, which may run on another thread.
             Load.Post(request).WithOptions(Load.ProxyOptions.DisabledUserAlert)
