@@ -50,8 +50,8 @@ namespace SelvaVan.Core.ViewModels.Login
                 // registered with the server.
                 if (Parameter.ElevationToken == null)
                 {
-                    // The token is set on Parameter before the server call, so after a cancelled
-                    // call a later match sees it as present and skips registration.
+                    // The token is set on Parameter before the server call and cleared again if
+                    // the call is cancelled, so a later match registers a new one.
                     Parameter.ElevationToken = Guid.NewGuid().ToString();
 
                     var result =
@@ -63,6 +63,7 @@ namespace SelvaVan.Core.ViewModels.Login
                     if (result.IsCancelled)
                     {
                         Alert(StringServices.LocalizedString(StringConstant.ConfirmLeavePINScreenTitle), StringServices.LocalizedString(StringConstant.ConfirmLeavePINScreenMessage));
+                        Parameter.ElevationToken = null;
                         return;
                     }
                 }

@@ -73,8 +73,12 @@ namespace SelvaVan.Core.ViewModels.Settings
                     .Call(_loginService.SaveSecureID);
 
                     // On a failed call the screen stays open and nothing is written to secure
-                    // storage or settings.
-                    if (!response.IsSuccess) return;
+                    // storage or settings; the token is cleared, so a later match registers a new one.
+                    if (!response.IsSuccess)
+                    {
+                        Parameter.ElevationToken = null;
+                        return;
+                    }
 
                     await Map(Parameter.ElevationToken);
                 }
