@@ -621,8 +621,8 @@ namespace SelvaVan.Core.ViewModels.Login
             else
             {
                 // Shows the first three characters followed by five stars, so "abcdef" becomes
-                // "abc*****". Substring throws for a saved name shorter than three characters.
-                UsernamePlaceholder = string.Concat(_savedUsername.Substring(0, 3), "*****");
+                // "abc*****". A saved name shorter than three characters is shown whole.
+                UsernamePlaceholder = string.Concat(_savedUsername.Substring(0, Math.Min(3, _savedUsername.Length)), "*****");
             }
 
             Password = "";
@@ -666,9 +666,7 @@ namespace SelvaVan.Core.ViewModels.Login
             var elapsedDays = GetElapsedDays();
             // The alert shows once per instance. After it shows, later appearances skip it and go
             // through mode selection.
-            if (_hasShownElapsedDaysAlert) return;
-
-            if (elapsedDays >= DaysBeforeElapsedDaysAlert)
+            if (!_hasShownElapsedDaysAlert && elapsedDays >= DaysBeforeElapsedDaysAlert)
             {
                 var alertParams = new AlertDialogParameters(
                     StringServices.LocalizedString("LoginScreen_ElapsedDaysAlertTitle", DaysBeforeElapsedDaysAlert),
