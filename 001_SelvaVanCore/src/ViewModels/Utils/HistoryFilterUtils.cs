@@ -164,15 +164,14 @@ namespace SelvaVan.Core.ViewModels.Utils
             if (string.IsNullOrWhiteSpace(fromDate))
             {
                 var incomingDateRange = HistoryFilterUtils.GetDaysAgoFromDate(DateTime.Today, dayRangeDefault);
-                // "d" here uses the current culture, so the string round-trips through
-                // FormatStringToDateTime only where that culture writes M/d/yyyy; otherwise it
-                // falls back to today.
-                fromDate = incomingDateRange.ToString("d");
+                // "d" here uses the invariant culture, which writes MM/dd/yyyy, so the string
+                // round-trips through FormatStringToDateTime.
+                fromDate = incomingDateRange.ToString("d", CultureInfo.InvariantCulture);
             }
             
             if (string.IsNullOrWhiteSpace(toDate))
             {
-                toDate = HistoryFilterUtils.GetTodaysDate("d");
+                toDate = DateTime.Today.ToString("d", CultureInfo.InvariantCulture);
             }
             
             // The range passed in is never null, so the inner call only returns it; its 90 has no
