@@ -172,9 +172,15 @@ namespace SelvaVan.Core.ViewModels
         private async Task DoCompletingAsync()
         {
             CompleteUserCommand.Enabled = false;
-            await DoNext();
-            // Not re-enabled if DoNext throws, leaving the command disabled.
-            CompleteUserCommand.Enabled = true;
+            try
+            {
+                await DoNext();
+            }
+            finally
+            {
+                // Re-enabled whether or not DoNext throws.
+                CompleteUserCommand.Enabled = true;
+            }
         }
     }
 }
