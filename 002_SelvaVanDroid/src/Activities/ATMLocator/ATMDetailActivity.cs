@@ -134,9 +134,9 @@ namespace SelvaVan.Droid.Activities.ATMLocator
 
 		protected override MarkerOptions Convert(LocationInfo value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
 		{
-			// Parsed with the current culture; a missing or bad coordinate throws during binding.
-			var lat = Double.Parse(value.Latitude);
-			var lng = Double.Parse(value.Longitude);
+			// Parsed with the invariant culture; a missing or bad coordinate throws during binding.
+			var lat = Double.Parse(value.Latitude, System.Globalization.CultureInfo.InvariantCulture);
+			var lng = Double.Parse(value.Longitude, System.Globalization.CultureInfo.InvariantCulture);
 			if (_icnMapMarker == null)
 				_icnMapMarker = BitmapFactory.DecodeResource(Android.App.Application.Context.Resources, Resource.Drawable.ico_map_pin);
 			var marker = new MarkerOptions()
