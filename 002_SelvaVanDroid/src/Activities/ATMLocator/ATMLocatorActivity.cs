@@ -106,7 +106,7 @@ namespace SelvaVan.Droid.Activities.ATMLocator
 			{
 				_mapMarkerOptions = value;
 
-				if (value is null)
+				if (value is null || GoogleMap is null)
 				{
 					return;
 				}
@@ -190,6 +190,8 @@ namespace SelvaVan.Droid.Activities.ATMLocator
 				// The blue dot is shown but the built-in locate button is hidden.
 				GoogleMap.UiSettings.MyLocationButtonEnabled = false;
 			}
+
+			MapMarkers = _mapMarkerOptions;
 		}
 
 		private void OnPropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs args)
@@ -358,10 +360,10 @@ namespace SelvaVan.Droid.Activities.ATMLocator
 
 		private MarkerOptions ModelToMarker(ATMLocatorViewModel.ATMRowViewModel vm)
 		{
-			// Coordinates arrive as strings; Double.Parse uses the current culture and throws on
+			// Coordinates arrive as strings; Double.Parse uses the invariant culture and throws on
 			// bad text.
-			var lat = Double.Parse(vm.Location.Latitude);
-			var lng = Double.Parse(vm.Location.Longitude);
+			var lat = Double.Parse(vm.Location.Latitude, System.Globalization.CultureInfo.InvariantCulture);
+			var lng = Double.Parse(vm.Location.Longitude, System.Globalization.CultureInfo.InvariantCulture);
 			// Bitmap is decoded from resources only if none was passed in.
 			if (_icnMapMarker == null)
 				_icnMapMarker = BitmapFactory.DecodeResource(Android.App.Application.Context.Resources, Resource.Drawable.ico_map_pin);
