@@ -18,7 +18,7 @@ namespace SelvaVan.Droid.Activities.Login
 	/// </summary>
 	[Activity(Theme = "@style/AppTheme.Blue"
 		, ScreenOrientation = ScreenOrientation.Behind
-		, WindowSoftInputMode = SoftInput.AdjustPan | SoftInput.AdjustResize | SoftInput.StateAlwaysVisible)]
+		, WindowSoftInputMode = SoftInput.AdjustPan | SoftInput.StateAlwaysVisible)]
 	public sealed class CreatePINActivity : PINActivity<CreatePINViewModel>
 	{
 		MvxSubscriptionToken _token;
