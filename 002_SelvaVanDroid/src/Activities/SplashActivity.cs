@@ -52,6 +52,12 @@ namespace SelvaVan.Droid.Activities
 
         protected override void TriggerFirstNavigate()
         {
+            // A splash that closed itself in OnCreate does not open the first screen.
+            if (IsFinishing)
+            {
+                return;
+            }
+
             // The splash stays up for at least MinSplashTime. Example: if setup took 300 ms,
             // navigation waits another 700 ms.
             var timeRemaining = MinSplashTime - (SystemClock.UptimeMillis() - _createTime);
