@@ -55,7 +55,7 @@ namespace SelvaVan.Droid.Fragments.Dashboard.Accounts
 
             if( _superscriptSpan == null )
             {
-                _superscriptSpan = new DynamicSuperscriptSpan( Offset );
+                _superscriptSpan = new DynamicSuperscriptSpan( 1f - Offset );
             }
 
             if( _sizeSpan == null )
