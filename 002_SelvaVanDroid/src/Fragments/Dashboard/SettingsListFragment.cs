@@ -19,8 +19,8 @@ namespace SelvaVan.Droid.Fragments.Dashboard
         private bool _isTablet;
         private bool _loadingFinished;
         /// <summary>
-        /// Restored from saved state, so the tablet selection survives a rotation or returning to
-        /// the list.
+        /// Taken on pause and restored from saved state, so the tablet selection survives a
+        /// rotation or returning to the list.
         /// </summary>
         private int _lastSelectedIndex;
 
@@ -88,6 +88,14 @@ namespace SelvaVan.Droid.Fragments.Dashboard
 				}
 			}
 		}
+
+        public override void OnPause()
+        {
+            base.OnPause();
+
+            if (_isTablet && ViewModel?.Rows != null)
+                _lastSelectedIndex = ViewModel.Rows.GetSelectedItemIndex();
+        }
 
         public override void OnSaveInstanceState(Bundle outState)
         {

@@ -181,6 +181,14 @@ namespace SelvaVan.Droid.Fragments.Dashboard.Accounts
             AccountListBalanceViewHelper.CoordinateBalanceViews(_acctBalWrapper, _recycler);
         }
 
+        public override void OnPause()
+        {
+            base.OnPause();
+
+            if (_tablet && ViewModel?.Accounts != null)
+                _lastSelectedIndex = ViewModel.Accounts.GetSelectedItemIndex();
+        }
+
         /// <summary>
         /// Auto-select runs only on tablets, when no deep link is pending, and when there is at
         /// least one account.
