@@ -169,12 +169,17 @@ namespace SelvaVan.Droid.Fragments.Login
             _textStatus.Text = errString.ToString();
             _imageStatus.SetImageResource(Resource.Drawable.fp_icn_error);
 
-            // The status resets to ready, but the attempt counter is not touched.
+            // An error ends the scan session; unless the scan was cancelled here on pause, the
+            // dialog exits as cancelled after the error delay, so the user can retry or use the PIN.
+            if (_cancellationSignal != null && _cancellationSignal.IsCanceled)
+            {
+                return;
+            }
+
             TimeMachine.Future(
                 () =>
                 {
-                    _textStatus.SetText(Resource.String.fingerprint_ready);
-                    _imageStatus.SetImageResource(Resource.Drawable.fingerprint);
+                    Exit(new FingerprintCipherResult(FingerprintResult.FingerprintStatus.Cancelled));
                 },
                 ErrorTimeoutMillis);
         }
