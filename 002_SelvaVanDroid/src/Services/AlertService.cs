@@ -69,16 +69,15 @@ namespace SelvaVan.Droid.Services
 
         public async Task<bool> AlertAsync(string title, string message, bool allowSoftDismiss = true)
         {
-            // tcs is set inside the posted callback; if that callback returns early or has not run
-            // yet, tcs stays null and the result is false.
-            TaskCompletionSource<bool> tcs = null;
+            // tcs is completed by the posted callback; if that callback returns early, the
+            // result is false.
+            TaskCompletionSource<bool> tcs = new TaskCompletionSource<bool>();
             _mainThreadHandler.Post(() =>
             {
-                if (message == null) return;
+                if (message == null) { tcs.TrySetResult(false); return; }
 
                 var activity = Mvx.Resolve<IMvxAndroidCurrentTopActivity>().Activity;
-                if (activity == null || activity.IsFinishing) return;
-                tcs = new TaskCompletionSource<bool>();
+                if (activity == null || activity.IsFinishing) { tcs.TrySetResult(false); return; }
                 var dialog = new AlertDialog.Builder(activity)
                   .SetTitle(title ?? "")
                   .SetMessage(FixURLSpans(Html.FromHtml(message)))
