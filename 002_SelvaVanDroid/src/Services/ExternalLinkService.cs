@@ -5,6 +5,7 @@ using Android.Content;
 using Android.Net;
 using MvvmCross.Platform;
 using MvvmCross.Platform.Droid.Platform;
+using System.Globalization;
 using System.Net;
 using System.Threading.Tasks;
 
@@ -53,11 +54,11 @@ namespace SelvaVan.Droid.Services
 		{
 			// Throws FormatException for a non-numeric coordinate; only ActivityNotFoundException
 			// is caught below.
-			var latitude = decimal.Parse(location.Latitude);
-			var longitude = decimal.Parse(location.Longitude);
+			var latitude = decimal.Parse(location.Latitude, CultureInfo.InvariantCulture);
+			var longitude = decimal.Parse(location.Longitude, CultureInfo.InvariantCulture);
 			// z=17 sets the map zoom. q drops a pin at the same point, labelled with the
 			// URL-encoded name so spaces or punctuation in it don't break the geo URI.
-			var uri = $"geo:{latitude},{longitude}?z=17&q={latitude},{longitude}({WebUtility.UrlEncode(location.Name)})";
+			var uri = System.FormattableString.Invariant($"geo:{latitude},{longitude}?z=17&q={latitude},{longitude}({WebUtility.UrlEncode(location.Name)})");
 			var intent = new Intent(Intent.ActionView, Uri.Parse(uri));
 			var activity = _activity.Activity;
 			try
