@@ -242,12 +242,16 @@ namespace SelvaVan.Droid.Services
 
                 var activity = Mvx.Resolve<MvvmCross.Platform.Droid.Platform.IMvxAndroidCurrentTopActivity>().Activity as LoginActivity;
 
+                // Without a LoginActivity on top no prompt can be shown, so the result is Cancelled.
+                if (activity == null)
+                {
+                    return new FingerprintResult(FingerprintResult.FingerprintStatus.Cancelled);
+                }
+
                 var tcs = new TaskCompletionSource<FingerprintCipherResult>();
                 // The cipher must be initialised before the prompt, because authentication unlocks
                 // this particular cipher instance.
                 Cipher cipher = this.CreateCipherPair(prefsKey, CipherMode.DecryptMode, true);
-                // If the top activity is not a LoginActivity, nothing completes tcs, and the await
-                // below never returns.
                 activity?.AuthenticateFingerprint(tcs, cipher);
 
                 var fpCipherResult = await tcs.Task;
