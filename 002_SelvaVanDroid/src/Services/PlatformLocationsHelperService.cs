@@ -12,7 +12,7 @@ namespace SelvaVan.Droid.Services
 			// Spherical law of cosines; the result is the central angle between the points.
 			var distance = Math.Sin(DegToRad(pointA.Latitude)) * Math.Sin(DegToRad(pointB.Latitude)) +
 				Math.Cos(DegToRad(pointA.Latitude)) * Math.Cos(DegToRad(pointB.Latitude)) * Math.Cos(DegToRad(theta));
-			distance = Math.Acos(distance);
+			distance = Math.Acos(System.Math.Max(-1.0, System.Math.Min(1.0, distance)));
 			distance = RadToDeg(distance);
 			// Angle in degrees times 60 gives nautical miles, then it is scaled by 1151.5; e.g.
 			// points 1° of latitude apart return 69,090.
