@@ -76,9 +76,8 @@ namespace SelvaVan.Droid.UI.Activities.Dashboard.BillPay.HistoryV2
             var simpleDialog = new DatePickerDialogFragment();
             simpleDialog.Show(SupportFragmentManager, "calendar");
             // Set after Show, which only queues the fragment transaction, so it lands before
-            // OnCreateDialog or OnDateSet can run. The id lives only in a property, so a fragment
-            // recreated after a configuration change comes back with zero and SetFromToDate
-            // throws.
+            // OnCreateDialog or OnDateSet can run. The id is kept in the fragment's saved state,
+            // so a fragment recreated after a configuration change still has it.
             simpleDialog.SenderViewId = ((View)sender).Id;
         }
 
@@ -90,6 +89,23 @@ namespace SelvaVan.Droid.UI.Activities.Dashboard.BillPay.HistoryV2
             : Android.Support.V4.App.DialogFragment, DatePickerDialog.IOnDateSetListener
         {
             public int SenderViewId { get; set; }
+
+            const string SenderViewIdKey = "sender_view_id";
+
+            public override void OnCreate(Bundle savedInstanceState)
+            {
+                base.OnCreate(savedInstanceState);
+                if (savedInstanceState != null)
+                {
+                    SenderViewId = savedInstanceState.GetInt(SenderViewIdKey, SenderViewId);
+                }
+            }
+
+            public override void OnSaveInstanceState(Bundle outState)
+            {
+                base.OnSaveInstanceState(outState);
+                outState.PutInt(SenderViewIdKey, SenderViewId);
+            }
 
 
             public override Dialog OnCreateDialog(Bundle savedInstanceState)
