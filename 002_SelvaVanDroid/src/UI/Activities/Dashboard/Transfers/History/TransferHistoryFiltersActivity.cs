@@ -95,11 +95,19 @@ namespace SelvaVan.Droid.UI.Activities.Dashboard.Transfers.History
         {
             public int SenderViewId { get; set; }
 
+            public override void OnSaveInstanceState(Bundle outState)
+            {
+                base.OnSaveInstanceState(outState);
+                outState.PutInt("sender_view_id", SenderViewId);
+            }
+
             /// <summary>
             /// The picker opens on today's date.
             /// </summary>
             public override Dialog OnCreateDialog(Bundle savedInstanceState)
             {
+                if (savedInstanceState != null)
+                    SenderViewId = savedInstanceState.GetInt("sender_view_id", SenderViewId);
                 var calendar = Java.Util.Calendar.Instance;
                 var year = calendar.Get(Java.Util.CalendarField.Year);
                 var month = calendar.Get(Java.Util.CalendarField.Month);
