@@ -34,6 +34,7 @@ namespace SelvaVan.Droid.UI.Activities.Login
 
             this.SetWindowBackgroundDrawable(Resource.Drawable.launch);
             callSupportButton = FindViewById<FontButton>(Resource.Id.button_call_bank);
+            callSupportButton.Click += OnCallSupport;
         }
 
 
