@@ -75,9 +75,10 @@ namespace SelvaVan.Droid.UI.Fragments.Dashboard.More.CardManagement.LostStolen
             var index = Subheader.LastIndexOf(this.ViewModel.SubheaderHighlightedText, StringComparison.Ordinal);
 
             var spannable = new SpannableString(Subheader);
-            // The span starts one character before the match and ends right after it. For example,
-            // "Call us now" with "us" gives index 5 and bolds [4, 7), which is " us".
-            spannable.SetSpan(new StyleSpan(TypefaceStyle.Bold), index - 1, index + ViewModel.SubheaderHighlightedText.Length, SpanTypes.ExclusiveExclusive);
+            // The span covers exactly the match. For example,
+            // "Call us now" with "us" gives index 5 and bolds [5, 7), which is "us".
+            if (index >= 0)
+                spannable.SetSpan(new StyleSpan(TypefaceStyle.Bold), index, index + ViewModel.SubheaderHighlightedText.Length, SpanTypes.ExclusiveExclusive);
 
             this.SubheaderTextView.TextFormatted = spannable;
         }
