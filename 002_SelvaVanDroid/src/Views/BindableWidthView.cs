@@ -32,8 +32,9 @@ namespace SelvaVan.Droid.Views
                 if (this.LayoutParameters != null)
                 {
                     // Changing the width on the existing LayoutParameters does not request a new
-                    // layout, so the change applies on the next layout pass.
+                    // layout by itself, so one is requested here.
                     this.LayoutParameters.Width = value;
+                    this.RequestLayout();
                 }
             }
             get
