@@ -409,9 +409,8 @@ namespace SelvaVan.Droid.Views
 
         protected override int[] OnCreateDrawableState(int extraSpace)
         {
-            // Two extra slots are reserved, but up to three custom states can be merged. Merging
-            // into an array without enough room can fail when all three flags are set.
-            int[] drawableState = base.OnCreateDrawableState(extraSpace + 2);
+            // Three extra slots are reserved, one for each custom state that can be merged.
+            int[] drawableState = base.OnCreateDrawableState(extraSpace + 3);
 
             if (PostDate)
             {
