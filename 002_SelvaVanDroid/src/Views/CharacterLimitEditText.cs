@@ -29,9 +29,9 @@ namespace SelvaVan.Droid.Views
             set
             {
                 _AllowedCharacters = value;
-                // SetFilters replaces all filters, so this drops any length limit set before, and
-                // the reverse.
-                this.SetFilters(new IInputFilter[]{ new SelvaVan.Droid.UI.AllowedCharactersFilter(value)});
+                _HasAllowedCharacters = true;
+                // The character filter is applied together with any length limit already set.
+                ApplyFilters();
             }
         }
 
@@ -47,10 +47,23 @@ namespace SelvaVan.Droid.Views
             set
             {
                 _MaxLength = value;
-                // A length limit set after AllowedCharacters removes the character filter; only
-                // the last assigned property has effect.
-                this.SetFilters(new IInputFilter[]{ new InputFilterLengthFilter(value)});
+                _HasMaxLength = true;
+                // The length limit is applied together with any character filter already set.
+                ApplyFilters();
             }
+        }
+
+        bool _HasAllowedCharacters;
+        bool _HasMaxLength;
+
+        private void ApplyFilters()
+        {
+            var filters = new System.Collections.Generic.List<IInputFilter>();
+            if (_HasAllowedCharacters)
+                filters.Add(new SelvaVan.Droid.UI.AllowedCharactersFilter(_AllowedCharacters));
+            if (_HasMaxLength)
+                filters.Add(new InputFilterLengthFilter(_MaxLength));
+            this.SetFilters(filters.ToArray());
         }
 
 
