@@ -477,6 +477,8 @@ namespace SelvaVan.Droid.Views
             catch (Exception)
             {
                 // Eat this exception.
+                _focusing = false;
+                _pictureCallback = null;
             }
         }
 
