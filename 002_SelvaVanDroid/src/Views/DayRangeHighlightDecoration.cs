@@ -195,6 +195,12 @@ namespace SelvaVan.Droid.Views
                     continue;
                 }
 
+                if (monthViewHolder.AdapterPosition > startMonthIndex && monthViewHolder.AdapterPosition < endMonthIndex)
+                {
+                    DrawMiddleMonthHighlight(cValue, parent, view, monthViewHolder.Month);
+                    continue;
+                }
+
                 if (monthViewHolder.AdapterPosition == endMonthIndex && endMonthIndex > startMonthIndex)
                 {
                     DrawEndMonthHighlight(endDayIndex, cValue, parent, view, monthViewHolder.Month);
@@ -338,6 +344,19 @@ namespace SelvaVan.Droid.Views
             _withdrawDateDrawable.Draw(canvas);
         }
 
+        private void DrawMiddleMonthHighlight(Canvas canvas, RecyclerView parent, View monthView, MonthLayout daysGrid)
+        {
+            for (int i = 0; i < daysGrid.ChildCount; i += 7)
+            {
+                View weekView = daysGrid.GetChildAt(i);
+                _drawRect.Top = monthView.Top + daysGrid.Top + weekView.Top + HorizontalHighlightPadding;
+                _drawRect.Bottom = _drawRect.Top + weekView.Height - (2 * HorizontalHighlightPadding);
+                _drawRect.Left = parent.Left;
+                _drawRect.Right = parent.Right;
+                DrawHighlightIfSpaceAvailable(canvas);
+            }
+        }
+
         private void DrawEndMonthHighlight(int endDay, Canvas canvas, RecyclerView parent, View monthView, MonthLayout daysGrid)
         {
             if (daysGrid.ChildCount <= endDay)
@@ -476,16 +495,14 @@ namespace SelvaVan.Droid.Views
         }
 
         /// <summary>
-        /// Shrinks the rect by an amount proportional to its centre coordinates, not its size. The
-        /// resulting size therefore depends on where the rect sits on screen.
+        /// Shrinks the rect toward its centre by an amount proportional to its size, so the
+        /// resulting size does not depend on where the rect sits on screen.
         /// </summary>
         private void ScaleRect(Rect rectToScale, float scaleFactor)
         {
             float scale = 1 - scaleFactor;
-            int centerX = rectToScale.CenterX();
-            int centerY = rectToScale.CenterY();
-            int xPointsToIncrement = (int)(centerX * scale);
-            int yPointsToIncrement = (int)(centerY * scale);
+            int xPointsToIncrement = (int)(rectToScale.Width() / 2f * scale);
+            int yPointsToIncrement = (int)(rectToScale.Height() / 2f * scale);
 
             rectToScale.Top = rectToScale.Top + yPointsToIncrement;
             rectToScale.Bottom = rectToScale.Bottom - yPointsToIncrement;
