@@ -133,7 +133,7 @@ namespace SelvaVan.Droid.Views
             {
                 int top = center - DrawableRight.IntrinsicHeight / 2;
                 int bottom = center + DrawableRight.IntrinsicHeight / 2;
-                int left = (int)(Layout.GetPrimaryHorizontal(Text.Length) + PaddingLeft + DrawablePadding - PaddingRight);
+                int left = (int)(Layout.GetPrimaryHorizontal(Text.Length) + PaddingLeft + DrawablePadding);
                 int right = left + DrawableRight.IntrinsicWidth;
                 DrawableRight.SetBounds(left, top, right, bottom);
                 DrawableRight.Draw(canvas);
