@@ -13,7 +13,7 @@ namespace SelvaVan.Droid.Views
     {
         public FontCheckBox (Context context) : this(context, null) { }
 
-        public FontCheckBox(Context context, IAttributeSet attrs): this(context, attrs, 0) { }
+        public FontCheckBox(Context context, IAttributeSet attrs): this(context, attrs, Android.Resource.Attribute.CheckboxStyle) { }
 
         public FontCheckBox(Context context, IAttributeSet attrs, int defStyle): base(context, attrs, defStyle)
         {  }
