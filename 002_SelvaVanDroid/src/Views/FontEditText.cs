@@ -17,7 +17,7 @@ namespace SelvaVan.Droid.Views
         /// </summary>
         public FontEditText(System.IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { }
 		public FontEditText(Context context) : base(context) {}
-		public FontEditText(Context context, IAttributeSet attrs) : this(context, attrs, 0) { }
+		public FontEditText(Context context, IAttributeSet attrs) : base(context, attrs) { }
 		public FontEditText(Context context, IAttributeSet attrs, int defStyle) : base(context, attrs, defStyle) { }
     }
 }
