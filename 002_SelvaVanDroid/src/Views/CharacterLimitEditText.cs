@@ -15,7 +15,7 @@ namespace SelvaVan.Droid.Views
         {
         }
 
-        public CharacterLimitEditText(Context context, IAttributeSet attrs) : this(context, attrs, 0)
+        public CharacterLimitEditText(Context context, IAttributeSet attrs) : this(context, attrs, global::Android.Resource.Attribute.EditTextStyle)
         {
         }
 

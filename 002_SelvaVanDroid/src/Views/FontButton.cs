@@ -100,7 +100,7 @@ namespace SelvaVan.Droid.Views
 
         public FontButton(Context context) : this(context, null) { }
 
-        public FontButton(Context context, IAttributeSet attrs) : this(context, attrs, 0) { }
+        public FontButton(Context context, IAttributeSet attrs) : this(context, attrs, global::Android.Resource.Attribute.ButtonStyle) { }
 
         public FontButton(Context context, IAttributeSet attrs, int defStyle) : base(context, attrs, defStyle)
         {

@@ -17,7 +17,7 @@ namespace SelvaVan.Droid.Views
 
 		public MaxWidthEditText(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { }
 		public MaxWidthEditText(Context context) : base(context) {}
-		public MaxWidthEditText(Context context, IAttributeSet attrs) : this(context, attrs, 0) { }
+		public MaxWidthEditText(Context context, IAttributeSet attrs) : this(context, attrs, global::Android.Resource.Attribute.EditTextStyle) { }
 		public MaxWidthEditText(Context context, IAttributeSet attrs, int defStyle) : base(context, attrs, defStyle)
 		{
 			if (attrs != null)

@@ -132,6 +132,7 @@ namespace Android
             public const int ActionBarSize = 16843499;
             public const int TextColorPrimary = 16842806;
             public const int ListDivider = 16843284;
+            public const int ButtonStyle = 16842824;
             public const int CheckboxStyle = 16842860;
             public const int EditTextStyle = 16842862;
         }
