@@ -149,7 +149,12 @@ namespace SelvaVan.Droid.Views.Recycler
         public int HeaderTemplateId
         {
             get { return _itemTemplateSelector.HeaderTemplateId; }
-            set { _itemTemplateSelector.HeaderTemplateId = value; }
+            set
+            {
+                _itemTemplateSelector.HeaderTemplateId = value;
+                if (_sectionsEnabled)
+                    RefreshIndices(ItemsSource as IEnumerable<SectionViewModel>);
+            }
         }
 
         public object Footer
@@ -262,8 +267,9 @@ namespace SelvaVan.Droid.Views.Recycler
         {
             get
             {
-                // The footer is not counted here, even when ShouldShowFooter is true.
+                // The footer is counted here when ShouldShowFooter is true.
                 int count = ShouldShowHeader ? 1 : 0;
+                if (ShouldShowFooter) count++;
 
                 if (_sectionsEnabled)
                     count += _sectionIndices.Keys.Count;
@@ -279,9 +285,8 @@ namespace SelvaVan.Droid.Views.Recycler
             // When header/footer are shown, item position needs to be offset by 1
             if (position == 0 && ShouldShowHeader) return Header;
 
-            // This compares against ItemCount, and RecyclerView only asks for positions below
-            // ItemCount.
-            if (position == ItemCount && ShouldShowFooter) return Footer;
+            // The footer occupies the last position, ItemCount - 1.
+            if (position == ItemCount - 1 && ShouldShowFooter) return Footer;
 
             if (_sectionsEnabled)
             {
@@ -431,13 +436,9 @@ namespace SelvaVan.Droid.Views.Recycler
                     case NotifyCollectionChangedAction.Move:
                         for (int i = 0; i < e.NewItems.Count; i++)
                         {
-                            var oldItem = e.OldItems[i];
-                            var newItem = e.NewItems[i];
-
-                            // Positions are looked up after the change has been applied, so the
-                            // old and new index come from the current contents of the source.
-                            var oldIndex = GetAdapterPositionFromSourcePosition(ItemsSource.GetPosition(oldItem));
-                            var newIndex = GetAdapterPositionFromSourcePosition(ItemsSource.GetPosition(newItem));
+                            // The old and new index come from the starting indices of the event.
+                            var oldIndex = GetAdapterPositionFromSourcePosition(e.OldStartingIndex + i);
+                            var newIndex = GetAdapterPositionFromSourcePosition(e.NewStartingIndex + i);
                             NotifyItemMoved(oldIndex, newIndex);
                         }
                         break;
