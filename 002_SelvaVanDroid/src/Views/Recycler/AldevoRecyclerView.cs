@@ -87,14 +87,21 @@ namespace SelvaVan.Droid.Views.Recycler
                 if (currentAdapter == value)
                     return;
 
-                // When one adapter replaces another, the source, selector and click commands carry
-                // over, so bindings made before the swap keep working.
+                // When one adapter replaces another, the source, selector, click commands, header,
+                // footer and templates carry over, so bindings made before the swap keep working.
                 if (value != null && currentAdapter != null)
                 {
                     value.ItemsSource = currentAdapter.ItemsSource;
                     value.ItemTemplateSelector = currentAdapter.ItemTemplateSelector;
                     value.ItemClick = currentAdapter.ItemClick;
                     value.ItemLongClick = currentAdapter.ItemLongClick;
+                    value.Header = currentAdapter.Header;
+                    value.HeaderVisible = currentAdapter.HeaderVisible;
+                    value.HeaderTemplateId = currentAdapter.HeaderTemplateId;
+                    value.Footer = currentAdapter.Footer;
+                    value.FooterVisible = currentAdapter.FooterVisible;
+                    value.FooterTemplateId = currentAdapter.FooterTemplateId;
+                    value.SectionTemplateId = currentAdapter.SectionTemplateId;
 
                     SwapAdapter(value, false);
                 }
