@@ -138,10 +138,13 @@ namespace SelvaVan.Tests
             Assert.Contains("Debit card purchase - COFFEE CORNER (pending)", checking.QueryTransactions[0].Items.Select(t => t.Description));
             Assert.Subset(Descriptions(checking).ToHashSet(), SeededChecking.ToHashSet());
             Assert.Contains(checking.AccountInfos, i => i is NicknameViewModel);
+            Assert.Equal("Jane Doe", checking.HeaderViewModel.PrimaryAccountHolder);
             Back();
 
             var card = Open<Account.CreditCardInfo>(list, "CC40");
             Assert.Equal(AccountState.Liability, list.LastSelectedAccountType);
+            // The card's header shows its available balance (4,359.80), not the minimum payment due (25.00).
+            Assert.EndsWith(" $4,359.80", card.TransactionHeaderViewModel.SubHeading);
             Assert.NotEmpty(card.AccountInfos);
             WaitFor(() => card.QueryTransactions.Count > 0, "the card's transactions");
             Back();

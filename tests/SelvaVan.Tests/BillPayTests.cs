@@ -228,6 +228,12 @@ namespace SelvaVan.Tests
             edit.Value = "Gas bill";
             Run(edit.UpdateUserCommand);
             WaitFor(() => added.NickName == "Gas bill", "the new nickname at the server");
+            // The city's first letter is capitalised alone, though it comes again later in the name.
+            var editAddress = Next<EditAddressViewModel>(() => Run(manage.RowSelectedCommand, manage.PayeeInfos[1]));
+            WaitFor(() => editAddress.States?.Count > 0, "the state list");
+            editAddress.City = "lakeland";
+            Run(editAddress.UpdateUserCommand);
+            WaitFor(() => added.City == "Lakeland", "the new city at the server");
             var confirm = Next<DeleteConfirmationDialogViewModel>(() => Run(manage.DeletePayeeUserCommand));
             Settle();
             Run(confirm.ActionCommand);

@@ -63,6 +63,8 @@ namespace SelvaVan.Tests
             }
             var amountStep = WaitFor<DepositAmountViewModel>();
             amountStep.Value = amount;
+            // The same amount entered again (e.g. "42.10" after "42.1") keeps Next on.
+            amountStep.Value = amount;
             Run(amountStep.CompleteUserCommand);
             var to = WaitFor<DepositToViewModel>();
             WaitFor(() => to.Options != null, "the deposit accounts");

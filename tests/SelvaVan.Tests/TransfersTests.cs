@@ -249,6 +249,8 @@ namespace SelvaVan.Tests
             var accounts = TransferAccounts(SignInToTransfers());
             var review = Next<ReviewAddTransferViewModel>(() => Run(accounts.AddTransferAccountUserCommand));
             var type = Next<TypeOfAccountViewModel>(() => Run(review.ShowTypeOfAccountCommand));
+            // Next waits for a type to be chosen.
+            Assert.False(type.CompleteUserCommand.Enabled);
             Run(type.CellSelectedCommand, type.Options[0]);
             var disclaimer = Next<ExternalTransferAccountDisclaimerViewModel>(() => Run(type.CompleteUserCommand));
             var routing = Next<BankRoutingNumberViewModel>(() => Run(disclaimer.AgreeUserCommand));
