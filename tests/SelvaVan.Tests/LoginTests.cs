@@ -274,7 +274,14 @@ namespace SelvaVan.Tests
             AppLoginViewModel appLogin = null;
             WaitFor(() => (appLogin = Shown<AppLoginViewModel>()) != null && appLogin.FingerprintRow != null, "the app and login switches");
             Run(appLogin.RowSelectedCommand, appLogin.UpdatePinRow);
-            WaitFor<ConfirmOldPINViewModel>().PIN = "111222";
+            // Two wrong PINs before the right one; the right one restores all three attempts.
+            var oldPin = WaitFor<ConfirmOldPINViewModel>();
+            for (var i = 0; i < 2; i++)
+            {
+                oldPin.PIN = "999999";
+                WaitFor(() => oldPin.PIN == "", "the wrong PIN refused");
+            }
+            oldPin.PIN = "111222";
             WaitFor<CreateOrUpdatePinViewModel>().PIN = "333444";
             WaitFor<ConfirmNewPinViewModel>().PIN = "333444";
             WaitFor(() => !(Screen is ConfirmNewPinViewModel), "the new PIN saved");
@@ -285,6 +292,8 @@ namespace SelvaVan.Tests
             appLogin.FingerprintRow.On = true;
             WaitFor(() => Screens.OfType<ConfirmOldPINViewModel>().Count() == 2, "the PIN asked again");
             var confirm = Screens.OfType<ConfirmOldPINViewModel>().Last();
+            confirm.PIN = "999999";
+            WaitFor(() => confirm.PIN == "", "the wrong PIN refused without signing off");
             confirm.PIN = "333444";
             WaitFor(() => Screen != confirm, "fingerprint turned on");
             var login = Assert.IsType<LoginViewModel>(NextStart());
