@@ -92,7 +92,7 @@ namespace SelvaVan.Droid.Activities
             {
                 // Falls back to a second fragment container for help when the detail container
                 // holds no MvxFragment.
-                fragment = SupportFragmentManager.FindFragmentById(2131624215) as MvvmCross.Droid.Support.V4.MvxFragment;
+                fragment = SupportFragmentManager.FindFragmentById(Resource.Id.master_container) as MvvmCross.Droid.Support.V4.MvxFragment;
             }
 
             BaseViewModel viewModel = fragment?.ViewModel as SelvaVan.Core.ViewModels.BaseViewModel;

@@ -76,7 +76,7 @@ namespace SelvaVan.Droid.Fragments.Dashboard.Accounts
     #endregion
 
     #region AccountListFragment
-    [MvxFragmentPresentation(FragmentContentId = 2131624215, FragmentHostViewType = typeof(AccountsFragment))]
+    [MvxFragmentPresentation(FragmentContentId = Resource.Id.master_container, FragmentHostViewType = typeof(AccountsFragment))]
     [Register("AccountListFragment")]
     public class AccountListFragment : AldevoFragment<AccountListViewModel>, IListItemMove
     {

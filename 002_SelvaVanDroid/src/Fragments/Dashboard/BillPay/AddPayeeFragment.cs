@@ -39,7 +39,7 @@ namespace SelvaVan.Droid.Fragments.Dashboard.BillPay
         #endregion
     }
 
-    [MvxFragmentPresentation(typeof(AddPayeeWorkflowContainerViewModel), 2131624215, false)]
+    [MvxFragmentPresentation(typeof(AddPayeeWorkflowContainerViewModel), Resource.Id.master_container, false)]
     [Register("ReviewAddPayeeFragment")]
     public class ReviewAddPayeeFragment : AldevoFragment<ReviewAddPayeeViewModel>
     {

@@ -20,7 +20,7 @@ using Android.Support.V7.Widget;
 
 namespace SelvaVan.Droid.Fragments.Dashboard.BillPay
 {
-    [MvxFragmentPresentation(typeof(BillPayWorkflowContainerViewModel), 2131624215, false)]
+    [MvxFragmentPresentation(typeof(BillPayWorkflowContainerViewModel), Resource.Id.master_container, false)]
     [Register("ReviewPayBillFragment")]
     public class ReviewPayBillFragment : AldevoFragment<ReviewPayBillViewModel>
     {

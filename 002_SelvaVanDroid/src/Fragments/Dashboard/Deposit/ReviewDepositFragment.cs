@@ -13,14 +13,14 @@ using MvvmCross.Platform.Exceptions;
 namespace SelvaVan.Droid.Fragments.Dashboard.Deposit
 {
     /// <summary>
-    /// Shown in the deposit workflow container. The second argument is the raw id of the content
+    /// Shown in the deposit workflow container. The second argument is the id of the content
     /// frame.
     /// </summary>
-    [MvxFragmentPresentation(typeof(DepositWorkflowContainerViewModel), 2131624215)]
+    [MvxFragmentPresentation(typeof(DepositWorkflowContainerViewModel), Resource.Id.master_container)]
     [Register("ReviewDepositFragment")]
     public class ReviewDepositFragment : AldevoFragment<ReviewDepositViewModel>
     {
-        protected override int LayoutResource => 2131034256;
+        protected override int LayoutResource => Resource.Layout.fragment_review_deposit;
         public override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
@@ -52,7 +52,7 @@ namespace SelvaVan.Droid.Fragments.Dashboard.Deposit
             if(forItemObject is ReviewDepositViewModel.CheckImageRowViewModel)
                 return Resource.Layout.view_deposit_checkimage;
             else if(forItemObject is ReviewDepositViewModel.DepositAmountToRowViewModel)
-                return 2131034338;
+                return Resource.Layout.item_review_deposit_amount_to;
             // Any other row type fails fast instead of inflating an unexpected layout.
             throw new MvvmCross.Platform.Exceptions.MvxException("Did not recognize type " + forItemObject.GetType());
         }

@@ -10,11 +10,11 @@ using SelvaVan.Droid.UI.Views.Recycler.ItemDecorators;
 
 namespace SelvaVan.Droid.Fragments.Dashboard.Transfers.AddAccount
 {
-	[MvxFragmentPresentation(typeof(TransferAccountWorkflowContainerViewModel), 2131624215)]
+	[MvxFragmentPresentation(typeof(TransferAccountWorkflowContainerViewModel), Resource.Id.master_container)]
 	[Register("ReviewAddTransferFragment")]
     public class ReviewAddTransferFragment : AldevoFragment<ReviewAddTransferViewModel>
     {
-		protected override int LayoutResource => 2131034255;
+		protected override int LayoutResource => Resource.Layout.fragment_review_add_transfer;
 
 		public override void OnCreate(Bundle savedInstanceState)
 		{

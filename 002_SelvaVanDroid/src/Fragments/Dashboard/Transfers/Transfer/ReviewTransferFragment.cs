@@ -14,13 +14,13 @@ using MvvmCross.Platform.Exceptions;
 namespace SelvaVan.Droid.Fragments.Dashboard.Transfers.Transfer
 {
     /// <summary>
-    /// Placed in the transfer workflow container under a raw content-frame id.
+    /// Placed in the transfer workflow container, in its content frame.
     /// </summary>
-    [MvxFragmentPresentation(typeof(TransferWorkflowContainerViewModel), 2131624215)]
+    [MvxFragmentPresentation(typeof(TransferWorkflowContainerViewModel), Resource.Id.master_container)]
     [Register("ReviewTransferFragment")]
     public class ReviewTransferFragment : AldevoFragment<ReviewTransferViewModel>
     {
-        protected override int LayoutResource => 2131034260;
+        protected override int LayoutResource => Resource.Layout.fragment_review_transfer;
 
         public override void OnCreate(Bundle savedInstanceState)
         {
@@ -64,7 +64,7 @@ namespace SelvaVan.Droid.Fragments.Dashboard.Transfers.Transfer
             else if(forItemObject is ReviewTransferViewModel.MemoRowViewModel)
                 return Resource.Layout.cell_row_edit_basic;
             else if(forItemObject is ReviewTransferViewModel.ApplyToYearRowViewModel)
-                return 2131034343;
+                return Resource.Layout.item_review_transfer_apply_to_year;
             else if(forItemObject is ReviewTransferViewModel.AgreeRowViewModel)
                 return Resource.Layout.cell_row_disclaimer;
             // An unmatched row type throws, so each new row view model needs a branch here.

@@ -91,7 +91,7 @@ namespace SelvaVan.Droid.Fragments.Dashboard.Settings.CardManagement.TravelNotif
 
 
 			var string1 = new SpannableString(text);
-			var targetColor = new Color(ContextCompat.GetColor(this.Context, 2131492960));
+			var targetColor = new Color(ContextCompat.GetColor(this.Context, Resource.Color.travel_notification_date_highlight));
 			// ExclusiveExclusive keeps the color from spreading to text inserted at either edge of
 			// the span.
 			string1.SetSpan(new ForegroundColorSpan(targetColor), dateStart, dateStart + specialWord.Length, SpanTypes.ExclusiveExclusive);

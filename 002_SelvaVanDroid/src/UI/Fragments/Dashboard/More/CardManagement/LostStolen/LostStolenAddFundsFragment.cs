@@ -19,7 +19,7 @@ namespace SelvaVan.Droid.UI.Fragments.Dashboard.More.CardManagement.LostStolen
     {
         #region Properties
 
-        protected override int LayoutResource => 2131034228;
+        protected override int LayoutResource => Resource.Layout.fragment_add_funds;
 
         #endregion
 

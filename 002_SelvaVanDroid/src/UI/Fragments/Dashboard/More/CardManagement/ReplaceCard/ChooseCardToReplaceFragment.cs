@@ -21,7 +21,7 @@ namespace SelvaVan.Droid.UI.Fragments.Dashboard.More.CardManagement.ReplaceCard
     {
         #region Properties
 
-        protected override int LayoutResource => 2131034234;
+        protected override int LayoutResource => Resource.Layout.fragment_choose_replace_card;
 
         #endregion
 

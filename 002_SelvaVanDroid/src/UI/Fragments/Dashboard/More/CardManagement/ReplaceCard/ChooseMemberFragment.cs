@@ -26,7 +26,7 @@ namespace SelvaVan.Droid.UI.Fragments.Dashboard.More.CardManagement.ReplaceCard
     {
         #region Properties
 
-        protected override int LayoutResource => 2131034233;
+        protected override int LayoutResource => Resource.Layout.fragment_choose_member;
 
         #endregion
 

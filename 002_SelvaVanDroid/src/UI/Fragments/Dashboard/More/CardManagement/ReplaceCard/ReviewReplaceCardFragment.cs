@@ -23,12 +23,12 @@ namespace SelvaVan.Droid.UI.Fragments.Dashboard.More.CardManagement.ReplaceCard
     /// <summary>
     /// Presented only for the replace-card workflow, under a short registered Java name.
     /// </summary>
-    [MvxFragmentPresentation(typeof(ReplaceCardWorkflowContainerViewModel), 2131624215)]
+    [MvxFragmentPresentation(typeof(ReplaceCardWorkflowContainerViewModel), Resource.Id.master_container)]
     [Register("ReviewReplaceCardFragment")]
     public class ReviewReplaceCardFragment : SelvaVan.Droid.Fragments.AldevoFragment<ReviewReplaceCardViewModel>
     {
         #region Properties
-        protected override int LayoutResource => 2131034259;
+        protected override int LayoutResource => Resource.Layout.fragment_review_replace_card;
 
         #endregion
 

@@ -17,11 +17,11 @@ namespace SelvaVan.Droid.UI.Fragments.Dashboard.More.CardManagement.ReplaceCard
         {
             if (forItemObject is MultilineRowViewModel || forItemObject is ReplaceCardRowViewModel)
             {
-                return 2131034339;
+                return Resource.Layout.item_review_multiline;
             }
             if (forItemObject is NameValueRowViewModel)
             {
-                return 2131034340;
+                return Resource.Layout.item_review_name_value;
             }
 
             // Any other row type ends up here, so a new row view model needs its own case above.
