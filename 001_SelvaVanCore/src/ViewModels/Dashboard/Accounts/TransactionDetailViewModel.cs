@@ -144,9 +144,9 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Accounts
 
             if (result.IsSuccess)
             {
-                // Only the image whose ImageSide equals 1 is kept; if none matches, CheckImage is
-                // null but is still registered in the cache and the command is still created.
-                CheckImage = result.Value.CheckImages.FirstOrDefault(vu => (int)vu.ImageSide == 1)?.Image;
+                // Only the front image is kept; if none matches, CheckImage is null but is still
+                // registered in the cache and the command is still created.
+                CheckImage = result.Value.CheckImages.FirstOrDefault(image => image.ImageSide == ImageSide.Front)?.Image;
                 // The cache entry is keyed by sequence number so the image screen can read it;
                 // Dispose unregisters the same key.
                 _checkImageCache.Register(_transactionInfo.TransactionSequenceNum, CheckImage, null);

@@ -134,9 +134,9 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Transfers
                 // Relies on the account-management command being first in the list built above;
                 // reordering the list makes this cast return null and the next line throw.
                 var accountCmd = UserCommands[0] as TransferAccountsAsyncUserCommand;
-                // A payee status of 4 marks the account-management command as having a pending
-                // account.
-                accountCmd.HasPendingAccount = _fromAccounts != null && _fromAccounts.Where(io => (int)io.PayeeStatus == 4).Any();
+                // A PROCESSED payee status marks the account-management command as having a
+                // pending account.
+                accountCmd.HasPendingAccount = _fromAccounts != null && _fromAccounts.Where(account => account.PayeeStatus == PayeeStatus.PROCESSED).Any();
             }
             else
             {

@@ -336,31 +336,31 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Transfers.AddAccount
                 Subheader = StringServices.LocalizedString("lbl_need_routing_account");
             }
 
-            var aType = new NameValueRowViewModel(EditAccountType, StringServices.LocalizedString("lbl_type_of_account"),
+            var accountTypeRow = new NameValueRowViewModel(EditAccountType, StringServices.LocalizedString("lbl_type_of_account"),
                 accountType, enabled: true, image: Image.Wallet);
             // Slot 0 is always the account type in both layouts.
-            TransferInfo.AddOrUpdateValue(aType, 0);
+            TransferInfo.AddOrUpdateValue(accountTypeRow, (int)RowType.AccountType);
         }
 
         private void ReceiveRoutingNumberMessage(RoutingNumberMessage obj)
         {
-            var r = new NameValueRowViewModel(EditRoutingNumber, StringServices.LocalizedString("lbl_routing_number"),
+            var routingNumberRow = new NameValueRowViewModel(EditRoutingNumber, StringServices.LocalizedString("lbl_routing_number"),
                 obj.RoutingNumber, enabled: true, image: Image.Check);
 
-            // The index 1 here is RowType.RoutingNumber; the bank name that comes with the routing
-            // number is shown as a read-only row that cannot be edited.
-            TransferInfo.AddOrUpdateValue(r, 1);
+            // The bank name that comes with the routing number is shown as a read-only row that
+            // cannot be edited.
+            TransferInfo.AddOrUpdateValue(routingNumberRow, (int)RowType.RoutingNumber);
 
-            var i = new NameValueRowViewModel(StringServices.LocalizedString("lbl_bank_name"),
+            var institutionNameRow = new NameValueRowViewModel(StringServices.LocalizedString("lbl_bank_name"),
                 obj.InstitutionName, enabled: false, image: Image.Bank);
-            TransferInfo.AddOrUpdateValue(i, (int)RowType.InstitutionName);
+            TransferInfo.AddOrUpdateValue(institutionNameRow, (int)RowType.InstitutionName);
         }
 
         private void ReceiveAccountNumberMessage(AccountNumberMessage obj)
         {
-            var a = new NameValueRowViewModel(EditAccountNumber, StringServices.LocalizedString("lbl_account_number"),
+            var accountNumberRow = new NameValueRowViewModel(EditAccountNumber, StringServices.LocalizedString("lbl_account_number"),
                 obj.AccountNumber, enabled: true, image: Image.Shield);
-            TransferInfo.AddOrUpdateValue(a, (int)RowType.AccountNumber);
+            TransferInfo.AddOrUpdateValue(accountNumberRow, (int)RowType.AccountNumber);
 
             // A fresh account number resets the nickname row to the optional placeholder, so a
             // nickname entered earlier is dropped and has to be entered again.
