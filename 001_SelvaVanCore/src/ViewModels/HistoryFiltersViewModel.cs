@@ -297,21 +297,19 @@ namespace SelvaVan.Core.ViewModels
 
             set
             {
-                string valueToUse = value;
+                string formattedText;
+                string rawNumberText;
 
-                string localValue;
-                string localStringValue;
-
-                HistoryFilterUtils.BuildProcessedAmountValues(valueToUse, out localValue, out localStringValue);
+                HistoryFilterUtils.BuildProcessedAmountValues(value, out formattedText, out rawNumberText);
 
                 // The display text is stored even when it is not a number. The decimal and the
                 // button state change only when the processed value parses, so clearing the field
                 // to "" keeps the previous AmountRangeFrom.
-                SetProperty(ref _displayAmountRangeFromText, localValue);
+                SetProperty(ref _displayAmountRangeFromText, formattedText);
 
                 decimal amount;
 
-                if (decimal.TryParse(localStringValue, out amount))
+                if (decimal.TryParse(rawNumberText, out amount))
                 {
                     AmountRangeFrom = amount;
                     UpdateFilterButtonState();
@@ -329,20 +327,18 @@ namespace SelvaVan.Core.ViewModels
 
             set
             {
-                string valueToUse = value;
-
-                string localValue;
-                string localStringValue;
+                string formattedText;
+                string rawNumberText;
                 
-                HistoryFilterUtils.BuildProcessedAmountValues(valueToUse, out localValue, out localStringValue);
+                HistoryFilterUtils.BuildProcessedAmountValues(value, out formattedText, out rawNumberText);
 
                 // As with the From amount, an unparseable value updates the text but keeps the
                 // previous AmountRangeTo and does not refresh the update button.
-                SetProperty(ref _displayAmountRangeToText, localValue);
+                SetProperty(ref _displayAmountRangeToText, formattedText);
 
                 decimal amount;
 
-                if (decimal.TryParse(localStringValue, out amount))
+                if (decimal.TryParse(rawNumberText, out amount))
                 {
                     AmountRangeTo = amount;
                     UpdateFilterButtonState();

@@ -50,7 +50,7 @@ namespace SelvaVan.Core.Models.API
             if (Messages == null)
                 return false;
 
-            bool b = false;
+            bool found = false;
 
             foreach (MessageStruct item in Messages)
             {
@@ -58,13 +58,13 @@ namespace SelvaVan.Core.Models.API
                 {
                     if (item.MessageCode.Equals(code))
                     {
-                        b = true;
+                        found = true;
                         break;
                     }
                 }
             }
 
-            return b;
+            return found;
         }
     }
 }

@@ -110,12 +110,11 @@ namespace SelvaVan.Core.ViewModels.Dashboard
 	        get => _amountRangeFromText;
 	        set
 	        {
-	            // The field keeps the processed text rather than the raw input. The decimal is
-	            // parsed from the separately formatted text, so the two can differ in form but
-	            // stay in step.
-	            HistoryFilterUtils.BuildProcessedAmountValues(value, out var processedText, out var formattedText);
-                SetProperty(ref _amountRangeFromText, processedText);
-                AmountRangeFrom = HistoryFilterUtils.FormatStringAsDecimal(formattedText);
+	            // The field keeps the formatted text rather than the raw input. The decimal is
+	            // parsed from the raw number text, so the two can differ in form but stay in step.
+	            HistoryFilterUtils.BuildProcessedAmountValues(value, out var formattedText, out var rawNumberText);
+                SetProperty(ref _amountRangeFromText, formattedText);
+                AmountRangeFrom = HistoryFilterUtils.FormatStringAsDecimal(rawNumberText);
                 // Runs after both the text and the decimal are updated, so validation sees the new
                 // pair.
                 RefreshFilterUserCommand();
@@ -128,9 +127,9 @@ namespace SelvaVan.Core.ViewModels.Dashboard
 	        get => _amountRangeToText;
 	        set
 	        {
-	            HistoryFilterUtils.BuildProcessedAmountValues(value, out var processedText, out var formattedText);
-                SetProperty(ref _amountRangeToText, processedText);
-                AmountRangeTo = HistoryFilterUtils.FormatStringAsDecimal(formattedText);
+	            HistoryFilterUtils.BuildProcessedAmountValues(value, out var formattedText, out var rawNumberText);
+                SetProperty(ref _amountRangeToText, formattedText);
+                AmountRangeTo = HistoryFilterUtils.FormatStringAsDecimal(rawNumberText);
                 RefreshFilterUserCommand();
 	        }
 	    }

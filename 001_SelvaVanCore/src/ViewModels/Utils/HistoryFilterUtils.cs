@@ -140,11 +140,11 @@ namespace SelvaVan.Core.ViewModels.Utils
 
         public static bool IsAmountRangeValid(string amountFromText, string amountToText)
         {
-            decimal num = HistoryFilterUtils.FormatStringAsDecimal(amountFromText);
-            decimal num2 = HistoryFilterUtils.FormatStringAsDecimal(amountToText);
+            decimal amountFrom = HistoryFilterUtils.FormatStringAsDecimal(amountFromText);
+            decimal amountTo = HistoryFilterUtils.FormatStringAsDecimal(amountToText);
             // Two zeros count as "no amount filter"; since bad text also parses to zero,
             // unparsable input passes too.
-            return (num == decimal.Zero && num2 == decimal.Zero) || num <= num2;
+            return (amountFrom == decimal.Zero && amountTo == decimal.Zero) || amountFrom <= amountTo;
         }
 
         public static DateRange GetDateRangeOrDefault(DateRange incomingDateRange, int dayRangeDefault = 90)

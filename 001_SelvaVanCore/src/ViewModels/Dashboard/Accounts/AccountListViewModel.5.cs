@@ -29,7 +29,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Accounts
             await _navigationService.Navigate<AccountDetailViewModel<LoadingAccountInfo>, AccountDetailParameters<LoadingAccountInfo>>(parameters, null);
         }
 
-        async Task DoAThing ()
+        async Task ReloadAccounts ()
         {
             // If LoadAccounts throws, the next line is skipped and IsLoading stays true.
             IsLoading = true;

@@ -65,17 +65,17 @@ namespace SelvaVan.Core.ViewModels.Dashboard.BillPay.AddPayee
 			{
 				// A null value yields a null remaining count, and the guard below lets it through
 				// as if under the limit.
-				int? num = ((value == null) ? (int?)null : new int?(value.Length));
-				int? num2 = (num.HasValue ? new int?(this.CharacterLimit - num.GetValueOrDefault()) : (int?)null);
+				int? length = ((value == null) ? (int?)null : new int?(value.Length));
+				int? remaining = (length.HasValue ? new int?(this.CharacterLimit - length.GetValueOrDefault()) : (int?)null);
 				// Input longer than CharacterLimit is not stored; raising Value's change
 				// notification makes the bound view reread the unchanged name and drop the extra
 				// text.
-				if (!(num2.GetValueOrDefault() < 0 && num2.HasValue))
+				if (!(remaining.GetValueOrDefault() < 0 && remaining.HasValue))
 				{
 					this.PayeeName = value;
 					// Remaining count, e.g. 28 - 10 characters = 18.
-					int num3 = this.CharacterLimit - ((value == null) ? 0 : value.Length);
-					this.Hint = string.Format(FormStrings.HintMessageFormat, num3, num3 == 1 ? FormStrings.SingularCharactersRemainingHintText : FormStrings.PluralCharactersRemainingHintText);
+					int charactersLeft = this.CharacterLimit - ((value == null) ? 0 : value.Length);
+					this.Hint = string.Format(FormStrings.HintMessageFormat, charactersLeft, charactersLeft == 1 ? FormStrings.SingularCharactersRemainingHintText : FormStrings.PluralCharactersRemainingHintText);
 				}
 				else
 				{

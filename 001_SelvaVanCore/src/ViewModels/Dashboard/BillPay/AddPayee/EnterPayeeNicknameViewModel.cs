@@ -69,10 +69,10 @@ namespace SelvaVan.Core.ViewModels.Dashboard.BillPay.AddPayee
 				this.SetProperty<string>(ref this.nickname, value, "Value");
 				// Goes negative once the text passes FormConstants.CharacterLimit, since nothing
 				// here rejects longer input.
-				int num = this.CharacterLimit - ((value == null) ? 0 : value.Length);
+				int charactersLeft = this.CharacterLimit - ((value == null) ? 0 : value.Length);
 				// Picks the singular text only when exactly one character remains; 0 and negative
 				// counts take the plural.
-				this.Hint = string.Format(StringServices.LocalizedString("FormCharactersRemainingHintFormat", Array.Empty<object>()), num, (num == 1) ? EnterPayeeNicknameViewModel.CharactersRemainingHintSingular : EnterPayeeNicknameViewModel.CharactersRemainingHintPlural);
+				this.Hint = string.Format(StringServices.LocalizedString("FormCharactersRemainingHintFormat", Array.Empty<object>()), charactersLeft, (charactersLeft == 1) ? EnterPayeeNicknameViewModel.CharactersRemainingHintSingular : EnterPayeeNicknameViewModel.CharactersRemainingHintPlural);
 			}
 		}
 

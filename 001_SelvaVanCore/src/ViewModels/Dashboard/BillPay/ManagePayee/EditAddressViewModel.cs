@@ -212,10 +212,10 @@ namespace SelvaVan.Core.ViewModels.Dashboard.BillPay.ManagePayee
             // Only the leading character is upper-cased.
             // For example, "anaheim" becomes "Anaheim". Substring(0, 1) needs a non-empty City,
             // which ContinueButtonEnabled requires before the update is allowed.
-            var length = City.Substring(0, 1);
+            var firstLetter = City.Substring(0, 1);
             payee.AddressLine1 = Address1;
             payee.AddressLine2 = Address2;
-            payee.City = length.ToUpper() + this.City.Substring(1);
+            payee.City = firstLetter.ToUpper() + this.City.Substring(1);
             // State is already upper-cased by its setter; upper-casing again leaves the value
             // unchanged.
             payee.State = State.ToUpper();
