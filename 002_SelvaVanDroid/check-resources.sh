@@ -5,7 +5,7 @@
 #  - every id aapt gives (R.txt) must stand, with the same value, as a constant in a Resource piece
 #    (names of file resources may differ in case, as Xamarin keeps the file name's case);
 #  - every constant of the generated piece src/Resource.aapt.designer.cs must be what aapt gives;
-#  - the Styleable arrays aapt makes must equal those Resource.4.Designer.cs assigns.
+#  - the Styleable arrays aapt makes must equal those Resource.Styleable.designer.cs assigns.
 # Run from anywhere (CI runs it from the repo root); needs no network. FRAMEWORK_RES may name another framework-res.apk.
 set -eu
 cd "$(dirname "$0")"
@@ -42,8 +42,8 @@ for f in src/Resource*.[dD]esigner.cs; do
 		}'
 done > "$tmp/cs.txt"
 
-# Resource.4.Designer.cs Styleable arrays -> "name v1,v2,..."
-tr -d '\r' < src/Resource.4.Designer.cs | awk '
+# Resource.Styleable.designer.cs Styleable arrays -> "name v1,v2,..."
+tr -d '\r' < src/Resource.Styleable.designer.cs | awk '
 	/= new int\[\]/ { name = $1; s = ""; inarr = 1; sub(/.*\{/, ""); }
 	inarr {
 		line = $0; gsub(/[{};[:space:]]/, "", line); n = split(line, p, ",")
@@ -61,7 +61,7 @@ awk -v tmp="$tmp" '
 	FILENAME == tmp "/csarrays.txt" { csa[$1] = $2; next }
 	FILENAME == tmp "/rarrays.txt" {
 		if (!($1 in csa)) { print "missing Styleable array " $1 " (aapt: " $2 ")"; bad++ }
-		else if (csa[$1] != $2) { print "Styleable array " $1 ": Resource.4 has " csa[$1] ", aapt gives " $2; bad++ }
+		else if (csa[$1] != $2) { print "Styleable array " $1 ": Resource.Styleable has " csa[$1] ", aapt gives " $2; bad++ }
 		next
 	}
 	END {

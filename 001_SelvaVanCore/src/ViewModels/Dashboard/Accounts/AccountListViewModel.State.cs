@@ -18,7 +18,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Accounts
 {
     /// <summary>
     /// The account list's state, its services and the account loading. Selecting a row and the
-    /// detail screens are in AccountListViewModel.5.cs.
+    /// detail screens are in AccountListViewModel.Navigation.cs.
     /// </summary>
     public partial class AccountListViewModel : DashboardTabViewModel, IBaseTabViewModel
     {
