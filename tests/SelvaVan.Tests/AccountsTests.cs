@@ -27,7 +27,7 @@ using Account = SelvaVan.Core.Models.API.Account;
 
 namespace SelvaVan.Tests
 {
-    /// <summary>Issue 8: the dashboard account list, account detail per kind, transactions, filters, inquiry, MICR (member jdoe).</summary>
+    /// <summary>The dashboard account list, account detail per kind, transactions, filters, inquiry, MICR (member jdoe).</summary>
     [Collection(BankServerCollection.Name)]
     public class AccountsTests : AppTest
     {

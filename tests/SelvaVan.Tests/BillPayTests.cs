@@ -27,7 +27,7 @@ using Xunit;
 
 namespace SelvaVan.Tests
 {
-    /// <summary>Issue 10: bill pay (pay a bill, payees, pending payments, payment history), signed in as jdoe.</summary>
+    /// <summary>Bill pay (pay a bill, payees, pending payments, payment history), signed in as jdoe.</summary>
     [Collection(BankServerCollection.Name)]
     public class BillPayTests : AppTest
     {

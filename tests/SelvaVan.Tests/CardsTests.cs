@@ -21,7 +21,7 @@ using Xunit;
 
 namespace SelvaVan.Tests
 {
-    /// <summary>Issue 14: card management (activate, lost or stolen, replace, new card, travel notifications, ATM rebate, credit card payment).</summary>
+    /// <summary>Card management (activate, lost or stolen, replace, new card, travel notifications, ATM rebate, credit card payment).</summary>
     [Collection(BankServerCollection.Name)]
     public class CardsTests : AppTest
     {

@@ -17,7 +17,7 @@ using Xunit;
 namespace SelvaVan.Tests
 {
     /// <summary>
-    /// Issue 11: mobile check deposit, from the dashboard's deposit tab, as jdoe (stubs/BankServer/data.json: eligible,
+    /// Mobile check deposit, from the dashboard's deposit tab, as jdoe (stubs/BankServer/data.json: eligible,
     /// not enrolled at first; the daily limit is 5000; image compression 20 colour, 21 black and white). The stand-in camera
     /// gives the picture, ScanCheckActivity and the stand-in Vertifi library make the images. The server keeps its state
     /// across tests: the first test to reach the landing enrols the member, and the amounts made stay well under the limit.

@@ -24,7 +24,7 @@ using Xunit;
 namespace SelvaVan.Tests
 {
     /// <summary>
-    /// Issue 7: log in, quick login and security, session. Members (stubs/BankServer/data.json): jdoe (one-time code
+    /// Log in, quick login and security, session. Members (stubs/BankServer/data.json): jdoe (one-time code
     /// 123456, e-sign due, skipped here so the server keeps it due), jroe (challenge answer Maple), and members no
     /// other test uses: mlock, olock, qlock (locked out here), nomobile (no phone for the code), jesign (agrees to e-sign).
     /// </summary>

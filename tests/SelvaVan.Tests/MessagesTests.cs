@@ -19,7 +19,7 @@ using Xunit;
 namespace SelvaVan.Tests
 {
     /// <summary>
-    /// Issue 12: the message center (inbox, read, delete), compose, and help (landing, detail, links, call). The member
+    /// The message center (inbox, read, delete), compose, and help (landing, detail, links, call). The member
     /// jdoe (stubs/BankServer/data.json) has an unread notice "Holiday hours" (301) and an answered question "Auto loan
     /// payoff" (302, 303); only the first test here reads or deletes 301.
     /// </summary>

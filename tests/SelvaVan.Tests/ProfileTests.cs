@@ -18,7 +18,7 @@ using Xunit;
 
 namespace SelvaVan.Tests
 {
-    /// <summary>Issue 13: the ATM and branch locator; profile and settings.</summary>
+    /// <summary>The ATM and branch locator; profile and settings.</summary>
     [Collection(BankServerCollection.Name)]
     public class ProfileTests : AppTest
     {

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace SelvaVan.Tests
 {
-    /// <summary>Job 1, the start: SplashActivity, Setup and AppStart on the host stand-in, against the stand-in server.</summary>
+    /// <summary>The start: SplashActivity, Setup and AppStart on the host stand-in, against the stand-in server.</summary>
     [Collection(BankServerCollection.Name)]
     public class StartTests : AppTest
     {

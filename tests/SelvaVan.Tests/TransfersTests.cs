@@ -21,7 +21,7 @@ using Xunit;
 namespace SelvaVan.Tests
 {
     /// <summary>
-    /// Issue 9: transfers and transfer accounts, from the program's start, signed in as jdoe through the screens, from
+    /// Transfers and transfer accounts, from the program's start, signed in as jdoe through the screens, from
     /// the dashboard's transfers tab. The transfers move money between accounts no other test reads (S70 IRA, S91
     /// joint savings, L30 credit line; jroe's checking). Each success screen waits 3 s, so the tests pass few of them.
     /// </summary>
