@@ -88,7 +88,7 @@ namespace SelvaVan.Core.ViewModels.Utils
                     return dateTime.GetValueOrDefault().ToString("d", CultureInfo.InvariantCulture);
             }
             // Reached only for a FormatType value outside the two named members.
-            throw new ArgumentException("Invalid healthlyban");
+            throw new ArgumentException("Invalid FormatType");
         }
 
         /// <summary>
