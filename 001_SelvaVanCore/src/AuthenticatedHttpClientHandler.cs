@@ -105,8 +105,7 @@ namespace SelvaVan.Core
         {
             // Must stay the inverse of the host check in GetProxy so both agree on which requests
             // use the proxy.
-            var bypass = destination.Host != URLs.Env.Host;
-            return bypass;
+            return destination.Host != URLs.Env.Host;
         }
     }
 }

@@ -37,18 +37,17 @@ namespace SelvaVan.Core.Extensions
 		{
 			var today = DateTime.Today;
 			var localDate = date.Date;
-			var dateToCheck = localDate;
 
-			if (dateToCheck == today)
+			if (localDate == today)
 				return StringServices.LocalizedString( "Table_SectionHeader_DateGroup_Today" );
-			if (dateToCheck == today.AddDays(-1))
+			if (localDate == today.AddDays(-1))
 				return StringServices.LocalizedString( "Table_SectionHeader_DateGroup_Yesterday" );
 			// Dates in the current year leave out the year, e.g. "March 03rd"; other years append
 			// ", 2019".
-			if (dateToCheck.Year == today.Year)
-				return dateToCheck.ToString("MMMM dd") + DaySuffix(date);
+			if (localDate.Year == today.Year)
+				return localDate.ToString("MMMM dd") + DaySuffix(date);
 			else
-				return dateToCheck.ToString("MMMM dd") + DaySuffix(date) + ", " + dateToCheck.ToString("yyyy");
+				return localDate.ToString("MMMM dd") + DaySuffix(date) + ", " + localDate.ToString("yyyy");
 		}
 
 		public static string DaySuffix(this DateTime date)

@@ -111,7 +111,7 @@ namespace SelvaVan.Core.ViewModels.Login
             {
                 // The question id is kept so DoNextCommand posts the answer against the question
                 // now shown.
-                _questionId = (int)questionResult.Value.QuestionId;
+                _questionId = questionResult.Value.QuestionId;
                 Question = questionResult.Value.Question;
                 MultipleChoice = !questionResult.Value.IsCustomAnswer;
 

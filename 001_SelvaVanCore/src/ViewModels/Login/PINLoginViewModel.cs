@@ -138,7 +138,7 @@ namespace SelvaVan.Core.ViewModels.Login
                 // letting them run alongside that work.
                 var saveTask = Task.WhenAll(
                     _secureStorage.Put(Constants.SecurityKeys.TokensExpired, Convert.ToString(false)),
-                    _secureStorage.Put(Constants.SecurityKeys.NumberOfPinAttemptsRemaining, Convert.ToString((int)Constants.SecurityKeys.MaxTries))
+                    _secureStorage.Put(Constants.SecurityKeys.NumberOfPinAttemptsRemaining, Convert.ToString(Constants.SecurityKeys.MaxTries))
                 );
                 MvvmCross.Platform.Mvx.Resolve<ISessionRepository>().CurrentAccessLevel = AccessLevel.Elevated;
                 _analyticsService.SetUserID(loadableResult.Value.ValidateSecureIdInfo.PlatformToken);

@@ -128,7 +128,7 @@ namespace SelvaVan.Droid.Activities.Dashboard
             var fragmentsInfo = new List<MvxViewPagerFragmentInfo>(DashboardViewModel.TabPages.Keys.Count);
             foreach (var tabPage in DashboardViewModel.TabPages)
             {
-                var viewType = ((IMvxViewFinder)viewLocator).GetViewType(tabPage.Key);
+                var viewType = viewLocator.GetViewType(tabPage.Key);
 
                 // The view model type's full name is the fragment tag; OnPageSelected finds
                 // fragments by it.

@@ -38,8 +38,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Deposit
         /// </summary>
         public void Prepare(CheckImageParameters parameter)
         {
-            var p = parameter;
-            this.Image = this.cache.GetImage(p.Id, p.Side);
+            this.Image = this.cache.GetImage(parameter.Id, parameter.Side);
         }
     }
 }

@@ -20,7 +20,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.BillPay.AddPayee
         public EnterNameOnAccountViewModel()
         {
             // Starts the progress bar at step 1 of the add payee flow.
-            InitialProgress = (double)CurrentStep / (double)ReviewAddPayeeViewModel.TotalSteps;
+            InitialProgress = (double)CurrentStep / ReviewAddPayeeViewModel.TotalSteps;
 
             Title = StringServices.LocalizedString("EnterNameOnAccountTitle");
             Subheader = StringServices.LocalizedString("EnterNameOnAccount");

@@ -25,7 +25,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.BillPay.AddPayee
 		{
 			// Progress is a fraction of ReviewAddPayeeViewModel.TotalSteps; this screen is step 1,
 			// so with a total of 5 it starts at 0.2.
-			InitialProgress = (double)EnterPayeeNameViewModel.StepNumber / (double)ReviewAddPayeeViewModel.TotalSteps;
+			InitialProgress = (double)EnterPayeeNameViewModel.StepNumber / ReviewAddPayeeViewModel.TotalSteps;
 			this.Subheader = StringServices.LocalizedString("Enter Payee Name");
 			this.Title = StringServices.LocalizedString("PlaceholderPayeeName");
 			this.Header = StringServices.LocalizedString("FormPayeeNameLabel");
@@ -104,7 +104,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.BillPay.AddPayee
 			if (!(this.HasBlacklist().Item1))
 			{
 				AddPayeeContainer.Current.PayeeName = this.PayeeName;
-				this.Progress = this.InitialProgress + 4.0 / (double)ReviewAddPayeeViewModel.TotalSteps;
+				this.Progress = this.InitialProgress + 4.0 / ReviewAddPayeeViewModel.TotalSteps;
 				await this.NavigateTo<EnterPayeeAddressViewModel>(WorkflowViewModel.HintNext);
 			}
 		}

@@ -12,7 +12,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.BillPay.AddPayee {
     [Analytics("Bill Pay - Payee Phone", "Bill Pay")]
     public class EnterPayeePhoneNumberViewModel : BillPayWorkflowViewModel, ILoadableViewModel, ICharacterLimitFieldEntryViewModel<string>, INoCharacterFilter {
         public EnterPayeePhoneNumberViewModel(IConfigurationService service) {
-            InitialProgress = (double)StepIndex / (double)ReviewAddPayeeViewModel.TotalSteps;
+            InitialProgress = (double)StepIndex / ReviewAddPayeeViewModel.TotalSteps;
 
             this.service = service;
 

@@ -78,7 +78,7 @@ namespace SelvaVan.Droid.Activities.Dashboard.CardManagement.ActivateCard
             {
                 // Done runs NextUserCommand only while it is enabled; otherwise the key press
                 // passes through unhandled.
-                var command = ((BaseChallengeQuestionViewModel)ViewModel).NextUserCommand;
+                var command = ViewModel.NextUserCommand;
                 if (command.Enabled)
                 {
                     e.Handled = true;

@@ -32,7 +32,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.LostSt
             _alertService = alertService;
 
             // Progress before any selection, e.g. 6 of TotalSteps.
-            InitialProgress = (double)Step / (double)ReviewLostStolenCardViewModel.TotalSteps;
+            InitialProgress = (double)Step / ReviewLostStolenCardViewModel.TotalSteps;
             Title = "SettingsLostStolenTitle".LocalizedString();
             Subheader = "SettingsLostStolenCreditWorkflowLocationSubheader".LocalizedString();
             Header = "SettingsLostStolenCreditWorkflowLocationHeader".LocalizedString();
@@ -77,7 +77,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.LostSt
 
             // Selecting moves the bar one step past InitialProgress, e.g. step 6 shows
             // 7/TotalSteps once a location is picked.
-            Progress = (double)(Step + 1) / (double)ReviewLostStolenCardViewModel.TotalSteps;
+            Progress = (double)(Step + 1) / ReviewLostStolenCardViewModel.TotalSteps;
 
             _analyticsService.SendEvent("Workflow", "Next Chosen Location", location.Name);
         }
