@@ -453,20 +453,20 @@ namespace SelvaVan.Core.Utilities
 		/// AggregateException are ignored.
 		/// </summary>
 		[System.Diagnostics.Conditional("DEBUG")]
-		static void LogAggregateException(Exception x, string d = null)
+		static void LogAggregateException(Exception exception, string d = null)
 		{
-			if (!(x is AggregateException))
+			if (!(exception is AggregateException))
 			{
 				return;
 			}
 
 			// Flatten lifts nested aggregates, so every leaf exception appears in a single list.
-			var y = (x as AggregateException).Flatten().InnerExceptions;
-			var z = y.ToList();
-			var count = z.Count;
+			var innerExceptions = (exception as AggregateException).Flatten().InnerExceptions;
+			var exceptionList = innerExceptions.ToList();
+			var count = exceptionList.Count;
 			for (var i = 0; i < count; i++)
 			{
-				var t = z[i];
+				var innerException = exceptionList[i];
 			}
 		}
 

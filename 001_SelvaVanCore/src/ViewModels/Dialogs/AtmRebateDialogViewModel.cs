@@ -76,33 +76,33 @@ namespace SelvaVan.Core.ViewModels.Dialogs
         /// Builds month/year followed by an ordinal day, e.g. 22 March 2024 gives "03/2024 22nd".
         /// Days 11, 12 and 13 fall to the default and get "th".
         /// </summary>
-        StringBuilder FormatDate(DateTime hw)
+        StringBuilder FormatDate(DateTime date)
         {
             StringBuilder dateFormatted = new StringBuilder();
-            dateFormatted.Append(string.Format("{0:MM/yyyy} ", hw));
-            switch (hw.Day)
+            dateFormatted.Append(string.Format("{0:MM/yyyy} ", date));
+            switch (date.Day)
             {
                 case 1:
                 case 21:
                 case 31:
                     {
-                        dateFormatted.Append(hw.Day + "st");
+                        dateFormatted.Append(date.Day + "st");
                         break;
                     }
                 case 2:
                 case 22:
                     {
-                        dateFormatted.Append(hw.Day + "nd");
+                        dateFormatted.Append(date.Day + "nd");
                         break;
                     }
                 case 3:
                 case 23:
                     {
-                        dateFormatted.Append(hw.Day + "rd");
+                        dateFormatted.Append(date.Day + "rd");
                         break;
                     }
                 default:
-                    dateFormatted.Append(hw.Day + "th");
+                    dateFormatted.Append(date.Day + "th");
                     break;
             }
 

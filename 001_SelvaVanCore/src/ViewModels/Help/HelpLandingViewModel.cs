@@ -155,7 +155,7 @@ namespace SelvaVan.Core.ViewModels.Help
 				// the requested help key first so it stays ahead of the alphabetical order. Only
 				// one section can be pinned; if several keys match, the last one wins and the
 				// earlier ones are dropped.
-				HelpQASections = new ObservableCollection<SectionViewModel<QAViewModel>> (HelpQASections.OrderBy (hv => hv.Name.Trim ()));
+				HelpQASections = new ObservableCollection<SectionViewModel<QAViewModel>> (HelpQASections.OrderBy (section => section.Name.Trim ()));
 				if (specific != null)
 					HelpQASections.Insert(0, specific);
 			}
@@ -200,7 +200,7 @@ namespace SelvaVan.Core.ViewModels.Help
                     continue;
                 }
 
-                var finds = section.Items.Where((hv) => MatchQA(hv)).ToList();
+                var finds = section.Items.Where((qa) => MatchQA(qa)).ToList();
                 if (finds.Count > 0)
                     QuerySections.Add(new SectionViewModel<QAViewModel>(finds, section.SectionName));
             }

@@ -56,8 +56,8 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Deposit
 
             if (pendingResponse.IsSuccess && pendingResponse.Value.DepositHistory.Count > 0)
             {
-                var ds = pendingResponse.Value.DepositHistory.Select(info => new DepositHistoryRowViewModel(true, info)).ToList();
-                sections.Add(new DepositHistorySectionViewModel(ds, StringServices.LocalizedString("Dashboard_Deposits_Section_Pending"), this));
+                var rows = pendingResponse.Value.DepositHistory.Select(info => new DepositHistoryRowViewModel(true, info)).ToList();
+                sections.Add(new DepositHistorySectionViewModel(rows, StringServices.LocalizedString("Dashboard_Deposits_Section_Pending"), this));
             }
             if (historyResponse.IsSuccess && historyResponse.Value.DepositHistory.Count > 0)
             {
@@ -70,8 +70,8 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Deposit
                 var r = historyResponse.Value.DepositHistory.GroupBy(info => info.CreatedDate.Date).OrderByDescending(dayGroup => dayGroup.Key.Date).ToList();
                 foreach (var group in r)
                 {
-                    var ds = group.Select(info => new DepositHistoryRowViewModel(false, info)).ToList();
-                    sections.Add(new DepositHistorySectionViewModel(ds, group.Key.ToSectionHeader(), this));
+                    var rows = group.Select(info => new DepositHistoryRowViewModel(false, info)).ToList();
+                    sections.Add(new DepositHistorySectionViewModel(rows, group.Key.ToSectionHeader(), this));
                 }
             }
             // Sections is assigned once, after it is fully built, so the view sees a single change

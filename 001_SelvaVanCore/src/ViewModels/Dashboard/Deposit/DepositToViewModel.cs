@@ -41,7 +41,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Deposit
                 // Each account row is built from one deposit account returned by the service, and
                 // the list keeps the service's order. If the call fails, Options is left as it
                 // was, so it can stay null.
-                var options = destinationAccountsResult.Value.DepositAccounts.Select(pd => new DepositAccountRowViewModel(pd)).ToList();
+                var options = destinationAccountsResult.Value.DepositAccounts.Select(account => new DepositAccountRowViewModel(account)).ToList();
                 Options = new ObservableCollection<DepositAccountRowViewModel>(options);
             }
         }

@@ -383,9 +383,9 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Deposit
             {
                 // Keep only messages made of printable ASCII characters
                 IEnumerable<string> warnings = result.Value.Messages
-                    .Where(py => py.Type == MessageType.Warning)
-                    .Select(py => py.Message)
-                    .Where(qa => qa.All(qb => qb >= '\u0020' && qb <= '\u007F'));
+                    .Where(message => message.Type == MessageType.Warning)
+                    .Select(message => message.Message)
+                    .Where(text => text.All(c => c >= '\u0020' && c <= '\u007F'));
 
                 // Messages are joined with no separator. For example, "WARN_DARK" and "WARN_BLANK"
                 // become "WARN_DARKWARN_BLANK". The field is only written when the response

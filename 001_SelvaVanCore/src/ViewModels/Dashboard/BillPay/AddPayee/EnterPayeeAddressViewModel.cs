@@ -232,7 +232,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.BillPay.AddPayee
             
             // The match is exact and case-sensitive against the upper-cased entry, so the list
             // keys must be upper-case abbreviations for a match.
-            return States.Where(rp => rp.Key.Equals(State.ToUpper())).Count() > 0;
+            return States.Where(state => state.Key.Equals(State.ToUpper())).Count() > 0;
         }
     }
 }

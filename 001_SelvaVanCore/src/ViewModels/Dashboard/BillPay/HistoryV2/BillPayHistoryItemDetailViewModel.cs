@@ -93,52 +93,52 @@ namespace SelvaVan.Core.ViewModels.Dashboard.BillPay.HistoryV2
         /// Builds one name/value row per field in a fixed display order: process date, status,
         /// source account, payee, payment number, amount.
         /// </summary>
-        ObservableCollection<BillPayHistoryItemDetailRowViewModel> GetPaybillDetailsRows(PaymentHistoryV2Info rd)
+        ObservableCollection<BillPayHistoryItemDetailRowViewModel> GetPaybillDetailsRows(PaymentHistoryV2Info payment)
         {
-            var arr = new ObservableCollection<BillPayHistoryItemDetailRowViewModel>();
+            var rows = new ObservableCollection<BillPayHistoryItemDetailRowViewModel>();
             var scheduleRow = new BillPayHistoryItemDetailRowViewModel
             {
                 Name = StringServices.LocalizedString("Process Date"),
-                Value = rd.WithdrawDate.ToSimpleDateString()
+                Value = payment.WithdrawDate.ToSimpleDateString()
             };
-            arr.Add(scheduleRow);
+            rows.Add(scheduleRow);
 
-            var ypRow = new BillPayHistoryItemDetailRowViewModel
+            var statusRow = new BillPayHistoryItemDetailRowViewModel
             {
                 Name = StringServices.LocalizedString("Status"),
-                Value = rd.Status
+                Value = payment.Status
             };
-            arr.Add(ypRow);
+            rows.Add(statusRow);
 
             var fromAccountRow = new BillPayHistoryItemDetailRowViewModel
             {
                 Name = StringServices.LocalizedString("From Account"),
-                Value = rd.FromAccount
+                Value = payment.FromAccount
             };
-            arr.Add(fromAccountRow);
+            rows.Add(fromAccountRow);
 
             var toPayeeIdRow = new BillPayHistoryItemDetailRowViewModel
             {
                 Name = StringServices.LocalizedString("To Payee Id"),
-                Value = rd.ToPayeeId
+                Value = payment.ToPayeeId
             };
-            arr.Add(toPayeeIdRow);
+            rows.Add(toPayeeIdRow);
 
             var paymentIdRow = new BillPayHistoryItemDetailRowViewModel
             {
                 Name = StringServices.LocalizedString("Payment #"),
-                Value = rd.PaymentId
+                Value = payment.PaymentId
             };
-            arr.Add(paymentIdRow);
+            rows.Add(paymentIdRow);
 
             var totalRow = new BillPayHistoryItemDetailRowViewModel
             {
                 Name = StringServices.LocalizedString("Amount"),
-                Value = rd.Amount.ToString("C", Culture.USEnglish)
+                Value = payment.Amount.ToString("C", Culture.USEnglish)
             };
-            arr.Add(totalRow);
+            rows.Add(totalRow);
 
-            return arr;
+            return rows;
         }
 
         public class BillPayHistoryItemDetailRowViewModel : BaseViewModel

@@ -251,7 +251,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.BillPay.ManagePayee
                             // The state must be one of the dictionary's keys, compared in upper
                             // case. A state that is not in the loaded list keeps the button
                             // disabled.
-                            return States.Where(qr => qr.Key.Equals(State.ToUpper())).Count() > 0;
+                            return States.Where(state => state.Key.Equals(State.ToUpper())).Count() > 0;
                         }
                     }
                 }   

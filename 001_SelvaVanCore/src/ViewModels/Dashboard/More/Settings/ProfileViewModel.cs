@@ -23,7 +23,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings
         /// <summary>
         /// Rows with no handler or with Enabled false ignore taps.
         /// </summary>
-        public ICommand RowSelectedCommand { get { return new MvxCommand<RowViewModel>(mo => { if (mo.OnSelected != null && mo.Enabled != false) mo.OnSelected(); }); } }
+        public ICommand RowSelectedCommand { get { return new MvxCommand<RowViewModel>(row => { if (row.OnSelected != null && row.Enabled != false) row.OnSelected(); }); } }
 
 
         string _memberNumberString = "";

@@ -111,7 +111,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Transfers.Manage
                         // Amounts are always formatted as US currency and dates as two-digit
                         // month/day/year, whatever the device culture.
                         var detailsText = LocalizedString("id_transfer_recurring_row_one_time", transfer.Amount.ToString("c", Culture.USEnglish), transfer.ScheduledDate.ToString("MM/dd/yy"));
-                        var one = new NameValueRowViewModel(displayText, detailsText);
+                        var row = new NameValueRowViewModel(displayText, detailsText);
 
                         // The delegate captures this transfer, so selecting the row opens the
                         // review page for that transfer only.
@@ -122,15 +122,15 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Transfers.Manage
                             _navigationService.Navigate<ReviewScheduledTransferViewModel, ReviewScheduledTransferParameters>(parameters);
                         };
 
-                        one.OnSelected = action;
+                        row.OnSelected = action;
 
-                        currentTransfers.Add(one);
+                        currentTransfers.Add(row);
                     }
                     else
                     {
                         var displayText = LocalizedString("id_transfer_recurring_row_name", transfer.SourceDescription, transfer.DestinationDescription);
                         var detailsText = LocalizedString("id_transfer_recurring_row", transfer.Amount.ToString("c", Culture.USEnglish), transfer.Frequency);
-                        var one = new NameValueRowViewModel(displayText, detailsText);
+                        var row = new NameValueRowViewModel(displayText, detailsText);
 
                         Action action = delegate
                         {
@@ -139,9 +139,9 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Transfers.Manage
                             _navigationService.Navigate<ReviewScheduledTransferViewModel, ReviewScheduledTransferParameters>(parameters);
                         };
 
-                        one.OnSelected = action;
+                        row.OnSelected = action;
 
-                        scheduledTransfers.Add(one);
+                        scheduledTransfers.Add(row);
                     }
                 }
                 var currentSectionTitle = LocalizedString("id_transfer_section_current");

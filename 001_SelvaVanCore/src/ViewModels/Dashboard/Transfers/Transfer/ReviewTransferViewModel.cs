@@ -419,14 +419,14 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Transfers.Transfer
 
 	        // Amount goes right after the last date row. If there is no date row, it goes after
 	        // the from/to row. Otherwise it is appended at the end.
-	        var dateIndexes = ReviewItems.Where(iq => iq.GetType().Equals(typeof(WithdrawPostRowViewModel))).ToList();
-	        var fromToIndexes = ReviewItems.Where(iq => iq.GetType().Equals(typeof(FromToTransferRowViewModel))).ToList();
+	        var dateIndexes = ReviewItems.Where(row => row.GetType().Equals(typeof(WithdrawPostRowViewModel))).ToList();
+	        var fromToIndexes = ReviewItems.Where(row => row.GetType().Equals(typeof(FromToTransferRowViewModel))).ToList();
 
 	        if(dateIndexes.Count > 0)
 				ReviewItems.AddOrUpdateValue(item, ReviewItems.IndexOf(dateIndexes.Last()) + 1);
 	        else if(fromToIndexes.Count > 0)
 	        {
-		        var oldAmountIndexes = ReviewItems.Where(iq => iq.GetType().Equals(typeof(TransferAmountRowViewModel))).ToList();
+		        var oldAmountIndexes = ReviewItems.Where(row => row.GetType().Equals(typeof(TransferAmountRowViewModel))).ToList();
 		        // An existing amount row is replaced in place. Without one, the new row is
 		        // inserted so the rows after it shift down rather than being overwritten.
 		        if (oldAmountIndexes.Count > 0)
@@ -442,7 +442,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Transfers.Transfer
         {
 	        // A null action makes this row do nothing when tapped through RowSelectedCommand.
 	        var item = new ApplyToYearRowViewModel(null, message.ApplyToYear);
-	        var amountIndexes = ReviewItems.Where(iq => iq.GetType().Equals(typeof(TransferAmountRowViewModel))).ToList();
+	        var amountIndexes = ReviewItems.Where(row => row.GetType().Equals(typeof(TransferAmountRowViewModel))).ToList();
 
 	        // The tax-year row follows the amount row when there is one, else it is appended.
 	        if (amountIndexes.Count > 0)
@@ -457,13 +457,13 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Transfers.Transfer
 				var agreeLine = new AgreeRowViewModel(DisclaimerText);
 				// The agreement row sits after the memo row when there is one, else at the end of
 				// the list.
-				var hasMemo = ReviewItems.Where(iq => iq.GetType().Equals(typeof(MemoRowViewModel))).ToList();
+				var hasMemo = ReviewItems.Where(row => row.GetType().Equals(typeof(MemoRowViewModel))).ToList();
 				if(hasMemo.Count > 0)
 					ReviewItems.AddOrUpdateValue(agreeLine, ReviewItems.IndexOf(hasMemo.Last()) + 1);
 				else
 					ReviewItems.Insert(ReviewItems.Count, agreeLine);
 
-				var hasDate = ReviewItems.Where(iq => iq.GetType().Equals(typeof(TransferDateViewModel))).ToList();
+				var hasDate = ReviewItems.Where(row => row.GetType().Equals(typeof(TransferDateViewModel))).ToList();
 				if(hasDate.Count > 0)
 					ReviewItems.Remove(hasDate.Last());
 	        }
@@ -471,7 +471,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Transfers.Transfer
 	        {
 		        // Choosing the other year removes the agreement row. With no agreement row,
 		        // OnFinalizeMessage shows the submit command.
-		        var hasAgree = ReviewItems.Where(iq => iq.GetType().Equals(typeof(AgreeRowViewModel))).ToList();
+		        var hasAgree = ReviewItems.Where(row => row.GetType().Equals(typeof(AgreeRowViewModel))).ToList();
 		        if(hasAgree.Count > 0)
 			        ReviewItems.Remove(hasAgree.Last());
 	        }
@@ -496,13 +496,13 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Transfers.Transfer
 
 	        // A null, empty or whitespace memo shows the "optional" placeholder instead.
 	        var item = new MemoRowViewModel(MemoTransferNavigationClick, StringServices.LocalizedString("TransferReviewTitle.Memo"), String.IsNullOrWhiteSpace(message.Memo) ? FormStrings.Optional : message.Memo);
-	        var applyToYearIndexes = ReviewItems.Where(iq => iq.GetType().Equals(typeof(ApplyToYearRowViewModel))).ToList();
-	        var amountIndexes = ReviewItems.Where(iq => iq.GetType().Equals(typeof(TransferAmountRowViewModel))).ToList();
+	        var applyToYearIndexes = ReviewItems.Where(row => row.GetType().Equals(typeof(ApplyToYearRowViewModel))).ToList();
+	        var amountIndexes = ReviewItems.Where(row => row.GetType().Equals(typeof(TransferAmountRowViewModel))).ToList();
 	        // The memo goes after the tax-year row if present, else after the amount row, else at
 	        // the end. An existing memo row is replaced and a missing one is inserted.
 	        if (applyToYearIndexes.Count > 0)
 	        {
-		        var memoRows = ReviewItems.Where(iq => iq.GetType().Equals(typeof(MemoRowViewModel))).ToList();
+		        var memoRows = ReviewItems.Where(row => row.GetType().Equals(typeof(MemoRowViewModel))).ToList();
 		        if (memoRows.Count > 0)
 			        ReviewItems.AddOrUpdateValue(item, ReviewItems.IndexOf(applyToYearIndexes.Last()) + 1);
 		        else
@@ -510,7 +510,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Transfers.Transfer
 	        }
 	        else if (amountIndexes.Count > 0)
 	        {
-		        var memoRows = ReviewItems.Where(iq => iq.GetType().Equals(typeof(MemoRowViewModel))).ToList();
+		        var memoRows = ReviewItems.Where(row => row.GetType().Equals(typeof(MemoRowViewModel))).ToList();
 		        if (memoRows.Count > 0)
 			        ReviewItems.AddOrUpdateValue(item, ReviewItems.IndexOf(amountIndexes.Last()) + 1);
 		        else
@@ -524,7 +524,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Transfers.Transfer
 
 		protected override void OnFinalizeMessage(FinalizeWorkflowMessage message)
 		{
-			var hasAgreeRows = ReviewItems.Where(iq => iq.GetType().Equals(typeof(AgreeRowViewModel))).ToList();
+			var hasAgreeRows = ReviewItems.Where(row => row.GetType().Equals(typeof(AgreeRowViewModel))).ToList();
 
 			if (hasAgreeRows.Count > 0)
 			{
@@ -595,7 +595,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Transfers.Transfer
 		/// <summary>
 		/// A new command is created on each read. Selecting a row runs its action if one is set.
 		/// </summary>
-		public override ICommand RowSelectedCommand => new MvxCommand<RowViewModel>(iq => iq.OnSelected?.Invoke());
+		public override ICommand RowSelectedCommand => new MvxCommand<RowViewModel>(row => row.OnSelected?.Invoke());
 
 		#endregion
     }

@@ -442,18 +442,18 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Settings.CardManagement.TravelNotif
         /// </summary>
         protected async Task DoCompleteTravelNotifications()
         {
-            var tn = TravelNotificationsContainer.Current;
+            var container = TravelNotificationsContainer.Current;
 
             var request = new Request()
             {
                 TravelNotificationInfo = new TravelNotificationInfo()
                 {
-                    Cards = tn.MyCards,
-                    JointOwners = tn.JointOwnersCards,
-                    DepartureDate = tn.DepartureDate,
-                    ReturnDate = tn.ReturnDate,
-                    Destinations = tn.Destinations,
-                    Comments = tn.Comments
+                    Cards = container.MyCards,
+                    JointOwners = container.JointOwnersCards,
+                    DepartureDate = container.DepartureDate,
+                    ReturnDate = container.ReturnDate,
+                    Destinations = container.Destinations,
+                    Comments = container.Comments
                 }
             };
 

@@ -100,10 +100,10 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.LostSt
         {
             // A transfer account takes priority; any other selection clears TransferAccount so a
             // choice left over from an earlier pass is not carried to review.
-            var t = _selection as TransferAccountInfoViewModel;
-            if (t != null)
+            var transferAccount = _selection as TransferAccountInfoViewModel;
+            if (transferAccount != null)
             {
-                LostStolenContainer.Current.TransferAccount = _selection as TransferAccountInfoViewModel;
+                LostStolenContainer.Current.TransferAccount = transferAccount;
                 LostStolenContainer.Current.DeliveryAddress = LostStolenContainer.Current.TempDeliveryAddress;
             }
             else

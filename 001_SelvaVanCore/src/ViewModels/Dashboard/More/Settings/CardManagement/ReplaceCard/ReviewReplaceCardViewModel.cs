@@ -124,9 +124,9 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.Replac
             // existing row of the same kind so repeated messages do not duplicate entries.
             Subscriptions = new List<MvxSubscriptionToken>
             {
-                Messenger.Subscribe<CardHolderNameMessage>(mo =>
+                Messenger.Subscribe<CardHolderNameMessage>(message =>
                 {
-                    var row = new CardHolderNameRowViewModel(null, name: mo.Name) { Enabled = false };
+                    var row = new CardHolderNameRowViewModel(null, name: message.Name) { Enabled = false };
                     AddOrUpdateReviewItem(row);
                     UpdateFooter();
                 }),
