@@ -65,8 +65,7 @@ namespace SelvaVan.Core
         {
             // Passing true also returns attributes inherited from base types.
             var attributes = objectType.GetTypeInfo().GetCustomAttributes(true).ToArray();
-            var casted = attributes.Where(att => att is T).Cast<T>();
-            return casted;
+            return attributes.Where(att => att is T).Cast<T>();
         }
 
         public static T GetAttribute<T>(this Type objectType) where T : Attribute

@@ -55,7 +55,7 @@ namespace SelvaVan.Droid.Fragments
 
             // Binds a maximum length only for view models that declare a limit. Otherwise any
             // fixed MaxLength set by a subclass stays in force.
-            if (this.ViewModel is ICharacterLimitFieldEntryViewModel<TField> cflfvm)
+            if (this.ViewModel is ICharacterLimitFieldEntryViewModel<TField>)
             {
                 var set = this.CreateBindingSet<FieldEntryFragment<TViewModel, TField>, ICharacterLimitFieldEntryViewModel<TField>>();
                 set.Bind<CharacterLimitEditText>(this.ValueText)

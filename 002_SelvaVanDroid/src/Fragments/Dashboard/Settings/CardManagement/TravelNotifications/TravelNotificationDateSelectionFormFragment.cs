@@ -85,17 +85,16 @@ namespace SelvaVan.Droid.Fragments.Dashboard.Settings.CardManagement.TravelNotif
 				return;
 			}
 
-			var text = Subheader;
 			var dateStart = Subheader.LastIndexOf(" ") + 1;
 			var specialWord = Subheader.Substring(dateStart);
 
 
-			var string1 = new SpannableString(text);
+			var coloredSubheader = new SpannableString(Subheader);
 			var targetColor = new Color(ContextCompat.GetColor(this.Context, Resource.Color.travel_notification_date_highlight));
 			// ExclusiveExclusive keeps the color from spreading to text inserted at either edge of
 			// the span.
-			string1.SetSpan(new ForegroundColorSpan(targetColor), dateStart, dateStart + specialWord.Length, SpanTypes.ExclusiveExclusive);
-			SubheaderLabel.TextFormatted = string1;
+			coloredSubheader.SetSpan(new ForegroundColorSpan(targetColor), dateStart, dateStart + specialWord.Length, SpanTypes.ExclusiveExclusive);
+			SubheaderLabel.TextFormatted = coloredSubheader;
 
 		}
     }

@@ -56,8 +56,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.LostSt
             {
                 // A new command is built on each get; bindings that cache the first instance still
                 // call the same handler.
-                ICommand rowSelectedCommand = new MvxAsyncCommand<RowViewModel>((RowViewModel arg) => this.OnRowSelected(arg), null, false);
-                return rowSelectedCommand;
+                return new MvxAsyncCommand<RowViewModel>((RowViewModel arg) => this.OnRowSelected(arg), null, false);
             }
         }
 
