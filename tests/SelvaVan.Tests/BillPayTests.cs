@@ -82,10 +82,18 @@ namespace SelvaVan.Tests
             return (review, date);
         }
 
+        /// <summary>Picks the first pay day after today: the server pays a payment due today at once.</summary>
+        void AfterToday(PaymentDateViewModel date)
+        {
+            var day = DateTime.Today.AddDays(1);
+            while (day.DayOfWeek == DayOfWeek.Saturday || day.DayOfWeek == DayOfWeek.Sunday || Bank.Holidays.Contains(day)) day = day.AddDays(1);
+            Run(date.CalendarViewModel.SelectedDateChanged, new CalendarViewModel.DayViewModel(day));
+        }
+
         [Fact]
         public void MemberPaysABillAndItIsListedAsPending()
         {
-            var (review, date) = ToReview(null, 57.25m);
+            var (review, date) = ToReview(AfterToday, 57.25m);
             var payDate = date.SelectedDate;
 
             Assert.Equal("$57.25", review.ReviewItems.OfType<ReviewPayBillViewModel.BillPayeeAmountRowViewModel>().Single().Value);
@@ -107,7 +115,7 @@ namespace SelvaVan.Tests
         [Fact]
         public void AMonthlyPaymentWithoutLimitIsScheduledAsMonthlyAndUnlimited()
         {
-            var (review, _) = ToReview(null, 21.5m);
+            var (review, _) = ToReview(AfterToday, 21.5m);
             WaitFor(() => review.ReviewItems.OfType<ReviewPayBillViewModel.PayFrequencyRowViewModel>().Any(), "the frequency row");
             Assert.Equal("One time", review.ReviewItems.OfType<ReviewPayBillViewModel.PayFrequencyRowViewModel>().Single().Value);
             Assert.Empty(review.ReviewItems.OfType<ReviewPayBillViewModel.NumberOfPaymentsRowViewModel>());
