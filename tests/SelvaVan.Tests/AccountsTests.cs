@@ -13,6 +13,7 @@ using SelvaVan.Droid.Activities.Dashboard;
 using SelvaVan.Droid.Activities.Dashboard.Accounts;
 using SelvaVan.Droid.Fragments.Dashboard;
 using SelvaVan.Droid.Fragments.Dashboard.Accounts;
+using SelvaVan.Core.Models.API.CardManagement.FeatureList;
 using SelvaVan.Core.Services;
 using SelvaVan.Core.Services.API.Account;
 using SelvaVan.Core.Utilities;
@@ -127,6 +128,10 @@ namespace SelvaVan.Tests
         [Fact]
         public void OpeningAnAccountShowsTheDetailOfItsKindAndItsTransactions()
         {
+            // The card's features: New Card and Activate Card unavailable, the latter with no message.
+            Jdoe.FindAccount("CC40").FeatureList = new List<FeatureListInfo> { new FeatureListInfo { FeatureKey = FeatureType.LOSTSTOLEN, IsAvailable = true },
+                new FeatureListInfo { FeatureKey = FeatureType.REPLACE, IsAvailable = true },
+                new FeatureListInfo { FeatureKey = FeatureType.ACTIVATE, Messages = new List<Core.Models.API.BaseAPIResponse.MessageStruct>() }, new FeatureListInfo { FeatureKey = FeatureType.NEW } };
             var list = Dashboard();
 
             var checking = Open<Account.ShareInfo>(list, "S10");
@@ -146,6 +151,8 @@ namespace SelvaVan.Tests
             // The card's header shows its available balance (4,359.80), not the minimum payment due (25.00).
             Assert.EndsWith(" $4,359.80", card.TransactionHeaderViewModel.SubHeading);
             Assert.NotEmpty(card.AccountInfos);
+            Assert.False(card.AccountInfos.OfType<ActivateCardViewModel>().Single().Enabled);
+            Assert.DoesNotContain(card.AccountInfos, i => i is NewCardViewModel);
             WaitFor(() => card.QueryTransactions.Count > 0, "the card's transactions");
             Back();
             Assert.NotEmpty(Open<Account.LoanInfo>(list, "L20").AccountInfos);

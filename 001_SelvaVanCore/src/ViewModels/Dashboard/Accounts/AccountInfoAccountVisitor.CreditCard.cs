@@ -74,7 +74,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Accounts
                 {
                     var activateCardViewModel = new ActivateCardViewModel(activateCard.IsAvailable);
                     if (!activateCard.IsAvailable)
-                        activateCardViewModel.FeatureUnavailableMessage = activateCard.Messages?.Where(p => p.MessageCode == "00")?.First().Message;
+                        activateCardViewModel.FeatureUnavailableMessage = activateCard.Messages?.Where(p => p.MessageCode == "00")?.FirstOrDefault().Message;
                     return activateCardViewModel;
                 }
 
@@ -95,7 +95,7 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Accounts
 
             // A card with no feature list still gets an enabled New Card row unless the account is
             // closed.
-            if (key == CreditCardAccountDetailKeys.AccountNewCard)
+            if (key == CreditCardAccountDetailKeys.AccountNewCard && !(account.FeatureList?.Count > 0))
                 return new NewCardViewModel(account.Id, true)
                 {
                     Enabled = account.IsClosed == false
