@@ -121,6 +121,28 @@ namespace SelvaVan.Tests
             Assert.Equal(balance - 25m, checking.AvailableBalance);
         }
 
+        [Fact]
+        public void TheFeeOfExpressDeliveryLeavesTheReviewWhenTheMemberChoosesNoNewCard()
+        {
+            // With no address on file, express delivery asks for an account to pay its fee.
+            var addresses = Jdoe.Personal.Addresses;
+            Jdoe.Personal.Addresses = null;
+            try
+            {
+                ReportLostOrStolen(Jdoe.Cards.First(k => k.Kind == "Debit" && k.Status == "ACTIVE"));
+                var reason = Next<ChooseReasonViewModel>();
+                Run(reason.YesUserCommand);
+                Run(reason.CompleteUserCommand);
+                var delivery = Next<LostStolenDeliveryViewModel>();
+                WaitFor(() => delivery.Options.Count > 0, "the delivery options");
+                foreach (var type in new[] { DeliveryOptsShippingType.EXPRESS, DeliveryOptsShippingType.NONEWCARD })
+                    Run(delivery.CellSelectedCommand, delivery.Options[0].Items.OfType<DeliveryOptionViewModel>().First(o => o.ShippingInfo.ShippingType == type));
+                Run(delivery.CompleteUserCommand);
+                Assert.Empty(Next<ReviewLostStolenCardViewModel>().ReviewItems.OfType<TransferRowViewModel>());
+            }
+            finally { Jdoe.Personal.Addresses = addresses; }
+        }
+
         [Theory]
         [InlineData(false)]
         [InlineData(true)]

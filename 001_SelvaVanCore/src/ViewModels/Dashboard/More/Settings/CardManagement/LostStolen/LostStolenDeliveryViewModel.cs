@@ -136,11 +136,13 @@ namespace SelvaVan.Core.ViewModels.Dashboard.More.Settings.CardManagement.LostSt
 						// cleared.
 						LostStolenContainer.Current.DeliveryInfo = selectedOption;
 						LostStolenContainer.Current.DeliveryAddress = null;
+						LostStolenContainer.Current.TransferAccount = null;
 					}
 					else
 					{
 						LostStolenContainer.Current.DeliveryInfo = selectedOption;
 						LostStolenContainer.Current.DeliveryAddress = this._address?.FormattedAddress;
+						LostStolenContainer.Current.TransferAccount = null;
 					}
 					// Progress moves one step past this screen once a valid option is chosen.
 					this.Progress = ((((this.Step) + 1)) / (double)(ReviewLostStolenCardViewModel.TotalSteps));
