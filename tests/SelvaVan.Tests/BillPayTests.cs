@@ -97,6 +97,8 @@ namespace SelvaVan.Tests
             var payDate = date.SelectedDate;
 
             Assert.Equal("$57.25", review.ReviewItems.OfType<ReviewPayBillViewModel.BillPayeeAmountRowViewModel>().Single().Value);
+            // The review shows the delivery date of the chosen pay date.
+            Assert.StartsWith(PaymentContainer.Current.ExpectedDeliveryDate.ToString("M/d/yyyy"), review.ReviewItems.OfType<ReviewPayBillViewModel.PaymentRowViewModel>().Single().PostDate);
             var success = Next<SuccessViewModel>(() => Run(review.CompleteReviewUserCommand));
             Assert.Equal("SuccessSubmitMessage", success.Message);
             // The success screen closes itself after its delay, and the payment with it.

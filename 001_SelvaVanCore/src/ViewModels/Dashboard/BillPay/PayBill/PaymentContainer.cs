@@ -77,11 +77,10 @@ namespace SelvaVan.Core.ViewModels.Dashboard.BillPay.PayBill
 			{
 				_paymentDate = value;
 
-				// The message carries the ExpectedDeliveryDate held before this call, because the
-				// new one is computed only afterwards.
-				Messenger.Publish(new ReviewPayBillViewModel.PaymentDateMessage(this, _paymentDate, ExpectedDeliveryDate));
-
 				ExpectedDeliveryDate = DateInfo.CalculatePostDate(value, false);
+
+				// The message carries the ExpectedDeliveryDate just computed for this payment date.
+				Messenger.Publish(new ReviewPayBillViewModel.PaymentDateMessage(this, _paymentDate, ExpectedDeliveryDate));
 
 			}
 
