@@ -371,14 +371,6 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Deposit
                 return;
             }
 
-            // IsFront is set to false before GetFriendlyMessages runs, so side-dependent codes in
-            // this response map to their back-side keys.
-            this.IsFront = false;
-            // Clearing IsLoading resets Hint from IsFront, which is already false at this point.
-            // That gives HintBack, and the next line sets the same value explicitly.
-            this.IsLoading = false;
-            this.Hint = ScanCheckViewModel.HintBack;
-
             if (result.Value.Messages.Any())
             {
                 // Keep only messages made of printable ASCII characters
@@ -393,6 +385,14 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Deposit
                 DepositContainer.Current.FrontWarnings = String.Join("", GetFriendlyMessages(warnings));
 
             }
+
+            // IsFront is set to false only after GetFriendlyMessages runs, so side-dependent codes in
+            // this response map to their front-side keys.
+            this.IsFront = false;
+            // Clearing IsLoading resets Hint from IsFront, which is already false at this point.
+            // That gives HintBack, and the next line sets the same value explicitly.
+            this.IsLoading = false;
+            this.Hint = ScanCheckViewModel.HintBack;
 
             // This runs on every successful response, whether or not it carried warnings.
             DepositContainer.Current.SSOKey = result.Value.Response;
