@@ -177,6 +177,17 @@ namespace SelvaVan.Core.ViewModels.Dashboard.Transfers
                 detailed.Add(accountSection);
             }
 
+            if (porbExternal.Count > 0)
+            {
+                var accountSection = new SectionViewModel<TransferAccountRowViewModel>(
+                    new ObservableCollection<TransferAccountRowViewModel>(porbExternal.Select(
+                        acc => new TransferAccountRowViewModel(
+                            string.IsNullOrWhiteSpace(acc.AccountNickName) ? acc.InstitutionName : acc.AccountNickName,
+                            GetPayeeAccessoryImage(acc.PayeeStatus), acc))), "External Accounts".LocalizedString(), this);
+
+                detailed.Add(accountSection);
+            }
+
             return detailed;
         }
 
