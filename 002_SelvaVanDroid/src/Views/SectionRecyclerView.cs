@@ -24,7 +24,7 @@ namespace SelvaVan.Droid.Views
     public class SectionRecyclerView : MvxRecyclerView
     {
         private int _itemTemplateId;
-        private int _sectionTemplateId;
+        private int _sectionTemplateId = Resource.Layout.section_item_template;
 
         public SectionRecyclerView(Context context)
             : this(context, null)
@@ -42,8 +42,7 @@ namespace SelvaVan.Droid.Views
             if (attrs != null)
             {
                 var a = context.ObtainStyledAttributes(attrs, Resource.Styleable.SectionRecyclerView);
-                // Without attributes, _sectionTemplateId stays 0, so headers would have view type
-                // 0 and no layout.
+                // Without attributes, _sectionTemplateId keeps the default section_item_template.
                 _sectionTemplateId = a.GetResourceId(0, Resource.Layout.section_item_template);
                 a.Recycle();
             }
